@@ -1,0 +1,30 @@
+using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
+using ArchitectureLayer.Functions.SystemEvents;
+using ArchitectureLayer.Services;
+using DD.Com.Shared.Functions;
+using RENLAVO.SysDev.Architecture;
+using RENLAVO.SysDev.Constants;
+using RENLAVO.SysDev.System;
+using DD.Tools.Logger;
+using ParametersManager.Valorizations.Attributes;
+using ParametersManager.Valorizations.Parameters;
+
+namespace ATV320SystemServices.Loader
+{
+    /// <summary>
+    /// Reports the protocol identifier the loader uses for this drive family; the value is fixed.
+    /// </summary>
+    public class LoaderGetProtocolID : SynchronousService
+    {
+        public LoaderGetProtocolID(IArchitectureElement serviceOwner) : base("LoaderGetProtocolID", (IServiceOwner)serviceOwner)
+        {
+
+        }
+        protected override object[] DoExecute(params object[] arguments)
+        {
+            // Always the same single-element result, whatever arguments are passed.
+            return new object[] { "IOC" };
+        }
+    }
+}

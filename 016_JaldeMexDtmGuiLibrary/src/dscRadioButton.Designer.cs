@@ -1,0 +1,22 @@
+namespace JaldeMex.DtmGuiLibrary
+{
+   partial class dscRadioButton
+   {
+      #region Vom Komponenten-Designer generierter Code
+
+      /// <summary> 
+      /// Erforderliche Methode für die Designerunterstützung. 
+      /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+      /// </summary>
+      private void InitializeComponent()
+      {
+         this.SuspendLayout();
+         // 
+         // dscRadioButton
+         // 
+         this.ResumeLayout(false);
+      }
+
+      #endregion
+   }
+}

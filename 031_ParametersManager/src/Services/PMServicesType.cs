@@ -1,0 +1,31 @@
+namespace ParametersManager.Services
+{
+    /// <summary>
+    /// Services a parameters manager can call; None means no service.
+    /// </summary>
+    public enum PMServicesType
+    {
+        None,
+        GetDisplayModeValueOfAttribute,
+        GetEditModeValueOfAttribute,
+        GetEditModeIncrementedValue,
+        GetEditModeDecrementedValue,
+        IsValueInRangeOfAttribute,
+        WriteEditModeValueToAttribute,
+        /// <summary>
+        /// Service invoked after an attribute value has changed.
+        /// </summary>
+        OnAttributeValueChanged,
+        GetDisplayModeValueFromRawValue,
+        GetEditModeValueFromRawValue,
+        GetRawValueFromDisplayModeValue,
+        GetRawValueFromEditModeValue,
+        GetPossibleValuesOfEditingAttribute,
+        /// <summary>
+        /// Service invoked when a group is modified.
+        /// </summary>
+        OnGroupMofication,
+        OnApplyActionRequest,
+        OnCancelActionRequest
+    }
+}

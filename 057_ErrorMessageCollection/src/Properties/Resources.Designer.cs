@@ -1,0 +1,58 @@
+namespace ErrorMessageCollection.Properties {
+	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
+	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+	[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+	internal class Resources {
+		
+		private static global::System.Resources.ResourceManager resourceMan;
+		
+		private static global::System.Globalization.CultureInfo resourceCulture;
+		
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal Resources() {
+		}
+		
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+		internal static global::System.Resources.ResourceManager ResourceManager {
+			get {
+				if (object.ReferenceEquals(resourceMan, null)) {
+					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ErrorMessageCollection.Properties.Resources", typeof(Resources).Assembly);
+					resourceMan = temp;
+				}
+				return resourceMan;
+			}
+		}
+		
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+		internal static global::System.Globalization.CultureInfo Culture {
+			get {
+				return resourceCulture;
+			}
+			set {
+				resourceCulture = value;
+			}
+		}
+		
+		internal static global::System.Drawing.Bitmap Error1 {
+			get {
+				object obj = ResourceManager.GetObject("Error1", resourceCulture);
+				return ((global::System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static global::System.Drawing.Bitmap ErrorLog1 {
+			get {
+				object obj = ResourceManager.GetObject("ErrorLog1", resourceCulture);
+				return ((global::System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static global::System.Drawing.Bitmap TroubleShoot1 {
+			get {
+				object obj = ResourceManager.GetObject("TroubleShoot1", resourceCulture);
+				return ((global::System.Drawing.Bitmap)(obj));
+			}
+		}
+	}
+}

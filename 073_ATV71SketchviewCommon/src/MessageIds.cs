@@ -1,0 +1,56 @@
+namespace ATV71SketchviewCommon
+{
+	/// <summary>
+	/// String identifiers for messages exchanged with the schematic view, grouped by message kind;
+	/// the receiving side matches on these exact values.
+	/// </summary>
+	public static class MessageIds
+	{
+		public static class Event
+		{
+			public const string SetControlValue = "SetControlValue";
+			public const string SetAutotuneEnabled = "SetAutotuneEnabled";
+			public const string HighlightActiveParameterSet = "HighlightActiveParameterSet";
+			public const string StartTrace = "StartTrace";
+			public const string PR2Activated = "PR2Activated";
+			public const string PR4Activated = "PR4Activated";
+		}
+
+		public static class GetInfo
+		{
+			public const string UserIsObserver = "UserIsObserver";
+			public const string GetSupportedSettingParameters = "GetSupportedSettingParameters";
+		}
+
+		public static class PerformAction
+		{
+			public const string Initialize = "Initialize";
+			public const string UnregisterLinker = "UnregisterLinker";
+			public const string GetIncrementedEditModeValue = "GetIncrementedEditModeValue";
+			public const string GetDecrementedEditModeValue = "GetDecrementedEditModeValue";
+			public const string GetSafetyMessage = "GetSafetyMessage";
+			public const string GetEditModeValue = "GetEditModeValue";
+			public const string ExecuteAutotune = "ExecuteAutotune";
+			public const string GetCurrentValue = "GetCurrentValue";
+			public const string GetDefaultValue = "GetDefaultValue";
+			public const string GetShortLabel = "GetShortLabel";
+			public const string GetMaximumEditModeValue = "GetMaximumEditModeValue";
+			public const string GetMinimumEditModeValue = "GetMinimumEditModeValue";
+			public const string WriteEditModeValue = "WriteEditModeValue";
+			public const string GetAssignedParameterText = "GetAssignedParameterText";
+			public const string GetAssignedParameterAddress = "GetAssignedParameterAddress";
+			public const string GetCodeOfEnumeration = "GetCodeOfEnumeration";
+			public const string GetDisplayedValueOfCode = "GetDisplayedValueOfCode";
+			public const string AddSwitchingParameter = "AddSwitchingParameter";
+			public const string RemoveSwitchingParameter = "RemoveSwitchingParameter";
+			public const string AddUserSwitchingParameter = "AddUserSwitchingParameter";
+			public const string RemoveUserSwitchingParameter = "RemoveUserSwitchingParameter";
+		}
+
+		public static class SetInfo
+		{
+			public const string RestorePreviouslyValidatedNumericValue = "RestorePreviouslyValidatedNumericValue";
+			public const string MarkParameterValidatedStatusChanged = "MarkParameterValidatedStatusChanged";
+		}
+	}
+}

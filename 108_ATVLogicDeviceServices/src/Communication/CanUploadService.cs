@@ -1,0 +1,38 @@
+using ArchitectureLayer.Architecture.Attributes;
+using AtvLogicComFmk;
+using AtvLogicDeviceServices.Common;
+
+namespace AtvLogicDeviceServices.Communication
+{
+    /// <summary>
+    /// Default service that asks the AtvLogic brick's ComFmkManager whether an upload is allowed.
+    /// The brick is resolved by path on each execution.
+    /// </summary>
+    [DefaultService(true)]
+    public class CanUploadService : AtvLogicTransferService
+    {
+        private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
+        private const string _atvLogicBrickPath = "ATV320#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string _DownloadDeviceServiceId = "ATVLogicCanUploadService";
+        private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
+        private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
+
+        public CanUploadService(RENLAVO.SysDev.Architecture.IDeviceBrick serviceOwner) : base(
+            _DownloadDeviceServiceId, serviceOwner)
+        {
+            currentDevice = serviceOwner;
+        }
+
+        protected override object[] DoExecute(params object[] arguments)
+        {
+            var result = new object[] { false , null };
+            IComFmk comFmk = kernel.ElementsProvider
+                .GetElement<AtvLogicComFmkBrick>(_atvLogicBrickPath)
+                .ComFmkManager;
+            
+            // Element 0 holds the answer from CanUpload. Element 1 is always null, like the other
+            // transfer services.
+            return new object[] { comFmk.CanUpload(), null };
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace ArchitectureLayer.Architecture.Attributes
+{
+    /// <summary>
+    /// Required initialization enumeration
+    /// </summary>
+    public enum InitializationRequired
+    {
+        /// <summary>
+        /// The port initialization is required
+        /// </summary>
+        YES,
+
+        /// <summary>
+        /// The port initialization isn't required
+        /// </summary>
+        NO
+    }
+}

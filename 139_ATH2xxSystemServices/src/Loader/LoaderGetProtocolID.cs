@@ -1,0 +1,28 @@
+using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Services;
+
+namespace ATH2xxSystemServices.Loader
+{
+    //LoaderGetProtocolID
+    public class LoaderGetProtocolID : SynchronousService
+    {
+        //Init protocol ID loader service
+        #region initialize
+        //constructor
+        public LoaderGetProtocolID(IArchitectureElement serviceOwner)
+            : base("LoaderGetProtocolID", (IServiceOwner) serviceOwner)
+        {
+        }
+
+        #endregion
+
+        #region execute loader service
+        //Get protocol ID
+        protected override object[] DoExecute(params object[] arguments)
+        {
+            // Always reports "IOC", whatever the arguments.
+            return new object[] {"IOC"};
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,65 @@
+namespace ATH2xxTopologyPanel.Properties
+{
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
+    {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default
+        {
+            get
+            {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("data\\TopologyFiles\\DriveRef_MotorRef_Mapping_EVSAZO.xml")]
+        public string MotorReferenceConfigurationFilePath
+        {
+            get
+            {
+                return ((string)(this["MotorReferenceConfigurationFilePath"]));
+            }
+            set
+            {
+                this["MotorReferenceConfigurationFilePath"] = value;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Schemas\\ATH2xx\\DriveRef_MotorRef_MappingSchema_v1.2.xsd")]
+        public string MotorReferenceSchemaFilePath
+        {
+            get
+            {
+                return ((string)(this["MotorReferenceSchemaFilePath"]));
+            }
+            set
+            {
+                this["MotorReferenceSchemaFilePath"] = value;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.zallanex-electric.com")]
+        public string DefaultSchemaNamespace
+        {
+            get
+            {
+                return ((string)(this["DefaultSchemaNamespace"]));
+            }
+            set
+            {
+                this["DefaultSchemaNamespace"] = value;
+            }
+        }
+    }
+}
