@@ -1,6 +1,6 @@
 namespace EthernetBoardPanel
 {
-    using GUILibraryInterfaces.Common.PropertyModel;
+    using static GUILibraryInterfaces.Common.PropertyModel;
     using ParametersManager.Architecture;
     using ParametersManager.Valorizations.Attributes;
     using System;

@@ -23,7 +23,7 @@ using GUILibraryInterfaces.BaseInterface.Graphical.DataGrid;
 using GUILibraryInterfaces.BaseInterface.Security;
 using GUILibraryInterfaces.Common;
 using GUILibraryInterfaces.Common.BackendOperation;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;

@@ -19,7 +19,7 @@ using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Event;
 
 using ATV320ParametersManager;
-using ATV320FunctionsTools;
+using ATH2xxFunctionsTools;
 
 namespace ATV320FactorySettings
 {

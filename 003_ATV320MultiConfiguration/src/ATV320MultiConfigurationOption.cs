@@ -1,5 +1,5 @@
 using ArchitectureLayer.Architecture;
-using ATV320DriveV1DeviceServices.src.Tools;
+using ATH2xxDriveV1DeviceServices.src.Tools;
 using System.Collections.Generic;
 
 namespace ATV320MultiConfiguration

@@ -9,12 +9,12 @@ using DD.FM;
 using DD.FM.Architecture;
 using RENLAVO.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
 using ParametersManager.Valorizations.Attributes;
 using ArchitectureLayer.Architecture;
 using ParametersManager.Architecture;
-using ATV320DriveV1DeviceServices.Common;
+using ATH2xxDriveV1DeviceServices.Common;
 
 namespace ATV320MultiConfiguration
 {

@@ -8,7 +8,7 @@ using System.Collections.ObjectModel;
 using KernelInterfaces;
 using DD.FM.Architecture;
 using GUILibrary;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using HMIDeviceLibrary.Wizard;
 using ParameterSetSwitching.Properties;
 using ParameterSetSwitchingCommon;

@@ -6,7 +6,7 @@ namespace ATV320Personalisation
     using System.Globalization;
     using System.Windows.Forms;
     using ArchitectureLayer.Architecture;
-    using ATV320DriveV1DeviceServices.Download;
+    using ATH2xxDriveV1DeviceServices.Download;
     using ATV320ParametersManager;
     using ATV320Personalisation.CommunicationTab;
     using ParametersManager.Architecture;

@@ -7,7 +7,7 @@ using ArchitectureLayer.Architecture.Attributes;
 using ParametersManager.Valorizations.Attributes;
 using SafetyUtils;
 using SafetyServices.Properties;
-using ATV320FunctionsTools;
+using ATH2xxFunctionsTools;
 
 
 namespace SafetyServices

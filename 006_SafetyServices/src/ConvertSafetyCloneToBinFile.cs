@@ -21,7 +21,7 @@ using ProtocolsManager.Protocols.Modbus;
 using ProtocolsManager.Protocols.Modbus.Toolkit;
 using ProtocolsManager.Protocols.Modbus.Messages;
 using ProtocolsManager.Protocols.Modbus.Services;
-using ATV320FunctionsTools;
+using ATH2xxFunctionsTools;
 using SafetyUtils;
 using System.Security.Cryptography;
 using System.Text;

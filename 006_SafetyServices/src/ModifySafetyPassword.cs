@@ -1,6 +1,6 @@
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
-using ATV320FunctionsTools;
+using ATH2xxFunctionsTools;
 using RENLAVO.SysDev.Architecture;
 using DD.FM;
 using ParametersManager.Valorizations.Attributes;

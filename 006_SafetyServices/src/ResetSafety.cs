@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SafetyServices.Properties;
-using ATV320FunctionsTools;
+using ATH2xxFunctionsTools;
 
 namespace SafetyServices
 {

@@ -11,7 +11,7 @@ using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Tools;
 using SafetyUtils;
-using ATV320FunctionsTools;
+using ATH2xxFunctionsTools;
 using System.Globalization;
 using ParametersManager;
 using System.Text;
@@ -78,7 +78,7 @@ namespace SafetyServices
 
             statesManager = (SafetyUtils.StatesManager)arguments[0];
             safetyParametersManager = new SafetyUtils.SafetyParametersManager(statesManager);
-            ATV320FunctionsTools.PleaseDialogBoxManager pleaseDialogBoxManager = new ATV320FunctionsTools.PleaseDialogBoxManager(deviceBrick);
+            ATH2xxFunctionsTools.PleaseDialogBoxManager pleaseDialogBoxManager = new ATH2xxFunctionsTools.PleaseDialogBoxManager(deviceBrick);
             object[] result = { true };
 
             //Motor Running/Current Injection/Local Mode forced/ Forced Local

@@ -140,7 +140,7 @@ namespace SafetyUtils
             ATV320DeviceBrick = kernel.ElementsProvider.GetElement<DeviceBrick>("ATV320#DEV#Drive#DeviceModule.DD.Device");
             // The hard cast throws if the root device is not a DeviceBrick.
             SystemDeviceBrick = (DeviceBrick)GetRootDevice(ATV320DeviceBrick) as DeviceBrick;
-            ProtocolsManagerPort = ATV320DeviceBrick.ProtocolManager;
+            ProtocolsManagerPort = ATV320DeviceBrick.ProtocolsManager;
             ExtraDataParameterManagerBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATV320#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel");
             connectionAtt = ExtraDataParameterManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#ConnexionStatus|ATB#value");
             connectionAtt.ValueChanged += connectionAtt_ValueChanged;

@@ -10,7 +10,7 @@ using AtvLogicDataProject.Config;
 using GUILibraryInterfaces.DialogBox;
 
 using ArchitectureLayer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace AtvLogicConfigure
 {

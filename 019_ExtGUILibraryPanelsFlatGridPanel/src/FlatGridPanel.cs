@@ -178,7 +178,7 @@ namespace ExtGUILibrary.Panels.FlatGridPanel
             this.dataGridView1.DefaultCellStyle.SelectionForeColor = Color.FromName(gridSettings.DefaultSelectionForeColor);
 
             //Column Header Cell Style
-            this.dataGridView1.ColumnHeadersDefaultCellStyle.Font = new Font(new FontFamily(gridSettings.ColHeaderFontFamily), gridSettings.ColHeaderFontSize, gridSettings.ColHeaderFontStyle);
+            this.dataGridView1.ColumnHeadersDefaultCellStyle.Font = new Font(new FontFamily(gridSettings.ColHeaderFontFamily), gridSettings.ColHeaderFontSize, (System.Drawing.FontStyle)gridSettings.ColHeaderFontStyle);
             this.dataGridView1.ColumnHeadersDefaultCellStyle.BackColor = Color.FromName(gridSettings.ColHeaderBackColor);
             this.dataGridView1.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromName(gridSettings.ColHeaderForeColor);
 
@@ -213,10 +213,10 @@ namespace ExtGUILibrary.Panels.FlatGridPanel
                         DataPropertyName = item.Label,
                         DisplayIndex = item.ColIndex,
                         Visible = item.Visible,
-                        Resizable = item.Resizeable,
+                        Resizable = (DataGridViewTriState)item.Resizeable,
                         ReadOnly = true,
                         ValueType = typeof(string),
-                        AutoSizeMode = item.AutoSizeMode,
+                        AutoSizeMode = (DataGridViewAutoSizeColumnMode)Enum.Parse(typeof(DataGridViewAutoSizeColumnMode), item.AutoSizeMode.ToString()),
                         FillWeight = item.FillWeight == 0 ? 100 : item.FillWeight
                     };
 
@@ -232,7 +232,7 @@ namespace ExtGUILibrary.Panels.FlatGridPanel
                         DataPropertyName = item.Label,
                         DisplayIndex = item.ColIndex,
                         Visible = item.Visible,
-                        Resizable = item.Resizeable,
+                        Resizable = (DataGridViewTriState)item.Resizeable,
                         ReadOnly = true,
                         ValueType = typeof(Image),
                         ImageLayout = DataGridViewImageCellLayout.Normal,
@@ -250,7 +250,7 @@ namespace ExtGUILibrary.Panels.FlatGridPanel
                         DataPropertyName = item.Label,
                         DisplayIndex = item.ColIndex,
                         Visible = item.Visible,
-                        Resizable = item.Resizeable,
+                        Resizable = (DataGridViewTriState)item.Resizeable,
                         ReadOnly = item.ReadOnly,
                         ValueType = typeof(bool)
                     };
@@ -266,7 +266,7 @@ namespace ExtGUILibrary.Panels.FlatGridPanel
                         DataPropertyName = item.Label,
                         DisplayIndex = item.ColIndex,
                         Visible = item.Visible,
-                        Resizable = item.Resizeable,
+                        Resizable = (DataGridViewTriState)item.Resizeable,
                         ReadOnly = true,
                         ValueType = typeof(Button),
                         Tag = item

@@ -16,7 +16,7 @@ using ArchitectureLayer.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Parameters;
-using ATV320DriveV1DeviceServices.src.Tools;
+using ATH2xxDriveV1DeviceServices.src.Tools;
 using ATV320ParametersManager;
 using ATV320ParameterCategories;
 using ATV320ParameterDescriptors;

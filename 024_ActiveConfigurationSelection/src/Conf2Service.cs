@@ -13,7 +13,7 @@ using ArchitectureLayer.Architecture;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Attributes;
-using ATV320DriveV1DeviceServices.src.Tools;
+using ATH2xxDriveV1DeviceServices.src.Tools;
 using ArchitectureLayer.Services;
 using ATV320ParametersManager;
 using ATV320ParameterCategories;

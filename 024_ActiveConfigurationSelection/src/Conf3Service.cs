@@ -10,7 +10,7 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Attributes;
 using ArchitectureLayer.Architecture;
-using ATV320DriveV1DeviceServices.src.Tools;
+using ATH2xxDriveV1DeviceServices.src.Tools;
 
 using ATV320ParametersManager;
 using ATV320ParameterCategories;

@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Globalization;
 using System.ComponentModel;
+using GUILibrary.Controls.WindowsForms;
 
 namespace ParameterSetSwitchingControls
 {

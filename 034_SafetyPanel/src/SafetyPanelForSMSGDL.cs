@@ -1,6 +1,6 @@
 using GUILibrary.Controls.WindowsForms;
 using GUILibrary.DevicePanel;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using ParametersManager.Valorizations.Attributes;
 using SafetyPanel.Properties;
 using System.Windows.Forms;

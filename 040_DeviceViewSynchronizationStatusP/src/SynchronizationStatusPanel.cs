@@ -77,7 +77,7 @@ namespace DeviceViewSynchronizationStatusPanel
                 foreach (ParametersManagerBrick pmb in pmbCollection)
                 {
                     //check if this parameters manager exported environment model
-                    IParameterModel paramEnvironment = pmb.parameterManagerPort.GetModel(SynchronizationStatusPanel._ENVIRONMENT_MODELID);
+                    ParametersManager.Valorizations.Model.IModel paramEnvironment = pmb.parameterManagerPort.GetModel(SynchronizationStatusPanel._ENVIRONMENT_MODELID);
                     if (paramEnvironment != null)
                     {
                         synchronizedLabelAttr = pmb.parameterManagerPort.GetAttribute(_SYNCHRONIZED_LABEL_ATTR_PATH);

@@ -10,7 +10,7 @@ using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
 
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
 
 using ParametersManager.Architecture;

@@ -1,6 +1,5 @@
 using GUILibraryInterfaces;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.Script;
 using System;
 using System.Windows.Forms;
 using ErrorMessageCollection.Properties;

@@ -11,7 +11,7 @@ using ParametersManager.Valorizations.Attributes.Enum;
 using GUILibraryInterfaces.FunctionalPanel;
 using ArchitectureLayer.Architecture;
 using ParametersManager.Architecture;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using System.Drawing;
 using ExtGUILibrary.Controls.Syncfusion.ExtPSGridGrouping;
 using ParametersManager.Valorizations.Attributes;

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ATV320SafetyMonitoringHMI.GridControl;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.UIPresenter;
 using ExtGUILibrary.Panels.FlatGridPanel;

@@ -16,8 +16,8 @@ using ATV71Dtm.Drive.DeviceServices.Common.Tools;
 using ATV71Dtm.Drive.DeviceServices.Common.Tools.ParametersManager;
 using ExtGUILibrary.Controls.Syncfusion.ExtPSGridGrouping;
 using GUIDeviceLibrary.SafetyPopup;
-using GUILibraryInterfaces.Common.PropertyModel;
-using DD.FM.Architecture.SafetyParams;
+using static GUILibraryInterfaces.Common.PropertyModel;
+using static DD.FM.Architecture.SafetyParams;
 
 
 namespace DriveGridPanel

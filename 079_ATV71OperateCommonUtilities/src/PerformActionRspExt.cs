@@ -6,7 +6,7 @@ using UIMessagesLibrary.UISpecificMessages;
 namespace ATV71OperateCommonUtilities
 {
     [Serializable]
-    public class PerformActionRspExt : UISpecificMessages.PerformActionRsp
+    public class PerformActionRspExt : PerformActionRsp
     {
         public PerformActionRspExt(String panelId)
             : base(panelId)

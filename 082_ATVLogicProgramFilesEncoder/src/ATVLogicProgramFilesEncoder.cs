@@ -1,5 +1,4 @@
 using ParametersManager.Valorizations.Files;
-using kernel;
 using ParametersManager;
 
 namespace ATVLogicProgramFilesEncoder
@@ -11,9 +10,9 @@ namespace ATVLogicProgramFilesEncoder
             byte[] fileData = null;
 
             object[] objList = null;
-            if (ServicesManager.SynchronousServiceRegistered("AtvLogicGetCurrentProgramService"))
+            if (kernel.ServicesManager.SynchronousServiceRegistered("AtvLogicGetCurrentProgramService"))
             {
-                objList = ServicesManager.ExecuteInternalService("AtvLogicGetCurrentProgramService", null);
+                objList = kernel.ServicesManager.ExecuteInternalService("AtvLogicGetCurrentProgramService", (object[])null);
             }
             if (objList != null)
             {
@@ -41,9 +40,9 @@ namespace ATVLogicProgramFilesEncoder
         {
             object[] fileComponents = new object[] { fileData };
             // If the set service is not registered, the data is silently dropped.
-            if (ServicesManager.SynchronousServiceRegistered("AtvLogicSetCurrentProgramService"))
+            if (kernel.ServicesManager.SynchronousServiceRegistered("AtvLogicSetCurrentProgramService"))
             {
-                ServicesManager.ExecuteInternalService("AtvLogicSetCurrentProgramService", fileComponents);
+                kernel.ServicesManager.ExecuteInternalService("AtvLogicSetCurrentProgramService", fileComponents);
             }
         }
     }

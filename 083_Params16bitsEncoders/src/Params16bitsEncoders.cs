@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ArchitectureLayer.ArchitectureFiles;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
@@ -12,7 +11,7 @@ namespace Params16bitsEncoders
     {
         #region Private Constants
 
-        private const string EXTRADATAPM = "ATV320#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
+        private const string EXTRADATAPM = "{0}#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
 
         private const string DOWNGRADEDCOMPATH = "MDL#Environment|CFG#States|CFG#AdditionnalStates|CFG#CommunicationMode|PRM#DowngradedCom|ATB#value";
         private const string CurrentUcPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentDTMUC";
@@ -84,7 +83,7 @@ namespace Params16bitsEncoders
                 }
                 else
                 {
-                    ParametersManagerBrick extraPm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(EXTRADATAPM);
+                    ParametersManagerBrick extraPm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(EXTRADATAPM, kernel.DomainId));
                     if (DowngradedCom(extraPm)) // On check ensuite le mode déclassé pour vérifier si on peut écrire dans le fichier  
                     {
                         // Any other mode, such as DOWNLOAD_ONLY or NONE, leaves a size mismatch

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using Architecture=KernelInterfaces.Architecture;
 using Techno = KernelInterfaces.Techno;
-using FilesManager;
-using AKLoaderTL;
+using static AKLoaderTechnoLayer.AKLoaderTL;
 using System.Runtime.InteropServices;
 
 namespace AKLoaderTechnoLayer

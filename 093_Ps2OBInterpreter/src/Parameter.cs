@@ -103,6 +103,7 @@ namespace Ps2OBInterpreter
         private UInt32 m_uiNbDecimal;
         private Boolean m_bIsVisible;
         private Boolean m_bIsProtected;
+        private Boolean m_bParameterModifiedStatus;
         /// <summary>
         /// Defaults to unsigned until a value is assigned.
         /// </summary>
@@ -124,6 +125,14 @@ namespace Ps2OBInterpreter
         {
             get { return (m_sMnemo); }
             set { m_sMnemo = value; }
+        }
+        /// <summary>
+        /// The mnemonic without the spaces the native list pads it with, as the lists of modified
+        /// parameters give it.
+        /// </summary>
+        public string PS3Mnemo
+        {
+            get { return m_sMnemo.Trim(); }
         }
         public ushort LogicalAddress
         {
@@ -194,6 +203,14 @@ namespace Ps2OBInterpreter
         {
             get { return m_bIsProtected; }
             set { m_bIsProtected = value; }
+        }
+        /// <summary>
+        /// Set while the parameter's change has not been taken in yet.
+        /// </summary>
+        public Boolean ParameterModifiedStatus
+        {
+            get { return m_bParameterModifiedStatus; }
+            set { m_bParameterModifiedStatus = value; }
         }
         public Boolean IsSigned
         {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using GUILibraryInterfaces.BaseClassContainer;
 using System.Drawing;
 using GUILibraryInterfaces.GUILibraryInterfaces;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace DeviceView
 {

@@ -8,7 +8,7 @@ using RsxOBFunctionalPanel;
 
 using GUILibraryInterfaces.Common.Attributes;
 using GUILibraryInterfaces.Common.Common;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 
 using ParametersManager.Kernel.Operations;
 using ParametersManager.Valorizations.Attributes;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using RsxOBFunctionalPanel;
 using RalriZo.Properties;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace RalriZo
 {

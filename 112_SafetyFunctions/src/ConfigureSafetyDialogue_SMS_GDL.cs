@@ -6,7 +6,7 @@ using System.Drawing;
 using GUILibrary.ResourceManagement;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.Common.Methods;
 using GUILibraryInterfaces.Common.Attributes;
 using GUILibraryInterfaces.Common.Events;

@@ -7,7 +7,7 @@ namespace SafetyFunctions
     using System.Windows.Forms;
     using DD.FM;
     using RENLAVO.SysDev.Architecture;
-    using GUILibraryInterfaces.Common.PropertyModel;
+    using static GUILibraryInterfaces.Common.PropertyModel;
     using GUILibraryInterfaces.DialogBox;
     using SafetyUtils;
     using SafetyFunctions.Properties;

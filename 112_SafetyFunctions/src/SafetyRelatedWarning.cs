@@ -3,8 +3,8 @@ using System.Drawing;
 using System.Globalization;
 
 using GUIDeviceLibrary.SafetyPopup;
-using GUILibraryInterfaces.Common.PropertyModel;
-using DD.FM.Architecture.SafetyParams;
+using static GUILibraryInterfaces.Common.PropertyModel;
+using static DD.FM.Architecture.SafetyParams;
 
 using SafetyFunctions.Properties;
 

@@ -4,7 +4,6 @@ namespace GeneratedPanels
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using Utils = GUILibrary.Utils;
 
     /// <summary>
     /// Panel identifying the connected device; logo image paths and back colour are bound to

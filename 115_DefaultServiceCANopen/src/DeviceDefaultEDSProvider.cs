@@ -12,6 +12,7 @@ using ParametersManager.Valorizations.Attributes;
 
 namespace DefaultServiceCANopen
 {
+	[ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
 	public class DeviceDefaultEDSProvider : SynchronousService
 	{
 		const string CONFIG_FILE_PATH = "./EDSProviderConfiguration.xml";

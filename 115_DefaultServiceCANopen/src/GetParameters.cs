@@ -11,6 +11,7 @@ namespace DefaultServiceCANopen
 	/// <summary>
 	/// Fills in the value of each requested parameter from this device's parameter model.
 	/// </summary>
+	[ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
 	public class GetParameters : ParametersIndex
 	{
 		const string SERVICE_ID = "GetParameters";

@@ -8,6 +8,7 @@ namespace DefaultServiceCANopen
 	/// <summary>
 	/// Writes the requested values into this device's model, passing itself as the change source.
 	/// </summary>
+	[ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
 	public class SetParameters : ParametersIndex
 	{
 		const string SERVICE_ID = "SetParameters";

@@ -15,6 +15,7 @@ namespace DefaultServiceCANopen
 	/// <summary>
 	/// System-level EDS lookup: reads only its own config file and returns null when it is absent.
 	/// </summary>
+	[ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
 	public class SystemDefaultEDSProvider : SynchronousService
 	{
 

@@ -12,6 +12,7 @@ namespace DefaultServiceCANopen
 	/// Parses an XML list of Param elements, lets every child fill in values, and returns them as
 	/// XML.
 	/// </summary>
+	[ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
 	public class SystemGetParameters : ParametersIndex
 	{
 		public SystemGetParameters(IServiceOwner owner)

@@ -10,6 +10,7 @@ namespace DefaultServiceCANopen
 	/// Parses Param elements with index, subIndex and value attributes and sends the whole set to
 	/// every child.
 	/// </summary>
+	[ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
 	public class SystemSetParameters : ParametersIndex
 	{
 		public SystemSetParameters(IServiceOwner serviceOwner)

@@ -34,7 +34,7 @@ namespace ATH2xxAutotuneServices
             if (deviceBrick != null)
             {
                 this.systemDevice = GetRootDevice(deviceBrick) as DeviceBrick;
-                iocConnection = new IOCConnection(deviceBrick, deviceBrick.ProtocolManager);
+                iocConnection = new IOCConnection(deviceBrick, deviceBrick.ProtocolsManager);
             }
         }
 
@@ -441,7 +441,7 @@ namespace ATH2xxAutotuneServices
 
                 ushort SubIndex = (ushort)phsParameter.GetAttribute("mbAddress").AsObject();
                 object[] result = null;
-                if (systemDevice.ProtocolManager.LockProtocol())
+                if (systemDevice.ProtocolsManager.LockProtocol())
                 {
                     try
                     {

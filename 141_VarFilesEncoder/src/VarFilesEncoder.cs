@@ -17,7 +17,7 @@ namespace VarFilesEncoder
     /// </summary>
     public class VarFilesEncoder : FileEncoder
     {
-        private const string EXTRADATAPM = "ATH2xx#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
+        private const string EXTRADATAPM = "{0}#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
         private const string DOWNGRADEDCOMPATH = "MDL#Environment|CFG#States|CFG#AdditionnalStates|CFG#CommunicationMode|PRM#DowngradedCom|ATB#value";
         private const string DOWNGRADEDMODEPATH = "MDL#Environment|CFG#States|CFG#AdditionnalStates|CFG#CommunicationMode|PRM#DowngradedMode|ATB#value";
         private const string CurrentUcPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentDTMUC";
@@ -100,7 +100,7 @@ namespace VarFilesEncoder
             }
             else
             {
-                ParametersManagerBrick envPm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(EXTRADATAPM);
+                ParametersManagerBrick envPm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(EXTRADATAPM, kernel.DomainId));
                 
                 // The two downgraded modes compare the data length with the number of content
                 // elements, not with the image size. DRIVE_SUP accepts at least that many bytes,

@@ -1,6 +1,6 @@
 using ArchitectureLayer.Services;
-using ATV320DriveV1DeviceServices.Common;
-using ATV320DriveV1DeviceServices.Upload;
+using ATH2xxDriveV1DeviceServices.Common;
+using ATH2xxDriveV1DeviceServices.Upload;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;

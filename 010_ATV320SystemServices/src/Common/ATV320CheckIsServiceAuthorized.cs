@@ -16,7 +16,6 @@ using ParametersManager.Valorizations.Parameters;
 using GUILibraryInterfaces.DialogBox;
 using ArchitectureLayer.Services;
 using GUIDeviceLibrary.SafetyPopup;
-using GUILibraryInterfaces.Popup;
 
 namespace ATV320SystemServices.Common
 {
@@ -167,7 +166,7 @@ namespace ATV320SystemServices.Common
                             // On a live link with no firmware inconsistency, the operator is only
                             // told the drive is in DCB and the disconnect is held back; nothing is
                             // reset.
-                            if (!IsCommandDisconnectDueToFirmwareInconsistency() && !((DeviceBrick)this.systemDevice).ProtocolManager.IsInTimeout())
+                            if (!IsCommandDisconnectDueToFirmwareInconsistency() && !((DeviceBrick)this.systemDevice).ProtocolsManager.IsInTimeout())
                             {
                                 message.Add(ATV320SystemServices.Properties.Resources.ATTENTION_LABEL);
                                 message.Add(ATV320SystemServices.Properties.Resources.DRIVE_STATE_IN_DCB);
@@ -215,7 +214,7 @@ namespace ATV320SystemServices.Common
                         }
                         else
                         {
-                            if (!IsCommandDisconnectDueToFirmwareInconsistency()  && !((DeviceBrick)this.systemDevice).ProtocolManager.IsInTimeout())
+                            if (!IsCommandDisconnectDueToFirmwareInconsistency()  && !((DeviceBrick)this.systemDevice).ProtocolsManager.IsInTimeout())
                             {
                                 message.Add(ATV320SystemServices.Properties.Resources.ATTENTION_LABEL);
                                 message.Add(ATV320SystemServices.Properties.Resources.DRIVE_STATE_IN_DCB);
@@ -255,7 +254,7 @@ namespace ATV320SystemServices.Common
                     }
                     else if (IsTCTSetToLevelOrPFO())
                     {
-                        if (!IsCommandDisconnectDueToFirmwareInconsistency() && !((DeviceBrick)this.systemDevice).ProtocolManager.IsInTimeout())
+                        if (!IsCommandDisconnectDueToFirmwareInconsistency() && !((DeviceBrick)this.systemDevice).ProtocolsManager.IsInTimeout())
                         {
 
                             if (this.isCommandInactiveSafetyDoalogShownAtt != null && !this.isCommandInactiveSafetyDoalogShownAtt.AsBoolean())

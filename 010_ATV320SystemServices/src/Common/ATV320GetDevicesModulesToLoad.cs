@@ -2,28 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using DD.ParMan.Valorizations.Persistence;
-using DD.ParMan.Valorizations.Persistence.Nodes;
 using ParametersManager.Valorizations.Attributes;
-using DD.FilMan.Files;
-using DD.FilMan.Files.Dispenser;
-using DD.FilMan.Files.Access.Modes;
-using DD.FunMan.Tools;
-using DD.FunMan.Interfaces;
-using DD.FunMan.Implem;
-using DD.PROTOCOLMAN.Implementation.Frame;
-using DD.PROTOCOLMAN.Implementation.Protocol;
-using DD.PROTOCOLMAN.Implementation.Tools;
-using DD.PROTOCOLMAN.Interfaces.Structures;
-using DD.PROTOCOLMAN.Interfaces;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Tools;
 using RENLAVO.SysDev.System;
-using RENLAVO.SysDev.Kernels.Enumerations;
-using DeviceCollectionTools = RENLAVO.SysDev.Tools.Collections;
-using ATV320ConstantsCode = ATV320FunctionsTools.Constants_Code;
-using GUIDeviceLibraryManager = DD.GUILIBRARY.Implementation.Communication.GUIDeviceLibraryManager;
-using GenericSYSDEV_CONST = RENLAVO.SysDev.Constants;
 
 namespace ATV320SystemServices.Common {
 	/// <summary>

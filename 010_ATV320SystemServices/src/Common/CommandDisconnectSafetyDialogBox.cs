@@ -1,11 +1,10 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using DD.FM.Architecture.SafetyParams;
+using static DD.FM.Architecture.SafetyParams;
 using DD.FM;
 using GUIDeviceLibrary.SafetyPopup;
 using ATV320SystemServices.Properties;
-using GUILibraryInterfaces.SafetyPopup;
 
 namespace ATV320SystemServices.Common
 {

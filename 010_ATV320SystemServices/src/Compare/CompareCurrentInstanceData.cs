@@ -14,7 +14,7 @@ using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Groups;
-using ATV320DriveV1DeviceServices.src.Tools;
+using ATH2xxDriveV1DeviceServices.src.Tools;
 
 namespace ATV320SystemServices.Compare {
    /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DD.FM.Architecture.SafetyParams;
+using static DD.FM.Architecture.SafetyParams;
 using DD.SystemService.Architecture.Common.CommonID;
 using GUIDeviceLibrary.SafetyPopup;
 using GUILibraryInterfaces.DialogBox;

@@ -1,12 +1,8 @@
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
-using ArchitectureLayer.Functions.SystemEvents;
 using ArchitectureLayer.Services;
-using DD.Com.Shared.Functions;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Constants;
 using RENLAVO.SysDev.System;
-using DD.Tools.Logger;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
 

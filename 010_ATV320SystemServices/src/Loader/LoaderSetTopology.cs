@@ -1,15 +1,9 @@
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
-using ArchitectureLayer.Functions.SystemEvents;
 using ArchitectureLayer.Services;
-using DD.Com.Shared.Functions;
 using DD.FM.Architecture;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Constants;
 using RENLAVO.SysDev.System;
-using DD.Tools.Logger;
-using ParametersManager.Functionnalities.Locals;
-using ParametersManager.Functionnalities.Selections.Base;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
 using System;

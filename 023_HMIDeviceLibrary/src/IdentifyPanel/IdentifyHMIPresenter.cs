@@ -1,14 +1,9 @@
 using System;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.UIPresenter;
-using KernelInterfaces.Backlog;
 using KernelInterfaces.Techno;
 using UIMessagesLibrary.UISpecificMessages;
-using UIMessagesLibrary.UnitDataMessages;
-using UIMessagesLibrary.XMLMessages.NativeXLMParams;
-using KernelInterfaces.Workflow;
-using Attribute = GUILibraryInterfaces.Common.PropertyModel.Attribute;
 
 namespace HMIDeviceLibrary.IdentifyPanel
 {

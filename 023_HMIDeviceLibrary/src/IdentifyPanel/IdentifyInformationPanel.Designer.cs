@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using GUILibrary.Controls.Syncfusion;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
 using HMIDeviceLibrary.Properties;
 

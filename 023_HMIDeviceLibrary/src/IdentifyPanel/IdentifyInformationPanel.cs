@@ -4,8 +4,7 @@ using System.Windows.Forms;
 using HMIDeviceLibrary.Properties;
 using GUILibraryInterfaces.DialogBox;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
-using GUILibraryInterfaces.TabsPanel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace HMIDeviceLibrary.IdentifyPanel
 {

@@ -1,13 +1,9 @@
 using GUILibrary.Controls.Syncfusion;
-using GUILibrary.Controls.WinForms;
 using GUILibraryInterfaces;
 using GUILibraryInterfaces.Common;
 using GUILibraryInterfaces.DialogBox;
 using GUILibraryInterfaces.UIPresenter;
 using HMIDeviceLibrary.TopologyPanel.TopologyControl;
-using KernelInterfaces.Parameters;
-using KernelInterfaces.Plugin;
-using KernelInterfaces.Security;
 using KernelInterfaces.Techno;
 using System;
 using System.ComponentModel;

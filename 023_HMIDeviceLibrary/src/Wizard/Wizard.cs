@@ -4,11 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.UIPresenter;
 using KernelInterfaces.Techno;
-using UIMessagesLibrary.CommonObjects;
 using UIMessagesLibrary.UISpecificMessages;
 
 namespace HMIDeviceLibrary.Wizard

@@ -6,13 +6,9 @@ using System.ComponentModel;
 
 using System.Windows.Forms;
 using GUILibraryInterfaces.BaseClassContainer;
-using KernelInterfaces.Alarm;
-using KernelInterfaces.Collaboration;
-using KernelInterfaces.Data;
 
 using UIMessagesLibrary;
 using KernelInterfaces.Techno;
-using KernelInterfaces.Plugin;
 using GUILibraryInterfaces.DialogBox;
 using GUILibraryInterfaces.UIPresenter;
 using GUILibraryInterfaces.FunctionalPanel;

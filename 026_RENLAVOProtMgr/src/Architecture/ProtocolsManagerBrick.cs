@@ -661,6 +661,12 @@ namespace RENLAVO.ProtMgr.Architecture
             string protocolsChains = LoadProtocolChainsFromDB();
             //load protocols chains
             AddProtocolChains(protocolsChains);
+            //the first chain's physical protocol is the working one
+            foreach (string physicalProtocolId in physicalProtocols.Keys)
+            {
+                SetWorkingPhysicalProtocol(physicalProtocolId);
+                break;
+            }
             ApplyLoadedData();
             // Tells LoadingData that saved data arriving from now on can be applied immediately.
             initialised = true;

@@ -1,6 +1,4 @@
 using ParametersManager.Descriptors.DataTypes;
-using ParametersManager.Descriptors.Ranges;
-using ParametersManager.Utils;
 using ParametersManager.Valorizations.Attributes;
 
 namespace ParametersManager.Operations

@@ -1,6 +1,5 @@
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Descriptors.Ranges;
 
 namespace ParametersManager.Operations
 {

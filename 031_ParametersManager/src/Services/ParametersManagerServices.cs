@@ -4,19 +4,13 @@ using System.Globalization;
 using System.Collections.Specialized;
 using System.Reflection;
 using ArchitectureLayer.Services;
-using ArchitectureLayer.Tools;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Descriptors.DataTypes.Enums;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Attributes.Records;
-using ParametersManager.Valorizations.Attributes.MultiAttributes;
-using ParametersManager.Valorizations.FixedInstances;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Attributes.Ranges;
 using ParametersManager.Valorizations.Attributes.Enum;
-using ParametersManager.FaultManagerTypes;
-using ParametersManager.Valorizations.Bricks;
 using System.Runtime.CompilerServices;
 using KernelInterfaces.Techno;
 using Attribute = ParametersManager.Valorizations.Attributes.Attribute;
@@ -205,6 +199,75 @@ namespace ParametersManager.Services
                     break;
                 case PMServicesType.OnCancelActionRequest:
                     returnArray = new object[] { OnCancelActionRequest() };
+                    break;
+                case PMServicesType.GetObjectValue:
+                    returnArray = new object[] { relatedAttribute.AsObject() };
+                    break;
+                case PMServicesType.GetValue:
+                case PMServicesType.ReadValue:
+                case PMServicesType.ReadDeviceValueById:
+                case PMServicesType.GetStringValue:
+                case PMServicesType.GetDisplayValue:
+                case PMServicesType.GetEnumerationValue:
+                    returnArray = new object[] { GetDisplayModeValueOfAttribute(relatedAttribute) };
+                    break;
+                case PMServicesType.GetEditionModeValue:
+                    returnArray = new object[] { GetEditModeValueOfAttribute(relatedAttribute) };
+                    break;
+                case PMServicesType.GetEnumerationValues:
+                    returnArray = new object[] { GetEnumerationValues(relatedAttribute) };
+                    break;
+                case PMServicesType.GetEnumDisplayedValue:
+                    returnArray = new object[] { ((IEnumerableAttribute)relatedAttribute).GetDisplayedValueFromCode(arguments[2] as string) };
+                    break;
+                case PMServicesType.GetCodeFromDisplayedValue:
+                    returnArray = new object[] { ((IEnumerableAttribute)relatedAttribute).GetCodeValueFromDisplayedValue(arguments[2] as string) };
+                    break;
+                case PMServicesType.GetDisplayedValueFromRawValue:
+                case PMServicesType.GetEditedValueFromRawValue:
+                case PMServicesType.TransformRawValueToDisplayedValue:
+                case PMServicesType.LinkerMappingTransformation:
+                case PMServicesType.GetValuesAttributesTransform:
+                    returnArray = new object[] { GetDisplayedValueFromRaw(relatedAttribute, Convert.ToString(arguments[2], CultureInfo.InvariantCulture)) };
+                    break;
+                case PMServicesType.DDT_GET_DISPLAY_STRING:
+                case PMServicesType.GetDisplayedValueFromDisplayedString:
+                    returnArray = new object[] { GetDisplayedValueFromDisplayed(relatedAttribute, Convert.ToString(arguments[2], CultureInfo.InvariantCulture)) };
+                    break;
+                case PMServicesType.GetRawValueFromDisplayedValue:
+                case PMServicesType.GetRawValueFromDisplayedString:
+                case PMServicesType.TransformDisplayedValueToRaw:
+                    returnArray = new object[] { GetRawValueFromDisplayed(relatedAttribute, Convert.ToString(arguments[2], CultureInfo.InvariantCulture)) };
+                    break;
+                case PMServicesType.RawValueWithinRange:
+                    returnArray = new object[] { IsRawValueInRange(relatedAttribute, Convert.ToString(arguments[2], CultureInfo.InvariantCulture)) };
+                    break;
+                case PMServicesType.IncrementValue:
+                case PMServicesType.IncreaseEditedValue:
+                case PMServicesType.IncreaseOneStepAttributeFromOldValue:
+                    returnArray = new object[] { GetEditModeIncrementedValue(relatedAttribute, arguments[2] as string) };
+                    break;
+                case PMServicesType.DecrementValue:
+                case PMServicesType.DecreaseEditedValue:
+                case PMServicesType.DecreaseOneStepAttributeFromOldValue:
+                    returnArray = new object[] { GetEditModeDecrementedValue(relatedAttribute, arguments[2] as string) };
+                    break;
+                case PMServicesType.SetStringValue:
+                    sender = arguments.Length > 3 ? arguments[3] : null;
+                    returnArray = new object[] { relatedAttribute.ChangeFromString(sender, arguments[2] as string) };
+                    break;
+                case PMServicesType.StoreValue:
+                case PMServicesType.StoreEditionModeValue:
+                    sender = arguments.Length > 3 ? arguments[3] : null;
+                    returnArray = new object[] { WriteEditModeValueToAttribute(sender, relatedAttribute, Convert.ToString(arguments[2], CultureInfo.InvariantCulture)) };
+                    break;
+                case PMServicesType.CheckAndChangeFromAttribute:
+                    sender = arguments.Length > 3 ? arguments[3] : null;
+                    returnArray = new object[] { IsValueInRangeOfAttribute(relatedAttribute, arguments[2] as string) && WriteEditModeValueToAttribute(sender, relatedAttribute, arguments[2] as string) };
+                    break;
+                case PMServicesType.ComparisonAgainstDevice:
+                    sender = arguments.Length > 3 ? arguments[3] : null;
+                    returnArray = new object[] { WriteValueToAttributeAndDevice(sender, relatedAttribute, Convert.ToString(arguments[2], CultureInfo.InvariantCulture)) };
                     break;
                 default:
                     returnArray = new object[] { };
@@ -449,7 +512,7 @@ namespace ParametersManager.Services
                 if (Kernel != null && Kernel.ServicesManager != null)
                 {
                     TypeOfDatasetChange DatasetChange = GetTypeOfDatasetChange();
-                    string[] result = Kernel.ServicesManager.ExecuteExternalService("ApplyModification", DatasetChange.ToString());
+                    string[] result = { Kernel.ServicesManager.ExecuteExternalService("ApplyModification", DatasetChange.ToString()) };
                     if (result != null && result.Length == 1)
                     {
                         // TryParse sets returnValue to false on an unparsable reply.
@@ -489,7 +552,7 @@ namespace ParametersManager.Services
                 if (Kernel != null && Kernel.ServicesManager != null)
                 {
                     TypeOfDatasetChange DatasetChange = GetTypeOfDatasetChange();
-                    string[] result = Kernel.ServicesManager.ExecuteExternalService("ValidateModification", DatasetChange.ToString());
+                    string[] result = { Kernel.ServicesManager.ExecuteExternalService("ValidateModification", DatasetChange.ToString()) };
                     if (result != null && result.Length == 1)
                     {
                         bool.TryParse(result[0].ToString(), out returnValue);
@@ -1044,6 +1107,77 @@ namespace ParametersManager.Services
             {
             }
             return possibleList;
+        }
+
+        /// <summary>
+        /// A free copy of the attribute, of its data type and value, without range.
+        /// </summary>
+        private static Attribute CopyOfAttribute(IAttribute relatedAttribute)
+        {
+            Attribute copy = ((DataType)relatedAttribute.DataType).InstantiateAttribute("temp", false, relatedAttribute.AsString());
+            copy.RangeCheckRequired = false;
+            return copy;
+        }
+
+        /// <summary>
+        /// The displayed value of the raw value (for an enumeration, the number a code stands for);
+        /// null when the attribute's type cannot hold it.
+        /// </summary>
+        private string GetDisplayedValueFromRaw(IAttribute relatedAttribute, string rawValue)
+        {
+            Attribute copy = CopyOfAttribute(relatedAttribute);
+            return copy.ChangeFrom(null, rawValue) ? copy.AsDisplayedValue() : null;
+        }
+
+        /// <summary>
+        /// The raw value of the displayed value (for an enumeration, the number its code stands
+        /// for); null when the displayed value is not one of the attribute's type.
+        /// </summary>
+        private string GetRawValueFromDisplayed(IAttribute relatedAttribute, string displayedValue)
+        {
+            Attribute copy = CopyOfAttribute(relatedAttribute);
+            return copy.ChangeFromDisplayedString(null, displayedValue) ? Convert.ToString(copy.AsObject(), CultureInfo.InvariantCulture) : null;
+        }
+
+        private string GetDisplayedValueFromDisplayed(IAttribute relatedAttribute, string displayedValue)
+        {
+            Attribute copy = CopyOfAttribute(relatedAttribute);
+            return copy.ChangeFromDisplayedString(null, displayedValue) ? copy.AsDisplayedValue() : displayedValue;
+        }
+
+        private bool IsRawValueInRange(IAttribute relatedAttribute, string rawValue)
+        {
+            string displayedValue = GetDisplayedValueFromRaw(relatedAttribute, rawValue);
+            return displayedValue != null && IsValueInRangeOfAttribute(relatedAttribute, displayedValue);
+        }
+
+        private StringCollection GetEnumerationValues(IAttribute relatedAttribute)
+        {
+            StringCollection values = new StringCollection();
+            IEnumerableAttribute enumerable = relatedAttribute as IEnumerableAttribute;
+            if (enumerable != null)
+            {
+                foreach (string value in enumerable.GetPossibleDisplayedValues())
+                {
+                    values.Add(value);
+                }
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// Writes the value to the attribute and, when a device owns it, to the device.
+        /// </summary>
+        private bool WriteValueToAttributeAndDevice(object sender, IAttribute relatedAttribute, string newValue)
+        {
+            bool operationOk = WriteEditModeValueToAttribute(sender, relatedAttribute, newValue);
+            IServiceOwner serviceOwner = GetServiceOwner(relatedAttribute);
+            if (operationOk && serviceOwner != null)
+            {
+                List<IAttribute> failedAttributes = WriteParametersToDevice(serviceOwner, new List<IAttribute> { relatedAttribute });
+                operationOk = failedAttributes == null || failedAttributes.Count == 0;
+            }
+            return operationOk;
         }
 
         #endregion Protected Methods

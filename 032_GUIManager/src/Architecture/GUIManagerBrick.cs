@@ -131,6 +131,8 @@ namespace GUIManager.Architecture
         private const string _PANEL_XML_NODE_NAME = "Panel";
         private const string _VIEWS_XML_NODE_NAME = "Views";
         private const string _VIEW_XML_NODE_NAME = "View";
+        private const string _VIEWS_FILE_XML_ATTRIBUTE_NAME = "file";
+        private readonly List<string> viewsFiles = new List<string>();
         public const string REFERENCED_PANEL_TAG = "#ReferencedPanel#";
         private bool isPanelsLoadingDisabled = false;
         #endregion
@@ -153,7 +155,7 @@ namespace GUIManager.Architecture
         private IParametersManagerPort extraDataParametersManager = null;
         #endregion
         private bool panelsEnabled = false;
-        public const string NO_USER_OWNER = null;
+        public const IArchitectureElement NO_USER_OWNER = null;
 
         private const string _ParametersManagerPortName = "ParametersManager";
 
@@ -192,6 +194,12 @@ namespace GUIManager.Architecture
 
             this.businessUiMessaging = new BusinessUIMessaging(guiManager);
             privateDialogBorderStyleInfo = new PrivateDialogBorderStyleInfo(this);
+
+            // The views catalogs of the domain, named by the brick's configuration (relative to its data folder).
+            foreach (XmlElement viewsElement in doc.GetElementsByTagName(_VIEWS_XML_NODE_NAME))
+            {
+                viewsFiles.Add(viewsElement.GetAttribute(_VIEWS_FILE_XML_ATTRIBUTE_NAME));
+            }
         }
 
 
@@ -204,14 +212,28 @@ namespace GUIManager.Architecture
         // TRANSACTIONS [92] Ports references initialization, children initialization
         protected override void Initializing()
         {
-            // Initializing runs after all ports are initialized, so the consumed dependencies
-            // engine is available here.
-            dependenciesEngine.RegisterAttributeProvider(parametersManager);
+            // Both consumed ports are optional (InitializationRequired.No), so either may be absent.
+            if (dependenciesEngine != null && parametersManager != null)
+            {
+                dependenciesEngine.RegisterAttributeProvider(parametersManager);
+            }
 
             // The panel collection is owned by the GUIManager instance; this brick only holds a
             // reference to it.
             panelsCollection = guiManager.GetPanelsCollection();
             viewsCollection=new Dictionary<string, Dictionary<string, Common.ViewData>>();
+
+            // The techno layer reaches the messaging through this internal service.
+            if (!kernel.ServicesManager.SynchronousServiceRegistered(GetUIMessenger.ID, this))
+            {
+                kernel.ServicesManager.RegisterSynchronousService(new GetUIMessenger(this, businessUiMessaging));
+            }
+
+            // Each catalog registers its views (one graphical service each) for this brick as owner.
+            foreach (string viewsFile in viewsFiles)
+            {
+                LoadGraphicalViews(Id, new OwnerUI(this, FullId), kernel.GetFullAbsoluteDataPath(this, viewsFile));
+            }
         }
 
 
@@ -985,12 +1007,12 @@ namespace GUIManager.Architecture
                         {
                             exceptionMessage = exception.Message;
                         }
-                        this.kernel.ServicesManager.NotifyError(ErrorLevel.Critical, GUIManagerBrick._EXCEPTION_PANEL_LOADING_FAILED.Replace("%1", assemblyName + " " + fullNameType).Replace("%2", exceptionMessage));
+                        this.kernel.ServicesManager.NotifyError(ErrorLevel.FatalError, GUIManagerBrick._EXCEPTION_PANEL_LOADING_FAILED.Replace("%1", assemblyName + " " + fullNameType).Replace("%2", exceptionMessage));
                     }
                 }
                 else
                 {
-                    this.kernel.ServicesManager.NotifyError(ErrorLevel.Critical, GUIManagerBrick._EXCEPTION_REFERENCED_PANEL_UNKNOWN.Replace("%1", panelId));
+                    this.kernel.ServicesManager.NotifyError(ErrorLevel.FatalError, GUIManagerBrick._EXCEPTION_REFERENCED_PANEL_UNKNOWN.Replace("%1", panelId));
                 }
             }
         }
@@ -1031,7 +1053,7 @@ namespace GUIManager.Architecture
             // the default dialog presenter and other panels the generic one.
             if (!string.IsNullOrEmpty(panelData.PresenterAssembly) && !string.IsNullOrEmpty(panelData.PresenterFullTypeName))
             {
-                businessPresenter = (IBusinessPresenter)Load.InstanciateByReflection(GetAssemblyPath(panelData.PresenterAssembly), panelData.PresenterFullTypeName);
+                businessPresenter = (IBusinessPresenter)Tools.Reflection.Load.InstanciateByReflection(GetAssemblyPath(panelData.PresenterAssembly), panelData.PresenterFullTypeName);
             }
             else if (panelData.IsDialogBox)
             {
@@ -1062,7 +1084,7 @@ namespace GUIManager.Architecture
                 // view entry below still points at that shared service.
                 if (!this.kernel.ServicesManager.GraphicalServiceRegistered(viewId))
                 {
-                    this.kernel.ServicesManager.RegisterGraphicalService(new GUIGraphicalService(this, viewId, uiOwner.OwnerOfViews, null));
+                    this.kernel.ServicesManager.RegisterGraphicalService(new GUIGraphicalService(this, viewId, uiOwner.OwnerOfViews, panelId));
                 }
                 if (!this.viewsCollection.ContainsKey(uiOwner.UIOwnerId))
                 {

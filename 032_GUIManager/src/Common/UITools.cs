@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using GUILibraryInterfaces.UIPresenter;
 using GUIManager.Services;
-using GUIManager.Presenters;
 using GUIManager.PanelsShapeService;
 
 namespace GUIManager.Common

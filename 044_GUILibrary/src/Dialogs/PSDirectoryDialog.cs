@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using GongSolutions.Shell;
 
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.LayoutEngine;
-using GUILibraryInterfaces.Utils;
 
 namespace GUILibrary.Dialogs
 {

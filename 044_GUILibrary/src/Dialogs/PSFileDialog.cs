@@ -4,10 +4,8 @@ using System.IO;
 using System.Windows.Forms;
 using GongSolutions.Shell;
 
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.LayoutEngine;
-using GUILibraryInterfaces.Utils;
 using System.Drawing;
 using System.Resources;
 

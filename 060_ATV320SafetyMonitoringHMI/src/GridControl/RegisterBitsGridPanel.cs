@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ExtGUILibrary.Panels.FlatGridPanel;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DataObjects.FlatGridModel;
 using GUILibraryInterfaces.UIPresenter;
 using KernelInterfaces.Techno;
@@ -78,7 +78,7 @@ namespace ATV320SafetyMonitoringHMI.GridControl
         public void HighlightBits(string selectedParamValue)
         {
             // One bold font is built per call and shared by every highlighted cell.
-            Font boldFont = new Font(base.GridViewControl.DefaultCellStyle.Font, FontStyle.Bold);
+            Font boldFont = new Font(base.GridViewControl.DefaultCellStyle.Font, System.Drawing.FontStyle.Bold);
             // The value string is reversed so that index 0 holds the least significant bit; dots
             // are separators and are skipped without advancing the bit counter. Example:
             // "0000.0000.0000.0101" reversed gives bits 0 and 2 as '1', so rows Bit0 and Bit2 turn

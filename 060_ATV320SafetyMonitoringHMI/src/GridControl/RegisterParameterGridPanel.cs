@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ExtGUILibrary.Panels.FlatGridPanel;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DataObjects.FlatGridModel;
 using GUILibraryInterfaces.UIPresenter;
 using KernelInterfaces.Techno;

@@ -123,7 +123,7 @@ namespace CommonDomain.HelpManager.Architecture
                     objHelpAccessor.InitializeHelpMenu(xmlDoc.OuterXml);
                 }
                 else
-                    Notify(ErrorLevel.Failure, new ArgumentNullException(Common.Constants._EXCEPTION_PARAMETERPORT).Message);
+                    Notify(ErrorLevel.FatalError, new ArgumentNullException(Common.Constants._EXCEPTION_PARAMETERPORT).Message);
             }
         }
         /// <summary>

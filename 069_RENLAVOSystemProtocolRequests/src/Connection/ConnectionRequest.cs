@@ -1,4 +1,3 @@
-using RENLAVO.SystemProtocol.IOC;
 
 namespace RENLAVO.SystemProtocol.Requests.Connection
 {

@@ -1,5 +1,4 @@
 using ArchitectureLayer.Architecture;
-using RENLAVO.SystemProtocol.IOC;
 using RENLAVO.SystemProtocol.Requests;
 
 namespace RENLAVO.SystemProtocol.Requests.Connection

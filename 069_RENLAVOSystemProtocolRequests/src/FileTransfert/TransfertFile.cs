@@ -1,4 +1,3 @@
-using RENLAVO.SystemProtocol.IOC;
 using RENLAVO.SystemProtocol;
 using ArchitectureLayer.Architecture;
 namespace RENLAVO.SystemProtocol.Requests.FileTransfert  

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RENLAVO.SystemProtocol.IOC;
 using RENLAVO.SystemProtocol;
 using ArchitectureLayer.Architecture;
 using System.Threading;

@@ -1,5 +1,4 @@
 using System;
-using RENLAVO.SystemProtocol.IOC;
 using RENLAVO.SystemProtocol.Requests;
 using ArchitectureLayer.Architecture;
 

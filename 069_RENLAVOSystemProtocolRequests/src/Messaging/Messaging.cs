@@ -1,7 +1,6 @@
 using System;
 using ArchitectureLayer.Architecture;
 using RENLAVO.ProtMgr.Communication;
-using RENLAVO.Ctrl;
 
 namespace RENLAVO.SystemProtocol.Requests.Messaging
 {

@@ -1,9 +1,8 @@
 using System;
 using System.Windows.Forms;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.FunctionalPanel;
-using ArchitectureLayer.Event;
 using DD.FM.Architecture;
 using KernelInterfaces.Techno;
 using ArchitectureLayer.Services;

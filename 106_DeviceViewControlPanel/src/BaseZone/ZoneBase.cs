@@ -7,7 +7,7 @@ using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Attributes;
 using GUILibraryInterfaces.FunctionalPanel;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using ArchitectureLayer.Architecture;
 using KernelInterfaces.Architecture;
 using KernelInterfaces.Commun;

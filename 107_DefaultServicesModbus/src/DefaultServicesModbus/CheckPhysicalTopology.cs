@@ -3,7 +3,6 @@ using Architecture = ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using SysDevArchitecture = RENLAVO.SysDev.Architecture;
-using SysDevElements = RENLAVO.SysDev.Architecture.Structure.Elements;
 using DefaultServicesModbus.Common;
 
 using ProtMgrArchitecture = RENLAVO.ProtMgr.Architecture;

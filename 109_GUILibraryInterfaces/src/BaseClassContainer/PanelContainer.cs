@@ -12,7 +12,6 @@ using GUILibraryInterfaces.Common;
 using GUILibraryInterfaces.UIPresenter;
 using System.Globalization;
 using System.ComponentModel;
-using KernelInterfaces.Services.UserManagementServices;
 using System.Reflection;
 using GUILibraryInterfaces.DataObjects.FlatGridModel;
 

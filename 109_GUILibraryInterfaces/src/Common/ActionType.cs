@@ -1,7 +1,7 @@
 namespace GUILibraryInterfaces.Common
 {
     /// <summary>
-    /// Only two modes exist, so a switch on this type has no third case.
+    /// How a widget action runs; SYNCHRONOUS_SERVICE is the designers' name for Synchronous.
     /// </summary>
-    public enum ActionType { Synchronous, Asynchronous };
+    public enum ActionType { Synchronous, Asynchronous, None, DirectServiceCall, SYNCHRONOUS_SERVICE = Synchronous };
 }

@@ -9,6 +9,20 @@ namespace GUILibraryInterfaces.DialogBox
         YesNo,
         YesNoHelp,
         SaveContinueCancelHelp,
+        // Window styles the dialog designers set
+        Standard,
+        ModelDialog,
+        NoCancel,
+        TitlePaneControlButton,
+        Resizable,
+        UnStyled,
+        OKCancel = OkCancel,
+        OK_ONLY = Ok,
+        OK_HELP = OkHelp,
+        OK_CANCEL = OkCancel,
+        OK_HELP_CANCEL = OkCancelHelp,
+        // A message box with a single Yes button
+        Yes,
     };
 
     /// <summary>
@@ -25,6 +39,14 @@ namespace GUILibraryInterfaces.DialogBox
         //Save
         Save,
         //continue
-        Continue
+        Continue,
+        // Names the dialogs use for the same results
+        OK = YesOrOK,
+        Yes = YesOrOK,
+        Allow = YesOrOK,
+        OkButtonPressed = YesOrOK,
+        Cancel = CancelOrNo,
+        CANCEL = CancelOrNo,
+        CancelButtonPressed = CancelOrNo
     };
 }

@@ -29,7 +29,7 @@ namespace GUILibraryInterfaces.UIPresenter
 		/// Reports false only when a subscriber throws; with no subscriber the call succeeds and
 		/// the event is simply dropped.
 		/// </summary>
-		public bool NotifyHMIEventOccured(UiEventMessage[] eventMessages)
+		public bool NotifyHMIEventOccured(params UiEventMessage[] eventMessages)
 		{
 			bool success = true;
 			try
@@ -165,6 +165,14 @@ namespace GUILibraryInterfaces.UIPresenter
 		private ILinker linker;
 		protected string panelId;
 		#endregion
+
+		/// <summary>
+		/// The panel this presenter serves, set by InitializePresenter.
+		/// </summary>
+		public string PanelId
+		{
+			get { return panelId; }
+		}
 
 	}
 }

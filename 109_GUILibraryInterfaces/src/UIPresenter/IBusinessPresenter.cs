@@ -14,7 +14,7 @@ namespace GUILibraryInterfaces.UIPresenter
 
         bool InitializePresenter(string panelId);
         bool ReleasePresenter();
-        bool NotifyHMIEventOccured(UiEventMessage[] eventMessages);
+        bool NotifyHMIEventOccured(params UiEventMessage[] eventMessages);
         /// <summary>
         /// The flag selects asynchronous delivery; the single-argument overload leaves the choice
         /// to the implementation.

@@ -201,12 +201,12 @@ namespace ArchitectureLayer.Architecture
 
             if (this.statesManager.FunctionCanBeLaunched(Functions.ArchiLayer_GetDataToSave))
             {
-                // Saving requires CheckOperationAllowed to answer with a first element of true; a
-                // null or empty answer returns an empty string and the save state is never
-                // entered.
+                // Saving requires CheckOperationAllowed to answer with a first element of true; any
+                // other answer (null, empty, or the not-supported result of a missing service)
+                // returns an empty string and the save state is never entered.
                 object[] rad = servicesManager.ExecuteInternalService("CheckOperationAllowed", SaveRequest);
 
-                if ((rad != null) && (rad.Length > 0) && ((bool)rad[0]))
+                if ((rad != null) && (rad.Length > 0) && (rad[0] is bool) && ((bool)rad[0]))
                 {
                     this.statesManager.ChangeCondition(Conditions.SAVE_REQUESTED, true);
 
@@ -517,6 +517,11 @@ namespace ArchitectureLayer.Architecture
                     // Runs whether or not debug modules were added, so the static and the dynamic
                     // elements are initialized together.
                     modulesManager.InitializeLoadedArchitectureElements();
+
+                    if (!string.IsNullOrEmpty(storedData))
+                    {
+                        LoadTopology(storedData);
+                    }
                 }
             }
             catch (Exception)

@@ -33,6 +33,10 @@ namespace ArchitectureLayer.SecureCommunication
         /// Additional slot A.
         /// </summary>
         SlotA = 2,
+        /// <summary>
+        /// Slot of the communication coupler.
+        /// </summary>
+        SlotCoupler,
     }
 
     /// <summary>

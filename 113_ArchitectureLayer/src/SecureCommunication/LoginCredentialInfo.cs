@@ -67,7 +67,10 @@ namespace ArchitectureLayer.SecureCommunication
         {
             NOTSUPPORTED,
             ON,
-            OFF
+            OFF,
+            NotHandled,
+            LoginRequired,
+            NotNeeded
         }
         ChannelInfo _channelInfo;
         public LoginCredentialInfo(ChannelInfo channelInfo)

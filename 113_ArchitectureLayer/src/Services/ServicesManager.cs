@@ -4,22 +4,17 @@ using ArchitectureLayer.Architecture;
 using System.Threading;
 using Tools.Collection;
 using KernelInterfaces.Architecture;
-using ArchitectureLayer.Architecture.Device;
-using ArchitectureLayer.Notification.Logs;
 using ArchitectureLayer.Architecture.States;
-using ArchitectureLayer.Common;
 using System.Xml;
 using KernelInterfaces;
 using ArchitectureLayer.Architecture.ElementsProvider;
 using System.Drawing;
-using ArchitectureLayer.Common.Action;
-using ArchitectureLayer.Notification.Messages;
 using System.Globalization;
 
 namespace ArchitectureLayer.Services
 {
     #region ServicesManager
-    internal class ServicesManager : IServicesManager, IThreadListener, IInternalServicesProvider, IAccessible
+    internal class ServicesManager : IServicesManager, IThreadListener, IInternalServicesProvider, IAccessible, IAsynchronousServiceLauncher
     {
         #region Constants
 
@@ -368,7 +363,7 @@ namespace ArchitectureLayer.Services
                 {
                     retVal = new object[] { BuildServiceCancelledResult().InnerXml };
                 }
-                else if(result == ServiceResult.Refused)
+                else if(result == ServiceResult.Rejected)
                 {
                     retVal = new object[] { BuildServiceNotSupportedResult().InnerXml };
                 }
@@ -534,6 +529,64 @@ namespace ArchitectureLayer.Services
         }
         #endregion
 
+        #region IInternalServicesProvider asynchronous services and lists
+        bool IInternalServicesProvider.ExecuteAsynchronousService(string serviceId, string arguments)
+        {
+            try
+            {
+                return kernel.StatesManager.FunctionCanBeLaunched(Functions.IInternalServicesProvider_ExecuteInternalService) && tkExchangesAllowed
+                    && Start(serviceId, this, arguments);
+            }
+            catch (Exception ex)
+            {
+                NotifyError(ErrorLevel.Warning, _EXCEPTION_EXECUTEINTERNALSERVICE_FAILED.Replace("%1", GetExceptionMessage(ex)));
+                return false;
+            }
+        }
+
+        void IAsynchronousServiceLauncher.NotifyAsynchronousServiceExecutionFinished(string serviceId, IServiceOwner owner, object[] result)
+        {
+            if (remoteServicesProvider != null)
+            {
+                remoteServicesProvider.NotifyAsynchronousServiceExecutionFinished(serviceId, owner, result);
+            }
+        }
+
+        IScreen IInternalServicesProvider.GetGraphicalServiceLastScreen(string serviceId)
+        {
+            GraphicalService graphicalService = GetRegisterGraphicalService(serviceId);
+            return graphicalService == null ? null : graphicalService.LastScreen;
+        }
+
+        List<string> IInternalServicesProvider.GetGraphicalServices()
+        {
+            return new List<string>(registeredGraphicalServices.Keys);
+        }
+
+        List<string> IInternalServicesProvider.GetSynchronousServices()
+        {
+            return GetServicesIds(registeredSynchronousServices.Values.ConvertAll(service => (Service)service));
+        }
+
+        List<string> IInternalServicesProvider.GetAsynchronousServices()
+        {
+            return GetServicesIds(registeredAsynchronousServices.Values.ConvertAll(service => (Service)service));
+        }
+
+        private static List<string> GetServicesIds(List<Service> services)
+        {
+            List<string> ids = new List<string>();
+            foreach (Service service in services)
+            {
+                if (!ids.Contains(service.Id))
+                {
+                    ids.Add(service.Id);
+                }
+            }
+            return ids;
+        }
+        #endregion
+
         #region IServicesManager Members
 
         private XmlDocument BuildServiceNotSupportedResult()
@@ -654,7 +707,7 @@ namespace ArchitectureLayer.Services
                     //Service has been cancelled => simulate execution of the service with success
                     bStart = true;
                 }
-                else if (serviceResult == ServiceResult.Refused)
+                else if (serviceResult == ServiceResult.Rejected)
                 {
                     lock (runningAsynchronousServices)
                     {

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using ArchitectureLayer.Architecture;
-using KernelInterfaces.Notifications;
 
 namespace ArchitectureLayer.Services
 {
@@ -34,7 +33,7 @@ namespace ArchitectureLayer.Services
             }
             catch (Exception ex)
             {
-                kernel.ServicesManager.NotifyError(ErrorLevel.Error, "Error while executing service '" + id + "' with arguments '" + arguments + "' : " + GetExceptionMessage(ex));
+                kernel.ServicesManager.NotifyError(ErrorLevel.Warning, "Error while executing service '" + id + "' with arguments '" + arguments + "' : " + GetExceptionMessage(ex));
                 value = null;
             }
             return value;

@@ -11,12 +11,8 @@ namespace GUIDeviceLibrary.IdentifyInformation
 
 	using GUIDeviceLibrary.Properties;
 
-	using DD.CCG.DDDisplayer;
-	using DD.CCG.PS.DDChannelObject;
-	using DD.CCG.UI.GDD;
 	using GUILibraryInterfaces.Common;
 	using GUILibraryInterfaces.DialogBox;
-	using ArchitectureLayer.Logging;
 
 	/// <summary>
 	/// Dialog panel that shows the device picture frame beside a table holding a referenced panel

@@ -1,8 +1,8 @@
 using DD.FM.Architecture;
 using GUILibraryInterfaces.DialogBox;
 using System.Windows.Forms;
-using SafetyMessages;
-using DD.FM.Architecture.SafetyParams;
+using static GUIDeviceLibrary.SafetyPopup.SafetyMessages;
+using static DD.FM.Architecture.SafetyParams;
 
 namespace GUIDeviceLibrary.SafetyPopup
 {

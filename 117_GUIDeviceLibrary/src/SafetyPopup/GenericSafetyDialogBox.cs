@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DD.FM.Architecture;
-using DD.FM.Architecture.SafetyParams;
+using static DD.FM.Architecture.SafetyParams;
 using GUILibraryInterfaces.DialogBox;
-using SafetyMessages;
+using static GUIDeviceLibrary.SafetyPopup.SafetyMessages;
 using System.Security.Permissions;
 
 namespace GUIDeviceLibrary.SafetyPopup

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using DD.FM.Architecture.SafetyParams;
+using static DD.FM.Architecture.SafetyParams;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 

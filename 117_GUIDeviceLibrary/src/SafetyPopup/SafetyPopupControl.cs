@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using DD.FM.Architecture.SafetyParams;
+using static DD.FM.Architecture.SafetyParams;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUIDeviceLibrary.Properties;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using DD.FM.Architecture.SafetyParams;
+using static DD.FM.Architecture.SafetyParams;
 
 namespace GUIDeviceLibrary.SafetyPopup
 {

@@ -4,14 +4,10 @@ namespace GUIDeviceLibrary.SafetyPopup
 	using System.Globalization;
 	using System.Windows.Forms;
 	using System.Drawing;
-	using DD.CCG.GDI;
-	using DD.FM.Architecture.SafetyParams;
+	using static DD.FM.Architecture.SafetyParams;
 	using GUILibraryInterfaces;
 	using GUILibraryInterfaces.Common;
-	using GUILibraryInterfaces.Communications;
 	using GUILibraryInterfaces.DialogBox;
-	using GUILibraryInterfaces.ToolProcessContainer;
-	using GUILibraryInterfaces.WorkingAreaProcess;
 	using GUIDeviceLibrary.Properties;
 	
 

@@ -8,7 +8,7 @@ namespace GUIDeviceLibrary.SafetyPopup
     using System.Windows.Forms;
     using System.Diagnostics.CodeAnalysis;
     using DD.CCG.GDI;
-    using DD.FM.Architecture.SafetyParams;
+    using static DD.FM.Architecture.SafetyParams;
     using GUILibraryInterfaces.Common;
     using GUILibraryInterfaces.DialogBox;
 

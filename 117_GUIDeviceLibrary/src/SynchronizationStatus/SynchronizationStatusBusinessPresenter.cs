@@ -1,6 +1,6 @@
 using System;
 using GUILibraryInterfaces.UIPresenter;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using ParametersManager.Valorizations.Attributes;
 using KernelInterfaces.Techno;
 using System.Collections.Generic;
@@ -77,6 +77,14 @@ namespace GUIDeviceLibrary.SynchronizationStatus
         /// Detaches every handler attached in InitializePresenter so released presenters receive no
         /// further attribute changes.
         /// </summary>
+        /// <summary>
+        /// The panel sends no request of its own: its presenter only pushes events.
+        /// </summary>
+        public override UiResponseMessage TreatCurrentRequest(UiRequestMessage request)
+        {
+            throw new NotImplementedException();
+        }
+
         public override bool ReleasePresenter()
         {
             // Release event

@@ -2,7 +2,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 {
     using ArchitectureLayer.Architecture;
     using DD.FM.Architecture;
-    using DD.FM.Architecture.SafetyParams;
+    using static DD.FM.Architecture.SafetyParams;
     using RENLAVO.ProtMgr.Architecture;
     using RENLAVO.SysDev.Architecture;
     using GUIDeviceLibrary.SafetyPopup;

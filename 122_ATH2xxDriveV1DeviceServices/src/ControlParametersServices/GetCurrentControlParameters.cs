@@ -1,21 +1,15 @@
 using ArchitectureLayer;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
-using ArchitectureLayer.CompositeObject;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;
 using RENLAVO.SysDev.System;
-using RENLAVO.SysDev.System.Services;
-using DeviceDetector.Common;
-using ForCedVariableDocScanner;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
-using ProtocolsManager.Architecture;
-using ProtocolsManager.Services;
 using System;
 using System.Collections.Generic;
 

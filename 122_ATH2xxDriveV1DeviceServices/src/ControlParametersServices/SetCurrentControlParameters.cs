@@ -6,7 +6,6 @@ using ParametersManager.Architecture;
 using System.Xml;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Valorizations.Parameters;
-using RENLAVO.SysDev.Services;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Configurations;

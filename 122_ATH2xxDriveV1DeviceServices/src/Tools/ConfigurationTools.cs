@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
-using ATH2xxInterpreter.Services;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Architecture;
-using ParametersManager.Messages;
-using ParametersManager.ParametersModels;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
 using System.Windows.Forms;
-using Tools.Services;
-using Tools.Messages;
 
 namespace ATH2xxDriveV1DeviceServices.src.Tools
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Ps2OBInterpreter;
 
 namespace ATH2xxInterpreter
 {

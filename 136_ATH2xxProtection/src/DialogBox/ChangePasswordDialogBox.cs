@@ -1,4 +1,4 @@
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ParametersManager.Descriptors.Attributes;
-using ParametersManager.Storage;
 using ParametersManager.Valorizations.Attributes;
 
 namespace ParametersManager.Valorizations.Attributes

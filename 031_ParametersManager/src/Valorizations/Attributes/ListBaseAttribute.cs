@@ -4,10 +4,6 @@ using System.Collections.Generic;
 
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Descriptors.DataTypes;
-using Tools.ExceptionHandling;
-using Tools.TestLogPhysicServices;
-using Tools.TraceLog.Services;
-using Tools.Expections;
 
 namespace ParametersManager.Valorizations.Attributes
 {

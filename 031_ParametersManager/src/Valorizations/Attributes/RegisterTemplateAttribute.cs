@@ -1,12 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Location.TXCommonObjects;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Valorizations.Parameters;
-using Tools.TestLogPhysicServices;
-using Tools.TraceLog.Services;
-using Tools.ExceptionHandling;
 
 namespace ParametersManager.Valorizations.Attributes
 {

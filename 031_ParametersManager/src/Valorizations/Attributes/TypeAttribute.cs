@@ -1,9 +1,6 @@
 using System;
 using System.Text;
 using ParametersManager.Descriptors.DataTypes;
-using Tools.ExceptionHandling;
-using Tools.TestLogPhysicServices;
-using Tools.TraceLog.Services;
 
 namespace ParametersManager.Valorizations.Attributes
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ParametersManager.Descriptors.Configurations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
-using Tools.Diagnostics.DiagnosticsPublisher;
 
 namespace ParametersManager.Valorizations.Configurations
 {

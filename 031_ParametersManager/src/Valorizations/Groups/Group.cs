@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using ArchitectureLayer.Attributes;
 using ArchitectureLayer.Services;
 using ParametersManager.Descriptors.Groups;
 using ParametersManager.Services;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
-using Tools.CastUtils;
-using Tools.Patterns;
 
 namespace ParametersManager.Valorizations.Groups
 {

@@ -8,7 +8,6 @@ using ParametersManager.Valorizations.Files;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Parameters;
 using Tools.Collection;
-using Tools.Diagnostics.DiagnosticsPublisher;
 
 namespace ParametersManager.Valorizations.Model
 {

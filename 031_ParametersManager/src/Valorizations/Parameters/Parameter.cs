@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ParametersManager.Descriptors.Parameters;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Transactions;
 
 using Attribute = ParametersManager.Valorizations.Attributes.Attribute;
 

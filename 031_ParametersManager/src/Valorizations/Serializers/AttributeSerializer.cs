@@ -1,6 +1,5 @@
 using System.Xml;
 using ParametersManager.Valorizations.Attributes;
-using Tools.Diagnostics.DiagnosticsPublisher;
 using Serializer = ParametersManager.Valorizations.Serializers.Serializer;
 
 namespace ParametersManager.Valorizations.Serializers

@@ -3,7 +3,6 @@ using System.Xml;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Parameters;
-using Tools.Diagnostics.DiagnosticsPublisher;
 
 namespace ParametersManager.Valorizations.Serializers
 {

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace GUILibrary.Controls.WindowsForms
 {

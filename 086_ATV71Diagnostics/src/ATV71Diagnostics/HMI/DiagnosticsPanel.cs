@@ -19,7 +19,7 @@ using ATV71SketchviewHMIControls;
 using ATV71SketchviewHMIControls.CustomControls;
 using DD.FM;
 using DD.FM.Architecture;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
 using Syncfusion.Pdf;
 using SafetySignature.src;

@@ -1,8 +1,8 @@
 using System;
 using ArchitectureLayer;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using SysDevArchitecture = RENLAVO.SysDev.Architecture;
-using SysDevStructure = RENLAVO.SysDev.Structure;
 using ProtMgrArchitecture = RENLAVO.ProtMgr.Architecture;
 
 namespace DefaultServicesModbus.Common
@@ -11,6 +11,7 @@ namespace DefaultServicesModbus.Common
     /// Service par defaut qui permet de controler si une action demandé par l'utilisateur est valide.
     /// </summary>
     /// <remarks>toujours égal à true dans le modbus.</remarks>
+    [DefaultServiceAttribute(true)]
     public class CheckOperationAllowed : SynchronousService
     {
         #region Constants

@@ -5,7 +5,6 @@ using ArchitectureLayer;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
 using ProtMgrArchitecture = RENLAVO.ProtMgr.Architecture;
-using ProtMgrStructure = RENLAVO.ProtMgr.Architecture.Structure;
 using Parameters = ParametersManager;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Parameters;
@@ -13,7 +12,6 @@ using Valorizations = ParametersManager.Valorizations;
 using AttributePm = ParametersManager.Valorizations.Attributes;
 using DataTypePm = ParametersManager.Descriptors.DataTypes;
 using SysDevArchitecture = RENLAVO.SysDev.Architecture;
-using SysDevStructure = RENLAVO.SysDev.Structure;
 using RENLAVO.DefaultServicesModbus.Common;
 
 namespace DefaultServicesModbus.Connect

@@ -3,7 +3,6 @@ using ArchitectureLayer;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using SysDevArchitecture = RENLAVO.SysDev.Architecture;
-using SysDevStructure = RENLAVO.SysDev.Structure;
 
 namespace DefaultServicesModbus.Identification
 {

@@ -2,7 +2,6 @@ using ArchitectureLayer;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using SysDevArchitecture = RENLAVO.SysDev.Architecture;
-using SysDevStructure = RENLAVO.SysDev.Structure;
 
 namespace RENLAVO.DefaultServicesModbus
 {
@@ -10,7 +9,7 @@ namespace RENLAVO.DefaultServicesModbus
     /// Service permettant de télécharger l'état du drive dans le drive.
     /// </summary>
     [DefaultServiceAttribute(true)]
-    public class DefaultDownloadDrive : AsynchronousService
+    public class DefaultDownloadDrive : AsynchronousServiceSingle
     {
         #region Private members
         /// <summary>

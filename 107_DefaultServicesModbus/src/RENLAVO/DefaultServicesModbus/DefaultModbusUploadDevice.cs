@@ -14,14 +14,11 @@ using Valorizations = ParametersManager.Valorizations;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Groups;
-using ParametersManager.Structure.Descriptors.Group;
 using ParametersManager.Valorizations.Parameters;
 
-using GroupPm = ParametersManager.Structure.Descriptors.Group;
 using ParamPm = ParametersManager.Valorizations.Parameters;
 using AttributePm = ParametersManager.Valorizations.Attributes;
 using DataTypePm = ParametersManager.Descriptors.DataTypes;
-using ActionTypePm = ParametersManager.Descriptors.ActionTypes;
 
 namespace RENLAVO.DefaultServicesModbus
 {

@@ -10,7 +10,7 @@ namespace RENLAVO.DefaultServicesModbus
     /// Service de up download. Récupère l'état enregistré dans le drive.
     /// </summary>
     [DefaultServiceAttribute(true)]
-    public class DefaultUploadDrive : AsynchronousService
+    public class DefaultUploadDrive : AsynchronousServiceSingle
     {
         #region Private members
         /// <summary>

@@ -73,13 +73,20 @@ namespace GUILibraryInterfaces.DataObjects.FlatGridModel
         Bitmap,
         Text,
         Boolean,
-        Command
+        Command,
+        // Names the grid panels use for the same column kinds
+        TextColumn = Text,
+        ImageColumn = Bitmap,
+        CheckboxColumn = Boolean,
+        ButtonColumn = Command
     }
 
     public enum MenuElementType
     {
         Item,
-        Separator
+        Separator,
+        ContextMenuItem = Item,
+        ContextMenuSeparator = Separator
     }
 
 	/// <summary>
@@ -95,7 +102,9 @@ namespace GUILibraryInterfaces.DataObjects.FlatGridModel
 		/// <summary>
 		/// The selected records will be cleared
 		/// </summary>
-		Clear
+		Clear,
+		DeleteCommands = Delete,
+		ClearCommmands = Clear
 	}
 
     public interface IMenuItem

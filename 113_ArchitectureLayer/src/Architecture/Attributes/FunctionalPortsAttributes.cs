@@ -41,8 +41,8 @@ namespace ArchitectureLayer.Architecture.Attributes
         public ConsumedPort(string publishedPortId, InitializationRequired initializationIsRequired)
             : base(publishedPortId)
         {
-            // Only InitializationRequired.YES gives true; NO gives false.
-            this.initializationRequired = initializationIsRequired.Equals(InitializationRequired.YES);
+            // Only InitializationRequired.Yes gives true; No gives false.
+            this.initializationRequired = initializationIsRequired.Equals(InitializationRequired.Yes);
         }
 
         /// <summary>

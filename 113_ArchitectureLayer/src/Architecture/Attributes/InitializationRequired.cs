@@ -8,11 +8,11 @@ namespace ArchitectureLayer.Architecture.Attributes
         /// <summary>
         /// The port initialization is required
         /// </summary>
-        YES,
+        Yes,
 
         /// <summary>
         /// The port initialization isn't required
         /// </summary>
-        NO
+        No
     }
 }

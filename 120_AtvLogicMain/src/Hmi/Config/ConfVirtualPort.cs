@@ -13,7 +13,7 @@ using AtvLogicMain.Properties;
 using DD.FM;
 using DD.FM.Architecture;
 using GUILibraryInterfaces.Common.Data;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
 
 using ParametersManager.Architecture;

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace ATH2xxSystemServices.CALSecurityPolicyUpdate.Dialogs
 {

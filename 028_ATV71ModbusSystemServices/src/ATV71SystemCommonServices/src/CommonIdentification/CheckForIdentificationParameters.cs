@@ -15,7 +15,7 @@ using System.IO;
 #endregion
 
 #region Specific Using Directives
-using ATV71FunctionsTools;
+using ATH2xxFunctionsTools;
 #endregion
 
 namespace ATV71SystemCommonServices.src.CommonIdentification

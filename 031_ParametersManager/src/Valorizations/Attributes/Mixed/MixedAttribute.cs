@@ -83,7 +83,7 @@ namespace ParametersManager.Valorizations.Attributes.Mixed
 			// Walks up the parents to the nearest IParameter and marks it modified from default,
 			// because an initial value was just applied.
 			IParameter param = this.Parent as IParameter;
-			for (Kernel.IElement ascendant = this.Parent; param == null && ascendant != null; param = ascendant as IParameter, ascendant = ascendant.Parent)
+			for (IElement ascendant = this.Parent; param == null && ascendant != null; param = ascendant as IParameter, ascendant = ascendant.Parent)
 			{
 			}
 		    if (param != null)
@@ -133,9 +133,9 @@ namespace ParametersManager.Valorizations.Attributes.Mixed
 
 		#region Kernel.Element Members
 
-		public override Kernel.IElement GetChild(string childPath)
+		public override IElement GetChild(string childPath)
 		{
-			Kernel.IElement foundElement = base.GetChild(childPath);
+			IElement foundElement = base.GetChild(childPath);
 
 			if (foundElement == null)
 			{

@@ -12,16 +12,13 @@ using SysDevArchitecture = RENLAVO.SysDev.Architecture;
 using Valorizations = ParametersManager.Valorizations;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Model;
-using ParametersManager.Structure.Descriptors.Group;
 using ParametersManager.Valorizations.Parameters;
 
 using ParametersManager.Valorizations.Groups;
 
-using GroupPm = ParametersManager.Structure.Descriptors.Group;
 using ParamPm = ParametersManager.Valorizations.Parameters;
 using AttributePm = ParametersManager.Valorizations.Attributes;
 using DataTypePm = ParametersManager.Descriptors.DataTypes;
-using ActionTypePm = ParametersManager.Descriptors.ActionTypes;
 
 namespace RENLAVO.DefaultServicesModbus.Common
 {

@@ -1,0 +1,111 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using GUILibraryInterfaces.FunctionalPanel;
+
+namespace GUILibraryInterfaces.DialogBox
+{
+    /// <summary>
+    /// Base of the dialog boxes the GUI manager opens by panel id. The caller's user data comes in
+    /// through SetUserData and Result, shaped like it, goes back; Result[0] holds the answer. The dialog
+    /// ends through CloseDialogBox; closing its window any other way runs CancelOrCloseDialog first.
+    /// </summary>
+    public class PSDialogBoxGeneric : FunctionalPanel.FunctionalPanel, IPSDialogBox
+    {
+        private object[] userData;
+        private bool isClosing;
+
+        public PSDialogBoxGeneric()
+        {
+            ShowTitleBar = true;
+            Result = new object[1];
+        }
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object[] Result { get; set; }
+
+        public string Title { get; set; }
+
+        public bool ShowTitleBar { get; set; }
+
+        public DialogBoxStyle DialogBoxStyle { get; set; }
+
+        /// <summary>
+        /// Keeps the caller's data; the result starts as a copy of it (one empty slot without data),
+        /// so that slot 0 takes the answer and the other slots hand back what the dialog changed.
+        /// </summary>
+        public virtual void SetUserData(params object[] userData)
+        {
+            this.userData = userData;
+            Result = (userData == null || userData.Length == 0) ? new object[1] : (object[])userData.Clone();
+        }
+
+        public object[] GetUserData()
+        {
+            return userData;
+        }
+
+        /// <summary>
+        /// Called on OK; the dialog closes only when it returns true.
+        /// </summary>
+        protected virtual bool ValidateDialog()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Called on Cancel or when the window is closed: the answer becomes CancelOrNo.
+        /// </summary>
+        protected virtual void CancelOrCloseDialog()
+        {
+            if (Result != null && Result.Length > 0)
+            {
+                Result[0] = DialogBoxResult.CancelOrNo;
+            }
+        }
+
+        public void CloseDialogBox()
+        {
+            isClosing = true;
+            Form form = FindForm();
+            if (form != null && form.Modal)
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// Shows the dialog in a modal window sized to the panel and returns once it is closed.
+        /// </summary>
+        public virtual void ShowDialogBox(IWin32Window owner)
+        {
+            using (Form form = new Form())
+            {
+                form.Text = Title;
+                form.ClientSize = Size;
+                form.StartPosition = FormStartPosition.CenterParent;
+                form.ShowInTaskbar = false;
+                form.MinimizeBox = false;
+                form.MaximizeBox = false;
+                form.ControlBox = DialogBoxStyle != DialogBoxStyle.NoCancel;
+                form.FormBorderStyle = !ShowTitleBar || DialogBoxStyle == DialogBoxStyle.UnStyled ? FormBorderStyle.None
+                    : DialogBoxStyle == DialogBoxStyle.Resizable ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
+                Dock = DockStyle.Fill;
+                form.Controls.Add(this);
+                form.FormClosing += OnFormClosing;
+                isClosing = false;
+                form.ShowDialog(owner);
+                form.Controls.Remove(this);
+            }
+        }
+
+        private void OnFormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (!isClosing)
+            {
+                CancelOrCloseDialog();
+            }
+        }
+    }
+}

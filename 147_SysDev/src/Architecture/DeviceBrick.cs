@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Xml;
+using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
+using ArchitectureLayer.Services;
+using DD.FM.Architecture;
+using GUIManager.Architecture;
+using ParametersManager.Architecture;
+using RENLAVO.ProtMgr.Architecture;
+
+namespace RENLAVO.SysDev.Architecture
+{
+    /// <summary>
+    /// A device brick. At initialization it creates its default services: the [DefaultService]
+    /// classes of the namespaces its configuration names (&lt;Services namespace="..."/&gt;) that
+    /// are built with a device as owner. A default service that derives from another one replaces
+    /// it, when the other one allows it. The services are run by id with this device as owner.
+    /// </summary>
+    public class DeviceBrick : Brick, IDeviceBrick
+    {
+        #region Constants
+        private const string _SERVICES_ELEMENT = "Services";
+        private const string _NAMESPACE_ATTRIBUTE = "namespace";
+        private const string _DEVICE_ID_ATTRIBUTE = "deviceId";
+        private const string _FACTORY_SETTINGS_ELEMENT = "FactorySettings";
+        #endregion
+
+        #region Ports
+        [ProvidedPort("SystemDevice")]
+        public ISystemDevicePort systemDevicePort;
+
+        [ConsumedPort("ParentDevice", InitializationRequired.No)]
+        public ISystemDevicePort parentDevicePort;
+
+        [ConsumedPort("ParametersManager", InitializationRequired.No)]
+        public IParametersManagerPort parametersManager;
+
+        [ConsumedPort("ExtraDataParametersManager", InitializationRequired.No)]
+        public IParametersManagerPort extraDataParametersManager;
+
+        [ConsumedPort("ProtocolsManager", InitializationRequired.No)]
+        public IProtocolsManagerPort protocolsManager;
+
+        [ConsumedPort("FunctionManager", InitializationRequired.No)]
+        public IFunctionsProvider functionManager;
+
+        [ConsumedPort("GuiManager", InitializationRequired.No)]
+        public IGUIManagerPort guiManager;
+        #endregion
+
+        #region Fields
+        private readonly List<string> servicesNamespaces = new List<string>();
+        private readonly Dictionary<string, IDeviceBrick> subDevices = new Dictionary<string, IDeviceBrick>();
+        private readonly List<string> synchronizedParameterExclusionList = new List<string>();
+        private string deviceId;
+        private XmlElement factorySettings;
+        private OwnerUI ownerUI;
+        #endregion
+
+        #region Properties
+        public string DeviceId
+        {
+            get { return deviceId; }
+        }
+
+        public IDeviceBrick ParentDevice
+        {
+            get { return parentDevicePort == null ? this : (IDeviceBrick)parentDevicePort.Owner; }
+        }
+
+        public Dictionary<string, IDeviceBrick> SubDevices
+        {
+            get { return subDevices; }
+        }
+
+        public IParametersManagerPort ParametersManager
+        {
+            get { return parametersManager; }
+        }
+
+        public IParametersManagerPort ExtraDataParametersManager
+        {
+            get { return extraDataParametersManager; }
+        }
+
+        public IProtocolsManagerPort ProtocolsManager
+        {
+            get { return protocolsManager; }
+        }
+
+        public IFunctionsProvider FunctionManager
+        {
+            get { return functionManager; }
+        }
+
+        public List<string> SynchronizedParameterExclusionList
+        {
+            get { return synchronizedParameterExclusionList; }
+        }
+
+        /// <summary>
+        /// The factory settings groups of the device (&lt;FactorySettings label="..."&gt; holding
+        /// &lt;Group groupId="..." label="..." [model="..." source="..." target="..."]&gt;), null when
+        /// it has none.
+        /// </summary>
+        internal XmlElement FactorySettings
+        {
+            get { return factorySettings; }
+        }
+
+        /// <summary>
+        /// The owner under which this device's views are loaded.
+        /// </summary>
+        public OwnerUI OwnerUI
+        {
+            get
+            {
+                if (ownerUI == null)
+                {
+                    ownerUI = new OwnerUI(this, FullId);
+                }
+                return ownerUI;
+            }
+        }
+        #endregion
+
+        #region Brick
+        protected override void Loading(XmlDocument architectureElementConfiguration)
+        {
+            systemDevicePort = new SystemDevicePort(this);
+            XmlElement root = architectureElementConfiguration.DocumentElement;
+            deviceId = root != null && root.HasAttribute(_DEVICE_ID_ATTRIBUTE) ? root.GetAttribute(_DEVICE_ID_ATTRIBUTE) : Id;
+            foreach (XmlElement services in architectureElementConfiguration.GetElementsByTagName(_SERVICES_ELEMENT))
+            {
+                servicesNamespaces.Add(services.GetAttribute(_NAMESPACE_ATTRIBUTE));
+            }
+            factorySettings = (XmlElement)architectureElementConfiguration.GetElementsByTagName(_FACTORY_SETTINGS_ELEMENT).Item(0);
+        }
+
+        protected override void Initializing()
+        {
+            CreateDefaultServices();
+        }
+
+        protected override void OnPostInitialize()
+        {
+            base.OnPostInitialize();
+            // A sub-device makes itself known to the device it belongs to.
+            if (parentDevicePort != null)
+            {
+                ParentDevice.SubDevices[DeviceId] = this;
+            }
+        }
+
+        protected override void Releasing()
+        {
+            if (parentDevicePort != null)
+            {
+                ParentDevice.SubDevices.Remove(DeviceId);
+            }
+            Kernel.ServicesManager.UnregisterServices(this);
+        }
+        #endregion
+
+        #region Default services
+        /// <summary>
+        /// Builds and registers the default services of this device.
+        /// </summary>
+        private void CreateDefaultServices()
+        {
+            List<Type> serviceTypes = new List<Type>();
+            foreach (Type type in GetType().Assembly.GetTypes())
+            {
+                if (IsDefaultServiceOf(type))
+                {
+                    serviceTypes.Add(type);
+                }
+            }
+            foreach (Type serviceType in serviceTypes.ToArray())
+            {
+                // A default service that derives from another one replaces it.
+                for (Type baseType = serviceType.BaseType; baseType != null; baseType = baseType.BaseType)
+                {
+                    if (serviceTypes.Contains(baseType))
+                    {
+                        DefaultServiceAttribute baseAttribute = (DefaultServiceAttribute)Attribute.GetCustomAttribute(baseType, typeof(DefaultServiceAttribute), true);
+                        serviceTypes.Remove(baseAttribute.CanBeOverriden() ? baseType : serviceType);
+                    }
+                }
+            }
+            foreach (Type serviceType in serviceTypes)
+            {
+                try
+                {
+                    Service service = (Service)Activator.CreateInstance(serviceType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { this }, null);
+                    if (service is SynchronousService)
+                    {
+                        Kernel.ServicesManager.RegisterSynchronousService((SynchronousService)service);
+                    }
+                    else if (service is AsynchronousService)
+                    {
+                        Kernel.ServicesManager.RegisterAsynchronousService((AsynchronousService)service);
+                    }
+                    else if (service is GraphicalService)
+                    {
+                        Kernel.ServicesManager.RegisterGraphicalService((GraphicalService)service);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Kernel.ServicesManager.NotifyError(ErrorLevel.Warning, "Default service '" + serviceType.FullName + "' not created : " + (ex.InnerException ?? ex).Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A default service of this device: a [DefaultService] class of one of its namespaces,
+        /// built with one argument that this device can be.
+        /// </summary>
+        private bool IsDefaultServiceOf(Type type)
+        {
+            bool isDefaultService = false;
+            if (!type.IsAbstract && typeof(Service).IsAssignableFrom(type) && type.Namespace != null
+                && Attribute.IsDefined(type, typeof(DefaultServiceAttribute), true))
+            {
+                foreach (string servicesNamespace in servicesNamespaces)
+                {
+                    if (type.Namespace == servicesNamespace || type.Namespace.StartsWith(servicesNamespace + "."))
+                    {
+                        foreach (ConstructorInfo constructor in type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                        {
+                            ParameterInfo[] parameters = constructor.GetParameters();
+                            isDefaultService |= parameters.Length == 1 && parameters[0].ParameterType.IsAssignableFrom(GetType());
+                        }
+                    }
+                }
+            }
+            return isDefaultService;
+        }
+        #endregion
+
+        #region Device services
+        public bool SynchronousServiceExists(string serviceId)
+        {
+            return Kernel.ServicesManager.SynchronousServiceRegistered(serviceId, this);
+        }
+
+        public bool AsynchronousServiceExists(string serviceId)
+        {
+            return Kernel.ServicesManager.AsynchronousServiceRegistered(serviceId, this);
+        }
+
+        public bool InitSynchronousDeviceService(string serviceId, params object[] arguments)
+        {
+            return SynchronousServiceExists(serviceId) && Kernel.ServicesManager.InitInternalService(serviceId, this, arguments);
+        }
+
+        /// <summary>
+        /// Runs this device's synchronous service; null when the device has no such service.
+        /// </summary>
+        public object[] ExecuteSynchronousDeviceService(string serviceId, params object[] arguments)
+        {
+            object[] result = null;
+            if (SynchronousServiceExists(serviceId))
+            {
+                result = Kernel.ServicesManager.ExecuteInternalService(serviceId, this, arguments);
+            }
+            return result;
+        }
+
+        public void EndSynchronousDeviceService(string serviceId, params object[] arguments)
+        {
+            if (SynchronousServiceExists(serviceId))
+            {
+                Kernel.ServicesManager.EndInternalService(serviceId, this, arguments);
+            }
+        }
+
+        /// <summary>
+        /// Starts this device's asynchronous service; the launcher is told when it ends.
+        /// </summary>
+        public bool ExecuteAsynchronousDeviceService(string serviceId, IAsynchronousServiceLauncher launcher, params object[] arguments)
+        {
+            return AsynchronousServiceExists(serviceId) && Kernel.ServicesManager.Start(serviceId, this, launcher, arguments);
+        }
+
+        public bool StopAsynchronousDeviceService(string serviceId)
+        {
+            return AsynchronousServiceExists(serviceId) && Kernel.ServicesManager.Stop(serviceId, this);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,265 @@
+// Stand-in for the host program (the frame): it starts an architecture folder through AKLoaderTL, lists and runs
+// its services, shows a graphical service's screen and the log, and on close saves and stops the architecture.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using AKLoaderTechnoLayer;
+using KernelInterfaces.Architecture;
+using KernelInterfaces.Techno;
+
+namespace Frame
+{
+    public class FrameForm : Form, AKLoaderTL.IDemoFrame
+    {
+        private readonly AKLoaderTL loader = new AKLoaderTL();
+        private readonly string architectureFolder;
+        private readonly string savedDataFile;
+        private readonly ListBox graphicalServices = new ListBox();
+        private readonly ListBox synchronousServices = new ListBox();
+        private readonly ListBox asynchronousServices = new ListBox();
+        private readonly TextBox arguments = new TextBox();
+        private readonly TextBox result = new TextBox();
+        private readonly TextBox log = new TextBox();
+        private bool started;
+        /// <summary>Set when the architecture tells that an asynchronous service finished.</summary>
+        private readonly System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+
+        /// <summary>The device behind the host; its store is read from Drive.xml in the architecture folder when there is one.</summary>
+        private readonly DriveStandIn.Drive drive = new DriveStandIn.Drive();
+
+        public FrameForm(string architectureFolder, string savedDataFile)
+        {
+            this.architectureFolder = architectureFolder;
+            this.savedDataFile = savedDataFile;
+            if (File.Exists(Path.Combine(architectureFolder, "Drive.xml")))
+            {
+                drive.Load(Path.Combine(architectureFolder, "Drive.xml"));
+            }
+            Text = "Frame - " + architectureFolder;
+            Size = new Size(1000, 700);
+
+            TableLayoutPanel layout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, RowCount = 6 };
+            for (int column = 0; column < 3; column++)
+            {
+                layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.3f));
+            }
+            layout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            layout.RowStyles.Add(new RowStyle(SizeType.Percent, 40));
+            layout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            layout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            layout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            layout.RowStyles.Add(new RowStyle(SizeType.Percent, 60));
+
+            layout.Controls.Add(new Label { Text = "Graphical services", AutoSize = true }, 0, 0);
+            layout.Controls.Add(new Label { Text = "Synchronous services", AutoSize = true }, 1, 0);
+            layout.Controls.Add(new Label { Text = "Asynchronous services", AutoSize = true }, 2, 0);
+            foreach (ListBox list in new ListBox[] { graphicalServices, synchronousServices, asynchronousServices })
+            {
+                list.Dock = DockStyle.Fill;
+                list.IntegralHeight = false;
+            }
+            layout.Controls.Add(graphicalServices, 0, 1);
+            layout.Controls.Add(synchronousServices, 1, 1);
+            layout.Controls.Add(asynchronousServices, 2, 1);
+
+            Button showScreen = new Button { Text = "Show screen", AutoSize = true };
+            showScreen.Click += delegate { ShowScreen((string)graphicalServices.SelectedItem); };
+            Button runSynchronous = new Button { Text = "Run", AutoSize = true };
+            runSynchronous.Click += delegate { RunService((string)synchronousServices.SelectedItem, arguments.Text, false); };
+            Button runAsynchronous = new Button { Text = "Start", AutoSize = true };
+            runAsynchronous.Click += delegate { RunService((string)asynchronousServices.SelectedItem, arguments.Text, true); };
+            layout.Controls.Add(showScreen, 0, 2);
+            layout.Controls.Add(runSynchronous, 1, 2);
+            layout.Controls.Add(runAsynchronous, 2, 2);
+
+            layout.Controls.Add(new Label { Text = "Arguments", AutoSize = true }, 0, 3);
+            arguments.Dock = DockStyle.Fill;
+            layout.Controls.Add(arguments, 1, 3);
+            layout.SetColumnSpan(arguments, 2);
+
+            layout.Controls.Add(new Label { Text = "Result", AutoSize = true }, 0, 4);
+            result.Dock = DockStyle.Fill;
+            result.ReadOnly = true;
+            layout.Controls.Add(result, 1, 4);
+            layout.SetColumnSpan(result, 2);
+
+            log.Dock = DockStyle.Fill;
+            log.Multiline = true;
+            log.ReadOnly = true;
+            log.ScrollBars = ScrollBars.Both;
+            layout.Controls.Add(log, 0, 5);
+            layout.SetColumnSpan(log, 3);
+
+            Controls.Add(layout);
+        }
+
+        /// <summary>
+        /// Starts the architecture (from the saved data file when there is one) and lists its services.
+        /// </summary>
+        public bool StartArchitecture()
+        {
+            string savedData = null;
+            if (savedDataFile != null && File.Exists(savedDataFile))
+            {
+                savedData = File.ReadAllText(savedDataFile);
+            }
+            started = loader.StartArchi(this, architectureFolder, savedData);
+            LogMessage("Frame", "StartArchi returned " + started);
+            if (started)
+            {
+                FillList(graphicalServices, "Graphical", loader.GetGraphicalServices());
+                FillList(synchronousServices, "Synchronous", loader.GetSynchronousServices());
+                FillList(asynchronousServices, "Asynchronous", loader.GetAsynchronousServices());
+            }
+            return started;
+        }
+
+        private void FillList(ListBox list, string kind, List<string> services)
+        {
+            list.Items.Clear();
+            services.Sort();
+            foreach (string service in services)
+            {
+                list.Items.Add(service);
+            }
+            LogMessage("Services", kind + " services: " + string.Join(", ", services.ToArray()));
+        }
+
+        public void RunService(string serviceId, string serviceArguments, bool asynchronous)
+        {
+            if (!started || string.IsNullOrEmpty(serviceId))
+            {
+                return;
+            }
+            string serviceResult = asynchronous
+                ? loader.ExecuteAsynchronousService(serviceId, serviceArguments)
+                : loader.ExecuteInternalService(serviceId, serviceArguments);
+            result.Text = serviceResult;
+            LogMessage("Service", serviceId + "(" + serviceArguments + ") = " + serviceResult);
+        }
+
+        /// <summary>
+        /// Runs a service as listed (synchronous or asynchronous); an asynchronous one that started is waited for,
+        /// up to a minute, until the architecture tells that it finished.
+        /// </summary>
+        public void RunServiceToEnd(string serviceId, string serviceArguments)
+        {
+            bool asynchronous = asynchronousServices.Items.Contains(serviceId);
+            finished.Reset();
+            RunService(serviceId, serviceArguments, asynchronous);
+            DateTime end = DateTime.Now.AddMinutes(1);
+            while (asynchronous && result.Text == bool.TrueString && !finished.WaitOne(100) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        public void ShowScreen(string serviceId)
+        {
+            if (!started || string.IsNullOrEmpty(serviceId))
+            {
+                return;
+            }
+            IScreen screen = loader.GetGraphicalServiceScreen(serviceId);
+            LogMessage("Screen", serviceId + (screen == null ? " gives no screen" : " gives a screen"));
+            if (screen != null)
+            {
+                new ScreenWindow(serviceId, screen).Show(this);
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (started)
+            {
+                string savedData = loader.Save();
+                LogMessage("Frame", "Save returned " + (savedData ?? "").Length + " characters");
+                if (savedDataFile != null && !string.IsNullOrEmpty(savedData))
+                {
+                    File.WriteAllText(savedDataFile, savedData);
+                }
+                LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
+                started = false;
+            }
+            base.OnFormClosing(e);
+        }
+
+        #region AKLoaderTL.IDemoFrame
+
+        public void LogMessage(string messageGroup, string s)
+        {
+            string line = "[" + messageGroup + "] " + s;
+            if (messageGroup == "Service" && s.StartsWith("Asynchronous service "))
+            {
+                finished.Set();
+            }
+            Console.WriteLine(line);
+            if (IsHandleCreated && InvokeRequired)
+            {
+                BeginInvoke(new Action(() => log.AppendText(line + Environment.NewLine)));
+            }
+            else
+            {
+                log.AppendText(line + Environment.NewLine);
+            }
+        }
+
+        /// <summary>
+        /// The communication requests of the protocols go to the device behind the host: here the
+        /// drive stand-in (stubs/Drive). This is the single place where the frame hands them on.
+        /// </summary>
+        public string ExecuteExternalService(string serviceId, string arguments)
+        {
+            LogMessage("ExternalService", serviceId + " : " + arguments);
+            if (serviceId == RENLAVO.ProtMgr.Communication.PhysicalProtocol.COMMUNICATION_SERVICE_ID)
+            {
+                string answer = drive.Execute(arguments);
+                LogMessage("ExternalService", "answer : " + answer);
+                return answer;
+            }
+            return "<Error type=\"notSupported\"/>";
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// Window of the host that holds a screen of a graphical service.
+    /// </summary>
+    public class ScreenWindow : Form, IScreenContainer
+    {
+        private readonly IScreen screen;
+
+        public ScreenWindow(string serviceId, IScreen screen)
+        {
+            this.screen = screen;
+            Text = serviceId;
+            Size = new Size(800, 600);
+            Control control = screen as Control;
+            if (control != null)
+            {
+                control.Dock = DockStyle.Fill;
+                Controls.Add(control);
+            }
+            screen.Display(this, string.Empty);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            screen.Releasing();
+            base.OnFormClosing(e);
+        }
+
+        public void OnReadyToRelease()
+        {
+        }
+
+        public bool RequestToReleaseScreen()
+        {
+            BeginInvoke(new Action(Close));
+            return true;
+        }
+    }
+}
