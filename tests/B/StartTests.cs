@@ -126,6 +126,23 @@ namespace Tests.B
         }
 
         [Fact]
+        public void StartSetsTheUserLevelFromSetUserInfo()
+        {
+            string folder = ShippedArchitecture();
+            string config = Path.Combine(folder, "kernel.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("</StaticTopology>",
+                "<Module id='Probe'><Brick id='Probe' type='Tests.B.UserLevelProbe' assembly='Tests.dll'/></Module></StaticTopology>"));
+            TestFrame frame = new TestFrame();
+            AKLoaderTL loader = new AKLoaderTL();
+
+            Assert.True(loader.StartArchi(frame, folder, null));
+
+            Assert.Contains("Information: SetUserInfo Service result= <SetUserInfoResult userLevel=\"planningEngineer\" />", frame.Lines);
+            Assert.Equal("PlanningEngineer planningEngineer", loader.ExecuteInternalService("GetUserLevel", ""));
+            loader.StopArchi();
+        }
+
+        [Fact]
         public void ShippedArchitectureUploadsTheDriveIntoItsModelAndDownloadsItBack()
         {
             TestFrame frame = new TestFrame { Drive = new DriveStandIn.Drive() };
@@ -253,7 +270,7 @@ namespace Tests.B
             savedDataElement.SetAttribute("value", Value);
         }
 
-        private class Answer : SynchronousService
+        internal class Answer : SynchronousService
         {
             private readonly Func<object[], object> answer;
 
@@ -281,6 +298,19 @@ namespace Tests.B
             {
                 brick.Value = (string)arguments[0];
             }
+        }
+    }
+
+    /// <summary>
+    /// Brick of the tests: gives the kernel's user level and the one written in the extra data.
+    /// </summary>
+    public class UserLevelProbe : Brick, IServiceOwner
+    {
+        protected override void Initializing()
+        {
+            Kernel.ServicesManager.RegisterSynchronousService(new SavingBrick.Answer("GetUserLevel", this, args => Kernel.UserLevel + " " +
+                Kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(Kernel.DomainId + "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")
+                    .GetAttribute("MDL#Environment|CFG#ProjectInformation|PRM#UserInformation|ATB#UserLevel").AsString()));
         }
     }
 }

@@ -28,6 +28,7 @@ namespace Tests.E
         }
     }
 
+    [Collection("Gui")]
     public class GridAndTreeTests
     {
         private const string Model =

@@ -145,6 +145,7 @@ namespace Tests.E
         }
     }
 
+    [Collection("Gui")]
     public class GuiTests
     {
         [Fact]

@@ -17,6 +17,7 @@ namespace ExtGUILibrary.Panels
     {
         private const string _DATA_SOURCE_PMPORT_MODELID = "DATA_SOURCE_PMPORT_MODELID";
         private const string _DATA_SOURCE_DATASET = "DATA_SOURCE_DATASET";
+        private const string _KERNEL = "KERNEL";
 
         protected ExtPSGridGrouping psGrid1;
 
@@ -77,6 +78,10 @@ namespace ExtGUILibrary.Panels
         public override void SetPropertyValue(string propertyName, object propertyValue)
         {
             base.SetPropertyValue(propertyName, propertyValue);
+            if (propertyName == _KERNEL)
+            {
+                SetKernel((IKernel)propertyValue);
+            }
             UpdateGrid(propertyName, propertyValue);
         }
 

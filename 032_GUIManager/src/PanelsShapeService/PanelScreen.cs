@@ -73,6 +73,8 @@ namespace GUIManager.PanelsShapeService
 					panel.ApplyProperty(functionalProperty.Key, functionalProperty.Value);
 				}
 			}
+			// The panel's catalog configuration (its <Configuration> element) comes once its kernel is known.
+			panel.SetConfiguration(panelData.Configuration);
 			PSDialogBoxGeneric dialogBox = panel as PSDialogBoxGeneric;
 			if (dialogBox != null)
 			{
