@@ -174,6 +174,11 @@ namespace Frame
         {
             if (started)
             {
+                // The screens are released while the architecture still runs.
+                foreach (Form screenWindow in OwnedForms)
+                {
+                    screenWindow.Close();
+                }
                 string savedData = loader.Save();
                 LogMessage("Frame", "Save returned " + (savedData ?? "").Length + " characters");
                 if (savedDataFile != null && !string.IsNullOrEmpty(savedData))
