@@ -1,7 +1,7 @@
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.ProtMgr.Architecture;
 using ParametersManager.Valorizations.Parameters;
-using DD.PM.Architecture;
+using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 
 namespace ATH2xxDriveV1DeviceServices.Connect

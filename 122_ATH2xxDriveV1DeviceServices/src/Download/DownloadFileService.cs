@@ -5,7 +5,7 @@ using ArchitectureLayer.Services;
 using ATH2xxDriveV1DeviceServices.Common;
 using ATH2xxDriveV1DeviceServices.Upload;
 using ParametersManager.Valorizations.Configurations;
-using SystemDevice.Models;
+using RENLAVO.SysDev.Device;
 using RENLAVO.SysDev.Architecture;
 
 namespace ATH2xxDriveV1DeviceServices.Download
@@ -14,9 +14,9 @@ namespace ATH2xxDriveV1DeviceServices.Download
     using ArchitectureLayer.Architecture.Attributes;
     using ArchitectureLayer.Services;
     using ATH2xxDriveV1DeviceServices.Common;
-    using FunctionsManager;
+    using DD.FM;
     using ParametersManager.Valorizations.Configurations;
-    using SystemDevice.Models;
+    using RENLAVO.SysDev.Device;
     
     /// <summary>
     /// Client service to download binary files from the pc to the device.

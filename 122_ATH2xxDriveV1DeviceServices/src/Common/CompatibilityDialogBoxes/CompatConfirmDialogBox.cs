@@ -5,7 +5,8 @@ using System.Windows.Forms;
 
 using GUILibraryInterfaces.DialogBox;
 using ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes;
-using DialogBoxUtility;
+using DialogBoxStyle = ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes.DialogBoxUtility.DialogBoxStyle;
+using DialogBoxResult = ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes.DialogBoxUtility.DialogBoxResult;
 
 namespace ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes
 {

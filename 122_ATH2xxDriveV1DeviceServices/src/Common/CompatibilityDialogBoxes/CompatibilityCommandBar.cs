@@ -6,7 +6,7 @@ namespace ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    using DialogBoxUtility;
+    using static DialogBoxUtility;
     /// <summary>
     /// Bottom bar of a compatibility dialog with five fixed buttons. DialogBoxStyle picks which
     /// buttons are shown, and clicks or keys are reported through ButtonClickedEvent as an int

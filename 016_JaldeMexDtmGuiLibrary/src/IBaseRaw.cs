@@ -1,0 +1,9 @@
+namespace JaldeMex.DtmGuiLibrary
+{
+   /// <summary>
+   /// A parameter's raw value.
+   /// </summary>
+   public interface IBaseRaw
+   {
+   }
+}

@@ -1,0 +1,9 @@
+namespace JaldeMex.DtmGuiLibrary
+{
+   /// <summary>
+   /// A numeric parameter's value.
+   /// </summary>
+   public interface INumberValue
+   {
+   }
+}

@@ -1,0 +1,9 @@
+namespace JaldeMex.DtmGuiLibrary
+{
+   /// <summary>
+   /// A string parameter's value.
+   /// </summary>
+   public interface IStringValue
+   {
+   }
+}
