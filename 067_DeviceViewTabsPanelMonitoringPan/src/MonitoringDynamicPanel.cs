@@ -7,7 +7,6 @@ using System.Reflection;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Logs;
 using GUILibrary.Panels;
-using GUILibrary.Menus;
 using ParametersManager;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;

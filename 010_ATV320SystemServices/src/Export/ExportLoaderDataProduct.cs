@@ -1,24 +1,9 @@
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
-using ArchitectureLayer.Functions.WaitingSystemEvents;
 using ArchitectureLayer.Services;
-using DD.Com.Shared.Functions;
-using DD.Com.Shared.Functions.Events;
-using DD.Com.Shared.Functions.WaitingEvents;
-using DD.Editors.ParametersManager.Exceptions;
-using DD.Editors.Tools;
-using DD.EditorsServices.Tools;
 using DD.FM.Architecture;
-using DD.GUI.Shared.Kernel;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Constants;
 using RENLAVO.SysDev.System;
-using DD.Tools.Logger;
-using Tools.Files;
-using ParametersManager.Functionnalities.ExportActions.ComputerFileManager;
-using KernelInterfaces.EditorInputModuleInterfaces;
-using ParametersManager.EditorsServices;
-using ParametersManager.Functionnalities.Selections.Base;
 
 namespace ATV320SystemServices.Export
 {

@@ -1,35 +1,18 @@
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
-using ArchitectureLayer.Functions.WaitingSystemEvents;
 using ArchitectureLayer.Services;
-using DD.Com.Shared.Functions;
-using DD.Com.Shared.Functions.Events;
-using DD.Com.Shared.Functions.WaitingEvents;
-using DD.Editors.ParametersManager.Exceptions;
 using DD.FM.Architecture;
-using DD.GUI.Shared.Kernel;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Constants;
 using RENLAVO.SysDev.System;
-using FilesManager.Notes;
-using DD.Tools.Logger;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Parameters;
-using Tools.Files;
-using ParametersManager.Functionnalities.ImportActions.ComputerFileManager;
-using ParametersManager.Functionnalities.ImportActions.DataEditor;
-using ParametersManager.Functionnalities.ImportActions.DeviceApply;
-using KernelInterfaces.EditorInputModuleInterfaces;
 using Tools;
-using Tools.Drive;
-using ParametersManager.EditorsServices;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Resources;
 using System.Xml;
 using System.Windows.Forms;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Functionnalities.Selections.Base;
 
 namespace ATV320SystemServices.Import
 {

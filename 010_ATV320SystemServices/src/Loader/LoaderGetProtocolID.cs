@@ -11,6 +11,7 @@ namespace ATV320SystemServices.Loader
     /// <summary>
     /// Reports the protocol identifier the loader uses for this drive family; the value is fixed.
     /// </summary>
+    [DefaultService(true)]
     public class LoaderGetProtocolID : SynchronousService
     {
         public LoaderGetProtocolID(IArchitectureElement serviceOwner) : base("LoaderGetProtocolID", (IServiceOwner)serviceOwner)

@@ -16,6 +16,7 @@ namespace ATV320SystemServices.Loader
     /// Sets up the drive topology from a loader file's compatibility data. If the drive reports a
     /// VGP value newer than any supported one, the user is asked before the values are written.
     /// </summary>
+    [DefaultService(true)]
     public class LoaderSetTopology : SynchronousService
     {
         private const string _Model = "MDL#Topology|CFG#System_Temp|CFG#Drive_Temp";

@@ -146,7 +146,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
                 // The current UC attribute comes from the extra-data manager, the firmware version
                 // from the main parameters manager; both stay null if the paths are absent.
-                ParametersManagerBrick EnvironmentPm = this.systemDeviceBrick.ExtraDataParametersManager;
+                IParametersManagerPort EnvironmentPm = this.systemDeviceBrick.ExtraDataParametersManager;
                 IAttribute currentUcParameter = EnvironmentPm.GetElement(currentUCPath) as IAttribute;
                 if (currentUcParameter != null)
                 {
@@ -186,7 +186,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                 if ((!string.IsNullOrEmpty(downgradedMode))
                         && (_DOWNLOAD_ONLY_MODE == downgradedMode))
                 {
-                    kernel.ServicesManager.NotifyError(ErrorLevel.ERROR,
+                    kernel.ServicesManager.NotifyError(ErrorLevel.FatalError,
                         Resources.ERROR_UPLOAD_ABORTED_FIRMWARE_VERSION);
                     return result_l;
 
@@ -597,7 +597,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             }
             else
             {
-                kernel?.ServicesManager?.NotifyError(ErrorLevel.WARNING, Resources.ErrorDownload);
+                kernel?.ServicesManager?.NotifyError(ErrorLevel.Warning, Resources.ErrorDownload);
                 result_l = false;
             }
 

@@ -82,6 +82,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
         private PMGroups.IGroup postUploadParamGroupForV1_3;
         private PMAttributes.IAttribute currentSelectedOptionBoard;
+        private PMAttributes.IAttribute driveAppMode;
 
         private PM.IParametersManagerPort extrDataParametersManager;
         private const string currentUCPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentUC";
@@ -284,7 +285,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             // call returns { false, null } before any device access.
             if (this.DowngradedCom() && this.DowngradedMode() == _DOWNLOAD_ONLY_MODE)
             {
-                kernel.ServicesManager.NotifyError(ErrorLevel.ERROR, Properties.Resources.ERROR_UPLOAD_ABORTED_FIRMWARE_VERSION);
+                kernel.ServicesManager.NotifyError(ErrorLevel.FatalError, Properties.Resources.ERROR_UPLOAD_ABORTED_FIRMWARE_VERSION);
                 return result;
             }
 

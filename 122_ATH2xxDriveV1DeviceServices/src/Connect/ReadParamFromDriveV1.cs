@@ -113,7 +113,7 @@ namespace ATH2xxDriveV1DeviceServices.src.Connect
                     #endregion
                     // If any parameter fails to read, the call returns false. The values that were
                     // obtained are still written to the model below.
-                    if (scopeSettingParametersToRead.PerformOnUpdateStep() == PerformResultType.PerformResultType_Done)
+                    if (scopeSettingParametersToRead.PerformOnUpdateStep() == RefreshResult.Success)
                     {
                         
                     }

@@ -95,7 +95,7 @@ namespace DD.FM.Architecture
         /// Opens the dialog box registered under this panel id, modal, with its user data, and
         /// returns its result (null when the panel is not a dialog box).
         /// </summary>
-        public object[] DisplayComplexDialogBox(string dialogBoxId, object[] userData)
+        public object[] DisplayComplexDialogBox(string dialogBoxId, params object[] userData)
         {
             object[] result = null;
             if (guiManager != null && guiManager.IsDialogBox(dialogBoxId))
@@ -116,7 +116,7 @@ namespace DD.FM.Architecture
         /// <summary>
         /// Opens the dialog box as DisplayComplexDialogBox does.
         /// </summary>
-        public object[] DisplayComplexDialogBoxNoBorder(string dialogBoxId, object[] userData)
+        public object[] DisplayComplexDialogBoxNoBorder(string dialogBoxId, params object[] userData)
         {
             return DisplayComplexDialogBox(dialogBoxId, userData);
         }

@@ -11,9 +11,9 @@ namespace DD.FM.Architecture
     /// </summary>
     public interface IFunctionsProvider : IFunctionalPort
     {
-        object[] DisplayComplexDialogBox(string dialogBoxId, object[] userData);
+        object[] DisplayComplexDialogBox(string dialogBoxId, params object[] userData);
 
-        object[] DisplayComplexDialogBoxNoBorder(string dialogBoxId, object[] userData);
+        object[] DisplayComplexDialogBoxNoBorder(string dialogBoxId, params object[] userData);
 
         MsgBt DisplayMessageDialogBox(MsgConf settings, List<string> messages);
 
@@ -49,12 +49,12 @@ namespace DD.FM.Architecture
         {
         }
 
-        public object[] DisplayComplexDialogBox(string dialogBoxId, object[] userData)
+        public object[] DisplayComplexDialogBox(string dialogBoxId, params object[] userData)
         {
             return functionsManagerBrick.DisplayComplexDialogBox(dialogBoxId, userData);
         }
 
-        public object[] DisplayComplexDialogBoxNoBorder(string dialogBoxId, object[] userData)
+        public object[] DisplayComplexDialogBoxNoBorder(string dialogBoxId, params object[] userData)
         {
             return functionsManagerBrick.DisplayComplexDialogBoxNoBorder(dialogBoxId, userData);
         }
