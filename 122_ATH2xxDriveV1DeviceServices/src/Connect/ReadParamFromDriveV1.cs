@@ -38,7 +38,7 @@ namespace ATH2xxDriveV1DeviceServices.src.Connect
             RENLAVO.SysDev.Architecture.IDeviceBrick sysDevice = device_m;
             // The walk goes up to the root device. The cast assumes the root is a
             // SystemDeviceBrick and throws if it is not.
-            while (sysDevice.ParentDevice != null)
+            while (sysDevice.ParentDevice != null && sysDevice.ParentDevice != sysDevice)
             {
                 sysDevice = sysDevice.ParentDevice;
             }

@@ -68,7 +68,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 		private static SystemDeviceBrick GetSystemDevice(IDeviceBrick device_m)
 		{
 			IDeviceBrick current = device_m;
-			while (null != current ?.ParentDevice)
+			while (null != current ?.ParentDevice && current.ParentDevice != current)
 			{
 				current = current.ParentDevice;
 			}
