@@ -9,28 +9,22 @@ namespace GUILibraryInterfaces.DialogBox
     /// </summary>
     public class PSDialogBoxStandard : PSDialogBoxGeneric
     {
-        private readonly FlowLayoutPanel buttonsPanel;
-        private readonly Button okButton;
-        private readonly Button cancelButton;
+        private readonly CommandBar commandBar;
 
         public PSDialogBoxStandard()
         {
-            okButton = new Button();
-            okButton.Name = "okButton";
-            okButton.Text = "OK";
-            okButton.Click += OnOkButtonClick;
-            cancelButton = new Button();
-            cancelButton.Name = "cancelButton";
-            cancelButton.Text = "Cancel";
-            cancelButton.Click += OnCancelButtonClick;
-            buttonsPanel = new FlowLayoutPanel();
-            buttonsPanel.Name = "buttonsPanel";
-            buttonsPanel.Dock = DockStyle.Bottom;
-            buttonsPanel.FlowDirection = FlowDirection.RightToLeft;
-            buttonsPanel.AutoSize = true;
-            buttonsPanel.Controls.Add(cancelButton);
-            buttonsPanel.Controls.Add(okButton);
-            Controls.Add(buttonsPanel);
+            commandBar = new CommandBar();
+            commandBar.buttonOK.Click += OnOkButtonClick;
+            commandBar.buttonCancel.Click += OnCancelButtonClick;
+            Controls.Add(commandBar);
+        }
+
+        /// <summary>
+        /// The bar holding the dialog's buttons.
+        /// </summary>
+        public CommandBar CommandBar
+        {
+            get { return commandBar; }
         }
 
         /// <summary>
@@ -38,7 +32,7 @@ namespace GUILibraryInterfaces.DialogBox
         /// </summary>
         protected override void OnHandleCreated(EventArgs e)
         {
-            buttonsPanel.SendToBack();
+            commandBar.SendToBack();
             base.OnHandleCreated(e);
         }
 
