@@ -13,11 +13,8 @@ namespace GUILibrary.Controls.Monitoring
     /// ranges, major, intermediate and minor scale lines, scale numbers, captions and the needle at
     /// the value. The first caption shows the value, the second the unit.
     /// </summary>
-    public class PSAngularGauge : MonitoringControl
+    public class PSAngularGauge : GaugeControl
     {
-        private double value;
-        private double minValue;
-        private double maxValue = 100;
         private string[] captionTextsArray = new string[] { "", "" };
         private Point[] captionPositionsArray = new Point[2];
         private Color[] captionColorsArray = new Color[] { Color.Black, Color.Black };
@@ -32,56 +29,9 @@ namespace GUILibrary.Controls.Monitoring
         private int[] rangeOuterRadiusArray = new int[3];
 
         public PSAngularGauge()
-            : base(_PSVALUE_PROPERTY_NAME, _PSMINVALUE_PROPERTY_NAME, _PSMAXVALUE_PROPERTY_NAME, _PSUNITCAPTION_PROPERTY_NAME)
         {
             ScaleNumbersFormat = "F0";
             ScaleNumbersStepScaleLines = 1;
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSValue
-        {
-            get { return propertiesList[_PSVALUE_PROPERTY_NAME]; }
-            set { propertiesList[_PSVALUE_PROPERTY_NAME] = value; }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSMinValue
-        {
-            get { return propertiesList[_PSMINVALUE_PROPERTY_NAME]; }
-            set { propertiesList[_PSMINVALUE_PROPERTY_NAME] = value; }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSMaxValue
-        {
-            get { return propertiesList[_PSMAXVALUE_PROPERTY_NAME]; }
-            set { propertiesList[_PSMAXVALUE_PROPERTY_NAME] = value; }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSUnitCaption
-        {
-            get { return propertiesList[_PSUNITCAPTION_PROPERTY_NAME]; }
-            set { propertiesList[_PSUNITCAPTION_PROPERTY_NAME] = value; }
-        }
-
-        public double Value
-        {
-            get { return value; }
-            set { this.value = value; Invalidate(); }
-        }
-
-        public double MinValue
-        {
-            get { return minValue; }
-            set { minValue = value; Invalidate(); }
-        }
-
-        public double MaxValue
-        {
-            get { return maxValue; }
-            set { maxValue = value; Invalidate(); }
         }
 
         public Point Center { get; set; }
@@ -252,34 +202,24 @@ namespace GUILibrary.Controls.Monitoring
 
         #endregion
 
-        public override object GetPropertyValue(string propertyName)
+        protected override string UnitCaption
         {
-            switch (propertyName)
+            get { return captionTextsArray.Length > 1 ? captionTextsArray[1] : null; }
+            set
             {
-                case _PSVALUE_PROPERTY_NAME: return value;
-                case _PSMINVALUE_PROPERTY_NAME: return minValue;
-                case _PSMAXVALUE_PROPERTY_NAME: return maxValue;
-                case _PSUNITCAPTION_PROPERTY_NAME: return captionTextsArray.Length > 1 ? captionTextsArray[1] : null;
+                if (captionTextsArray.Length > 1)
+                {
+                    captionTextsArray[1] = value;
+                }
             }
-            return null;
         }
 
         protected override void ApplyPropertyValue(string propertyName, object propertyValue)
         {
-            switch (propertyName)
+            base.ApplyPropertyValue(propertyName, propertyValue);
+            if (propertyName == _PSVALUE_PROPERTY_NAME)
             {
-                case _PSVALUE_PROPERTY_NAME:
-                    value = ToDouble(propertyValue);
-                    captionTextsArray[0] = value.ToString(ScaleNumbersFormat, CultureInfo.CurrentCulture);
-                    break;
-                case _PSMINVALUE_PROPERTY_NAME: minValue = ToDouble(propertyValue); break;
-                case _PSMAXVALUE_PROPERTY_NAME: maxValue = ToDouble(propertyValue); break;
-                case _PSUNITCAPTION_PROPERTY_NAME:
-                    if (captionTextsArray.Length > 1)
-                    {
-                        captionTextsArray[1] = propertyValue.ToString();
-                    }
-                    break;
+                captionTextsArray[0] = value.ToString(ScaleNumbersFormat, CultureInfo.CurrentCulture);
             }
         }
 

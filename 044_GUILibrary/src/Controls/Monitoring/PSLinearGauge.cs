@@ -12,62 +12,8 @@ namespace GUILibrary.Controls.Monitoring
     /// A bar gauge: the inner rectangle is filled from the minimum up to the value, between major and
     /// minor scale lines numbered from MinValue to MaxValue, with the caption (unit) beside it.
     /// </summary>
-    public class PSLinearGauge : MonitoringControl
+    public class PSLinearGauge : GaugeControl
     {
-        private double value;
-        private double minValue;
-        private double maxValue = 100;
-
-        public PSLinearGauge()
-            : base(_PSVALUE_PROPERTY_NAME, _PSMINVALUE_PROPERTY_NAME, _PSMAXVALUE_PROPERTY_NAME, _PSUNITCAPTION_PROPERTY_NAME)
-        {
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSValue
-        {
-            get { return propertiesList[_PSVALUE_PROPERTY_NAME]; }
-            set { propertiesList[_PSVALUE_PROPERTY_NAME] = value; }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSMinValue
-        {
-            get { return propertiesList[_PSMINVALUE_PROPERTY_NAME]; }
-            set { propertiesList[_PSMINVALUE_PROPERTY_NAME] = value; }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSMaxValue
-        {
-            get { return propertiesList[_PSMAXVALUE_PROPERTY_NAME]; }
-            set { propertiesList[_PSMAXVALUE_PROPERTY_NAME] = value; }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSUnitCaption
-        {
-            get { return propertiesList[_PSUNITCAPTION_PROPERTY_NAME]; }
-            set { propertiesList[_PSUNITCAPTION_PROPERTY_NAME] = value; }
-        }
-
-        public double Value
-        {
-            get { return value; }
-            set { this.value = value; Invalidate(); }
-        }
-
-        public double MinValue
-        {
-            get { return minValue; }
-            set { minValue = value; Invalidate(); }
-        }
-
-        public double MaxValue
-        {
-            get { return maxValue; }
-            set { maxValue = value; Invalidate(); }
-        }
 
         public Orientation Orientation { get; set; }
         public Color BorderColor { get; set; }
@@ -95,27 +41,10 @@ namespace GUILibrary.Controls.Monitoring
         public Font NumbersFont { get; set; }
         public int NumbersGap { get; set; }
 
-        public override object GetPropertyValue(string propertyName)
+        protected override string UnitCaption
         {
-            switch (propertyName)
-            {
-                case _PSVALUE_PROPERTY_NAME: return value;
-                case _PSMINVALUE_PROPERTY_NAME: return minValue;
-                case _PSMAXVALUE_PROPERTY_NAME: return maxValue;
-                case _PSUNITCAPTION_PROPERTY_NAME: return Caption;
-            }
-            return null;
-        }
-
-        protected override void ApplyPropertyValue(string propertyName, object propertyValue)
-        {
-            switch (propertyName)
-            {
-                case _PSVALUE_PROPERTY_NAME: value = ToDouble(propertyValue); break;
-                case _PSMINVALUE_PROPERTY_NAME: minValue = ToDouble(propertyValue); break;
-                case _PSMAXVALUE_PROPERTY_NAME: maxValue = ToDouble(propertyValue); break;
-                case _PSUNITCAPTION_PROPERTY_NAME: Caption = propertyValue.ToString(); break;
-            }
+            get { return Caption; }
+            set { Caption = value; }
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)
