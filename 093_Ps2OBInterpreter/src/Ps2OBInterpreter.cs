@@ -7,6 +7,7 @@ using System.Reflection;
 using System.IO.IsolatedStorage;
 using ArchitectureLayer.Architecture;
 using ATV71Dtm.Services.Common.Common;
+using LibraryManager = ATH2xxInterpreter.LibraryManager;
 using System.ComponentModel;
 
 namespace Ps2OBInterpreter
@@ -341,7 +342,7 @@ namespace Ps2OBInterpreter
 
             if (bResult)
             {
-                LibraryManager.LibraryLoader(pam_wrapper_path);
+                wrapperDllHandle = LibraryManager.LibraryLoader(pam_wrapper_path);
             }
 
             if (!bResult)
