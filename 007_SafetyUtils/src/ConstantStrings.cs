@@ -1,10 +1,10 @@
 using System;
 using ParametersManager;
-using ProtocolsManager;
-using SystemDevice;
+using RENLAVO.ProtMgr.Architecture;
+using RENLAVO.SysDev.Architecture;
 using ATV320ParametersManager;
-using FunctionsManager;
-using SystemDevice.ArchitectureLayer;
+using DD.FM.Architecture;
+using RENLAVO.SysDev.System;
 
 namespace SafetyUtils
 {

@@ -626,8 +626,8 @@ namespace AtvLogicCompiler
                     errorMoreThan255Connectors = false;
 
                     // if the current FunctionBlock is IN type
-                    if (currFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A ||
-                        currFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_D)
+                    if (currFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput ||
+                        currFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput)
                     {
                         // An IN block must be linked and have a connected port. Otherwise an
                         // internal error with code 668 is reported and no signal is added.
@@ -648,7 +648,7 @@ namespace AtvLogicCompiler
                             // entry.
                             if (portId != 0)
                             {
-                                if (currFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A)
+                                if (currFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput)
                                 {
                                     // Port ids for CSA start at CsaValue and ids for CSL start at
                                     // CslValue. Subtracting the base gives a 0-based slot.
@@ -666,7 +666,7 @@ namespace AtvLogicCompiler
                             // of the existing entry.
                             if (!indexed)
                             {
-                                if (currFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A)
+                                if (currFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput)
                                 {
                                     signalsTable.Add(this.driveParameters.SignalTypeCsa);
                                 }
@@ -707,7 +707,7 @@ namespace AtvLogicCompiler
                                 int index = 0;
 
                                 // look for the same signal definition : ATV68 limit : indexes must be matched
-                                byte csaCslType = currFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A ? (byte)this.driveParameters.SignalTypeCsa : (byte)this.driveParameters.SignalTypeCsl;
+                                byte csaCslType = currFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput ? (byte)this.driveParameters.SignalTypeCsa : (byte)this.driveParameters.SignalTypeCsl;
 
                                 for (; index < signalCount; index++)
                                 {
@@ -729,7 +729,7 @@ namespace AtvLogicCompiler
                                 FunctionBlock fbIO = GetConnectedIO(currFB.HmiParameters.Name, port.HmiName, dataproject.Workspace[workspaceCount]);
                                 // Only OUT_A is treated as PSA. Any other connected OUT block is
                                 // emitted as PSL.
-                                bool isPSA = fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A;
+                                bool isPSA = fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput;
                                 if (isPSA)
                                 {
                                     signalsTable.Add(this.driveParameters.SignalTypePsa);
@@ -787,8 +787,8 @@ namespace AtvLogicCompiler
                     }
 
                     // else if the current FunctionBlock is not an OUT type
-                    else if (currFB.FunctionBlockParameter.Type != FunctionBlockParamType.OUT_A &&
-                             currFB.FunctionBlockParameter.Type != FunctionBlockParamType.OUT_D)
+                    else if (currFB.FunctionBlockParameter.Type != FunctionBlockParamType.AnalogOutput &&
+                             currFB.FunctionBlockParameter.Type != FunctionBlockParamType.DiscreteOutput)
                     {
                         // A constant block becomes one signal of the type of its Input connector.
                         // The two value bytes come from the block's Value parameter, and the port
@@ -807,7 +807,7 @@ namespace AtvLogicCompiler
                             // the port, while the type comes from the last Input connector found.
                             foreach (InputOutputParameterInternal parameter in currFB.ParametersList)
                             {
-                                if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input)
+                                if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
                                 {
                                     // link could be a PSA or PSL
                                     if (IsLinked(currFB.HmiParameters.Name, parameter.HmiName, dataproject.Workspace[workspaceCount], signalCount))
@@ -830,7 +830,7 @@ namespace AtvLogicCompiler
                                         dataTypeConstant = this.driveParameters.SignalTypeU16;
                                     }
                                 }
-                                else if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Value)
+                                else if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                                 {
                                     valueArray = GetValueFromParameter(parameter);
                                 }
@@ -878,7 +878,7 @@ namespace AtvLogicCompiler
                             {
                                 // get the function block connected to port
                                 FunctionBlock fbIO = GetConnectedIO(currFB.HmiParameters.Name, port.HmiName, dataproject.Workspace[workspaceCount]);
-                                if (fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A)
+                                if (fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
                                 {
                                     signalsTable.Add(this.driveParameters.SignalTypePsa);
                                 }
@@ -913,7 +913,7 @@ namespace AtvLogicCompiler
                                 linkFb.inputSignal = (byte)(signalCount - 1);
                                 linkFb.outputSignal = (byte)signalCount;
 
-                                if (fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A)
+                                if (fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
                                 {
                                     linkFb.functionBlockId = settings.Link_S16_Id;
                                 }
@@ -935,7 +935,7 @@ namespace AtvLogicCompiler
                             foreach (InputOutputParameterInternal parameter in currFB.ParametersList)
                             {
                                 // find the begin of the link
-                                if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input)
+                                if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
                                 {
                                     if (IsLinked(currFB.HmiParameters.Name, parameter.HmiName, dataproject.Workspace[workspaceCount], signalCount))
                                     {
@@ -1067,11 +1067,11 @@ namespace AtvLogicCompiler
             {
                 // IO blocks and EXEC_ORDER blocks are not checked. Note that only the earlier
                 // block of each pair is tested for its type.
-                if (orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.IN_A &&
-                    orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.OUT_A &&
-                    orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.IN_D &&
-                    orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.OUT_D &&
-                    orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.EXEC_ORDER &&
+                if (orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.AnalogInput &&
+                    orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.AnalogOutput &&
+                    orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.DiscreteInput &&
+                    orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.DiscreteOutput &&
+                    orderedList[cpt].FunctionBlockParameter.Type != FunctionBlockParamType.Constant &&
                      orderedList[cpt].FunctionBlockParameter.ExecuteOrder == orderedList[cpt + 1].FunctionBlockParameter.ExecuteOrder)
                 {
                     sameExecuteOrder = true;
@@ -1126,8 +1126,8 @@ namespace AtvLogicCompiler
                 bool foundSamePortVirtualIn = false;
                 bool foundSamePortVirtualOut = false;
 
-                if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.IN_D ||
-                         fb.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A)
+                if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput ||
+                         fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput)
                 {
                     // The IN/OUT block's port connector must be linked. Otherwise the scan stops
                     // at once and the rest of the blocks are not emitted.
@@ -1156,8 +1156,8 @@ namespace AtvLogicCompiler
                         break;
                     }
                 }
-                else if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_D ||
-                         fb.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A)
+                else if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput ||
+                         fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
                 {
                     if (IsLinked(fb.HmiParameters.Name, GetIOConnectedPort(fb).HmiName, workspace))
                     {
@@ -1237,7 +1237,7 @@ namespace AtvLogicCompiler
                         // Connectors of type Output are emitted first. Each one takes the signal
                         // index of the connector at the origin of its link, or 0xFF when not
                         // linked.
-                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Output)
+                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                         {
                             // Set when the block has at least one Output-type connector. The
                             // warning below needs at least one such connector and none of them
@@ -1289,7 +1289,7 @@ namespace AtvLogicCompiler
                     {
                         // Each Input-type connector takes its own signal index, or 0xFF when not
                         // linked. An unlinked one raises the unconnected-output warning.
-                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input)
+                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
                         {
                             if (IsLinked(fb.HmiParameters.Name, parameter.HmiName, workspace))
                             {
@@ -1316,7 +1316,7 @@ namespace AtvLogicCompiler
                     foreach (InputOutputParameterInternal parameter in fb.ParametersList)
                     {
                         // port is a value type
-                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Value)
+                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                         {
                             // get the type of the param
                             byte[] value = GetValueFromParameter(parameter);
@@ -1413,10 +1413,10 @@ namespace AtvLogicCompiler
             {
                 foreach (FunctionBlock fb in ws.ListInternalFunctionBlock)
                 {
-                    if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A ||
-                        fb.FunctionBlockParameter.Type == FunctionBlockParamType.IN_D || 
-                        fb.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A || 
-                        fb.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_D)
+                    if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput ||
+                        fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput || 
+                        fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput || 
+                        fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                     {
                         byte vpId = this.GetVirtualPortId(fb);
                         // The first block found for a port id wins. IO blocks with no valid port
@@ -1531,16 +1531,16 @@ namespace AtvLogicCompiler
             InputOutputParameterInternal result = null;
 
             // find the begin of the link
-            if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.IN_D || fb.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A ||
-                fb.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_D || fb.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A)
+            if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput || fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput ||
+                fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput || fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
             {
                 foreach (InputOutputParameterInternal parameter in fb.ParametersList)
                 {
-                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Output)
+                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                     {
                         result = parameter;
                     }
-                    else if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input)
+                    else if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
                     {
                         result = parameter;
                     }
@@ -1567,7 +1567,7 @@ namespace AtvLogicCompiler
                     {
                         if (string.Equals(fb.HmiParameters.Name, fbLink.LinkParam.DestinationFB))
                         {
-                            if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A || fb.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_D)
+                            if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput || fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                             {
                                 result = fb;
                                 break;
@@ -1807,11 +1807,11 @@ namespace AtvLogicCompiler
             FunctionBlock fbIO = GetConnectedIO(originFB, originConnector, workspace);
             if (fbIO != null)
             {
-                if (fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_D)
+                if (fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                 {
                     result = this.driveParameters.SignalTypePsl;
                 }
-                else if (fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A)
+                else if (fbIO.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
                 {
                     result = this.driveParameters.SignalTypePsa;
                 }
@@ -1828,14 +1828,14 @@ namespace AtvLogicCompiler
         private byte GetVirtualPortId(FunctionBlock ioFB)
         {
             byte result = 0;
-            if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_D ||
-                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_D ||
-                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A ||
-                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A)
+            if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput ||
+                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput ||
+                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput ||
+                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
             {
                 foreach (InputOutputParameterInternal parameter in ioFB.ParametersList)
                 {
-                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Value)
+                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                     {
                         string strValue = parameter.ActualValue;
                         if (string.IsNullOrEmpty(strValue))
@@ -1855,7 +1855,7 @@ namespace AtvLogicCompiler
                         value--;
 
                         // note: we are doing hypothesis that the inputs and outputs FB are already in collection
-                        if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_D)
+                        if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput)
                         {
                             if (value >= this.driveParameters.NMaxCsl)
                             {
@@ -1865,7 +1865,7 @@ namespace AtvLogicCompiler
                             // The byte cast keeps only the low 8 bits of base + offset.
                             result = (byte)(this.driveParameters.CslValue + value);
                         }
-                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A)
+                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput)
                         {
                             if (value >= this.driveParameters.NMaxCsa)
                             {
@@ -1874,7 +1874,7 @@ namespace AtvLogicCompiler
 
                             result = (byte)(this.driveParameters.CsaValue + value);
                         }
-                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_D)
+                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                         {
                             if (value >= this.driveParameters.NMaxPsl)
                             {
@@ -1883,7 +1883,7 @@ namespace AtvLogicCompiler
 
                             result = (byte)(this.driveParameters.PslValue + value);
                         }
-                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A)
+                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
                         {
                             if (value >= this.driveParameters.NMaxPsa)
                             {
@@ -1947,11 +1947,11 @@ namespace AtvLogicCompiler
             // entered.
             string porttypename = string.Empty;
 
-            if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_A || ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_A)
+            if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput || ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
             {
                 porttypename = Resource.Analog + " ";
             }
-            else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.IN_D || ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.OUT_D)
+            else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput || ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
             {
                 porttypename = Resource.Discrete + " ";
             }
@@ -1960,7 +1960,7 @@ namespace AtvLogicCompiler
             {
                 foreach (InputOutputParameterInternal parameter in ioFB.ParametersList)
                 {
-                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Value)
+                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                     {
                         string strValue = parameter.ActualValue;
                         if (string.IsNullOrEmpty(strValue))

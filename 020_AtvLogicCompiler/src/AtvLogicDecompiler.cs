@@ -2,6 +2,7 @@ using AtvLogicCompiler.Properties;
 using AtvLogicDataProject;
 using AtvLogicDataProject.FunctionBlocks;
 using ParametersManager;
+using ParametersManager.Drive;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -524,7 +525,7 @@ namespace AtvLogicCompiler
                 List<PointF> coordinateUsedList = new List<PointF>(collection.Count);
                 for (int i = 0; i < collection.Count; i++)
                 {
-                    if (collection[i].FunctionBlockParameter.Type == FunctionBlockParamType.Input || collection[i].FunctionBlockParameter.Type == FunctionBlockParamType.Output)
+                    if (collection[i].FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput || collection[i].FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput || collection[i].FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput || collection[i].FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                     {
                         for (byte y = 3; y < _IO_NOT_CONNECTED_VALUE - squareHeigth; y += squareHeigth)
                         {
@@ -580,14 +581,14 @@ namespace AtvLogicCompiler
         private byte GetVirtualPortId(FunctionBlock ioFB)
         {
             byte portId = 0x00;
-            if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.CsaVirtualInput ||
-                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.PsaVirtualOuput ||
-                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.CslVirtualInput ||
-                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.PslVirtualOutput)
+            if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput ||
+                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput ||
+                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput ||
+                ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
             {
                 foreach (InputOutputParameterInternal iOpInternal in ioFB.ParametersList)
                 {
-                    if (iOpInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameter)
+                    if (iOpInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                     {
                         string portCard = iOpInternal.ActualValue;
                         if (string.IsNullOrEmpty(portCard))
@@ -597,22 +598,22 @@ namespace AtvLogicCompiler
                         if (portId0 <= 0)
                             break;
                         portId0--;
-                        if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.CslVirtualInput)
+                        if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput)
                         {
                             if (portId0 < driveParameters.NMaxCsl)
                                 portId = (byte)(driveParameters.CslValue + portId0);
                         }
-                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.CsaVirtualInput)
+                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput)
                         {
                             if (portId0 < driveParameters.NMaxCsa)
                                 portId = (byte)(driveParameters.CsaValue + portId0);
                         }
-                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.PslVirtualOutput)
+                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                         {
                             if (portId0 < driveParameters.NMaxPsl)
                                 portId = (byte)(driveParameters.PslValue + portId0);
                         }
-                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.PsaVirtualOuput)
+                        else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
                         {
                             if (portId0 < driveParameters.NMaxPsa)
                                 portId = (byte)(driveParameters.PsaValue + portId0);
@@ -662,19 +663,19 @@ namespace AtvLogicCompiler
                         if (portCoordinateDictionary.ContainsKey(portId))
                         {
 
-                            if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.CslVirtualInput)
+                            if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput)
                             {
                                 ioFB.HmiParameters.Point = portCoordinateDictionary[portId];
                             }
-                            else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.PslVirtualOutput)
+                            else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                             {
                                 ioFB.HmiParameters.Point = portCoordinateDictionary[portId];
                             }
-                            else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.CsaVirtualInput)
+                            else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput)
                             {
                                 ioFB.HmiParameters.Point = portCoordinateDictionary[portId];
                             }
-                            else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.PsaVirtualOuput)
+                            else if (ioFB.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput)
                             {
                                 ioFB.HmiParameters.Point = portCoordinateDictionary[portId];
                             }
@@ -1311,15 +1312,15 @@ namespace AtvLogicCompiler
             foreach (InputOutputParameterInternal inputOutputParam in functionBlock.ParametersList)
             {
 
-                if (inputOutputParam.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input)
+                if (inputOutputParam.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
                 {
                     tabNbParamIoiOPinout[0] = tabNbParamIoiOPinout[0] + 1;
                 }
-                else if (inputOutputParam.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Output)
+                else if (inputOutputParam.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                 {
                     tabNbParamIoiOPinout[1] = tabNbParamIoiOPinout[1] + 1;
                 }
-                else if (inputOutputParam.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameter)
+                else if (inputOutputParam.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                 {
                     tabNbParamIoiOPinout[2] = tabNbParamIoiOPinout[2] + 1;
                 }

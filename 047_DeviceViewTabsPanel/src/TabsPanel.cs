@@ -15,6 +15,7 @@ using GUILibraryInterfaces.DialogBox;
 
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
+using ParametersManager.Valorizations.Model;
 
 using Tools.Xml;
 

@@ -1,4 +1,4 @@
-using ATV71Dtm.Drive.DeviceServices.Common.Tools.ConfigurationTools;
+using static ATV71Dtm.Drive.DeviceServices.Common.Tools.ConfigurationTools;
 
 namespace ATV71FactorySettings
 {

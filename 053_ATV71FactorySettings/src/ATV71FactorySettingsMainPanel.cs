@@ -134,12 +134,12 @@ namespace ATV71FactorySettings
             cbBackupFileSelection.Items.Clear();
             // In multi-configuration mode only the macro configuration can be a reset source, and
             // the two backup slots offered are the configurations other than the active one. For
-            // example, with Conf2 active, slot 0 maps to bcConfiguration0 and slot 1 to
+            // example, with CONFIGURATION_2 active, slot 0 maps to bcConfiguration0 and slot 1 to
             // bcConfiguration2.
             if (ReferenceKeeperFSOption.IsInMultiConf)
             {
                 cbFactorySettingsType.Items.Insert(0, Resources.TYPE_MACRO_CONFIGURATION);
-                if (ReferenceKeeperFSOption.ActiveConf == ConfigurationTools.ConfigurationId.Conf1)
+                if (ReferenceKeeperFSOption.ActiveConf == ConfigurationTools.ConfigurationId.CONFIGURATION_1)
                 {
                     cbBackupFileSelection.Items.Insert(0, Resources.BACKUP_CONFIGURATION_1);
                     cbBackupFileSelection.Items.Insert(1, Resources.BACKUP_CONFIGURATION_2);
@@ -151,7 +151,7 @@ namespace ATV71FactorySettings
                     backupBackupFile2Configuration = ATV71FactorySettingsOptions.eBackupChoice.bcConfiguration2;
                 }
 
-                if (ReferenceKeeperFSOption.ActiveConf == ConfigurationTools.ConfigurationId.Conf2)
+                if (ReferenceKeeperFSOption.ActiveConf == ConfigurationTools.ConfigurationId.CONFIGURATION_2)
                 {
                     cbBackupFileSelection.Items.Insert(0, Resources.BACKUP_CONFIGURATION_0);
                     cbBackupFileSelection.Items.Insert(1, Resources.BACKUP_CONFIGURATION_2);
@@ -161,7 +161,7 @@ namespace ATV71FactorySettings
 
                 }
 
-                if (ReferenceKeeperFSOption.ActiveConf == ConfigurationTools.ConfigurationId.Conf3)
+                if (ReferenceKeeperFSOption.ActiveConf == ConfigurationTools.ConfigurationId.CONFIGURATION_3)
                 {
                     cbBackupFileSelection.Items.Insert(0, Resources.BACKUP_CONFIGURATION_0);
                     cbBackupFileSelection.Items.Insert(1, Resources.BACKUP_CONFIGURATION_1);
@@ -186,10 +186,10 @@ namespace ATV71FactorySettings
             // Setting the index raises SelectedIndexChanged, which writes FstFactorySettingsType
             // into the shared options right away.
             cbFactorySettingsType.SelectedIndex = 0;
-            // The backup combo is filled only for Conf1, Conf2 and Conf3 in multi-configuration
-            // mode, so for Conf0 it is empty and setting index 0 would throw; it stays at -1 in
-            // that case.
-            if (!ReferenceKeeperFSOption.IsInMultiConf || ReferenceKeeperFSOption.ActiveConf != ConfigurationTools.ConfigurationId.Conf0)
+            // The backup combo is filled only for CONFIGURATION_1, CONFIGURATION_2 and
+            // CONFIGURATION_3 in multi-configuration mode, so for NONE it is empty and setting
+            // index 0 would throw; it stays at -1 in that case.
+            if (!ReferenceKeeperFSOption.IsInMultiConf || ReferenceKeeperFSOption.ActiveConf != ConfigurationTools.ConfigurationId.NONE)
             {
                 cbBackupFileSelection.SelectedIndex = 0;
             }

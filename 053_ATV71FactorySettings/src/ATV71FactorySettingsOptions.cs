@@ -1,5 +1,5 @@
 using System;
-using ATV71Dtm.Drive.DeviceServices.Common.Tools.ConfigurationTools;
+using static ATV71Dtm.Drive.DeviceServices.Common.Tools.ConfigurationTools;
 
 namespace ATV71FactorySettings
 {

@@ -29,16 +29,16 @@ namespace AtvLogicComFmk
         private const string _systemDevicePortNameConstant = "SystemDevice";
 
         // Consumed port attributes definition
-        [ConsumedPort("PrintManager", InitializationRequired.Before)]
+        [ConsumedPort("PrintManager", InitializationRequired.Yes)]
         public IPrintManagerPort printManager;
 
-        [ConsumedPort("FunctionManager", InitializationRequired.Before)]
+        [ConsumedPort("FunctionManager", InitializationRequired.Yes)]
         public FM.IFunctionsProvider functionManager;
 
-        [ConsumedPort("SystemDevice", InitializationRequired.Before)]
+        [ConsumedPort("SystemDevice", InitializationRequired.Yes)]
         public SD.ISystemDevicePort systemDevice;
 
-        [ConsumedPort("GuiManager", InitializationRequired.Before)]
+        [ConsumedPort("GuiManager", InitializationRequired.Yes)]
         public GUIManager.Architecture.IGUIManagerPort guiManager;
 
         // Variables
@@ -79,10 +79,10 @@ namespace AtvLogicComFmk
             /// -------------------------------
             protected override void OnPostInitialize()
             {
-                // PostInitializing runs the base post-initialization steps first, so the logic
+                // The base post-initialization steps run first, so the logic
                 // kernel's DoInit only starts once the brick itself has finished initializing and
-                // its consumed ports, all marked InitializationRequired.Before, are already set.
-                PostInitializing();
+                // its consumed ports, all marked InitializationRequired.Yes, are already set.
+                base.OnPostInitialize();
                 // comFmkManager is created in Initializing or LoadingData, so this line assumes
                 // one of them has already run; if neither has, comFmkManager is still null and
                 // this call throws a NullReferenceException.

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Logs;
 using GUILibrary.Panels;
 using ParametersManager;
 using ParametersManager.Architecture;

@@ -14,7 +14,6 @@ using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Services;
 using ParametersManager.Valorizations;
-using ArchitectureLayer.Logs;
 
 namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 {

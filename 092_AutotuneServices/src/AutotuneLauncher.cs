@@ -1,18 +1,14 @@
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
-using DD.FM.Architecture.Descriptors;
 using DD.FM.Architecture;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Architecture.Descriptors;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
 using System;
-using ArchitectureLayer.Parameters;
 using ArchitectureLayer.Architecture;
 using ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools;
 using ATV71Dtm.Drive.DeviceServices.Common.Tools;
-using ArchitectureLayer.DeviceKernel;
 
 namespace AutotuneServices
 {

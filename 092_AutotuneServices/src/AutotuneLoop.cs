@@ -5,9 +5,7 @@ using System;
 using System.Globalization;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
-using DD.FM.Architecture.Descriptors;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Architecture.Descriptors;
 using ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools;
 using ATV71Dtm.Drive.DeviceServices.Common.Tools;
 using AutotuneDialogBoxes; 
@@ -359,7 +357,7 @@ namespace AutotuneServices
                 if (m_Timer > timeOutDelay)
                 {
                     m_CurrentAutotuneState = AutotuneLoop.eAutotuneStates.AUTOTUNE_TIMEOUT;
-                    m_MessageResult = AutotuneDialogBoxes.ResultDialogBox.eAutotuneMessageError.ErrorAutotuneIsTakingTooLongToFinish;
+                    m_MessageResult = AutotuneDialogBoxes.ResultDialogBox.eAutotuneMessageError.msgAutotuneTimeout;
                     StopAutotune();
                     // Returning here skips the switch, so the TIMEOUT state never reaches the
                     // default branch.
@@ -385,7 +383,7 @@ namespace AutotuneServices
                     // overwrites the message; the other states keep the message already stored.
                     default:
                         if (this.m_CurrentAutotuneState == eAutotuneStates.TUS_AUTOTUNE_FAIL)
-                            this.m_MessageResult = AutotuneDialogBoxes.ResultDialogBox.eAutotuneMessageError.ErrorAutotuningOperationFailled;
+                            this.m_MessageResult = AutotuneDialogBoxes.ResultDialogBox.eAutotuneMessageError.msgAutotuneFailed;
                         this.Stop();
                         break;
                 }
@@ -471,7 +469,7 @@ namespace AutotuneServices
             {
                
                   m_CurrentAutotuneState = eAutotuneStates.TUS_AUTOTUNE_FAIL;
-                  m_MessageResult = ResultDialogBox.eAutotuneMessageError.ErrorAutotuningOperationFailled;
+                  m_MessageResult = ResultDialogBox.eAutotuneMessageError.msgAutotuneFailed;
                   StopAutotune();
                   return;
 
@@ -522,7 +520,7 @@ namespace AutotuneServices
                 // The state is read once more before StopAutotune, so the stop is skipped if
                 // tuning is already in progress or finished, yet the cancel message is still
                 // stored.
-                this.m_MessageResult = AutotuneDialogBoxes.ResultDialogBox.eAutotuneMessageError.ErrorCancelRequest;
+                this.m_MessageResult = AutotuneDialogBoxes.ResultDialogBox.eAutotuneMessageError.msgCancelByUser;
                 StopAutotune();
             }
         }

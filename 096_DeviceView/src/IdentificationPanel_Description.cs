@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using GUILibraryInterfaces.BaseClassContainer;
 using System.Drawing;
-using GUILibraryInterfaces.GUILibraryInterfaces;
 using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace DeviceView

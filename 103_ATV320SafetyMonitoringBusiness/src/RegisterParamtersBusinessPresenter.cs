@@ -241,6 +241,20 @@ namespace ATV320SafetyMonitoringBusiness
         }
 
         /// <summary>
+        /// The register's value as its 16 bits, most significant first, in groups of four
+        /// ("0000.0000.0000.0101"), the form the bits grid highlights from.
+        /// </summary>
+        private string GetBitString(IParameter p, bool subscribeValueChange)
+        {
+            if (p != null && subscribeValueChange)
+            {
+                ((IAttribute)p.GetAttribute(_VALUE_COL_NAME)).ValueChanged += RegisterParamtersBusinessPresenter_ValueChanged;
+            }
+            string bits = System.Convert.ToString(GetUInt16AttributeValue(p, _VALUE_COL_NAME), 2).PadLeft(16, '0');
+            return bits.Substring(0, 4) + "." + bits.Substring(4, 4) + "." + bits.Substring(8, 4) + "." + bits.Substring(12, 4);
+        }
+
+        /// <summary>
         /// Any cached parameter's value change rebuilds the whole grid, not just the changed row.
         /// </summary>
         private void RegisterParamtersBusinessPresenter_ValueChanged(object sender, IAttribute attribute)

@@ -12,7 +12,6 @@ using ArchitectureLayer.Messages;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Architecture;
-using RENLAVO.SysDev.Messages;
 using ParametersManager.Valorizations.Configurations;
 
 namespace ATV320SafetyMonitoringBusiness

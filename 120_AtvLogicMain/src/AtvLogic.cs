@@ -11,7 +11,6 @@ namespace AtvLogicMain
     using System.Security;
     using System.Windows.Forms;
 
-    using ArchitectureLayer.Architecture.Ihm;
     using ATVLogicMonitor;
     using AtvLogicCompiler;
     using AtvLogicDataProject.Architecture;
@@ -27,6 +26,7 @@ namespace AtvLogicMain
     using DD.FM.Architecture;
     using GUILibraryInterfaces.DialogBox;
     using ParametersManager.Architecture;
+    using ParametersManager.Drive;
     using ParametersManager.Services;
     using ParametersManager.Valorizations.Attributes;
     using ParametersManager.Valorizations.Attributes.Enum;
@@ -34,7 +34,6 @@ namespace AtvLogicMain
     using ParametersManager.Valorizations.Configurations;
     using ParametersManager.Valorizations.Parameters;
 
-    using Properties = AtvLogicMain.Properties;
     #endregion using
 
 
@@ -546,7 +545,7 @@ namespace AtvLogicMain
                     if (this.dataproject.MoveFB(fBlockHmiName, newPosition, workspaceId))
                     {
                         // I/O blocks sit on fixed rows and skip the position check.
-                        if ((fb.FunctionBlockParameter.Type != FunctionBlockParamType.InputAnalogue) && (fb.FunctionBlockParameter.Type != FunctionBlockParamType.InputDiscrete) && (fb.FunctionBlockParameter.Type != FunctionBlockParamType.OutputAnalog) && (fb.FunctionBlockParameter.Type != FunctionBlockParamType.OutputDiscrete))
+                        if ((fb.FunctionBlockParameter.Type != FunctionBlockParamType.AnalogInput) && (fb.FunctionBlockParameter.Type != FunctionBlockParamType.DiscreteInput) && (fb.FunctionBlockParameter.Type != FunctionBlockParamType.AnalogOutput) && (fb.FunctionBlockParameter.Type != FunctionBlockParamType.DiscreteOutput))
                         {
                             if (!this.hmi.IsFunctionBlockAtPointLegal(newPosition, GetWorkspaceTypeFromId(workspaceId)))
                             {
@@ -753,7 +752,7 @@ namespace AtvLogicMain
 
                 result = new object[] { diagarg, otherparams };
 
-                if ((DialogBoxReturn)result[0] == DialogBoxReturn.OK)
+                if ((DialogBoxResult)result[0] == DialogBoxResult.OK)
                 {
                     if (result[1] is FunctionBlock newfb)
                     {
@@ -935,11 +934,11 @@ namespace AtvLogicMain
                     int numberOfOutputs = 0;
                     foreach (InputOutputParameterInternal param in fb.ParametersList)
                     {
-                        if (param.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input)
+                        if (param.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
                         {
                             numberOfInputs++;
                         }
-                        else if (param.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Output)
+                        else if (param.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                         {
                             numberOfOutputs++;
                         }
@@ -1109,7 +1108,7 @@ namespace AtvLogicMain
                         foreach (InputOutputParameterInternal parameterInternal in fb.ParametersList)
                         {
                             // change label
-                            if (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.PortId)
+                            if (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                             {
                                 // The block being edited reports its own id and stops the free-id
                                 // search. Once currentIndex is non-zero, later blocks no longer
@@ -1148,7 +1147,7 @@ namespace AtvLogicMain
                             }
 
                             // change type
-                            if ((parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Output) || (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input))
+                            if ((parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort) || (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort))
                             {
                                 virtualPorts[objectIndex].VirtualPortType = FBConnectorToDialogBox(parameterInternal.Type);
                             }
@@ -1180,7 +1179,7 @@ namespace AtvLogicMain
                                     foreach (InputOutputParameterInternal parameterInternal in fb.ParametersList)
                                     {
                                         // change label
-                                        if (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.PortId)
+                                        if (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                                         {
                                             // save the id value for next free id search
                                             int id = Convert.ToInt32(parameterInternal.ActualValue, CultureInfo.InvariantCulture);
@@ -1330,7 +1329,7 @@ namespace AtvLogicMain
         public void UpdateHmiOnLoad()
         {
             // Launch decompilation for Atv Logic data that are uploaded from drive flash
-            if ((this.dataproject.UploadedData != null) && (this.dataproject.CurrentState == DataProject.ATVLogicStates.ProgramNotSavedInDrive || this.dataproject.CurrentState == DataProject.ATVLogicStates.Empty))
+            if ((this.dataproject.UploadedData != null) && (this.dataproject.CurrentState == DataProject.ATVLogicStates.NotEditableProgram || this.dataproject.CurrentState == DataProject.ATVLogicStates.EmptyProgram))
             {
                 this.LaunchDecompilation();
             }
@@ -1346,11 +1345,11 @@ namespace AtvLogicMain
 
             if (this.dataproject.IsEmpty())
             {
-                this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.Empty);
+                this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EmptyProgram);
             }
             else
             {
-                this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ChangesNotSavedInDrive);
+                this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EditableProgram);
             }
         }
 
@@ -1458,7 +1457,7 @@ namespace AtvLogicMain
             {
                 foreach (InputOutputParameterInternal parameter in fb.ParametersList)
                 {
-                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.PortId)
+                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                     {
                         result = parameter.ActualValue;
                         break;
@@ -1488,7 +1487,7 @@ namespace AtvLogicMain
             {
                 if (IsCompilEmpty((byte[])this.dataproject.Compilereportdata.Data) == true)
                 {
-                    this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.Empty);
+                    this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EmptyProgram);
                 }
             }
         }
@@ -1504,7 +1503,7 @@ namespace AtvLogicMain
             DataProject.structVersion version = new DataProject.structVersion(settings.versionMajor, settings.versionMinor);
 
             // The project version must be at least the configured major.minor.
-            return (this.dataproject.Version >= version);
+            return (this.dataproject.Version >= version) >= 0;
         }
 
         /// <inheritdoc />
@@ -1788,11 +1787,11 @@ namespace AtvLogicMain
             {
                 valueType = ConnexionType.Boolean;
             }
-            else if (string.Equals(type, settings.S16))
+            else if (string.Equals(type, settings.Signed16TypeSetting))
             {
                 valueType = ConnexionType.Signed16;
             }
-            else if (string.Equals(type, settings.U16))
+            else if (string.Equals(type, settings.Unsigned16TypeSetting))
             {
                 valueType = ConnexionType.Unsigned16;
             }
@@ -1817,15 +1816,15 @@ namespace AtvLogicMain
             // U16 is not offered to the port dialog, and it maps to Undefined here.
             if (string.Equals(type, settings.BOOL))
             {
-                valueType = VirtPortType.BOOL;
+                valueType = VirtPortType.Discrete;
             }
-            else if (string.Equals(type, settings.S16))
+            else if (string.Equals(type, settings.Signed16TypeSetting))
             {
-                valueType = VirtPortType.S16;
+                valueType = VirtPortType.Analog;
             }
             else
             {
-                valueType = VirtPortType.Undefined;
+                valueType = VirtPortType.NotImplemented;
             }
 
             return valueType;
@@ -1853,9 +1852,9 @@ namespace AtvLogicMain
 
             foreach (InputOutputParameterInternal inputOutputParameter in functionBlock.ParametersList)
             {
-                if (inputOutputParameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input || inputOutputParameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Output)
+                if (inputOutputParameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort || inputOutputParameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                 {
-                    param.AddFBList(inputOutputParameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Input, inputOutputParameter.HmiName, inputOutputParameter.Name, inputOutputParameter.PortNumber, FBConnectorToHmi(inputOutputParameter.Type));
+                    param.AddFBList(inputOutputParameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort, inputOutputParameter.HmiName, inputOutputParameter.Name, inputOutputParameter.PortNumber, FBConnectorToHmi(inputOutputParameter.Type));
                 }
             }
 
@@ -2016,7 +2015,7 @@ namespace AtvLogicMain
             for (int i = 0; i < this.dataproject.Workspace.Count; i++)
             {
                 SignalsByWorkspace signalVal = default(SignalsByWorkspace);
-                signalVal.workspaceType = this.dataproject.Workspace[i].Type;
+                signalVal.workspaceType = (WorkspaceType)this.dataproject.Workspace[i].Type;
                 signalVal.signalValueCollection = new Collection<SignalValue>();
 
                 for (int j = 0; j < this.dataproject.Workspace[i].ListInternalLinks.Count; j++)
@@ -2155,7 +2154,7 @@ namespace AtvLogicMain
             // recover old fb
             FunctionBlock oldFB = this.dataproject.GetFunctionBlock(oldElement.FbTypeName, workspaceId);
             // An Undefined type means the port was cleared, and only the old block is removed.
-            if (newElement.VirtualPortType == VirtPortType.Undefined)
+            if (newElement.VirtualPortType == VirtPortType.NotImplemented)
             {
                 this.RemoveOldFunctionBlock(workspaceId, oldFB);
             }
@@ -2172,19 +2171,19 @@ namespace AtvLogicMain
 
                 // Add a new input/output fb
                 CatalogFuncBlock functionBlockToAdd = null;
-                if (isInput && (newElement.VirtualPortType == VirtPortType.BOOL))
+                if (isInput && (newElement.VirtualPortType == VirtPortType.Discrete))
                 {
                     functionBlockToAdd = this.catalog.GetFctBlock(settings.InputDiscrete);
                 }
-                else if (isInput && (newElement.VirtualPortType == VirtPortType.S16))
+                else if (isInput && (newElement.VirtualPortType == VirtPortType.Analog))
                 {
                     functionBlockToAdd = this.catalog.GetFctBlock(settings.InputAnalog);
                 }
-                else if (!isInput && (newElement.VirtualPortType == VirtPortType.BOOL))
+                else if (!isInput && (newElement.VirtualPortType == VirtPortType.Discrete))
                 {
                     functionBlockToAdd = this.catalog.GetFctBlock(settings.OutputDiscrete);
                 }
-                else if (!isInput && (newElement.VirtualPortType == VirtPortType.S16))
+                else if (!isInput && (newElement.VirtualPortType == VirtPortType.Analog))
                 {
                     functionBlockToAdd = this.catalog.GetFctBlock(settings.OutputAnalog);
                 }
@@ -2202,7 +2201,7 @@ namespace AtvLogicMain
                         foreach (InputOutputParameterInternal parameterInternal in fb.ParametersList)
                         {
                             // change label
-                            if (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.PortId)
+                            if (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                             {
                                 parameterInternal.ActualValue = newElement.Description;
                             }
@@ -2232,7 +2231,7 @@ namespace AtvLogicMain
                 foreach (InputOutputParameterInternal parameterInternal in fb.ParametersList)
                 {
                     // change label
-                    if (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.PortId)
+                    if (parameterInternal.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters)
                     {
                         parameterInternal.ActualValue = newElement.Description;
                         break;
@@ -2626,7 +2625,7 @@ namespace AtvLogicMain
             FileDialogSettings fileDialogSettings = new FileDialogSettings("OpenFileDialog", Environment.GetFolderPath(Environment.SpecialFolder.Desktop), Properties.Resources.Setting_Untitled_FileName, Properties.Resources.AtvLogicImportExport_FileFilter, false);
             object[] dialogOpenResult = this.comFmk.DisplayFileDialogBox(fileDialogSettings);
 
-            if ((dialogOpenResult != null) && ((DialogBoxReturn)dialogOpenResult[0] == DialogBoxReturn.OK))
+            if ((dialogOpenResult != null) && ((DialogBoxResult)dialogOpenResult[0] == DialogBoxResult.OK))
             {
                 // Retrieve file settings path
                 fileDialogSettings = (FileDialogSettings)dialogOpenResult[1];
@@ -2705,7 +2704,7 @@ namespace AtvLogicMain
                     }
                 }
             }
-            else if (dialogOpenResult != null && (DialogBoxReturn)dialogOpenResult[0] == DialogBoxReturn.Cancel)
+            else if (dialogOpenResult != null && (DialogBoxResult)dialogOpenResult[0] == DialogBoxResult.Cancel)
             {
                 return true;
             }
@@ -2723,7 +2722,7 @@ namespace AtvLogicMain
             FileDialogSettings fileDialogSettings = new FileDialogSettings("SaveFileDialog", Environment.GetFolderPath(Environment.SpecialFolder.Desktop), Properties.Resources.Setting_Untitled_FileName, Properties.Resources.AtvLogicImportExport_FileFilter, false);
             object[] dialogOpenResult = this.comFmk.DisplayFileDialogBox(fileDialogSettings);
 
-            if ((dialogOpenResult != null) && ((DialogBoxReturn)dialogOpenResult[0] == DialogBoxReturn.OK))
+            if ((dialogOpenResult != null) && ((DialogBoxResult)dialogOpenResult[0] == DialogBoxResult.OK))
             {
                 // Retrieve file settings path
                 fileDialogSettings = (FileDialogSettings)dialogOpenResult[1];
@@ -2840,13 +2839,13 @@ namespace AtvLogicMain
                     // Entries with port 0 or an empty value are skipped.
                     if (!string.IsNullOrEmpty(virtualPortParameter.ParameterValue) && virtualPortParameter.PortNumber != 0)
                     {
-                        if (virtualPortParameter.PortType == FunctionBlockParamType.InputAnalogue || virtualPortParameter.PortType == FunctionBlockParamType.InputDiscrete)
+                        if (virtualPortParameter.PortType == FunctionBlockParamType.AnalogInput || virtualPortParameter.PortType == FunctionBlockParamType.DiscreteInput)
                         {
                             string paramId = string.Empty;
 
                             switch (virtualPortParameter.PortType)
                             {
-                                case FunctionBlockParamType.InputAnalogue:
+                                case FunctionBlockParamType.AnalogInput:
                                     {
                                         // Port numbers become two-digit ids: port 3 gives "IA03"
                                         // or "IL03".
@@ -2854,7 +2853,7 @@ namespace AtvLogicMain
                                         break;
                                     }
 
-                                case FunctionBlockParamType.InputDiscrete:
+                                case FunctionBlockParamType.DiscreteInput:
                                     {
                                         paramId = "IL" + virtualPortParameter.PortNumber.ToString("D2");
                                         break;
@@ -2866,7 +2865,7 @@ namespace AtvLogicMain
                                 paramId,
                                 virtualPortParameter.ParameterValue);
                         }
-                        else if (virtualPortParameter.PortType == FunctionBlockParamType.OutputAnalog || virtualPortParameter.PortType == FunctionBlockParamType.OutputDiscrete)
+                        else if (virtualPortParameter.PortType == FunctionBlockParamType.AnalogOutput || virtualPortParameter.PortType == FunctionBlockParamType.DiscreteOutput)
                         {
                             // Output values hold several "Id : label" entries joined by " | ".
                             // Each one names a parameter whose value is set to this output port.
@@ -2876,7 +2875,7 @@ namespace AtvLogicMain
                                 string tempParameterId = GetParameterId(parameterValue.Trim());
                                 string tempPortId = string.Empty;
 
-                                if (virtualPortParameter.PortType == FunctionBlockParamType.OutputAnalog)
+                                if (virtualPortParameter.PortType == FunctionBlockParamType.AnalogOutput)
                                 {
                                     tempPortId = "OA" + virtualPortParameter.PortNumber.ToString("D2");
                                 }
@@ -2921,7 +2920,7 @@ namespace AtvLogicMain
                     VirtualPortParameter virtualPortParameter = null;
                     if (!string.Equals(noneParameterValue, parameterValue))
                     {
-                        virtualPortParameter = new VirtualPortParameter(i, FunctionBlockParamType.InputDiscrete, parameterValue);
+                        virtualPortParameter = new VirtualPortParameter(i, FunctionBlockParamType.DiscreteInput, parameterValue);
                         this.dataproject.ParameterValues.Add(virtualPortParameter);
                     }
                 }
@@ -2934,7 +2933,7 @@ namespace AtvLogicMain
 
                     if (!string.Equals(noneParameterValue, parameterValue))
                     {
-                        virtualPortParameter = new VirtualPortParameter(i, FunctionBlockParamType.InputAnalogue, parameterValue);
+                        virtualPortParameter = new VirtualPortParameter(i, FunctionBlockParamType.AnalogInput, parameterValue);
                         this.dataproject.ParameterValues.Add(virtualPortParameter);
                     }
                 }
@@ -2953,8 +2952,8 @@ namespace AtvLogicMain
             this.UpdateOutputPorts(this.allowedAnalogIOPorts, this.analogOutputParametersValues, analogOutputPorts);
 
             // Update the export values of the Analog/Logical Output Function blocks/ Output Virtual Ports
-            this.UpdateDataProjectParameterValues(discreteOutputPorts, FunctionBlockParamType.OutputDiscrete);
-            this.UpdateDataProjectParameterValues(analogOutputPorts, FunctionBlockParamType.OutputAnalog);
+            this.UpdateDataProjectParameterValues(discreteOutputPorts, FunctionBlockParamType.DiscreteOutput);
+            this.UpdateDataProjectParameterValues(analogOutputPorts, FunctionBlockParamType.AnalogOutput);
         }
 
         private void UpdateDataProjectParameterValues(Dictionary<string, string> outputPorts, FunctionBlockParamType functionBlockType)
@@ -3172,14 +3171,14 @@ namespace AtvLogicMain
 
             result = new object[] { diagarg, otherparams };
 
-            if ((DialogBoxReturn)result[0] == DialogBoxReturn.OK)
+            if ((DialogBoxResult)result[0] == DialogBoxResult.OK)
             {
                 this.confuserpref = (ConfUserPrefData)result[1];
 
                 ISetHmiPreferences hmiPrefDelegate = this.hmi.SetHmiPreferences;
 
                 // The HMI update goes through Invoke so it runs on the control's thread.
-                this.hmi.Invoke(hmiPrefDelegate, this.confuserpref.GridEnabled, this.confuserpref.DisplayCommentEnabled, this.confuserpref.DisplayNumberEnabled, this.confuserpref.GridSize, this.confuserpref.ZoomAutoHide, this.confuserpref.Zoom);
+                this.hmi.Invoke(hmiPrefDelegate, new object[] { this.confuserpref.GridEnabled, this.confuserpref.DisplayCommentEnabled, this.confuserpref.DisplayNumberEnabled, this.confuserpref.GridSize, this.confuserpref.ZoomAutoHide, this.confuserpref.Zoom });
 
                 // update fbs in memory.
                 foreach (WorkspaceFbd workspace in this.dataproject.Workspace)
@@ -3308,7 +3307,7 @@ namespace AtvLogicMain
                     {
                         if (this.comFmk.GetParametersManager().Kernel.ServicesManager.InitInternalService("IOCUploadFile", new object[0]))
                         {
-                            returnValue = this.comFmk.GetParametersManager().Kernel.ServicesManager.ExecuteInternalService("IOCUploadFile", null);
+                            returnValue = this.comFmk.GetParametersManager().Kernel.ServicesManager.ExecuteInternalService("IOCUploadFile", new object[0]);
                         }
                     }
                     catch
@@ -3373,7 +3372,7 @@ namespace AtvLogicMain
             {
                 ExecuteHmiCommand hmiDelegate = this.hmi.ExecuteHmiCommand;
                 // Unknown commands go to the HMI. A non-bool result counts as success.
-                object result = this.hmi.Invoke(hmiDelegate, commandId);
+                object result = this.hmi.Invoke(hmiDelegate, new object[] { commandId });
                 if (result is bool boolResult)
                 {
                     success = boolResult;
@@ -3407,7 +3406,7 @@ namespace AtvLogicMain
                     // Check all diagrams tab for available FBs.
                     foreach (WorkspaceFbd workspace in this.dataproject.Workspace)
                     {
-                        if (this.hmi.IsDiagramEmpty(workspace.Type))
+                        if (this.hmi.IsDiagramEmpty((WorkspaceType)workspace.Type))
                         {
                             break;
                         }
@@ -3489,9 +3488,9 @@ namespace AtvLogicMain
                 {
                     // I/O blocks are exempt, since their Y coordinate is a row index rather than a
                     // drawing position.
-                    if (fb.FunctionBlockParameter.Type != FunctionBlockParamType.InputAnalogue && fb.FunctionBlockParameter.Type != FunctionBlockParamType.InputDiscrete && fb.FunctionBlockParameter.Type != FunctionBlockParamType.OutputAnalog && fb.FunctionBlockParameter.Type != FunctionBlockParamType.OutputDiscrete)
+                    if (fb.FunctionBlockParameter.Type != FunctionBlockParamType.AnalogInput && fb.FunctionBlockParameter.Type != FunctionBlockParamType.DiscreteInput && fb.FunctionBlockParameter.Type != FunctionBlockParamType.AnalogOutput && fb.FunctionBlockParameter.Type != FunctionBlockParamType.DiscreteOutput)
                     {
-                        if (!this.hmi.IsFunctionBlockAtPointLegal(fb.HmiParameters.Point, workspace.Type))
+                        if (!this.hmi.IsFunctionBlockAtPointLegal(fb.HmiParameters.Point, (WorkspaceType)workspace.Type))
                         {
                             removeFb.Add(fb);
                         }
@@ -3574,11 +3573,11 @@ namespace AtvLogicMain
             {
                 if (IsCompilEmpty((byte[])this.dataproject.Compilereportdata.Data))
                 {
-                    this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.Empty);
+                    this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EmptyProgram);
                 }
                 else
                 {
-                    this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ChangesNotSavedInDrive);
+                    this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EditableProgram);
                 }
             }
 
@@ -3732,7 +3731,7 @@ namespace AtvLogicMain
                 this.ResetExecutionOrder(false);
 
                 // Update diagram cache
-                this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ChangesNotSavedInDrive);
+                this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EditableProgram);
 
                 // Reactivate select mode after loading
                 this.hmi.ToggleSelectTool(true);
@@ -3879,31 +3878,31 @@ namespace AtvLogicMain
             {
                 // The lists are created once and cleared on each call, so the dialog keeps the
                 // same dictionary instance.
-                this.usedPorts.Add(FunctionBlockParamType.InputAnalogue, new List<int>(numberOfInputs));
-                this.usedPorts.Add(FunctionBlockParamType.OutputAnalog, new List<int>(numberOfOutputs));
-                this.usedPorts.Add(FunctionBlockParamType.InputDiscrete, new List<int>(numberOfInputs));
-                this.usedPorts.Add(FunctionBlockParamType.OutputDiscrete, new List<int>(numberOfOutputs));
+                this.usedPorts.Add(FunctionBlockParamType.AnalogInput, new List<int>(numberOfInputs));
+                this.usedPorts.Add(FunctionBlockParamType.AnalogOutput, new List<int>(numberOfOutputs));
+                this.usedPorts.Add(FunctionBlockParamType.DiscreteInput, new List<int>(numberOfInputs));
+                this.usedPorts.Add(FunctionBlockParamType.DiscreteOutput, new List<int>(numberOfOutputs));
             }
 
             // Clear the list
-            this.usedPorts[FunctionBlockParamType.InputAnalogue].Clear();
-            this.usedPorts[FunctionBlockParamType.OutputAnalog].Clear();
-            this.usedPorts[FunctionBlockParamType.InputDiscrete].Clear();
-            this.usedPorts[FunctionBlockParamType.OutputDiscrete].Clear();
+            this.usedPorts[FunctionBlockParamType.AnalogInput].Clear();
+            this.usedPorts[FunctionBlockParamType.AnalogOutput].Clear();
+            this.usedPorts[FunctionBlockParamType.DiscreteInput].Clear();
+            this.usedPorts[FunctionBlockParamType.DiscreteOutput].Clear();
 
             foreach (WorkspaceFbd workspace in this.dataproject.Workspace)
             {
                 foreach (FunctionBlock fb in workspace.ListInternalFunctionBlock)
                 {
                     // Find for Input/Output function blocks
-                    if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.InputAnalogue || fb.FunctionBlockParameter.Type == FunctionBlockParamType.InputDiscrete || fb.FunctionBlockParameter.Type == FunctionBlockParamType.OutputAnalog || fb.FunctionBlockParameter.Type == FunctionBlockParamType.OutputDiscrete)
+                    if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogInput || fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput || fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput || fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                     {
                         // Find for IOType params in the fb
                         foreach (InputOutputParameterInternal internalParam in fb.ParametersList)
                         {
                             // Only numeric port ids are recorded. A duplicate id is recorded once
                             // per block.
-                            if (internalParam.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.PortId && string.IsNullOrEmpty(internalParam.ActualValue) == false && int.TryParse(internalParam.ActualValue, out int port))
+                            if (internalParam.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters && string.IsNullOrEmpty(internalParam.ActualValue) == false && int.TryParse(internalParam.ActualValue, out int port))
                             {
                                 // Add the port to the list
                                 this.usedPorts[fb.FunctionBlockParameter.Type].Add(port);
@@ -3939,7 +3938,7 @@ namespace AtvLogicMain
             if (this.dataproject != null)
             {
                 // Initiate compilation only if the program has changes as well as possible irregularities.
-                if (this.dataproject.CurrentState == DataProject.ATVLogicStates.Empty)
+                if (this.dataproject.CurrentState == DataProject.ATVLogicStates.EmptyProgram)
                 {
                     // Dataproject is empty.
                     if (this.dataproject.Compilereportdata != null)
@@ -4010,22 +4009,22 @@ namespace AtvLogicMain
                             // set the datas according to the state of the program
                             if (IsCompilEmpty((byte[])this.dataproject.Compilereportdata.Data))
                             {
-                                this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.Empty);
+                                this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EmptyProgram);
                             }
                             else
                             {
-                                this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ChangesNotSavedInDrive);
+                                this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EditableProgram);
                             }
                         }
                         else
                         {
-                            this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ProgramNotSavedInDrive);
+                            this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.NotEditableProgram);
                         }
                     }
                     else
                     {
                         // compiled data invalid thus forcing load.
-                        this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ProgramIsFalse);
+                        this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.NotCompiledProgram);
                     }
                 }
                 else if (this.dataproject.Compilereportdata != null)
@@ -4033,18 +4032,18 @@ namespace AtvLogicMain
                     // Compile Report data available but no compiled data thus forcing app compilation.
                     if (this.TryCompile(false))
                     {
-                        this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.Empty);
+                        this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EmptyProgram);
                     }
                     else
                     {
-                        this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ProgramIsFalse);
+                        this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.NotCompiledProgram);
                     }
                 }
                 else
                 {
                     // Resets Atv Logic to the default settings.
                     // Compile report data not available
-                    this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.Empty);
+                    this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EmptyProgram);
                 }
 
                 // Constants get order 0, and the remaining blocks are renumbered 1..n in their
@@ -4146,7 +4145,7 @@ namespace AtvLogicMain
                     this.TryCompile(false);
 
                     // Compilation before executing the export
-                    if (this.dataproject.CurrentState != DataProject.ATVLogicStates.Empty)
+                    if (this.dataproject.CurrentState != DataProject.ATVLogicStates.EmptyProgram)
                     {
                         // Data is now assumed to be compiled, thus directly export
                         success = this.ExecuteExportAtvLogic();
@@ -4292,7 +4291,7 @@ namespace AtvLogicMain
                 this.dataproject.UploadedData = new byte[uploadedData.Length];
                 uploadedData.CopyTo(this.dataproject.UploadedData, 0);
                 // A project marked invalid is compiled against device data before comparing.
-                if (this.dataproject.CurrentState == DataProject.ATVLogicStates.ProgramIsFalse)
+                if (this.dataproject.CurrentState == DataProject.ATVLogicStates.NotCompiledProgram)
                 {
                     // Possible Problem in the bytecode thus verification is needed.
                     this.TryCompile(true);
@@ -4323,11 +4322,11 @@ namespace AtvLogicMain
                             }
                         }
 
-                        this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.Empty);
+                        this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EmptyProgram);
                     }
                     else
                     {
-                        this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ProgramNotSavedInDrive);
+                        this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.NotEditableProgram);
                         this.disableHmi = true;
                     }
 
@@ -4349,16 +4348,16 @@ namespace AtvLogicMain
                     // set the datas according to the state of the program
                     if (IsCompilEmpty(this.dataproject.UploadedData))
                     {
-                        this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.Empty);
+                        this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EmptyProgram);
                     }
                     else
                     {
-                        this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ChangesNotSavedInDrive);
+                        this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.EditableProgram);
                     }
                 }
                 else
                 {
-                    this.dataproject.SetVariablesToState(DataProject.ATVLogicStates.ProgramNotSavedInDrive);
+                    this.dataproject.SetVariablesToState((int)DataProject.ATVLogicStates.NotEditableProgram);
                     this.disableHmi = true;
                 }
             }
@@ -4445,7 +4444,7 @@ namespace AtvLogicMain
         {
             bool canExport = true;
             // Export recompiles only when the project is flagged invalid.
-            if (this.dataproject != null && this.dataproject.CurrentState == DataProject.ATVLogicStates.ProgramIsFalse)
+            if (this.dataproject != null && this.dataproject.CurrentState == DataProject.ATVLogicStates.NotCompiledProgram)
             {
                 if (!this.TryCompile(false))
                 {
@@ -4478,7 +4477,7 @@ namespace AtvLogicMain
         public bool IfProgramExists()
         {
             bool exists;
-            if (this.dataproject.CurrentState.Equals(DataProject.ATVLogicStates.Empty))
+            if (this.dataproject.CurrentState.Equals(DataProject.ATVLogicStates.EmptyProgram))
             {
                 exists = false;
             }
@@ -4957,7 +4956,7 @@ namespace AtvLogicMain
                 foreach (FunctionBlock fb in this.dataproject.Workspace[workspaceId].ListInternalFunctionBlock)
                 {
                     // Find if the function block to toggle is there.
-                    if (string.Equals(inputFunctionBlockName, fb.HmiParameters.Name) && fb.FunctionBlockParameter.Type == FunctionBlockParamType.InputDiscrete && logicalFunctionBlocks.ContainsKey(inputFunctionBlockName))
+                    if (string.Equals(inputFunctionBlockName, fb.HmiParameters.Name) && fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput && logicalFunctionBlocks.ContainsKey(inputFunctionBlockName))
                     {
                         if (logicalFunctionBlocks[inputFunctionBlockName] is DiscreteInput discreteInput)
                         {
@@ -4978,7 +4977,7 @@ namespace AtvLogicMain
                 foreach (FunctionBlock fb in this.dataproject.Workspace[workspaceId].ListInternalFunctionBlock)
                 {
                     // Store the output function blocks.
-                    if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.OutputAnalog || fb.FunctionBlockParameter.Type == FunctionBlockParamType.OutputDiscrete)
+                    if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.AnalogOutput || fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                     {
                         allProcessedOutputFBs.Add(fb);
                     }
@@ -5234,7 +5233,7 @@ namespace AtvLogicMain
                     foreach (FunctionBlock fb in this.dataproject.Workspace[i].ListInternalFunctionBlock)
                     {
                         // Add all function blocks: Io fbs, assignations and ands
-                        if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.InputDiscrete)
+                        if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteInput)
                         {
                             DiscreteInput input = new DiscreteInput();
                             logicalFunctionBlocks.Add(fb.HmiParameters.Name, input);
@@ -5243,11 +5242,11 @@ namespace AtvLogicMain
                             int inputPort = int.Parse(this.GetVirtualPortValue(fb.HmiParameters.Name, i));
                             input.Output = this.inputStates.GetDiscreteInput(i, inputPort);
                         }
-                        else if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.OutputDiscrete)
+                        else if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.DiscreteOutput)
                         {
                             logicalFunctionBlocks.Add(fb.HmiParameters.Name, new DiscreteOutput());
                         }
-                        else if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.Assignation)
+                        else if (fb.FunctionBlockParameter.Type == FunctionBlockParamType.NonConstant)
                         {
                             // Different assignation types have been added.
                             if (string.Equals(fb.FunctionBlockParameter.Name, AndFunctionBlock.Name))

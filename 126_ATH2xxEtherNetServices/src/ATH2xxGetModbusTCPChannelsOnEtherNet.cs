@@ -1,4 +1,5 @@
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using ATH2xxParametersManager;
 using RENLAVO.SysDev.Architecture;
@@ -20,6 +21,7 @@ namespace ATH2xxEtherNetServices
 	/// <summary>
 	/// A synchronous method that returns all the input/ouput channels (1 to 6). 
 	/// </summary>
+	[DefaultServiceAttribute(true)]
 	public class ATH2xxGetModbusTCPChannelsOnEtherNet : SynchronousService
     {
 		#region Private Fields

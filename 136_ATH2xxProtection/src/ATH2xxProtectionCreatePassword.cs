@@ -6,15 +6,12 @@ using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
 using DD.FM;
 using DD.FM.Architecture;
-using DD.Resources;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;
-using RENLAVO.SysDev.Protocols.Architecture;
 using KernelInterfaces.Architecture;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
-using ProtocolsManager.Architecture;
 
 namespace ATH2xxProtection
 {

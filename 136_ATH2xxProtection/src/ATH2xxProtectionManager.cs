@@ -94,6 +94,56 @@ namespace ATH2xxProtection
 
             return parentDevice;
         }
+        private const string devicePathFormat = "MDL#DeviceParameters|CFG#RAM|PRM#{0}|ATB#{1}";
+        private const string protectionLevelPath = "MDL#DeviceParameters|CFG#DeviceProtection|PRM#DeviceProtectionPrm|ATB#Value";
+        private const string dataSetStatePath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#DeviceConfigurationStatus|ATB#DataSetState.Value";
+
+        /// <summary>
+        /// Takes the drive's parameters (the protection codes, the transfer rights and their object
+        /// addresses) and the root device's environment states.
+        /// </summary>
+        public ATH2xxProtectionManager(DeviceBrick deviceBrick)
+        {
+            Level1 = "Level1";
+            Level2 = "Level2";
+            LevelNone = "None";
+            systemBrick = deviceBrick;
+            parameterManager = deviceBrick.ParametersManager;
+            protocolsManager = deviceBrick.ProtocolsManager;
+
+            parameterCODAttribute = parameterManager.GetAttribute(string.Format(devicePathFormat, "COD", "Value")) as UInt16MixedAttribute;
+            parameterCOD2Attribute = parameterManager.GetAttribute(string.Format(devicePathFormat, "COD2", "Value")) as UInt16MixedAttribute;
+            parameterKEYAttribute = parameterManager.GetAttribute(string.Format(devicePathFormat, "KEY", "Value")) as UInt16Attribute;
+            parameterDLRAttribute = parameterManager.GetAttribute(string.Format(devicePathFormat, "DLR", "Value")) as Int16EnumAttribute;
+            parameterULRAttribute = parameterManager.GetAttribute(string.Format(devicePathFormat, "ULR", "Value")) as Int16EnumAttribute;
+            levelAttributeValue = parameterManager.GetAttribute(protectionLevelPath);
+
+            _CODParameterAddress = GetAddress("COD");
+            _COD2ParameterAddress = GetAddress("COD2");
+            _KEYParameterAddress = GetAddress("KEY");
+            _ULRParameterAddress = GetAddress("ULR");
+            _DLRParameterAddress = GetAddress("DLR");
+            _SFTYParameterAddress = GetAddress("SFTY");
+            _CMIParameterAddress = GetAddress("CMI");
+
+            IParametersManagerPort environment = GetRootDevice(deviceBrick).ExtraDataParametersManager;
+            if (environment != null)
+            {
+                synchronizedAttribute = environment.GetAttribute(synchronizedAttributeParametersManagerPath);
+                dataSourceDatatSet = environment.GetAttribute(dataSetStatePath);
+                dataSourceDevice = dataSourceDatatSet;
+            }
+        }
+
+        /// <summary>
+        /// The object address of a drive parameter (its mbAddress), 0 when the model gives none.
+        /// </summary>
+        private UInt32 GetAddress(string parameterId)
+        {
+            IAttribute address = parameterManager.GetAttribute(string.Format(devicePathFormat, parameterId, "mbAddress"));
+            return address != null ? UInt32.Parse(address.AsString()) : 0;
+        }
+
         #region IsConnected
 
         /// <summary>

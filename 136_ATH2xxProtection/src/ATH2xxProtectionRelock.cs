@@ -5,13 +5,12 @@ using System.Windows.Forms;
 
 using ArchitectureLayer.Services;
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ParametersManager;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Attributes.Mixed;
-using ProtocolsManager.Manager;
-using FunctionsManager.Architecture;
 using RENLAVO.SysDev.Architecture;
 using GUILibraryInterfaces;
 using DD.FM;
@@ -23,6 +22,7 @@ namespace ATH2xxProtection
     /// Service that relocks the device by writing the code 1 to COD or COD2, chosen by the
     /// protection level, and then writing a fixed value to CMI.
     /// </summary>
+    [DefaultService(true)]
     class ATH2xxProtectionRelock : SynchronousService
     {
         public const string _CODPath = "MDL#DeviceParameters|CFG#RAM|PRM#COD|ATB#Value";
@@ -172,17 +172,17 @@ namespace ATH2xxProtection
             // Stored settings are checked in the same order as the live values: COD first, then
             // COD2, otherwise 0.
             UInt16 beforeCOD = 0;
-            if (Properties.Settings.Default.COD != 0)
+            if (Settings.Default.COD != 0)
             {
-                beforeCOD = Properties.Settings.Default.COD;
+                beforeCOD = Settings.Default.COD;
             }
-            else if (Properties.Settings.Default.COD2 != 0)
+            else if (Settings.Default.COD2 != 0)
             {
-                beforeCOD = Properties.Settings.Default.COD2;
+                beforeCOD = Settings.Default.COD2;
             }
-            else if (Properties.Settings.Default.COD == 0 && Properties.Settings.Default.COD2 == 0)
+            else if (Settings.Default.COD == 0 && Settings.Default.COD2 == 0)
             {
-                beforeCOD = Properties.Settings.Default.COD;
+                beforeCOD = Settings.Default.COD;
             }
 
 

@@ -4,14 +4,11 @@ using ATH2xxProtection.DialogBox;
 using ArchitectureLayer.Architecture;
 using DD.FM;
 using DD.FM.Architecture;
-using DD.Resources;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;
-using RENLAVO.SysDev.Protocols.Architecture;
 using KernelInterfaces.Architecture;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
-using ProtocolsManager.Architecture;
 using System.Threading;
 using ArchitectureLayer.Services;
 

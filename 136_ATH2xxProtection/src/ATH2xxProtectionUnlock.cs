@@ -1,14 +1,12 @@
 using System;
 using ArchitectureLayer.Services;
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Services.Attributes;
-using ArchitectureLayer.Settings;
+using ArchitectureLayer.Architecture.Attributes;
 using KernelInterfaces.Architecture;
 using GUILibraryInterfaces.DialogBox;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Mixed;
-using Path = ParametersManager.Valorizations.Path;
 using KernelInterfaces;
 using RENLAVO.SysDev.Architecture;
 using DD.FM.Architecture;
@@ -19,6 +17,7 @@ namespace ATH2xxProtection
     /// Unlock service for a protected drive. It reads the COD, COD2 and KEY codes over the device
     /// link, asks for a password when needed, and writes the codes back into the parameter model.
     /// </summary>
+    [DefaultService(true)]
     class ATH2xxProtectionUnlock : SynchronousService
     {
         // **************************************************************************

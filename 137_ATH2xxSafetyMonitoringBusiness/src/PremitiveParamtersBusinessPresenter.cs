@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using ArchitectureLayer.DataAccess.Model.Valorization;
 using GUILibraryInterfaces.DataObjects;
 using GUILibraryInterfaces.DataObjects.FlatGridModel;
 using KernelInterfaces.Techno;
@@ -11,7 +10,6 @@ using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using UIMessagesLibrary.UISpecificMessages;
-using KeyValuePair = UIMessagesLibrary.UISpecificMessages.KeyValuePair;
 
 namespace ATH2xxSafetyMonitoringBusiness
 {

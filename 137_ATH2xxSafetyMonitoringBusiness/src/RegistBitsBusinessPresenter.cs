@@ -3,12 +3,12 @@ using System.Data;
 using GUILibraryInterfaces.DataObjects.FlatGridModel;
 using KernelInterfaces.Techno;
 using ParametersManager.Tools;
+using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using UIMessagesLibrary.UISpecificMessages;
-using KeyValuePair = UIMessagesLibrary.UISpecificMessages.KeyValuePair;
 
 namespace ATH2xxSafetyMonitoringBusiness
 {

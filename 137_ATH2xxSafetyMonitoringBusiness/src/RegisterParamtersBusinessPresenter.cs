@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using ArchitectureLayer.DataAccess.Model.Valorization;
 using GUILibraryInterfaces.DataObjects;
 using GUILibraryInterfaces.DataObjects.FlatGridModel;
 using KernelInterfaces.Techno;
@@ -11,7 +10,6 @@ using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using UIMessagesLibrary.UISpecificMessages;
-using KeyValuePair = UIMessagesLibrary.UISpecificMessages.KeyValuePair;
 
 namespace ATH2xxSafetyMonitoringBusiness
 {
@@ -179,6 +177,20 @@ namespace ATH2xxSafetyMonitoringBusiness
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// The register's value as its 16 bits, most significant first, in groups of four
+        /// ("0000.0000.0000.0101"), the form the bits grid highlights from.
+        /// </summary>
+        private string GetBitString(IParameter p, bool subscribeValueChange)
+        {
+            if (p != null && subscribeValueChange)
+            {
+                ((IAttribute)p.GetAttribute(_VALUE_COL_NAME)).ValueChanged += RegisterParamtersBusinessPresenter_ValueChanged;
+            }
+            string bits = System.Convert.ToString(GetUInt16AttributeValue(p, _VALUE_COL_NAME), 2).PadLeft(16, '0');
+            return bits.Substring(0, 4) + "." + bits.Substring(4, 4) + "." + bits.Substring(8, 4) + "." + bits.Substring(12, 4);
         }
 
         private void RegisterParamtersBusinessPresenter_ValueChanged(object sender, IAttribute attribute)

@@ -17,7 +17,6 @@ using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Descriptors.DataTypes.Enums;
 using ParametersManager.Valorizations.Model;
 using UIMessagesLibrary.UISpecificMessages;
-using KernelInterfaces.Techno.HMIMessages;
 
 namespace ATH2xxSafetyMonitoringBusiness
 {

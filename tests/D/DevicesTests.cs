@@ -123,6 +123,7 @@ namespace Tests.D
             {
                 foreach (KeyValuePair<string, string> file in dataFiles)
                 {
+                    Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(folder, "data", file.Key)));
                     File.WriteAllText(Path.Combine(folder, "data", file.Key), file.Value);
                 }
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Services;
@@ -20,6 +21,7 @@ namespace ATV320SystemServices.Compare {
    /// <summary>
    /// This service compares the instance data of all sub devices of current instance with reference data
    /// </summary>
+   [DefaultService(true)]
    internal class CompareCurrentInstanceData : SynchronousService {
 
 

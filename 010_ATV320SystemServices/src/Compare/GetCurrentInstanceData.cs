@@ -1,5 +1,6 @@
 using System;
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 using System.Xml;
@@ -8,6 +9,7 @@ namespace ATV320SystemServices.Compare {
    /// <summary>
    /// This service returns instance data for all sub device of current instance
    /// </summary>
+   [DefaultService(true)]
    internal class GetCurrentInstanceData : SynchronousService {
       
       #region Constructor

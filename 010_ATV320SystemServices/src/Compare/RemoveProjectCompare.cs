@@ -1,5 +1,6 @@
 using System;
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 
@@ -8,6 +9,7 @@ namespace ATV320SystemServices.Compare {
    /// Hides the compare column that a project compare showed, and always reports that the request
    /// was confirmed.
    /// </summary>
+   [DefaultService(true)]
    internal class RemoveProjectCompare : SynchronousService {
       
       #region Constructor

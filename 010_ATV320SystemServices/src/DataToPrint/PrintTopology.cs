@@ -1,11 +1,10 @@
-using DD.EditorsLibraries.DataToPrint;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.System;
 using System;
 using System.Resources;
 using ParametersManager.Valorizations.Attributes;
 using System.Drawing.Imaging;
-using ParametersManager.Valorizations.Models;
+using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Configurations;

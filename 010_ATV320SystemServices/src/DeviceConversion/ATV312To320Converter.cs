@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ATH2xxSystemServices.DeviceConversion;
 using ATV320SystemServices.Properties;
 using ParametersManager.Valorizations.Parameters;
 using RENLAVO.SysDev.Architecture;

@@ -1,4 +1,5 @@
 using RENLAVO.SysDev.System;
+using ATH2xxSystemServices.DeviceConversion;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;

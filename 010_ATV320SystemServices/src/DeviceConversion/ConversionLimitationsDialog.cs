@@ -11,7 +11,6 @@ using DD.FM.Architecture;
 using DD.SystemService.Architecture.Common.CommonID;
 
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.WorkspaceElementInterface;
 
 namespace ATV320SystemServices.DeviceConversion
 {

@@ -40,6 +40,11 @@ namespace RENLAVO.ProtMgr.Communication
         private readonly Dictionary<ConnectionParams, string> connections;
 
         /// <summary>
+        /// Number of users of each opened connection, by connection id.
+        /// </summary>
+        private readonly Dictionary<string, int> connectionUsers = new Dictionary<string, int>();
+
+        /// <summary>
         /// True while the default connection is opened.
         /// </summary>
         private bool defaultConnectionOpened;
@@ -188,12 +193,14 @@ namespace RENLAVO.ProtMgr.Communication
             string connectionId;
             if (connections.TryGetValue(connectionParams, out connectionId))
             {
+                connectionUsers[connectionId]++;
                 return new object[] { connectionId };
             }
             object[] result = base.Connect(arguments);
             if (result != null && result.Length > 0 && !String.IsNullOrEmpty(result[0] as string))
             {
                 connections[connectionParams] = (string)result[0];
+                connectionUsers[(string)result[0]] = 1;
             }
             return result;
         }
@@ -205,6 +212,14 @@ namespace RENLAVO.ProtMgr.Communication
         /// <returns>The disconnect request results.</returns>
         public override object[] Disconnect(params object[] arguments)
         {
+            // A shared connection stays opened until its last user disconnects.
+            string connectionId = GetConnectionIdFromDisconnect(arguments);
+            int users;
+            if (connectionId != null && connectionUsers.TryGetValue(connectionId, out users) && users > 1)
+            {
+                connectionUsers[connectionId] = users - 1;
+                return new object[] { connectionId };
+            }
             object[] result = base.Disconnect(arguments);
             RemoveConnection(GetConnectionIdFromDisconnect((result != null && result.Length > 0) ? result : arguments));
             return result;
@@ -241,6 +256,7 @@ namespace RENLAVO.ProtMgr.Communication
                 if (connection.Value == connectionId)
                 {
                     connections.Remove(connection.Key);
+                    connectionUsers.Remove(connectionId);
                     break;
                 }
             }

@@ -2,14 +2,12 @@ using System.Globalization;
 
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
-using DD.DomainServices.CommonEnums;
 using RENLAVO.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
 
 using ATV71Dtm.Drive.DeviceServices.Common.Tools;
 using ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools;
 using ATV71Dtm.Drive.DeviceServices.Common.Connect;
-using ATV71Dtm.Drive.DeviceServices.Common.Modbus.Connect;
 
 namespace ATV71ModbusSystemServices.Connect
 {

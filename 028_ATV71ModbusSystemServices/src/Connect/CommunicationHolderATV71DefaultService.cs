@@ -1,13 +1,8 @@
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
-using ArchitectureLayer.Services.Event;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Architecture.Event;
-using RENLAVO.SysDev.Architecture.MessageRouting.Responses;
-using RENLAVO.SysDev.Architecture.UA;
 using log4net;
-using ParametersManager.Architecture.Event;
 
 namespace ATV71ModbusSystemServices.Connect
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
-using DD.DomainServices.CommonEnums;
 using RENLAVO.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ArchitectureLayer.Architecture.Attributes;
-using ArchitectureLayer.Architecture.Error;
 using ArchitectureLayer.Services;
 using RENLAVO.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;

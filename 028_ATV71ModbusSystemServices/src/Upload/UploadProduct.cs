@@ -3,9 +3,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using ArchitectureLayer.Architecture.Attributes;
 using ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools;
-using ATV71Dtm.Drive.DeviceServices.Common.Resources.Modbus.Tools;
 using ATV71Dtm.Drive.DeviceServices.Common.Tools;
-using ATV71SystemCommonServices.ModbusDebug.Logs;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Architecture;
 using ATV71ModbusSystemServices.Upload;
@@ -13,7 +11,6 @@ using log4net;
 using ArchitectureLayer.Services;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations;
-using ProtocolsManager.Architecture;
 
 namespace ATV71ModbusSystemServices.Upload
 {

@@ -18,7 +18,8 @@ namespace GUIManager.PanelsShapeService
 	/// <summary>
 	/// The screen of one panel of the views catalog. Building it creates the panel (assembly and class
 	/// of the catalog), loads its business presenter and joins the panel's HMI presenter to it through
-	/// the GUI manager's messaging; the panel fills the screen. The screen also handles the panel's
+	/// the GUI manager's messaging; the panel fills the screen, and each of its referenced panel containers
+	/// gets the catalog panel it names. The screen also handles the panel's
 	/// widgets: each PS property given an attribute path is linked to that attribute, both ways, and
 	/// widget actions run their synchronous service.
 	/// </summary>
@@ -31,6 +32,7 @@ namespace GUIManager.PanelsShapeService
 		private HMIPresenter hmiPresenter;
 		private IAKUIMessaging messaging;
 		private readonly Dictionary<WidgetProperty, string> widgetProperties = new Dictionary<WidgetProperty, string>();
+		private readonly List<PanelScreen> referencedScreens = new List<PanelScreen>();
 
 		public PanelScreen(GUIManagerBrick guiManagerBrick, string panelId)
 		{
@@ -53,12 +55,14 @@ namespace GUIManager.PanelsShapeService
 			panel = (PanelContainer)Tools.Reflection.Load.InstanciateByReflection(guiManagerBrick.Kernel.GetFullAbsoluteBinPath(panelData.Assembly), panelData.FullTypeName);
 			panel.Size = panelData.ControlSize;
 			panel.Dock = DockStyle.Fill;
+			panel.SetKernel(guiManagerBrick.Kernel);
 
 			messaging = guiManagerBrick.GetBusinessUiMessaging();
 			hmiPresenter = panel.CreateHMIPresenter(panelId);
 			hmiPresenter.sendUIRequestHandler += OnSendUIRequest;
 			hmiPresenter.waitUIResponseHandler += OnWaitUIResponse;
 			messaging.DtmSpecificEventOccured += OnDtmEventOccured;
+			FillReferencedPanels(panel);
 			SubscribeWidgets(panel);
 			hmiPresenter.Initialize(widgetProperties);
 
@@ -97,9 +101,15 @@ namespace GUIManager.PanelsShapeService
 			Release();
 		}
 
+		/// <summary>
+		/// A dialog box's screen, released once the dialog is closed, has nothing left to build.
+		/// </summary>
 		protected override void BuildLayout(string context)
 		{
-			panel.BuildLayout(context);
+			if (panel != null)
+			{
+				panel.BuildLayout(context);
+			}
 		}
 
 		protected override void DestroyLayout()
@@ -118,10 +128,36 @@ namespace GUIManager.PanelsShapeService
 
 		private void Release()
 		{
+			foreach (PanelScreen referencedScreen in referencedScreens)
+			{
+				referencedScreen.Release();
+			}
+			referencedScreens.Clear();
 			hmiPresenter.Release();
 			messaging.DtmSpecificEventOccured -= OnDtmEventOccured;
 			panel.Unload();
 			panel = null;
+		}
+
+		/// <summary>
+		/// Each referenced panel container of the control tree that names a panel of the catalog gets
+		/// that panel, created with its own presenters like a screen's.
+		/// </summary>
+		private void FillReferencedPanels(Control control)
+		{
+			ReferencedPanelContainer container = control as ReferencedPanelContainer;
+			if (container != null && !container.HasChild() && guiManagerBrick.GetPanelData(container.PSReferencedPanelId.identifierPanel ?? string.Empty) != null)
+			{
+				PanelScreen referencedScreen = new PanelScreen(guiManagerBrick, container.PSReferencedPanelId.identifierPanel);
+				referencedScreen.CreatePanel();
+				referencedScreens.Add(referencedScreen);
+				container.Controls.Add(referencedScreen.panel);
+				return;
+			}
+			foreach (Control child in control.Controls)
+			{
+				FillReferencedPanels(child);
+			}
 		}
 
 		/// <summary>
@@ -146,6 +182,11 @@ namespace GUIManager.PanelsShapeService
 			if (actionsControl != null)
 			{
 				actionsControl.SetActionSubscriber(this);
+			}
+			// A referenced panel's widgets belong to its own screen.
+			if (control is ReferencedPanelContainer)
+			{
+				return;
 			}
 			foreach (Control child in control.Controls)
 			{

@@ -11,6 +11,11 @@ namespace Tools.CyberSecurity
     Simple = 1,
 
     Advanced = 2,
+
+    // Names the password dialog uses: no password, and the policy whose rules it checks.
+    None = NoPassword,
+
+    PSS = Advanced,
   }
 
   public enum ApplyPolicy : byte

@@ -3,8 +3,8 @@ using System.Windows.Forms;
 namespace GUILibraryInterfaces.DialogBox
 {
     /// <summary>
-    /// The bar of buttons under a standard dialog box. OK and Cancel show; Help, Save, Continue and Yes
-    /// stay hidden until the dialog that uses them shows them.
+    /// The bar of buttons under a standard dialog box. OK and Cancel show until ShowButtons shows the
+    /// buttons the dialog box style names.
     /// </summary>
     public class CommandBar : FlowLayoutPanel
     {
@@ -27,6 +27,27 @@ namespace GUILibraryInterfaces.DialogBox
             buttonSave = AddButton("buttonSave", "Save", false);
             buttonYes = AddButton("buttonYes", "Yes", false);
             buttonOK = AddButton("okButton", "OK", true);
+        }
+
+        /// <summary>
+        /// Shows the buttons the style names (OkCancelHelp: OK, Cancel and Help; YesNo: Yes, and Cancel as No).
+        /// A window style (Standard, Resizable, ...) names none: OK, Cancel and Help show, no Cancel for NoCancel.
+        /// </summary>
+        public void ShowButtons(DialogBoxStyle style)
+        {
+            bool windowStyle = style > DialogBoxStyle.SaveContinueCancelHelp && style != DialogBoxStyle.Yes;
+            bool yesNo = style == DialogBoxStyle.YesNo || style == DialogBoxStyle.YesNoHelp;
+            buttonOK.Visible = style <= DialogBoxStyle.OkCancel || windowStyle;
+            buttonYes.Visible = yesNo || style == DialogBoxStyle.Yes;
+            buttonCancel.Visible = style == DialogBoxStyle.OkCancelHelp || style == DialogBoxStyle.OkCancel || yesNo
+                || style == DialogBoxStyle.SaveContinueCancelHelp || (windowStyle && style != DialogBoxStyle.NoCancel);
+            buttonHelp.Visible = style == DialogBoxStyle.OkHelp || style == DialogBoxStyle.OkCancelHelp || style == DialogBoxStyle.YesNoHelp
+                || style == DialogBoxStyle.SaveContinueCancelHelp || windowStyle;
+            buttonSave.Visible = buttonContinue.Visible = style == DialogBoxStyle.SaveContinueCancelHelp;
+            if (yesNo)
+            {
+                buttonCancel.Text = "No";
+            }
         }
 
         private Button AddButton(string name, string text, bool visible)

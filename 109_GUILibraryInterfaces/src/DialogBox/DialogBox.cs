@@ -22,7 +22,10 @@ namespace GUILibraryInterfaces.DialogBox
         OK_CANCEL = OkCancel,
         OK_HELP_CANCEL = OkCancelHelp,
         // A message box with a single Yes button
-        Yes,
+        Yes = UnStyled + 1,
+        // The device conversion dialogs: no style of their own (the standard buttons), and Save, Continue, Cancel and Help
+        None,
+        OK_WITHOUT_APPLY = SaveContinueCancelHelp,
     };
 
     /// <summary>

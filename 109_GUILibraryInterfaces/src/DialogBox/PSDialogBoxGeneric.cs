@@ -65,7 +65,7 @@ namespace GUILibraryInterfaces.DialogBox
             }
         }
 
-        public void CloseDialogBox()
+        protected virtual void CloseDialogBox()
         {
             isClosing = true;
             Form form = FindForm();

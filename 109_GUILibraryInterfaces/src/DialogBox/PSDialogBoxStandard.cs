@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace GUILibraryInterfaces.DialogBox
 {
     /// <summary>
-    /// Dialog box with the standard OK and Cancel buttons under its content. OK closes the dialog
-    /// when ValidateDialog accepts it; Cancel runs CancelOrCloseDialog and closes it.
+    /// Dialog box with the buttons of its style under its content (OK, Cancel and Help by default). OK or
+    /// Yes closes the dialog when ValidateDialog accepts it; Cancel (No) runs CancelOrCloseDialog and closes it.
     /// </summary>
     public class PSDialogBoxStandard : PSDialogBoxGeneric
     {
@@ -15,8 +15,11 @@ namespace GUILibraryInterfaces.DialogBox
         {
             commandBar = new CommandBar();
             commandBar.buttonOK.Click += OnOkButtonClick;
+            commandBar.buttonYes.Click += OnOkButtonClick;
             commandBar.buttonCancel.Click += OnCancelButtonClick;
+            commandBar.buttonHelp.Click += OnHelpButtonClick;
             Controls.Add(commandBar);
+            DialogBoxStyle = DialogBoxStyle.OkCancelHelp;
         }
 
         /// <summary>
@@ -32,6 +35,7 @@ namespace GUILibraryInterfaces.DialogBox
         /// </summary>
         protected override void OnHandleCreated(EventArgs e)
         {
+            commandBar.ShowButtons(DialogBoxStyle);
             commandBar.SendToBack();
             base.OnHandleCreated(e);
         }
@@ -48,6 +52,18 @@ namespace GUILibraryInterfaces.DialogBox
         {
             CancelOrCloseDialog();
             CloseDialogBox();
+        }
+
+        private void OnHelpButtonClick(object sender, EventArgs e)
+        {
+            HelpDialog();
+        }
+
+        /// <summary>
+        /// Runs when the Help button is clicked.
+        /// </summary>
+        protected virtual void HelpDialog()
+        {
         }
     }
 }

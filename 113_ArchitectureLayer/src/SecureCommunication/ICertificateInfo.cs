@@ -37,6 +37,14 @@ namespace ArchitectureLayer.SecureCommunication
         /// Slot of the communication coupler.
         /// </summary>
         SlotCoupler,
+        /// <summary>
+        /// Names the callers use: no slot given and the asset itself are the default slot, the
+        /// drive is the embedded slot, an option board is additional slot A.
+        /// </summary>
+        None = Default,
+        AssetSlot = Default,
+        Drive = Embedded,
+        Option = SlotA,
     }
 
     /// <summary>

@@ -70,7 +70,12 @@ namespace ArchitectureLayer.SecureCommunication
             OFF,
             NotHandled,
             LoginRequired,
-            NotNeeded
+            NotNeeded,
+            // Names the policy services use: not known yet, not supported, on and off.
+            Default = NotHandled,
+            Unsupported = NOTSUPPORTED,
+            Enabled = ON,
+            Disabled = OFF
         }
         ChannelInfo _channelInfo;
         public LoginCredentialInfo(ChannelInfo channelInfo)

@@ -6,7 +6,6 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
-using Kernel.Monitor;
 using AtvLogicInterfaces;
 
 
@@ -421,7 +420,7 @@ namespace AtvLogicMain.Catalog
                     // The position attribute must be an Int16Attribute, otherwise the cast throws
                     // and the whole catalogue load stops.
                     Int16 pos = ((Int16Attribute)param.GetAttribute(_IOPIPOSITION)).Value;
-                    tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.EInput, name, type, iValue, "",(int)pos));
+                    tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.InputPort, name, type, iValue, "",(int)pos));
                     index++;
                     param = conf.GetParameter(_INPUT + blkName + index.ToString());
                 }
@@ -435,7 +434,7 @@ namespace AtvLogicMain.Catalog
                     string type = ((IAttribute)param.GetAttribute("Types")).AsString();
                     string iValue = ((IAttribute)param.GetAttribute("InitValue")).AsString();
                     Int16 pos = ((Int16Attribute)param.GetAttribute(_IOPIPOSITION)).Value;
-                    tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.EOutput, name, type, iValue, "",(int)pos));
+                    tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort, name, type, iValue, "",(int)pos));
                     index++;
                     param = conf.GetParameter(_OUTPUT + blkName + index.ToString());
                 }
@@ -449,7 +448,7 @@ namespace AtvLogicMain.Catalog
                     string type = ((IAttribute)param.GetAttribute(_IOPITYPES)).AsString();
                     string iValue = ((IAttribute)param.GetAttribute(_IOPIIVALUE)).AsString();
                     Int16 pos = ((Int16Attribute)param.GetAttribute(_IOPIPOSITION)).Value;
-                    tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.EParameter, name, type, iValue, "",(int)pos));
+                    tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.Parameters, name, type, iValue, "",(int)pos));
                     index++;
                     param = conf.GetParameter(_PARAM + blkName + index.ToString());
                 }
@@ -463,7 +462,7 @@ namespace AtvLogicMain.Catalog
                     string type = ((IAttribute)param.GetAttribute(_IOPITYPES)).AsString();
                     string iValue = ((IAttribute)param.GetAttribute(_IOPIIVALUE)).AsString();
                     Int16 pos = ((Int16Attribute)param.GetAttribute(_IOPIPOSITION)).Value;
-                    tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.EInternalParameter, name, type, iValue, "", (int)pos));
+                    tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.IntParameters, name, type, iValue, "", (int)pos));
                     index++;
                     param = conf.GetParameter(_IPARAM + blkName + index.ToString());
                 }

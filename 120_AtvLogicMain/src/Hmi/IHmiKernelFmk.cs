@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Drawing;
-using AtvLogicMain.Helpers;
 using System.ComponentModel;
 
 namespace AtvLogicMain.Hmi
@@ -178,7 +177,7 @@ namespace AtvLogicMain.Hmi
         /// <param name="parameters">Parameters</param>
         /// <param name="m00xComments">M00x comments of parameters</param>
         /// <param name="m00xDisplays">M00X displays parameters</param>
-        void InitializeMonitoringDatagrid(Collection<HmiMonitoring.MonitoringHMIParameter> parameters, String[] m00xComments, int[] m00xDisplays);
+        void InitializeMonitoringDatagrid(Collection<MonitoringHMIParameter> parameters, String[] m00xComments, int[] m00xDisplays);
 
         /// <summary>
         /// Change one value parameter in monitoring datagrid

@@ -302,10 +302,6 @@ namespace AtvLogicMain.Hmi
         /// <param name="newValue">The new value.</param>
         void MonitoringParameterChange(string parameterName, object newValue);
 
-        /// <summary>
-        /// Tests the monitoring.
-        /// </summary>
-        void TestMonitoring();
         #endregion
 
         /// <summary>

@@ -20,24 +20,9 @@ namespace AtvLogicMain.ICom
         void DoLoad(string loadedData);
 
         /// <summary>
-        /// Prints the document. We will let it into future versions.
-        /// </summary>
-        void DoPrint();
-
-        /// <summary>
         /// Initialization of COM function block.
         /// </summary>
         void DoInit();
-
-        /// <summary>
-        /// Turns the driver online.
-        /// </summary>
-        void TurnOnline();
-
-        /// <summary>
-        /// Turns the driver offline.
-        /// </summary>
-        void TurnOffline();
 
         /// <summary>
         /// Executes the command.
@@ -51,11 +36,6 @@ namespace AtvLogicMain.ICom
         /// </summary>
         /// <param name="cultureInfo">the desired language in the form &lt;culture&gt;-&lt;country_code&gt;</param>
         void ChangeUICulture(CultureInfo cultureInfo);
-
-        /// <summary>
-        /// Gets the driver status.
-        /// </summary>
-        void GetStatus();
 
         /// <summary>
         /// This is called when the driver is closed.

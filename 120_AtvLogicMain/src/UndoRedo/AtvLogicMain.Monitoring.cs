@@ -5,7 +5,6 @@ namespace AtvLogicMain.UndoRedo
     using System.Collections.ObjectModel;
     using System.Drawing;
     using AtvLogicDataProject.Architecture;
-    using AtvLogicDataProject.FBParameters;
     using AtvLogicDataProject.FunctionBlocks;
     using AtvLogicMain.Hmi;
 

@@ -153,7 +153,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                     PMAttributes.IAttribute tempAttr = this.extrDataParametersManager.GetElement(currentUCPath) as PMAttributes.IAttribute;
                     if (tempAttr != null)
                     {
-                        this.driveAppMode = tempAttr;
+                        this.d = tempAttr;
                     }
                 }
             }
@@ -850,7 +850,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
         /// <param name="device">The device.</param>
         /// <param name="currentAction">The current action.</param>
         /// <returns>If the device is unlocked.</returns>
-        protected object[] ProtectionUnlock(IDeviceBrick device, int currentAction)
+        protected object[] ProtectionUnlock(IDeviceBrick device, int currentAction, bool askProtectionPassword, bool checkToCloseSession)
         {
             // Starts at true, so a device with no unlock service counts as unlocked. Each
             // sub-device result overwrites the previous one, so only the last one that runs is
@@ -859,14 +859,14 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             if (device.SynchronousServiceExists("ATH2xxProtectionUnlock"))
             {
-                retValues = (object[])device.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", new object[] { currentAction });
+                retValues = (object[])device.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", new object[] { currentAction, askProtectionPassword, checkToCloseSession });
             }
 
             foreach (IDeviceBrick subDevice in device.SubDevices.Values)
             {
                 if (subDevice.SynchronousServiceExists("ATH2xxProtectionUnlock"))
                 {
-                    retValues = (object[])subDevice.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", new object[] { currentAction });
+                    retValues = (object[])subDevice.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", new object[] { currentAction, askProtectionPassword, checkToCloseSession });
                 }
             }
 

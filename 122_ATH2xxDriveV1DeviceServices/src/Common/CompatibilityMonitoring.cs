@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.ParamAccessTag;
 using ArchitectureLayer.Services;
 using ATH2xxDriveV1DeviceServices.Common;
 using ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes;
@@ -14,10 +13,7 @@ using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using Tools.Extensions;
-using Tools.Logging.BrutLog;
-using Tools.Logging.UtilityTypes;
 using ATH2xxDriveV1DeviceServices.Properties;
-using Tools.SimpleEvents;
 
 namespace ATH2xxDriveV1DeviceServices.Common
 {

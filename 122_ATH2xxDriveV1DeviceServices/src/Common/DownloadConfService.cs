@@ -124,6 +124,11 @@ namespace ATH2xxDriveV1DeviceServices.Common
         /// </summary>
         private const string AtvlogicFileNameStart = "0.0.25.";
 
+        /// <summary>
+        /// Version of the files of the real configuration in the device model.
+        /// </summary>
+        private readonly string real = "V1";
+
 
         /// <summary>
         /// Filled in DoExecute before LaunchDownload runs, so DownloadFiles sends the program that
@@ -256,7 +261,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                 if (DowngradedCom() && (DowngradedMode() == _DOWNLOAD_ONLY_MODE))
                 {
                     // Upload and download cancel
-                    this.kernel.ServicesManager.NotifyError(ErrorLevel.mtvError, Resources.ERROR_UPLOAD_ABORTED_FIRMWARE_VERSION);
+                    this.kernel.ServicesManager.NotifyError(ErrorLevel.FatalError, Resources.ERROR_UPLOAD_ABORTED_FIRMWARE_VERSION);
                 }
                 else
                 {
@@ -570,8 +575,8 @@ namespace ATH2xxDriveV1DeviceServices.Common
                     }
                     else
                     {
-                        this.envPm = this.deviceModel.GetEnvironmentPm();
-                        foreach (IConfiguration conf in this.envPm.parameterManagerPort.GetElements<IConfiguration>())
+                        this.environmentPm = this.deviceModel.GetEnvironmentPm();
+                        foreach (IConfiguration conf in this.environmentPm.parameterManagerPort.GetElements<IConfiguration>())
                         {
                             if (this.deviceModel.FileExists(filename, conf.Id))
                             {
@@ -622,7 +627,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             }
             else
             {
-                this.kernel.ServicesManager.NotifyError(ErrorLevel.mtvError, this.resources.GetString("ErrorDownload"));
+                this.kernel.ServicesManager.NotifyError(ErrorLevel.Warning, this.resources.GetString("ErrorDownload"));
                 isOk = false;
             }
 
@@ -673,7 +678,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             if (this.kernel.ServicesManager.SynchronousServiceRegistered("ATVLogicCanDownloadService"))
             {
-                retVal = (bool)this.kernel.ServicesManager.ExecuteInternalService("ATVLogicCanDownloadService", null)[0];
+                retVal = (bool)this.kernel.ServicesManager.ExecuteInternalService("ATVLogicCanDownloadService")[0];
             }
 
             return retVal;
@@ -685,7 +690,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             if (this.kernel.ServicesManager.SynchronousServiceRegistered("AtvLogicGetCurrentProgramService"))
             {
-                object[] synchrResult = this.kernel.ServicesManager.ExecuteInternalService("AtvLogicGetCurrentProgramService", null);
+                object[] synchrResult = this.kernel.ServicesManager.ExecuteInternalService("AtvLogicGetCurrentProgramService");
 
                 // The internal service result must have at least one element; a null first element
                 // leaves the buffer null.
@@ -706,7 +711,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             if (this.kernel.ServicesManager.SynchronousServiceRegistered("AtvLogicAfterDownloadService"))
             {
-                retVal = (bool)this.kernel.ServicesManager.ExecuteInternalService("AtvLogicAfterDownloadService", null)[0];
+                retVal = (bool)this.kernel.ServicesManager.ExecuteInternalService("AtvLogicAfterDownloadService")[0];
             }
 
             return retVal;

@@ -9,7 +9,6 @@ using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.DataItems.NumericData;
 using ParametersManager.Valorizations.Configurations;
-using DD.DeviceServiceInterface;
 
 namespace ATH2xxDriveV1DeviceServices.Common
 {

@@ -1,28 +1,19 @@
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
-using ArchitectureLayer.Kernel;
 using ArchitectureLayer.Services;
-using Calc;
 using RENLAVO.SysDev.Architecture;
-using DeviceProtocolAssistant;
-using FirmwareEnums;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
-using ProtocolsManager.Protocols;
-using ProtocolsManager.Protocols.Control;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ATH2xxError;
 using ATH2xxDriveV1DeviceServices.Common;
 using ATH2xxParametersManager;
-using ATH2xxParametersManager.Parameters;
-using FunctionsManager.Functions.Menu;
 
 namespace ATH2xxDriveV1DeviceServices.Connect
 {

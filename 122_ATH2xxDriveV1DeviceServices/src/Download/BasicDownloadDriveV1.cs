@@ -5,33 +5,10 @@ using RENLAVO.SysDev.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Registers;
-using ParametersManager.Valorizations.CheckedParameters;
-using ParametersManager.Valorizations.CheckedConfigurations;
 using ParametersManager.Valorizations.Configurations;
-using ParametersManager.Valorizations.Containers;
-using GUILibraryInterfaces.DeviceGUIInterface;
-using ParametersManager.Valorizations.Domains;
-using RENLAVO.SysDev.Services;
-using RENLAVO.SysDev.Architecture.Attributes;
-using RENLAVO.SysDev.IO.Tools;
-using RENLAVO.SysDev.IO.Architecture;
-using RENLAVO.SysDev.IO.Services;
 using DD.FM;
 using DD.FM.Architecture;
-using DD.ME.SysDev.Services;
-using DD.ME.Architecture;
-using DD.FM.Architecture.ParameterCheckings;
-using DD.FD.Discovery.Interfaces;
-using DD.FD.Architecture;
-using DD.DD.DA.DE.Services;
-using DD.DD.DA.DE.DeviceServices;
-using DD.DD.DE.SP.DeviceServices;
-using DD.DD.DE.SP;
-using DD.ME.Services;
-using DD.DD.IO.COPaL;
 using ATH2xxDriveV1DeviceServices.Common;
-using DD.FD;
 using ATH2xxProtection;
 using System.Windows.Forms;
 
@@ -153,7 +130,7 @@ namespace ATH2xxDriveV1DeviceServices.Download
                 if (deviceBrickCpy != null)
                 {
                     // The checker is bound to device type 1 and to this service's identifier.
-                    this.checkForTransfertCompatibility = new CheckForTransfertCompability(deviceBrickCpy, deviceTypeId: 1, serviceId: DOWNLOAD_DEVICE_SERVICE_ID);
+                    this.checkForTransfertCompatibility = new CheckForTransfertCompability(deviceBrickCpy, deviceAddress: 1, serviceId: DOWNLOAD_DEVICE_SERVICE_ID);
                     protectionManager = new ATH2xxProtectionManager(deviceBrickCpy);
                 }
             }

@@ -12,14 +12,10 @@ using System.Runtime.InteropServices;
 using ATH2xxDriveV1DeviceServices.Common;
 using ATH2xxDriveV1DeviceServices.Properties;
 using ATH2xxProtection;
-using SystemDevice.DeviceConnection;
-using FunctionsManager;
 using System.Windows.Forms;
-using FunctionsManager.Miscellaneous;
 using RENLAVO.SysDev.Architecture;
 using DD.FM;
 using DD.FM.Architecture;
-using DD.FM.Miscellaneous;
 
 namespace ATH2xxDriveV1DeviceServices.Download
 {
@@ -559,7 +555,7 @@ namespace ATH2xxDriveV1DeviceServices.Download
                         else if ((this.transferRights.DLR == (int)DLRValue.DLR1) || (this.transferRights.DLR == (int)DLRValue.DLR3))
                         {
                             //Make Protection UC Unlock & Wait For Validation.
-                            protectionUnlockResult = this.ProtectionUnlock(deviceBrick, (uint)this.transferRights.DLR);
+                            protectionUnlockResult = this.ProtectionUnlock(deviceBrick, (int)this.transferRights.DLR);
 
                             // The unlock result has to carry at least three entries: [0] is the
                             // unlock success and [2] blocks the transfer when true. A shorter or

@@ -1,4 +1,5 @@
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 using KernelInterfaces.Architecture;
@@ -15,6 +16,7 @@ namespace ATH2xxEtherNetServices.SecurityPolicy
     /// <summary>
     /// A synchronous service that executes the EnableDisableSecurityMenuForCAL logic.
     /// </summary>
+    [DefaultServiceAttribute(true)]
     public class EnableDisableSecurityMenuForCAL : SynchronousService
     {
         /// <summary>

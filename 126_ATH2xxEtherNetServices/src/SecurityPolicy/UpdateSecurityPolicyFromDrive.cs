@@ -1,4 +1,5 @@
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.SecureCommunication;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
@@ -9,6 +10,7 @@ namespace ATH2xxEtherNetServices.SecurityPolicy
     /// <summary>
     /// A synchronous service that executes the UpdateSecurityPolicyFromDrive logic.
     /// </summary>
+    [DefaultServiceAttribute(true)]
     public class UpdateSecurityPolicyFromDrive : SynchronousService
     {
         /// <summary>

@@ -1,9 +1,11 @@
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 
 namespace ATH2xxSystemServices.Loader
 {
     //LoaderGetProtocolID
+    [DefaultService(true)]
     public class LoaderGetProtocolID : SynchronousService
     {
         //Init protocol ID loader service

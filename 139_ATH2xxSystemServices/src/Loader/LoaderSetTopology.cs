@@ -12,6 +12,7 @@ using System.Xml.Serialization;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
 using DD.FM.Architecture;
+using ATV320SystemServices.DeviceConversion;
 
 namespace ATH2xxSystemServices.Loader
 {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GUILibraryInterfaces.DialogBox;
+using ATV320SystemServices.DeviceConversion;
 using System;
 
 namespace ATH2xxSystemServices.src.Loader

@@ -1,8 +1,8 @@
 using SecureCommunicationPanel.Dialogs.SafetyPopup;
+using ATH2xxOperateCommon;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.DialogBox;
 using GUILibraryInterfaces.UIPresenter;
-using KernelInterfaces.Logger;
 using KernelInterfaces.Techno;
 using UIMessagesLibrary.UISpecificMessages;
 

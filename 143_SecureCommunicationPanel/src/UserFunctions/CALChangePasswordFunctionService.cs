@@ -4,7 +4,6 @@ using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;
 using System.Linq;
 using Tools.CyberSecurity;
-using Tools.Logger;
 
 namespace SecureCommunicationPanel.UserFunctions
 {
@@ -66,7 +65,7 @@ namespace SecureCommunicationPanel.UserFunctions
                     if (rules != null)
                     {
                         var slotId = SlotId.AssetSlot;
-                        var loginCredential = ((ArchitectureLayer.Services.Service)(this)).kernel.ElementsProvider.GetElement<LoginCredentialInfoCollection>("CALLoginCredentials");
+                        var loginCredential = kernel.ElementsProvider.GetElement<LoginCredentialInfoCollection>("CALLoginCredentials");
                         // Only the AssetSlot entry receives the policy; other slots keep their
                         // rules.
                         LoginCredentialInfo loginInfo = loginCredential?.GetLoginCredentialInfo(slotId);

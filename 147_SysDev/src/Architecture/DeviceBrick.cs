@@ -170,12 +170,17 @@ namespace RENLAVO.SysDev.Architecture
         /// </summary>
         private void CreateDefaultServices()
         {
+            // In the order of the namespaces in the configuration: where two default services of
+            // the device have one id, the one of the namespace listed first is kept.
             List<Type> serviceTypes = new List<Type>();
-            foreach (Type type in GetType().Assembly.GetTypes())
+            foreach (string servicesNamespace in servicesNamespaces)
             {
-                if (IsDefaultServiceOf(type))
+                foreach (Type type in GetType().Assembly.GetTypes())
                 {
-                    serviceTypes.Add(type);
+                    if (!serviceTypes.Contains(type) && IsInNamespace(type, servicesNamespace) && IsDefaultServiceOf(type))
+                    {
+                        serviceTypes.Add(type);
+                    }
                 }
             }
             foreach (Type serviceType in serviceTypes.ToArray())
@@ -197,7 +202,10 @@ namespace RENLAVO.SysDev.Architecture
                     Service service = (Service)Activator.CreateInstance(serviceType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { this }, null);
                     if (service is SynchronousService)
                     {
-                        Kernel.ServicesManager.RegisterSynchronousService((SynchronousService)service);
+                        if (!SynchronousServiceExists(service.Id))
+                        {
+                            Kernel.ServicesManager.RegisterSynchronousService((SynchronousService)service);
+                        }
                     }
                     else if (service is AsynchronousService)
                     {
@@ -227,7 +235,7 @@ namespace RENLAVO.SysDev.Architecture
             {
                 foreach (string servicesNamespace in servicesNamespaces)
                 {
-                    if (type.Namespace == servicesNamespace || type.Namespace.StartsWith(servicesNamespace + "."))
+                    if (IsInNamespace(type, servicesNamespace))
                     {
                         foreach (ConstructorInfo constructor in type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                         {
@@ -238,6 +246,11 @@ namespace RENLAVO.SysDev.Architecture
                 }
             }
             return isDefaultService;
+        }
+
+        private static bool IsInNamespace(Type type, string servicesNamespace)
+        {
+            return type.Namespace != null && (type.Namespace == servicesNamespace || type.Namespace.StartsWith(servicesNamespace + "."));
         }
         #endregion
 

@@ -44,6 +44,8 @@ namespace ParametersManager.Valorizations.Model
         byte[] GetFileContent(string fileName, string fileVersion);
         bool SetFileContent(string fileName, string fileVersion, byte[] fileContent);
         bool FileExists(string fileName, string fileVersion);
+        /// <summary>The parameters manager brick that holds this model.</summary>
+        ParametersManager.Architecture.ParametersManagerBrick GetEnvironmentPm();
 
         /// <summary>
         /// Changes the identifier of the valued model.

@@ -34,6 +34,8 @@ namespace ParametersManager.Valorizations.Model
 
         private string valorizedPMId = string.Empty;
 
+        private ParametersManagerBrick environmentPm;
+
         /// <summary>
         /// The valued model id starts equal to the element id and only diverges through
         /// ChangeValorizedModelId, which changes the path this model reports.
@@ -192,6 +194,11 @@ namespace ParametersManager.Valorizations.Model
         public bool FileExists(string fileName, string fileVersion)
         {
             return files.ContainsKeys(fileName, fileVersion);
+        }
+
+        public ParametersManagerBrick GetEnvironmentPm()
+        {
+            return environmentPm;
         }
 
         /// <summary>
@@ -407,6 +414,7 @@ namespace ParametersManager.Valorizations.Model
         /// </summary>
         public void UpdateExternalLinks(ParametersManagerBrick owner)
         {
+            environmentPm = owner;
             foreach (Group group in groups.Values)
             {
                 foreach (var linkToParameter in descriptor.GetGroupDescriptor(group.Id).GetLinksToParameter())

@@ -91,7 +91,10 @@ namespace RENLAVO.DefaultServicesModbus
             object[] deviceResult = new object[] { true };
             if (device.SynchronousServiceExists("DownloadDevice"))
             {
-                deviceResult = device.ExecuteSynchronousDeviceService("DownloadDevice");
+                // The device service is prepared (BeforeExecute) and ended around its run; one
+                // that refuses to start counts as a failure.
+                deviceResult = device.InitSynchronousDeviceService("DownloadDevice") ? device.ExecuteSynchronousDeviceService("DownloadDevice") : new object[] { false };
+                device.EndSynchronousDeviceService("DownloadDevice");
             }
             // The DownloadDevice service must return a boolean in slot 0, or this cast throws.
             bool result = (bool)deviceResult[0];

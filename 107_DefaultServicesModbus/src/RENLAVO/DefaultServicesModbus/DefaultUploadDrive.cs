@@ -90,7 +90,10 @@ namespace RENLAVO.DefaultServicesModbus
             object[] deviceResult = new object[] { true };
             if (device.SynchronousServiceExists("UploadDevice"))
             {
-                deviceResult = device.ExecuteSynchronousDeviceService("UploadDevice");
+                // The device service is prepared (BeforeExecute) and ended around its run; one
+                // that refuses to start counts as a failure.
+                deviceResult = device.InitSynchronousDeviceService("UploadDevice") ? device.ExecuteSynchronousDeviceService("UploadDevice") : new object[] { false };
+                device.EndSynchronousDeviceService("UploadDevice");
             }
             // UploadDevice must return a boolean in slot 0, or this cast throws.
             bool result = (bool)deviceResult[0];

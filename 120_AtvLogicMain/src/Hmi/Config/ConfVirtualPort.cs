@@ -12,7 +12,6 @@ using AtvLogicMain.Properties;
 
 using DD.FM;
 using DD.FM.Architecture;
-using GUILibraryInterfaces.Common.Data;
 using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
 
@@ -135,10 +134,10 @@ namespace AtvLogicMain.Hmi.Config
             // One list of numbers is kept for each port kind. PopulateUsedVirtualPortIds fills
             // these lists from the rows as they were loaded.
             this.oldUsedPorts = new Dictionary<FunctionBlockParamType, List<int>>();
-            oldUsedPorts.Add(FunctionBlockParamType.FB_LOGIC_ANALOG_INPUT, new List<int>());
-            oldUsedPorts.Add(FunctionBlockParamType.FB_LOGIC_ANALOG_OUTPUT, new List<int>());
-            oldUsedPorts.Add(FunctionBlockParamType.FB_LOGIC_DIGITAL_INPUT, new List<int>());
-            oldUsedPorts.Add(FunctionBlockParamType.FB_LOGIC_DIGITAL_OUTPUT, new List<int>());
+            oldUsedPorts.Add(FunctionBlockParamType.AnalogInput, new List<int>());
+            oldUsedPorts.Add(FunctionBlockParamType.AnalogOutput, new List<int>());
+            oldUsedPorts.Add(FunctionBlockParamType.DiscreteInput, new List<int>());
+            oldUsedPorts.Add(FunctionBlockParamType.DiscreteOutput, new List<int>());
 
             foreach (DataGridViewColumn column in this.dataGrid.Columns)
             {
@@ -271,7 +270,7 @@ namespace AtvLogicMain.Hmi.Config
                         // ports. NotImplemented rows always carry 0.
                         if (descriptionIntValue <= 0)
                         {
-                            if (virtPortElement.VirtualPortType == VirtPortType.Discret ||
+                            if (virtPortElement.VirtualPortType == VirtPortType.Discrete ||
                                 virtPortElement.VirtualPortType == VirtPortType.Analog)
                             {
                                 MsgConf messageConf1 = new MsgConf(MsgIco.eError, MsgStyle.eStandard, MsgBt.eRetryCnlIgn, string.Format(CultureInfo.InvariantCulture, Resources.ErrorMessageTitle));
@@ -1061,7 +1060,7 @@ namespace AtvLogicMain.Hmi.Config
             for (int i = 0; i < confport.ListPortConfig.Count; i++)
             {
                 int nextPortNumber;
-                if (confport.ListPortConfig[i].VirtualPortType == VirtPortType.Discret)
+                if (confport.ListPortConfig[i].VirtualPortType == VirtPortType.Discrete)
                 {
                     int.TryParse(confport.ListPortConfig[i].Description, out nextPortNumber);
                     descretePorts.Add(nextPortNumber);
@@ -1096,7 +1095,7 @@ namespace AtvLogicMain.Hmi.Config
                 // The first free number is then moved past numbers already taken elsewhere in the
                 // program. The loop may stop one above NBDiscreteInputs, and that number is caught
                 // only later by the >= 11 check or the duplicate check.
-                while (this.usedPorts[FunctionBlockParamType.FB_LOGIC_DIGITAL_INPUT].Contains(this.nextDescretePortVirtualNumber))
+                while (this.usedPorts[FunctionBlockParamType.DiscreteInput].Contains(this.nextDescretePortVirtualNumber))
                 {
                     if (this.nextDescretePortVirtualNumber <= this.targetParameters.NBDiscreteInputs)
                     {
@@ -1108,7 +1107,7 @@ namespace AtvLogicMain.Hmi.Config
                     }
                 }
 
-                while (this.usedPorts[FunctionBlockParamType.FB_LOGIC_ANALOG_INPUT].Contains(this.nextAnalogPortVirtualNumber))
+                while (this.usedPorts[FunctionBlockParamType.AnalogInput].Contains(this.nextAnalogPortVirtualNumber))
                 {
                     if (this.nextAnalogPortVirtualNumber <= this.targetParameters.NBAnalogInputs)
                     {
@@ -1140,7 +1139,7 @@ namespace AtvLogicMain.Hmi.Config
                     }
                 }
 
-                while (this.usedPorts[FunctionBlockParamType.FB_LOGIC_DIGITAL_OUTPUT].Contains(this.nextDescretePortVirtualNumber))
+                while (this.usedPorts[FunctionBlockParamType.DiscreteOutput].Contains(this.nextDescretePortVirtualNumber))
                 {
                     if (this.nextDescretePortVirtualNumber <= this.targetParameters.NBDiscreteOutputs)
                     {
@@ -1154,7 +1153,7 @@ namespace AtvLogicMain.Hmi.Config
 
                 // This loop keeps the same stop rule as the three loops above, written as a single
                 // condition. The result can be NBAnalogOutputs + 1 when every number is taken.
-                while (this.usedPorts[FunctionBlockParamType.FB_LOGIC_ANALOG_OUTPUT].Contains(this.nextAnalogPortVirtualNumber)
+                while (this.usedPorts[FunctionBlockParamType.AnalogOutput].Contains(this.nextAnalogPortVirtualNumber)
                     && this.nextAnalogPortVirtualNumber <= this.targetParameters.NBAnalogOutputs)
                 {
                     this.nextAnalogPortVirtualNumber += 1;
@@ -1197,7 +1196,7 @@ namespace AtvLogicMain.Hmi.Config
 
                 switch (portElement.VirtualPortType)
                 {
-                    case VirtPortType.Discret:
+                    case VirtPortType.Discrete:
                         this.dataGrid.Rows[dataGridPosition].Cells[1].Value = this.Virtual.Items[0];
                         break;
 
@@ -1260,7 +1259,7 @@ namespace AtvLogicMain.Hmi.Config
 
                 if (this.dataGrid.Rows[dataGridPosition].Cells[1].Value.ToString() == this.Virtual.Items[0].ToString())
                 {
-                    virtPortElement.VirtualPortType = VirtPortType.Discret;
+                    virtPortElement.VirtualPortType = VirtPortType.Discrete;
                 }
                 else if (this.dataGrid.Rows[dataGridPosition].Cells[1].Value.ToString() == this.Virtual.Items[1].ToString())
                 {
@@ -1354,7 +1353,7 @@ namespace AtvLogicMain.Hmi.Config
                 FunctionBlockParamType fb = this.DetermineFBType(portName, portType);
 
                 int value;
-                if (fb != FunctionBlockParamType.FB_LOGIC_NONE && this.dataGrid.Rows[row].Cells[2].Value != null && int.TryParse(this.dataGrid.Rows[row].Cells[2].Value.ToString(), out value))
+                if (fb != FunctionBlockParamType.NotAssigned && this.dataGrid.Rows[row].Cells[2].Value != null && int.TryParse(this.dataGrid.Rows[row].Cells[2].Value.ToString(), out value))
                 {
                     // Numbers already held by rows when the dialog opened are not checked against
                     // usedPorts. Without this, a port would clash with its own existing entry and
@@ -1382,29 +1381,29 @@ namespace AtvLogicMain.Hmi.Config
         /// <returns>the type of the function block</returns>
         private FunctionBlockParamType DetermineFBType(string portName, string portType)
         {
-            FunctionBlockParamType fb = FunctionBlockParamType.FB_LOGIC_NONE;
+            FunctionBlockParamType fb = FunctionBlockParamType.NotAssigned;
 
             //if it is input
             if (portName[0] == 'I')
             {
                 if (string.Equals(portType, this.Virtual.Items[0].ToString()))
                 {
-                    fb = FunctionBlockParamType.FB_LOGIC_DIGITAL_INPUT;
+                    fb = FunctionBlockParamType.DiscreteInput;
                 }
                 else if (string.Equals(portType, this.Virtual.Items[1].ToString()))
                 {
-                    fb = FunctionBlockParamType.FB_LOGIC_ANALOG_INPUT;
+                    fb = FunctionBlockParamType.AnalogInput;
                 }
             }
             else if (portName[0] == 'O')
             {
                 if (string.Equals(portType, this.Virtual.Items[0].ToString()))
                 {
-                    fb = FunctionBlockParamType.FB_LOGIC_DIGITAL_OUTPUT;
+                    fb = FunctionBlockParamType.DiscreteOutput;
                 }
                 else if (string.Equals(portType, this.Virtual.Items[1].ToString()))
                 {
-                    fb = FunctionBlockParamType.FB_LOGIC_ANALOG_OUTPUT;
+                    fb = FunctionBlockParamType.AnalogOutput;
                 }
             }
             return fb;
@@ -1433,10 +1432,10 @@ namespace AtvLogicMain.Hmi.Config
         /// </summary>
         private void PopulateUsedVirtualPortIds()
         {
-            this.oldUsedPorts[FunctionBlockParamType.FB_LOGIC_ANALOG_INPUT].Clear();
-            this.oldUsedPorts[FunctionBlockParamType.FB_LOGIC_ANALOG_OUTPUT].Clear();
-            this.oldUsedPorts[FunctionBlockParamType.FB_LOGIC_DIGITAL_INPUT].Clear();
-            this.oldUsedPorts[FunctionBlockParamType.FB_LOGIC_DIGITAL_OUTPUT].Clear();
+            this.oldUsedPorts[FunctionBlockParamType.AnalogInput].Clear();
+            this.oldUsedPorts[FunctionBlockParamType.AnalogOutput].Clear();
+            this.oldUsedPorts[FunctionBlockParamType.DiscreteInput].Clear();
+            this.oldUsedPorts[FunctionBlockParamType.DiscreteOutput].Clear();
 
             for (int row = 0; row < this.dataGrid.Rows.Count; row++)
             {
@@ -1446,7 +1445,7 @@ namespace AtvLogicMain.Hmi.Config
                 FunctionBlockParamType fb = this.DetermineFBType(portName, portType);
 
                 int value;
-                if (fb != FunctionBlockParamType.FB_LOGIC_NONE && int.TryParse(this.dataGrid.Rows[row].Cells[2].Value.ToString(), out value))
+                if (fb != FunctionBlockParamType.NotAssigned && int.TryParse(this.dataGrid.Rows[row].Cells[2].Value.ToString(), out value))
                 {
                     oldUsedPorts[fb].Add(value);
                 }

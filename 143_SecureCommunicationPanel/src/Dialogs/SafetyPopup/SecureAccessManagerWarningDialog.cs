@@ -1,6 +1,5 @@
 using GUILibraryInterfaces.Common;
 using GUILibraryInterfaces.DialogBox;
-using KernelInterfaces.MessageBroker;
 using System;
 using System.Windows.Forms;
 using UIMessagesLibrary.UISpecificMessages;

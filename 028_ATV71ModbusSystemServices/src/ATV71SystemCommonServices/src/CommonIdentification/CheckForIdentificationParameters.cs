@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
-using DD.DomainServices.CommonEnums;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using RENLAVO.ProtMgr.Architecture;
@@ -397,7 +396,7 @@ namespace ATV71SystemCommonServices.src.CommonIdentification
         /// <param name="MessageValue">Error Message to be Shown </param>
         private void SetMessage(string MessageValue)
         {
-            kernel.ServicesManager.NotifyError(ErrorLevel.FATAL, MessageValue);
+            kernel.ServicesManager.NotifyError(ErrorLevel.FatalError, MessageValue);
         }
         /// <summary>
         /// From the Hex Value of the Vendor name and Reference, we read the Vendor name to 

@@ -10,7 +10,7 @@ namespace RENLAVO.SysDev.System
     /// <summary>
     /// Service par défaut qui choisit le module à charger pour chaque device de la topologie : le
     /// premier module dont tous les paramètres d'identification ont une valeur de leur liste est
-    /// écrit dans l'attribut "module à charger" de son device.
+    /// écrit dans l'attribut "module à charger" (liste de chaînes) de son device.
     /// Résultat : la liste des modules choisis.
     /// </summary>
     [DefaultServiceAttribute(true)]
@@ -61,7 +61,7 @@ namespace RENLAVO.SysDev.System
                     IAttribute moduleToLoad = systemDevice.ParametersManager.GetAttribute(module.ModuleToLoadPath);
                     if (moduleToLoad != null)
                     {
-                        moduleToLoad.ChangeFrom(this, module.ModuleName);
+                        moduleToLoad.ChangeFromString(this, "{" + module.ModuleName + "}");
                     }
                     setPaths.Add(module.ModuleToLoadPath);
                     modulesToLoad.Add(module.ModuleName);

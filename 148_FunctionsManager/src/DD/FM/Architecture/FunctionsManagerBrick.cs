@@ -27,6 +27,17 @@ namespace DD.FM.Architecture
         private const string _OWNER_ATTRIBUTE = "owner";
         private const string _FILE_DIALOG_ID = "PSFileDialog";
         private const string _FUNCTION_STATE_CHANGED_EVENT = "FunctionStateChanged";
+        private const string _FUNCTIONS_MANAGER_PROPERTY_ID = "FUNCTIONS_MANAGER";
+        #endregion
+
+        #region Enums
+        /// <summary>
+        /// The button that closed a dialog box, as slot 0 of its result gives it.
+        /// </summary>
+        public enum eSelectedButton
+        {
+            YES = 1
+        }
         #endregion
 
         #region Ports
@@ -77,6 +88,18 @@ namespace DD.FM.Architecture
                 {
                     Kernel.ServicesManager.NotifyError(ErrorLevel.Warning, "Function '" + function.Key + "' not loaded : " + (ex.InnerException ?? ex).Message);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Hands this functions manager's port to the views ("FUNCTIONS_MANAGER" property).
+        /// </summary>
+        public override void Start()
+        {
+            base.Start();
+            if (guiManager != null)
+            {
+                guiManager.SetFunctionalProperty(_FUNCTIONS_MANAGER_PROPERTY_ID, functionsProvider);
             }
         }
 
