@@ -110,6 +110,22 @@ namespace ParameterSetSwitching
         }
 
         /// <summary>
+        /// Sends the two arguments together, as the business presenter reads them.
+        /// </summary>
+        public object SendPerformActionRequest(string actionId, object argument, object argument2)
+        {
+            return SendPerformActionRequest(actionId, new object[] { argument, argument2 });
+        }
+
+        /// <summary>
+        /// Sends the two arguments together, as the business presenter reads them.
+        /// </summary>
+        public object SendSetInfoRequest(string infoId, object argument, object argument2)
+        {
+            return SendSetInfoRequest(infoId, new object[] { argument, argument2 });
+        }
+
+        /// <summary>
         /// Returns the boxed Success flag, or null when no SetInfoRsp comes back, so callers must
         /// check for null before unboxing.
         /// </summary>

@@ -4,23 +4,14 @@ using System.Collections.Generic;
 using ArchitectureLayer.Services;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Managers;
 using GUILibraryInterfaces.DialogBox;
-using DD.BrkBasic.Valorization.Services;
 using DD.FM;
-using RENLAVO.SysDev.Layers;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Constants;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Configurations;
-using ProtocolsManager.Messages;
-using ProtocolsManager.Protocols.Modbus;
-using ProtocolsManager.Protocols.Modbus.Toolkit;
-using ProtocolsManager.Protocols.Modbus.Messages;
-using ProtocolsManager.Protocols.Modbus.Services;
 using ATH2xxFunctionsTools;
 using SafetyUtils;
 using System.Security.Cryptography;
@@ -153,7 +144,7 @@ namespace SafetyServices
                                 IList<IParameter> params1 = safetyDuplicationParamGroup.GetParameters();
                                 if (params1 != null && deviceBrick.SynchronousServiceExists("ReadSynchronizedParameter"))
                                 {
-                                    object[] p = ExecuteInternalService("ReadSynchronizedParameter", params1);
+                                    object[] p = deviceBrick.ExecuteSynchronousDeviceService("ReadSynchronizedParameter", params1);
                                     if (p != null && p.Length > 0)
                                     {
                                         //Store parameters to temp file

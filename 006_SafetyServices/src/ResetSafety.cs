@@ -3,8 +3,6 @@ using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 using DD.FM;
 using ParametersManager.Valorizations.Attributes;
-using ProtocolsManager.Messages;
-using ProtocolsManager.Parameters.ReadableParameters;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -2,15 +2,7 @@ using System.Resources;
 using System.Collections.Generic;
 
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Component;
 using RENLAVO.SysDev.Device;
-using RENLAVO.SysDev.DriveFunctions;
-using RENLAVO.SysDev.Valorizations.Current;
-using RENLAVO.SysDev.Valorizations.Discrete;
-using RENLAVO.SysDev.Kernel;
-using RENLAVO.SysDev.Valorizations.Attributes;
-using RENLAVO.SysDev.Valorizations.Composites;
-using RENLAVO.SysDev.Valorizations.Parameters;
 
 using ArchitectureLayer.Architecture;
 using ParametersManager.Valorizations.Attributes;
@@ -18,9 +10,6 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Parameters;
 using ATH2xxDriveV1DeviceServices.src.Tools;
 using ATV320ParametersManager;
-using ATV320ParameterCategories;
-using ATV320ParameterDescriptors;
-using SystemDeviceKernel;
 using ArchitectureLayer.Services;
 
 

@@ -1,14 +1,7 @@
 using System.Resources;
 
-using RENLAVO.SysDev.AreaDefinition;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Component;
 using RENLAVO.SysDev.Device;
-using RENLAVO.SysDev.DriveFunctions;
-using RENLAVO.SysDev.Kernel;
-using RENLAVO.SysDev.Valorizations.Attributes;
-using RENLAVO.SysDev.Valorizations.Parameters;
-using RENLAVO.SysDev.Constants;
 using ArchitectureLayer.Architecture;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Parameters;
@@ -16,9 +9,6 @@ using ParametersManager.Valorizations.Attributes;
 using ATH2xxDriveV1DeviceServices.src.Tools;
 using ArchitectureLayer.Services;
 using ATV320ParametersManager;
-using ATV320ParameterCategories;
-using ATV320ParameterDescriptors;
-using SystemDeviceKernel;
 
 namespace ActiveConfigurationSelection
 {

@@ -1,10 +1,5 @@
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Component;
 using RENLAVO.SysDev.Device;
-using RENLAVO.SysDev.DriveFunctions;
-using RENLAVO.SysDev.Kernel;
-using RENLAVO.SysDev.Valorizations.Attributes;
-using RENLAVO.SysDev.Valorizations.Parameters;
 
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Parameters;
@@ -13,9 +8,6 @@ using ArchitectureLayer.Architecture;
 using ATH2xxDriveV1DeviceServices.src.Tools;
 
 using ATV320ParametersManager;
-using ATV320ParameterCategories;
-using ATV320ParameterDescriptors;
-using SystemDeviceKernel;
 using ArchitectureLayer.Services;
 
 

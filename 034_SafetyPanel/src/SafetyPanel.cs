@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using GUILibraryInterfaces.FunctionalPanel;
 using ParametersManager;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Model;
 using ArchitectureLayer.Architecture;
 using System.Threading;
 using SafetyUtils;

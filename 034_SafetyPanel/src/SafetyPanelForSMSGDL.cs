@@ -1,5 +1,4 @@
 using GUILibrary.Controls.WindowsForms;
-using GUILibrary.DevicePanel;
 using static GUILibraryInterfaces.Common.PropertyModel;
 using ParametersManager.Valorizations.Attributes;
 using SafetyPanel.Properties;

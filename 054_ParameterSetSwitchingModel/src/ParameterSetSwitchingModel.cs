@@ -12,7 +12,6 @@ namespace ParameterSetSwitchingModel
     using GUILibraryInterfaces.UIPresenter;
     using KernelInterfaces;
     using KernelInterfaces.Techno;
-    using KernelInterfaces.Variables;
     using ParameterSetSwitchingCommon;
     using ParametersManager.Architecture;
     using ParametersManager.Services;

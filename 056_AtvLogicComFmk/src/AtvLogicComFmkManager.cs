@@ -28,7 +28,7 @@ namespace AtvLogicComFmk
         #region Variables constant
 
         // ParameterModel
-        private const string _ParametersManagerPath = "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel";
+        private const string _ParametersManagerPath = "ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel";
 
         // Logic data
         protected const string _FunctionNameManager = "Manager";

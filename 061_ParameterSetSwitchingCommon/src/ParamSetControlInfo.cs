@@ -27,7 +27,22 @@ namespace ParameterSetSwitchingCommon
         /// <summary>
         /// A radio control to edit the value.
         /// </summary>
-        Radio
+        Radio,
+
+        /// <summary>
+        /// A text shown with a list of values.
+        /// </summary>
+        Text,
+
+        // The names under which the model, the page and the controls know the same kinds.
+        NoValueControl = Unassigned,
+        ComboBox = Combobox,
+        DropDown = Combobox,
+        EditableComboBox = Combobox,
+        NonEditableComboBox = Combobox,
+        Numeric = NumericUpDown,
+        TextBox = NumericUpDown,
+        RadioControl = Radio
     }
 
     /// <summary>

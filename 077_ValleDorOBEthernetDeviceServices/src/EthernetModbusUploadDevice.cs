@@ -8,6 +8,7 @@ using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
 
 using ValleDor.OB.DeviceServices;
+using RENLAVO.DefaultServicesModbus;
 
 using System;
 

@@ -6,14 +6,10 @@ using System.Globalization;
 
 using RsxOBFunctionalPanel;
 
-using GUILibraryInterfaces.Common.Attributes;
-using GUILibraryInterfaces.Common.Common;
 using static GUILibraryInterfaces.Common.PropertyModel;
 
-using ParametersManager.Kernel.Operations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations;
-using ParametersManager.Valorizations.Notifications;
 
 namespace RalriZo
 {

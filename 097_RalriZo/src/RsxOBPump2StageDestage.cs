@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using RsxOBFunctionalPanel;
-using RalriZo.Properties;
 using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace RalriZo

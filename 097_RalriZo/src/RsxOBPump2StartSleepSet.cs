@@ -147,40 +147,40 @@ namespace RalriZo
                 {
                     // Only pressure and speed related fields raise a warning; delay, limit, ramp,
                     // flow, switch choice and time fields enter silently.
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_START_SET_1);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_START_SET_1);
                 }
                 if ((NumericUpDown)sender == nudPipeFillPressure)
                 {
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_START_SET_3);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_START_SET_3);
                 }
                 if ((NumericUpDown)sender == nudPipeFillSpeed)
                 {
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_START_SET_4);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_START_SET_4);
                 }
                 if ((NumericUpDown)sender == nudManualSpeed)
                 {
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_START_SET_7);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_START_SET_7);
                 }
                 // Sleep set
                 if ((NumericUpDown)sender == nudSleepSpeed)
                 {
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_SLEEP_SET_2);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_SLEEP_SET_2);
                 }
                 if ((NumericUpDown)sender == nudSleepCurrent)
                 {
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_SLEEP_SET_4);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_SLEEP_SET_4);
                 }
                 if ((NumericUpDown)sender == nudAdvancedCheckSleep)
                 {
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_SLEEP_SET_7);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_SLEEP_SET_7);
                 }
                 if ((NumericUpDown)sender == nudAdvancedSpeed)
                 {
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_SLEEP_SET_9);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_SLEEP_SET_9);
                 }
                 if ((NumericUpDown)sender == nudSleepBoostSpeed)
                 {
-                    SetWarningStatusBarMessage(RalriZo.Properties.Resources.WARNING_PUMP2_SLEEP_SET_10);
+                    SetWarningStatusBarMessage(RalriZo.Resources.WARNING_PUMP2_SLEEP_SET_10);
                 }
             }
 

@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using GUILibrary.Controls.WindowsForms;
 using GUILibraryInterfaces.DialogBox;
-using DD.GILib;
 using RENLAVO.SysDev.Architecture;
 using DD.FM;
-using DD.RM;
 using RENLAVO.SysDev;
 using SafetyUtils;
 using SafetyUtils.Properties;
@@ -22,6 +20,7 @@ using System.Drawing.Imaging;
 using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Attributes.Mixed;
 using ParametersManager.Valorizations;
+using ParametersManager.Descriptors.DataTypes;
 
 
 namespace SafetyFunctions
@@ -890,7 +889,7 @@ namespace SafetyFunctions
         {
             Int32 iRawValue = 0;
             IExtendedAttribute rawAttr = param.GetAttribute("Value");
-            DataType attrType = rawAttr.DataType;
+            IDataType attrType = rawAttr.DataType;
 
             // 16-bit attributes are sign-extended from their raw value
             if (rawAttr is Int16EnumAttribute || rawAttr is Int16MixedAttribute || rawAttr is Int16Attribute)

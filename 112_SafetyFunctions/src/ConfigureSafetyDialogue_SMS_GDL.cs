@@ -3,19 +3,11 @@ using System.Collections.Generic;
 
 using System.Windows.Forms;
 using System.Drawing;
-using GUILibrary.ResourceManagement;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
 using static GUILibraryInterfaces.Common.PropertyModel;
-using GUILibraryInterfaces.Common.Methods;
-using GUILibraryInterfaces.Common.Attributes;
-using GUILibraryInterfaces.Common.Events;
-using GUILibrary.MVRDA;
-using GUILibrary.Dialogs.Dialogue;
 using System.Globalization;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Parameters.Enums;
-using ParametersManager.Configuration;
 using SafetyUtils;
 
 namespace SafetyFunctions.src

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DD.FM;
 using RENLAVO.SysDev.Architecture;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.Framework;
 using SafetyFunctions.Properties;
 using SafetyUtils;
 

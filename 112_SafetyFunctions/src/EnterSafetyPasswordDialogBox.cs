@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DD.FM;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.Framework;
 using System.Security;
 using SafetyFunctions.Properties;
 using RENLAVO.SysDev.Architecture;

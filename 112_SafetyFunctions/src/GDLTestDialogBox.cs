@@ -2,8 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.Framework;
 using SafetyFunctions.Properties;
+using SafetyUtils.Properties;
 
 namespace SafetyFunctions
 {

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using GUILibraryInterfaces.DialogBox;
+using SafetyUtils.Properties;
 
 namespace SafetyFunctions
 {

@@ -13,7 +13,6 @@ namespace ATH2xxOBFunctionalPanel
     using System.Linq;
     using System.Text;
     using System.Windows;
-    using DtmGuiLibraryControls.Conversion;
     using ParametersManager.Valorizations.Configurations;
     using System.IO;
     using System.Globalization;
@@ -21,8 +20,8 @@ namespace ATH2xxOBFunctionalPanel
     using global::ATH2xxOBFunctionalPanel.Properties;
     using ArchitectureLayer.Services;
     using IPAddressControlLib;
-    using DtmGuiLibraryControls;
-    using ParametersManager.Valorizations.AttributesDescription;
+    using RsxOBFunctionalPanel;
+    using ParametersManager.Descriptors.Attributes;
     using ParametersManager.Valorizations.Attributes;
     using ATH2xxParametersManager;
     using JaldeMex.DtmGuiLibrary;

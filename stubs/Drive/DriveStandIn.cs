@@ -100,6 +100,9 @@ namespace DriveStandIn
                     case "CanObject":
                         CanObjects[(Number(element, "index") << 8) | Number(element, "subIndex")] = FromHex(element.GetAttribute("data"));
                         break;
+                    case "Security":
+                        LoadSecurity(element);
+                        break;
                 }
             }
         }
@@ -372,6 +375,8 @@ namespace DriveStandIn
                     return ExecuteFamilyFunction(pdu);
                 case 0x5A:
                     return ExecuteFileBlock(pdu);
+                case SECURE_FUNCTION:
+                    return ExecuteSecureFunction(pdu);
             }
             return Exception(function, EXCEPTION_ILLEGAL_FUNCTION);
         }

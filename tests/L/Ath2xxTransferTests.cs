@@ -9,7 +9,10 @@ namespace Tests.L
     [Collection("Protocols")]
     public class Ath2xxTransferTests
     {
-        /// <summary>The ATH2xx system device and drive, with the models of the ATH2xx architecture folder ({0}), and the functions manager.</summary>
+        /// <summary>
+        /// The ATH2xx system device and drive as the ATH2xx architecture folder has them (its models in {0}; the drive's
+        /// own upload comes before the default Modbus one of the same id), and the functions manager.
+        /// </summary>
         private const string Bricks =
             "<Brick id='Topology' type='ParametersManager.Architecture.ParametersManagerBrick'><Configuration><ParametersManager>" +
             "<Model file='{0}/SystemDevice/Topology.xml'/></ParametersManager></Configuration></Brick>" +
@@ -21,7 +24,7 @@ namespace Tests.L
             "<Brick id='DeviceModule.CD.ParameterModel' type='ATH2xxParametersManager.ATH2xxParametersManagerBrick'><Configuration><ParametersManager>" +
             "<Model file='{0}/Drive/DeviceParameters.xml'/></ParametersManager></Configuration></Brick>" +
             "<Brick id='DeviceModule.DD.Device' type='RENLAVO.SysDev.Architecture.DeviceBrick'><Configuration><Device deviceId='Drive'>" +
-            "<Services namespace='ATH2xxDriveV1DeviceServices'/><Services namespace='ATH2xxProtection'/></Device></Configuration>" +
+            "<Services namespace='ATH2xxDriveV1DeviceServices'/><Services namespace='ATH2xxProtection'/><Services namespace='RENLAVO.DefaultServicesModbus'/></Device></Configuration>" +
             "<Connect consumedPort='ParentDevice' element='DEV#Drive#SystemDevice' providedPort='SystemDevice'/>" +
             "<Connect consumedPort='ParametersManager' element='DEV#Drive#DeviceModule.CD.ParameterModel' providedPort='ParametersManagerPort'/></Brick>" +
             "</Module><Module id='FunctionModule' dataFolder='Models'><Brick id='FunctionModule.DD.UserFunctions' type='DD.FM.Architecture.FunctionsManagerBrick'/>";

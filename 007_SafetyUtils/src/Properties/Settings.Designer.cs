@@ -288,5 +288,185 @@ namespace SafetyUtils.Properties {
                 this["GDLS"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool STOFirstTestCheck {
+            get {
+                return ((bool)(this["STOFirstTestCheck"]));
+            }
+            set {
+                this["STOFirstTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool STOSecondTestCheck {
+            get {
+                return ((bool)(this["STOSecondTestCheck"]));
+            }
+            set {
+                this["STOSecondTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool STOThirdTestCheck {
+            get {
+                return ((bool)(this["STOThirdTestCheck"]));
+            }
+            set {
+                this["STOThirdTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SLSFirstTestCheck {
+            get {
+                return ((bool)(this["SLSFirstTestCheck"]));
+            }
+            set {
+                this["SLSFirstTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SLSSecondTestCheck {
+            get {
+                return ((bool)(this["SLSSecondTestCheck"]));
+            }
+            set {
+                this["SLSSecondTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SLSThirdTestCheck {
+            get {
+                return ((bool)(this["SLSThirdTestCheck"]));
+            }
+            set {
+                this["SLSThirdTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SS1FirstTestCheck {
+            get {
+                return ((bool)(this["SS1FirstTestCheck"]));
+            }
+            set {
+                this["SS1FirstTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SS1SecondTestCheck {
+            get {
+                return ((bool)(this["SS1SecondTestCheck"]));
+            }
+            set {
+                this["SS1SecondTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SS1ThirdTestCheck {
+            get {
+                return ((bool)(this["SS1ThirdTestCheck"]));
+            }
+            set {
+                this["SS1ThirdTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SMSFirstTestCheck {
+            get {
+                return ((bool)(this["SMSFirstTestCheck"]));
+            }
+            set {
+                this["SMSFirstTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SMSSecondTestCheck {
+            get {
+                return ((bool)(this["SMSSecondTestCheck"]));
+            }
+            set {
+                this["SMSSecondTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SMSThirdTestCheck {
+            get {
+                return ((bool)(this["SMSThirdTestCheck"]));
+            }
+            set {
+                this["SMSThirdTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool GDLFirstTestCheck {
+            get {
+                return ((bool)(this["GDLFirstTestCheck"]));
+            }
+            set {
+                this["GDLFirstTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool GDLSecondTestCheck {
+            get {
+                return ((bool)(this["GDLSecondTestCheck"]));
+            }
+            set {
+                this["GDLSecondTestCheck"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool GDLThirdTestCheck {
+            get {
+                return ((bool)(this["GDLThirdTestCheck"]));
+            }
+            set {
+                this["GDLThirdTestCheck"] = value;
+            }
+        }
     }
 }

@@ -69,7 +69,7 @@ namespace AtvLogicCompiler.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("253")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
         public byte Link_B_Id {
             get {
                 return ((byte)(this["Link_B_Id"]));
@@ -87,7 +87,7 @@ namespace AtvLogicCompiler.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("254")]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
         public byte Link_S16_Id {
             get {
                 return ((byte)(this["Link_S16_Id"]));
@@ -105,7 +105,7 @@ namespace AtvLogicCompiler.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("ATVLogic")]
+        [global::System.Configuration.DefaultSettingValueAttribute("data\\ATVLogic")]
         public string BinaryFilePath {
             get {
                 return ((string)(this["BinaryFilePath"]));

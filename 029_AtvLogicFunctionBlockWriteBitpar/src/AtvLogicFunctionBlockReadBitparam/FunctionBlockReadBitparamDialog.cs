@@ -45,7 +45,7 @@ namespace AtvLogicFunctionBlockReadBitparam {
             this.InitializeDataGrid();
             // Column lookup by name is case-insensitive, so this key finds the column named
             // "AdlContainerColumn".
-            this.dataGrid.Columns["ADLContainerColumn"].HeaderText = AtvLogicFunctionBlocks.Properties.FunctionBlocksResource.txtAdlContainer;
+            this.dataGrid.Columns["AdlContainerColumn"].HeaderText = AtvLogicFunctionBlocks.Properties.FunctionBlocksResource.txtAdlContainer;
             this.dataGrid.Columns["LogicalAddressColumn"].HeaderText = AtvLogicFunctionBlocks.Properties.FunctionBlocksResource.LogicalAddressColumnHeader;
         }
 

@@ -37,7 +37,7 @@ namespace AtvLogicFunctionBlockReadRegparam
 
             // Header texts come from the shared resource strings and replace those applied by the
             // designer.
-            this.dataGrid.Columns["ADLContainerColumn"].HeaderText = AtvLogicFunctionBlocks.Properties.FunctionBlocksResource.txtAdlContainer;
+            this.dataGrid.Columns["AdlContainerColumn"].HeaderText = AtvLogicFunctionBlocks.Properties.FunctionBlocksResource.txtAdlContainer;
             this.dataGrid.Columns["LogicalAddressColumn"].HeaderText = AtvLogicFunctionBlocks.Properties.FunctionBlocksResource.LogicalAddressColumnHeader;
         }
         #endregion

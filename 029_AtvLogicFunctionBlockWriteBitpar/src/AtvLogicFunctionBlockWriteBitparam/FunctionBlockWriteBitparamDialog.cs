@@ -41,7 +41,7 @@ namespace AtvLogicFunctionBlockWriteBitparam
 
             // Set translatable Headertext as this always breaks when set in properties
             // Don't know why but sinse whe have already set them here set them to Resources aswell...
-            this.dataGrid.Columns["ADLContainerColumn"].HeaderText = FunctionBlocksResource.txtAdlContainer;
+            this.dataGrid.Columns["AdlContainerColumn"].HeaderText = FunctionBlocksResource.txtAdlContainer;
             this.dataGrid.Columns["LogicalAddressColumn"].HeaderText = FunctionBlocksResource.LogicalAddressColumnHeader;
         }
 

@@ -6,6 +6,7 @@ using GUILibraryInterfaces.Architecture;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.Common;
 using GUILibraryInterfaces.DialogBox;
+using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.LinkerWidgetToPM;
 using GUILibraryInterfaces.UIPresenter;
 using GUIManager.Architecture;
@@ -19,11 +20,12 @@ namespace GUIManager.PanelsShapeService
 	/// The screen of one panel of the views catalog. Building it creates the panel (assembly and class
 	/// of the catalog), loads its business presenter and joins the panel's HMI presenter to it through
 	/// the GUI manager's messaging; the panel fills the screen, and each of its referenced panel containers
-	/// gets the catalog panel it names. The screen also handles the panel's
+	/// gets the catalog panel it names (the screen is the panel's GUI tool: the panels it asks for by id
+	/// are made the same way). The screen also handles the panel's
 	/// widgets: each PS property given an attribute path is linked to that attribute, both ways, and
 	/// widget actions run their synchronous service.
 	/// </summary>
-	public class PanelScreen : UserScreen, IUIHandler
+	public class PanelScreen : UserScreen, IUIHandler, FunctionalPanel.IGUITool
 	{
 		private const string _DOMAIN_ID_TAG = "{domainId}";
 		private readonly GUIManagerBrick guiManagerBrick;
@@ -56,6 +58,11 @@ namespace GUIManager.PanelsShapeService
 			panel.Size = panelData.ControlSize;
 			panel.Dock = DockStyle.Fill;
 			panel.SetKernel(guiManagerBrick.Kernel);
+			FunctionalPanel functionalPanel = panel as FunctionalPanel;
+			if (functionalPanel != null)
+			{
+				functionalPanel.SetGUITool(this);
+			}
 
 			messaging = guiManagerBrick.GetBusinessUiMessaging();
 			hmiPresenter = panel.CreateHMIPresenter(panelId);
@@ -140,18 +147,14 @@ namespace GUIManager.PanelsShapeService
 		}
 
 		/// <summary>
-		/// Each referenced panel container of the control tree that names a panel of the catalog gets
-		/// that panel, created with its own presenters like a screen's.
+		/// Each referenced panel container of the control tree gets the catalog panel it names.
 		/// </summary>
 		private void FillReferencedPanels(Control control)
 		{
 			ReferencedPanelContainer container = control as ReferencedPanelContainer;
-			if (container != null && !container.HasChild() && guiManagerBrick.GetPanelData(container.PSReferencedPanelId.identifierPanel ?? string.Empty) != null)
+			if (container != null)
 			{
-				PanelScreen referencedScreen = new PanelScreen(guiManagerBrick, container.PSReferencedPanelId.identifierPanel);
-				referencedScreen.CreatePanel();
-				referencedScreens.Add(referencedScreen);
-				container.Controls.Add(referencedScreen.panel);
+				GetReferencedPanel(null, container);
 				return;
 			}
 			foreach (Control child in control.Controls)
@@ -159,6 +162,61 @@ namespace GUIManager.PanelsShapeService
 				FillReferencedPanels(child);
 			}
 		}
+
+		#region IGUITool Members
+
+		/// <summary>
+		/// A panel of the catalog (null for an unknown id), created with its presenters like a screen's
+		/// and released with this screen.
+		/// </summary>
+		public IPanelContainer GetPanel(string thePanelId)
+		{
+			if (guiManagerBrick.GetPanelData(thePanelId ?? string.Empty) == null)
+			{
+				return null;
+			}
+			PanelScreen panelScreen = new PanelScreen(guiManagerBrick, thePanelId);
+			panelScreen.CreatePanel();
+			referencedScreens.Add(panelScreen);
+			return panelScreen.panel;
+		}
+
+		public void GetReferencedPanel(string uiOwner, ReferencedPanelContainer referencedPanelContainer)
+		{
+			if (!referencedPanelContainer.HasChild())
+			{
+				Control referencedPanel = (Control)GetPanel(referencedPanelContainer.PSReferencedPanelId.identifierPanel);
+				if (referencedPanel != null)
+				{
+					referencedPanelContainer.Controls.Add(referencedPanel);
+				}
+			}
+		}
+
+		public void ReleaseReferencedPanel(string uiOwner, ReferencedPanelContainer referencedPanelContainer)
+		{
+			PanelScreen panelScreen = referencedScreens.Find(screen => screen.panel == referencedPanelContainer.ReferencedPanel);
+			if (panelScreen != null)
+			{
+				referencedPanelContainer.Controls.Remove(panelScreen.panel);
+				referencedScreens.Remove(panelScreen);
+				panelScreen.Release();
+			}
+		}
+
+		public void ChangePanelVisibility(string thePanelId, bool visible)
+		{
+			guiManagerBrick.ChangePanelVisibility(thePanelId, visible);
+		}
+
+		/// <summary>
+		/// The panels this screen created are released with it.
+		/// </summary>
+		void FunctionalPanel.IGUITool.Unload()
+		{
+		}
+
+		#endregion
 
 		/// <summary>
 		/// Subscribes to the widgets of the control tree and keeps the attribute path of each linked

@@ -12,7 +12,7 @@ namespace AtvLogicDeviceServices.Communication
     public class CanImportService : AtvLogicTransferService
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
-        private const string _atvLogicBrickPath = "ATV320#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string _atvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
         private const string _CanImportServiceId = "ATVLogicCanImportService";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";

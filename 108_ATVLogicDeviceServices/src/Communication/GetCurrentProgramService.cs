@@ -2,7 +2,7 @@ using ArchitectureLayer.Architecture.Attributes;
 using AtvLogicComFmk;
 using AtvLogicDeviceServices.Common;
 
-namespace ATVLogicDeviceServices.Communication
+namespace AtvLogicDeviceServices.Communication
 {
     /// <summary>
     /// Default service that passes its arguments unchanged to ComFmkManager.DownloadDrive and
@@ -12,7 +12,7 @@ namespace ATVLogicDeviceServices.Communication
     public class GetCurrentProgramService : AtvLogicTransferService
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
-        private const string _atvLogicBrickPath = "ATV320#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string _atvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
         private const string _DownloadDeviceServiceId = "AtvLogicGetCurrentProgramService";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
@@ -42,7 +42,7 @@ namespace ATVLogicDeviceServices.Communication
     public class SetCurrentProgramService : AtvLogicTransferService
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
-        private const string _atvLogicBrickPath = "ATV320#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string _atvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
         private const string _DownloadDeviceServiceId = "AtvLogicSetCurrentProgramService";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";

@@ -40,6 +40,30 @@ namespace GUILibraryInterfaces.DialogBox
             base.OnHandleCreated(e);
         }
 
+        /// <summary>
+        /// Numbers of the standard buttons, as OnButtonClicked takes them (the MsgBt values).
+        /// </summary>
+        public enum ButtonResultNumber
+        {
+            OK = 1,
+            Cancel = 2
+        }
+
+        /// <summary>
+        /// Acts as a click of the button of that number (a key that stands for OK or Cancel).
+        /// </summary>
+        protected void OnButtonClicked(object sender, int buttonResultNumber)
+        {
+            if (buttonResultNumber == (int)ButtonResultNumber.OK)
+            {
+                OnOkButtonClick(sender, EventArgs.Empty);
+            }
+            else if (buttonResultNumber == (int)ButtonResultNumber.Cancel)
+            {
+                OnCancelButtonClick(sender, EventArgs.Empty);
+            }
+        }
+
         private void OnOkButtonClick(object sender, EventArgs e)
         {
             if (ValidateDialog())

@@ -86,7 +86,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                     {
                         try
                         {
-                            object[] communicationResult = protocolMgr.ExecuteCommunicationService(CommandATH2xxServiceTool._WriteCommandId, DeviceAddress, PortId, CommandATH2xxServiceTool._WriteCommandActionId, iocCommandValue, iocTargetValue, lockIdValue);
+                            object[] communicationResult = protocolMgr.ExecuteCommunicationService(CommandATH2xxServiceTool._WriteCommandId, CommandATH2xxServiceTool._SystemDeviceAdd, CommandATH2xxServiceTool._PortId, CommandATH2xxServiceTool._WriteCommandActionId, iocCommandValue, iocTargetValue, lockIdValue);
                             // A result that is not null is not checked any further here.
                             if (communicationResult == null)
                             {

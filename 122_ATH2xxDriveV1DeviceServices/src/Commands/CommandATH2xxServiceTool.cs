@@ -60,7 +60,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
             if (protocolManager == null && kernel.ElementsProvider.ContainsElement(ATH2xxDeviceBrickId))
             {
                 DeviceBrick protocol = kernel.ElementsProvider.GetElement<DeviceBrick>(ATH2xxDeviceBrickId);
-                protocolManager = protocol.ProtocolManager;
+                protocolManager = protocol.ProtocolsManager;
             }
             return protocolManager;
         }
@@ -87,7 +87,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                     string message = string.Format(CultureInfo.InvariantCulture, _ErrorMsgCommunicationServiceReturnBadDataType, GetType().FullName, _FunctionNameCheckCommunicationServiceResult);
                     if (kernel != null)
                     {
-                        kernel.ServicesManager.NotifyError(ErrorLevel.ERROR, message);
+                        kernel.ServicesManager.NotifyError(ErrorLevel.Warning, message);
                     }
                 }
             }

@@ -125,7 +125,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                                                                            _FunctionNameDoExecute);
                                             if (kernel != null)
                                             {
-                                                kernel.ServicesManager.NotifyError(ErrorLevel.Local, message);
+                                                kernel.ServicesManager.NotifyError(ErrorLevel.Warning, message);
                                             }
                                         }
                                         // This line is reached in both branches above, so an

@@ -67,7 +67,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                     {
                         try
                         {
-                            communicationResult = protocolMgr.ExecuteCommunicationService(CommandATH2xxServiceTool._LockUnlockActionId, DeviceAddress, PortId, CommandATH2xxServiceTool._LockUnlockActionId, false, lockIdValue);
+                            communicationResult = protocolMgr.ExecuteCommunicationService(CommandATH2xxServiceTool._LockUnlockActionId, CommandATH2xxServiceTool._SystemDeviceAdd, CommandATH2xxServiceTool._PortId, CommandATH2xxServiceTool._LockUnlockActionId, false, lockIdValue);
                             result = ServiceTool.CheckCommunicationServiceResult(kernel, communicationResult);
 
                             // communication is OK

@@ -1,16 +1,8 @@
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
-using ATH2xxProtection.ProtocolsManager;
-using ProtocolsManager.Services;
-using HMIManager.Services;
-using HMIManager.Services.Events;
 using ParametersManager.Architecture;
 using ParametersManager.Services;
 using ParametersManager.Valorizations.Attributes;
-using FunctionsManager.Services;
-using ATH2xxParametersManager.Services;
-using ParametersManager.ParametersModels;
-using ATH2xxInterpreter.Services;
 
 
 namespace ATH2xxDriveV1DeviceServices.ControlParametersServices

@@ -130,7 +130,7 @@ namespace ATH2xxDriveV1DeviceServices.src.Tools
 
         private bool m_IsConnected;
         private const string ATTRIBUTE_ENUM_ONLINE = "ONLINE";
-        private const string EnvironmentModel_PATH = "ATH2xx#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
+        private const string EnvironmentModel_PATH = "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
         private const string ATTRIBUTE_CONNEXION_PATH = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#ConnexionStatus|ATB#value";
         /// <summary>
         /// The order matches Conf0, Conf1 and Conf2 in ConfigurationId.
@@ -198,7 +198,7 @@ namespace ATH2xxDriveV1DeviceServices.src.Tools
         public ConfigurationTools(IKernel iKernel)
         {
             kernel = iKernel;
-            provider = kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATH2xx#FunctionModule#FunctionModule.CD.ParameterModel");
+            provider = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + "#FunctionModule#FunctionModule.CD.ParameterModel");
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace ATH2xxDriveV1DeviceServices.src.Tools
             // drive is offline.
             if (!m_IsConnected)
             {
-                provider = kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATH2xx#FunctionModule#FunctionModule.CD.ParameterModel");
+                provider = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + "#FunctionModule#FunctionModule.CD.ParameterModel");
 
                 conf0EnabledAttribute = provider.parameterManagerPort.GetModel("DEV#DriveFunctions")
                                                                                    .GetConfiguration("Configuration1Service")
@@ -253,7 +253,7 @@ namespace ATH2xxDriveV1DeviceServices.src.Tools
             bool result = false;
 
             // Get device parameters manager
-            provider = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(EnvironmentModel_PATH);
+            provider = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + EnvironmentModel_PATH);
           
             IAttribute attribute = provider.parameterManagerPort.GetModel("Environment")
                                                             .GetConfiguration("States")

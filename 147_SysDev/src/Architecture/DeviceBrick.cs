@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using System.Xml;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
@@ -24,6 +25,7 @@ namespace RENLAVO.SysDev.Architecture
         private const string _SERVICES_ELEMENT = "Services";
         private const string _NAMESPACE_ATTRIBUTE = "namespace";
         private const string _DEVICE_ID_ATTRIBUTE = "deviceId";
+        private const string _SLOT_ID_ATTRIBUTE = "slotId";
         private const string _FACTORY_SETTINGS_ELEMENT = "FactorySettings";
         #endregion
 
@@ -55,6 +57,7 @@ namespace RENLAVO.SysDev.Architecture
         private readonly Dictionary<string, IDeviceBrick> subDevices = new Dictionary<string, IDeviceBrick>();
         private readonly List<string> synchronizedParameterExclusionList = new List<string>();
         private string deviceId;
+        private string slotId = string.Empty;
         private XmlElement factorySettings;
         private OwnerUI ownerUI;
         #endregion
@@ -63,6 +66,11 @@ namespace RENLAVO.SysDev.Architecture
         public string DeviceId
         {
             get { return deviceId; }
+        }
+
+        public string SlotId
+        {
+            get { return slotId; }
         }
 
         public IDeviceBrick ParentDevice
@@ -132,6 +140,7 @@ namespace RENLAVO.SysDev.Architecture
             systemDevicePort = new SystemDevicePort(this);
             XmlElement root = architectureElementConfiguration.DocumentElement;
             deviceId = root != null && root.HasAttribute(_DEVICE_ID_ATTRIBUTE) ? root.GetAttribute(_DEVICE_ID_ATTRIBUTE) : Id;
+            slotId = root != null ? root.GetAttribute(_SLOT_ID_ATTRIBUTE) : string.Empty;
             foreach (XmlElement services in architectureElementConfiguration.GetElementsByTagName(_SERVICES_ELEMENT))
             {
                 servicesNamespaces.Add(services.GetAttribute(_NAMESPACE_ATTRIBUTE));
@@ -162,12 +171,30 @@ namespace RENLAVO.SysDev.Architecture
             }
             Kernel.ServicesManager.UnregisterServices(this);
         }
+
+        /// <summary>
+        /// When the architecture stops, the device's running asynchronous services are stopped and waited for,
+        /// so that none ends after the bricks it uses (in this module or another) are unloaded.
+        /// </summary>
+        public override void Stop()
+        {
+            foreach (string serviceId in asynchronousServiceIds)
+            {
+                ManualResetEvent stopped = new ManualResetEvent(false);
+                if (Kernel.ServicesManager.Stop(serviceId, this, stopped))
+                {
+                    stopped.WaitOne(10000);
+                }
+            }
+        }
         #endregion
 
         #region Default services
         /// <summary>
         /// Builds and registers the default services of this device.
         /// </summary>
+        private readonly List<string> asynchronousServiceIds = new List<string>();
+
         private void CreateDefaultServices()
         {
             // In the order of the namespaces in the configuration: where two default services of
@@ -210,6 +237,7 @@ namespace RENLAVO.SysDev.Architecture
                     else if (service is AsynchronousService)
                     {
                         Kernel.ServicesManager.RegisterAsynchronousService((AsynchronousService)service);
+                        asynchronousServiceIds.Add(service.Id);
                     }
                     else if (service is GraphicalService)
                     {

@@ -18,6 +18,11 @@ namespace RENLAVO.SysDev.Architecture
         /// </summary>
         string DeviceId { get; }
 
+        /// <summary>
+        /// The slot the device sits in (an option board's slot name), empty when not set.
+        /// </summary>
+        string SlotId { get; }
+
         IKernel Kernel { get; }
 
         /// <summary>

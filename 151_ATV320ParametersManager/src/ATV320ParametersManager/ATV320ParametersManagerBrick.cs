@@ -24,7 +24,7 @@ namespace ATV320ParametersManager
         /// <summary>
         /// The interpreter of a configuration, as GetGPInstance hands it out.
         /// </summary>
-        public struct struct_GP
+        public class struct_GP
         {
             public IATH2xxInterpreter ps3Interpreter;
         }
@@ -61,7 +61,7 @@ namespace ATV320ParametersManager
             {
                 return null;
             }
-            struct_GP gp;
+            struct_GP gp = new struct_GP();
             gp.ps3Interpreter = ActiveInterpreter;
             return new object[] { gp };
         }

@@ -26,7 +26,7 @@ namespace ATH2xxParametersManager
         /// <summary>
         /// The interpreter of a configuration, as GetGPInstance hands it out.
         /// </summary>
-        public struct struct_GP
+        public class struct_GP
         {
             public IATH2xxInterpreter ps3Interpreter;
         }
@@ -65,7 +65,7 @@ namespace ATH2xxParametersManager
             {
                 return null;
             }
-            struct_GP gp;
+            struct_GP gp = new struct_GP();
             gp.ps3Interpreter = ActiveInterpreter;
             return new object[] { gp };
         }

@@ -71,6 +71,15 @@ namespace RENLAVO.DefaultServicesModbus
             this.protocolsManager = deviceToDownload.ProtocolsManager;
         }
         #endregion
+        #region Properties
+        /// <summary>
+        /// The device the service downloads to.
+        /// </summary>
+        protected new SysDevArchitecture.IDeviceBrick Owner
+        {
+            get { return deviceToDownload; }
+        }
+        #endregion
         #region Service Implementation
         /// <summary>
         /// Execute le service.

@@ -3,6 +3,14 @@ using System.Windows.Forms;
 namespace DD.FM
 {
     /// <summary>
+    /// Slot 0 of a dialog box's result when the user confirmed it (as DialogBoxResult.YesOrOK).
+    /// </summary>
+    public enum RetMsg
+    {
+        OK = 1
+    }
+
+    /// <summary>
     /// Buttons of a message box, and the button that closed it. Several names stand for the same
     /// button.
     /// </summary>

@@ -1,0 +1,78 @@
+using System;
+
+using RENLAVO.ProtMgr.Architecture;
+using RENLAVO.SysDev.Architecture;
+
+using ParametersManager.Valorizations.Attributes;
+using ParametersManager.Valorizations.Parameters;
+
+namespace ValleDor.OB.DeviceServices
+{
+    /// <summary>
+    /// Transfer tools of the option board services: a Modbus connection of their own to the
+    /// device and the download of one parameter (its "Value" at its "mbAddress").
+    /// </summary>
+    public class OBServiceTools
+    {
+        #region Constants
+        private const int TIME_OUT = 30000;
+        /// <summary>
+        /// Id of the ModbusSL physical protocol: the slave address comes from the user connection info.
+        /// </summary>
+        private const string MODBUS_SL_ID = "59629a40-285f-11db-a98b-0800200c9a66";
+        private const byte DEFAULT_SLAVE_ADDRESS = 248;
+        #endregion
+
+        #region Private members
+        private readonly IProtocolsManagerPort protocolsManager;
+        private string connectionId;
+        #endregion
+
+        public OBServiceTools(IDeviceBrick owner)
+        {
+            this.protocolsManager = owner.ProtocolsManager;
+        }
+
+        /// <summary>
+        /// Opens the connection; true when the protocols manager gave a connection id.
+        /// </summary>
+        public bool Connect()
+        {
+            byte slaveAddress = DEFAULT_SLAVE_ADDRESS;
+            if (protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID)
+            {
+                slaveAddress = (byte)protocolsManager.GetUserConnectionInfoAsObjects()[0];
+            }
+            object[] result = protocolsManager.Connect(slaveAddress, TIME_OUT);
+            connectionId = (result != null && result.Length != 0) ? (string)result[0] : null;
+            return connectionId != null;
+        }
+
+        /// <summary>
+        /// Writes the parameter's value (one register) at its Modbus address; false when not
+        /// connected or when the device refuses it.
+        /// </summary>
+        public bool DownloadOneParameter(IParameter parameter)
+        {
+            bool result = false;
+            if (connectionId != null)
+            {
+                ushort address = ushort.Parse(parameter.GetAttribute("mbAddress").AsString());
+                IAttribute value = parameter.GetAttribute("Value");
+                string valueHexa = Convert.ToUInt16(value.AsObject()).ToString("X4");
+                object[] transferResult = protocolsManager.ExecuteCommunicationService("WRITE_PARAMETER", connectionId, address, valueHexa, TIME_OUT);
+                result = transferResult != null && transferResult.Length == 1;
+            }
+            return result;
+        }
+
+        public void Disconnect()
+        {
+            if (connectionId != null)
+            {
+                protocolsManager.Disconnect(connectionId, TIME_OUT);
+                connectionId = null;
+            }
+        }
+    }
+}

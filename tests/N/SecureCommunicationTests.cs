@@ -1,0 +1,140 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Security;
+using ArchitectureLayer.SecureCommunication;
+using RENLAVO.SysDev.Architecture;
+using Tests.F;
+using Xunit;
+
+namespace Tests.N
+{
+    [Collection("Protocols")]
+    public class SecureCommunicationTests
+    {
+        /// <summary>The system device with the secure-communication services, the ATH2xx drive with its Ethernet services and model ({0}).</summary>
+        private const string Bricks =
+            "<Brick id='SystemDevice' type='RENLAVO.SysDev.Architecture.SystemDeviceBrick'><Configuration><Device deviceId='System'>" +
+            "<Services namespace='SecureCommunicationServices'/></Device></Configuration></Brick>" +
+            "<Brick id='DeviceModule.CD.ParameterModel' type='ATH2xxParametersManager.ATH2xxParametersManagerBrick'><Configuration><ParametersManager>" +
+            "<Model file='{0}/Drive/DeviceParameters.xml'/></ParametersManager></Configuration></Brick>" +
+            "<Brick id='DeviceModule.DD.Device' type='RENLAVO.SysDev.Architecture.DeviceBrick'><Configuration><Device deviceId='Drive'>" +
+            "<Services namespace='ATH2xxEtherNetServices'/></Device></Configuration>" +
+            "<Connect consumedPort='ParentDevice' element='DEV#Drive#SystemDevice' providedPort='SystemDevice'/>" +
+            "<Connect consumedPort='ParametersManager' element='DEV#Drive#DeviceModule.CD.ParameterModel' providedPort='ParametersManagerPort'/></Brick>";
+
+        private const string Policy = "MDL#DeviceParameters|CFG#AccessManagement|PRM#SecureChannelPolicy|ATB#Value";
+
+        private static ProtocolsKernel Start(bool loginRequired)
+        {
+            ProtocolsKernel archi = new ProtocolsKernel("SecureCom", ProtocolsKernel.IocChain, string.Format(Bricks, Path.Combine(RepositoryFolder(), "architectures", "ATH2xx", "data")));
+            archi.Drive.SecurityUser = "admin";
+            archi.Drive.SecurityPassword = "Start123";
+            archi.Drive.SecurityLoginRequired = loginRequired;
+            return archi;
+        }
+
+        private static LoginCredentialInfo Credentials(ProtocolsKernel archi, SlotId slot)
+        {
+            return archi.Kernel.ElementsProvider.GetElement<LoginCredentialInfoCollection>("CALLoginCredentials").GetLoginCredentialInfo(slot);
+        }
+
+        /// <summary>The user the login dialog stored, and the tool's certificate the host registers (none here: no key material).</summary>
+        private static void Login(ProtocolsKernel archi, string password)
+        {
+            archi.Kernel.ElementsProvider.RegisterElement("CalSupportedSecuritySuitesInfoInfo", new CalSupportedSecuritySuitesInfo(new CipherSuiteInfo(new byte[0], new byte[0]), new BCertCertificateInfo()));
+            archi.Kernel.ElementsProvider.RegisterElement("CALLoginCredentials", new LoginCredentialInfoCollection());
+            SecureString secure = new SecureString();
+            foreach (char c in password)
+            {
+                secure.AppendChar(c);
+            }
+            Credentials(archi, SlotId.None).LoginId = "admin";
+            Credentials(archi, SlotId.None).SetPassword(secure);
+        }
+
+        [Fact]
+        public void ADriveAskingALoginIsLoggedInWithTheUsersCredentialsAtConnection()
+        {
+            using (ProtocolsKernel archi = Start(true))
+            {
+                Login(archi, "Start123");
+
+                object[] connection = archi.Port.Connect((byte)248, 30000);
+
+                Assert.NotNull(connection);
+                Assert.True(archi.Drive.SecuritySessionOpened);
+                Assert.Equal("admin", archi.Drive.SecurityLoggedUser);
+                archi.Port.Disconnect(connection[0], 30000);
+                Assert.Null(archi.Drive.SecurityLoggedUser);
+                Assert.False(archi.Drive.SecuritySessionOpened);
+            }
+        }
+
+        [Fact]
+        public void AWrongPasswordIsRefusedAndTheDriveAcceptsNoRequest()
+        {
+            using (ProtocolsKernel archi = Start(true))
+            {
+                Login(archi, "wrong");
+
+                archi.Port.Connect((byte)248, 30000);
+
+                Assert.Null(archi.Port.ExecuteCommunicationService("GetSecuritySupport"));
+                Assert.Null(archi.Drive.SecurityLoggedUser);
+                Assert.Equal("MODBUS_CODE_SECURITY_PASSWORD_VERIFICATION_FAILED", Credentials(archi, SlotId.None).ErrorDescription);
+            }
+        }
+
+        [Fact]
+        public void WithoutTheToolsCertificateADriveAskingALoginAcceptsNoRequest()
+        {
+            using (ProtocolsKernel archi = Start(true))
+            {
+                archi.Port.Connect((byte)248, 30000);
+
+                Assert.Null(archi.Port.ExecuteCommunicationService("GetSecuritySupport"));
+                Assert.False(archi.Drive.SecuritySessionOpened);
+                Assert.Equal("MODBUS_CODE_DRIVE_CONNECTION_ERROR", Credentials(archi, SlotId.None).ErrorDescription);
+            }
+        }
+
+        [Fact]
+        public void TheChannelPolicyIsReadFromTheDriveIntoTheModelAndWrittenBack()
+        {
+            using (ProtocolsKernel archi = Start(false))
+            {
+                IDeviceBrick device = archi.Get<DeviceBrick>("DeviceModule.DD.Device");
+                Assert.NotNull(archi.Port.Connect((byte)248, 30000));
+
+                device.ExecuteSynchronousDeviceService("UpdateSecurityPolicyFromDrive");
+                Assert.Equal(((int)LoginCredentialInfo.SecurityState.Disabled).ToString(), device.ParametersManager.GetAttribute(Policy).AsString());
+
+                device.ParametersManager.GetAttribute(Policy).ChangeFrom(null, 1);
+                Assert.Equal(new object[] { true }, device.ExecuteSynchronousDeviceService("UpdateSecurityPolicyInDrive"));
+                Assert.True(archi.Drive.SecurityLoginRequired);
+                Assert.Equal(LoginCredentialInfo.SecurityState.Enabled, Credentials(archi, SlotId.Drive).SecurityEnabled);
+            }
+        }
+
+        [Fact]
+        public void TheUserPolicyOfTheDriveGivesThePasswordRules()
+        {
+            using (ProtocolsKernel archi = Start(false))
+            {
+                archi.Drive.SecurityUserPolicy = new byte[] { 2, 0, 1, 1, 1, 8, 0, 0 };
+                Assert.NotNull(archi.Port.Connect((byte)248, 30000));
+
+                object[] result = archi.Kernel.ServicesManager.ExecuteInternalService("SecureConnectManagerService", "GetSecureUserPolicy");
+
+                Tools.CyberSecurity.CredentialRules rules = Assert.IsType<Tools.CyberSecurity.CredentialRules>(result[0]);
+                Assert.Equal(Tools.CyberSecurity.PolicyMode.PSS, rules.PolicyMode);
+                Assert.Equal(8, rules.MinimumLength);
+            }
+        }
+
+        private static string RepositoryFolder([CallerFilePath] string path = "")
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
+        }
+    }
+}
