@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using GUILibraryInterfaces.Services;
-using GUILibraryInterfaces.Common.PropertyModel.Attributes;
 using DD.FM.Architecture;
 using ArchitectureLayer.Architecture;
 using GUILibraryInterfaces.DialogBox;

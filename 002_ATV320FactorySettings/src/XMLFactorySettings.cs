@@ -183,7 +183,7 @@ namespace ATV320FactorySettings
         public static string _GetFactorySettingXML(FactorySettingsCopyMode settingsCopyMode)
         {
             StringBuilder sb = new StringBuilder(4096);
-            XmlWriter xmlWriter = Xml.Writing.CreateXmlWriter(true, true, sb);
+            XmlWriter xmlWriter = Writing.CreateXmlWriter(true, true, sb);
 
             //write document
             xmlWriter.WriteStartDocument();

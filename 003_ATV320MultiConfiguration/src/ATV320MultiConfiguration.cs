@@ -8,6 +8,7 @@ using RENLAVO.SysDev.Device;
 using RENLAVO.ProtMgr.Architecture;
 using ParametersManager.Valorizations;
 using ATH2xxDriveV1DeviceServices.Common;
+using ATV320DriveV1DeviceServices.Common;
 using ATH2xxDriveV1DeviceServices.src.Tools;
 using ATH2xxFunctionsTools;
 using ParametersManager.Valorizations.Model;
@@ -560,11 +561,11 @@ namespace ATV320MultiConfiguration
 
             //Be sure of which device type is it
             ConfigurationTools.ConfigurationMode configurationMode2 = ConfigurationTools._GetLocalConfigurationMode(parametersManager);
-            if (configurationMode2 == ConfigurationTools.ConfigurationMode.eMultiMotor)
+            if (configurationMode2 == ConfigurationTools.ConfigurationMode.MULTIMOTOR)
             {
                 m_MultiConfigurationOption.EctConfigurationType = ATV320MultiConfigurationOption.eConfigurationType.eMultiMotor;
             }
-            else if (configurationMode2 == ConfigurationTools.ConfigurationMode.eMultiConf)
+            else if (configurationMode2 == ConfigurationTools.ConfigurationMode.MULTI)
             {
                 m_MultiConfigurationOption.EctConfigurationType = ATV320MultiConfigurationOption.eConfigurationType.eMultiConf;
             }

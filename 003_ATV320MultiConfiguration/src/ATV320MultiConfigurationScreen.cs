@@ -14,7 +14,9 @@ using GUILibraryInterfaces.DialogBox;
 using ParametersManager.Valorizations.Attributes;
 using ArchitectureLayer.Architecture;
 using ParametersManager.Architecture;
+using ParametersManager.Valorizations.Model;
 using ATH2xxDriveV1DeviceServices.Common;
+using ATV320DriveV1DeviceServices.Common;
 
 namespace ATV320MultiConfiguration
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
 
-using Zallanex.Architecture;
-using Zallanex.Simulator.Component;
 using DD.FM;
 using AtvLogicDataProject.Config;
 using GUILibraryInterfaces.DialogBox;

@@ -525,9 +525,9 @@ namespace ATH2xxOBFunctionalPanel
         #region getattribute function to 16 bit
         protected string GetGlobalPath(string dataPath)
         {
-            // Every relative path resolves inside the RAM configuration of the drive model, under
-            // the fixed "ATH2xx" domain prefix.
-            return ElementPath._ConcatenatePaths("ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM", dataPath);
+            // Every relative path resolves inside the RAM configuration of the drive model of the
+            // panel's domain.
+            return ElementPath._ConcatenatePaths(string.Format(MODEL_PATH, kernel.DomainId) + "|MDL#DeviceParameters|CFG#RAM", dataPath);
         }
 
         protected ushort GetAttribute16BitsValue(string relativePath)
@@ -1716,6 +1716,19 @@ namespace ATH2xxOBFunctionalPanel
         /// <param name="objectId"></param>
         /// <param name="newValue"></param>
         delegate void NotificationLinkedDataHasChangedDelegate(object objectId, object newValue);
+        public override void NotificationLinkedDataHasChanged(object objectId, object newValue)
+        {
+            // The model notifies from any thread; the controls are updated on the UI thread.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new NotificationLinkedDataHasChangedDelegate(ThreadSafeNotificationLinkedDataHasChanged), objectId, newValue);
+            }
+            else
+            {
+                ThreadSafeNotificationLinkedDataHasChanged(objectId, newValue);
+            }
+        }
+
         protected virtual void ThreadSafeNotificationLinkedDataHasChanged(object objectId, object newValue)
         {
             try

@@ -66,19 +66,10 @@ namespace Tests.M
         [Fact]
         public void AProgramCompiledForTheDriveDecompilesBackToItsBlocksAndLink()
         {
-            CatalogData catalog = new CatalogData();
-            catalog.Init(manager.GetParametersManager());
-            catalog.InitTarget(manager.GetParametersManager());
-            DataProject project = new DataProject();
-            project.Initialize(new SizeF(900, 900));
-            FunctionBlock input = AddBlock(project, catalog, "INPUT_DISCRETE", new PointF(20, 30));
-            FunctionBlock output = AddBlock(project, catalog, "OUTPUT_DISCRETE", new PointF(300, 30));
-            Assert.NotEmpty(project.AddLink(input.HmiParameters.Name, "o1", output.HmiParameters.Name, "i1", 0));
-            manager.AtvLogicKernel.DoLoad(project.Serialise());
-
+            CatalogData catalog = LoadProgram("1");
             IDeviceBrick device = kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
-            Assert.True(device.InitSynchronousDeviceService("AtvLogicGetCurrentProgramService"));
-            byte[] image = (byte[])device.ExecuteSynchronousDeviceService("AtvLogicGetCurrentProgramService")[0];
+            Assert.Equal(true, Run(device, "ATVLogicCanDownloadService")[0]);
+            byte[] image = (byte[])Run(device, "AtvLogicGetCurrentProgramService")[0];
             Assert.Equal(700, image.Length);
 
             AtvLogicDecompiler decompiler = new AtvLogicDecompiler(catalog.FunctionBlockIDDictionary, catalog.FunctionBlockDictionnary, ((AtvLogic)manager.AtvLogicKernel).GenerateCompilationParameters());
@@ -87,6 +78,15 @@ namespace Tests.M
             Assert.Equal(new[] { "INPUT_DISCRETE", "OUTPUT_DISCRETE" }, decompiler.FBlistPre.Select(fb => fb.FunctionBlockParameter.Name).OrderBy(n => n));
             Assert.Single(decompiler.LinkslistPre);
             Assert.Empty(decompiler.FBlistAux);
+        }
+
+        [Fact]
+        public void AnInputWithoutVirtualPortKeepsTheProgramFromTheDrive()
+        {
+            LoadProgram("0");
+            IDeviceBrick device = kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
+            Assert.Equal(false, Run(device, "ATVLogicCanDownloadService")[0]);
+            Assert.Null(Run(device, "AtvLogicGetCurrentProgramService")[0]);
         }
 
         [Fact]
@@ -99,11 +99,32 @@ namespace Tests.M
             Assert.Null(library.GetFunctionBlockType("AND"));
         }
 
-        private static FunctionBlock AddBlock(DataProject project, CatalogData catalog, string name, PointF point)
+        /// <summary>Loads into the editor a discrete input (on the given virtual port) linked to a discrete output (port 1).</summary>
+        private CatalogData LoadProgram(string inputPort)
+        {
+            CatalogData catalog = new CatalogData();
+            catalog.Init(manager.GetParametersManager());
+            catalog.InitTarget(manager.GetParametersManager());
+            DataProject project = new DataProject();
+            project.Initialize(new SizeF(900, 900));
+            FunctionBlock input = AddBlock(project, catalog, "INPUT_DISCRETE", new PointF(20, 30), inputPort);
+            FunctionBlock output = AddBlock(project, catalog, "OUTPUT_DISCRETE", new PointF(300, 30), "1");
+            Assert.NotEmpty(project.AddLink(input.HmiParameters.Name, "o1", output.HmiParameters.Name, "i1", 0));
+            manager.AtvLogicKernel.DoLoad(project.Serialise());
+            return catalog;
+        }
+
+        private static object[] Run(IDeviceBrick device, string serviceId)
+        {
+            Assert.True(device.InitSynchronousDeviceService(serviceId));
+            return device.ExecuteSynchronousDeviceService(serviceId);
+        }
+
+        private static FunctionBlock AddBlock(DataProject project, CatalogData catalog, string name, PointF point, string port)
         {
             FunctionBlock model = catalog.FunctionBlockDictionnary[name];
             FunctionBlock block = project.AddFB(point, model.FunctionBlockParameter, model.ParametersList, 0);
-            block.ParametersList.First(p => p.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters).ActualValue = "1";
+            block.ParametersList.First(p => p.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.Parameters).ActualValue = port;
             return block;
         }
 

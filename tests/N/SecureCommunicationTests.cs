@@ -1,6 +1,5 @@
 using System.IO;
 using System.Runtime.CompilerServices;
-using System.Security;
 using ArchitectureLayer.SecureCommunication;
 using RENLAVO.SysDev.Architecture;
 using Tests.F;
@@ -11,16 +10,17 @@ namespace Tests.N
     [Collection("Protocols")]
     public class SecureCommunicationTests
     {
-        /// <summary>The system device with the secure-communication services, the ATH2xx drive with its Ethernet services and model ({0}).</summary>
+        /// <summary>The ATH2xx drive with its Ethernet services and model ({0}), under the system device with the secure-communication services.</summary>
         private const string Bricks =
-            "<Brick id='SystemDevice' type='RENLAVO.SysDev.Architecture.SystemDeviceBrick'><Configuration><Device deviceId='System'>" +
-            "<Services namespace='SecureCommunicationServices'/></Device></Configuration></Brick>" +
             "<Brick id='DeviceModule.CD.ParameterModel' type='ATH2xxParametersManager.ATH2xxParametersManagerBrick'><Configuration><ParametersManager>" +
             "<Model file='{0}/Drive/DeviceParameters.xml'/></ParametersManager></Configuration></Brick>" +
             "<Brick id='DeviceModule.DD.Device' type='RENLAVO.SysDev.Architecture.DeviceBrick'><Configuration><Device deviceId='Drive'>" +
             "<Services namespace='ATH2xxEtherNetServices'/></Device></Configuration>" +
-            "<Connect consumedPort='ParentDevice' element='DEV#Drive#SystemDevice' providedPort='SystemDevice'/>" +
-            "<Connect consumedPort='ParametersManager' element='DEV#Drive#DeviceModule.CD.ParameterModel' providedPort='ParametersManagerPort'/></Brick>";
+            "<Connect consumedPort='ParentDevice' element='SystemDeviceModule#SystemDeviceModule.DD.SystemDevice' providedPort='SystemDevice'/>" +
+            "<Connect consumedPort='ParametersManager' element='DEV#Drive#DeviceModule.CD.ParameterModel' providedPort='ParametersManagerPort'/></Brick>" +
+            "</Module><Module id='SystemDeviceModule' dataFolder='Models'>" +
+            "<Brick id='SystemDeviceModule.DD.SystemDevice' type='RENLAVO.SysDev.Architecture.SystemDeviceBrick'><Configuration><Device deviceId='System'>" +
+            "<Services namespace='SecureCommunicationServices'/></Device></Configuration></Brick>";
 
         private const string Policy = "MDL#DeviceParameters|CFG#AccessManagement|PRM#SecureChannelPolicy|ATB#Value";
 
@@ -38,22 +38,21 @@ namespace Tests.N
             return archi.Kernel.ElementsProvider.GetElement<LoginCredentialInfoCollection>("CALLoginCredentials").GetLoginCredentialInfo(slot);
         }
 
-        /// <summary>The user the login dialog stored, and the tool's certificate the host registers (none here: no key material).</summary>
+        /// <summary>The tool's certificate the host registers (none here: no key material), and the credentials typed in the login dialog, handed to its presenter.</summary>
         private static void Login(ProtocolsKernel archi, string password)
         {
             archi.Kernel.ElementsProvider.RegisterElement("CalSupportedSecuritySuitesInfoInfo", new CalSupportedSecuritySuitesInfo(new CipherSuiteInfo(new byte[0], new byte[0]), new BCertCertificateInfo()));
-            archi.Kernel.ElementsProvider.RegisterElement("CALLoginCredentials", new LoginCredentialInfoCollection());
-            SecureString secure = new SecureString();
-            foreach (char c in password)
-            {
-                secure.AppendChar(c);
-            }
-            Credentials(archi, SlotId.None).LoginId = "admin";
-            Credentials(archi, SlotId.None).SetPassword(secure);
+            SecureCommunicationPresenter.Dialogs.CALLoginDialogBusinessPresenter presenter = new SecureCommunicationPresenter.Dialogs.CALLoginDialogBusinessPresenter();
+            presenter.SetKernel(archi.Kernel);
+            presenter.InitializePresenter("CALLoginDialog");
+            UIMessagesLibrary.UISpecificMessages.SetInfoRqst typed = new UIMessagesLibrary.UISpecificMessages.SetInfoRqst("CALLoginDialog");
+            typed.InfoId = "UpdateCredentialInfo";
+            typed.Value = new GUILibraryInterfaces.Common.CredentialInformation { UserName = "admin", Password = password };
+            Assert.True(((UIMessagesLibrary.UISpecificMessages.SetInfoRsp)presenter.TreatCurrentRequest(typed)).Success);
         }
 
         [Fact]
-        public void ADriveAskingALoginIsLoggedInWithTheUsersCredentialsAtConnection()
+        public void TheCredentialsTypedInTheLoginDialogLogTheUserInAtConnection()
         {
             using (ProtocolsKernel archi = Start(true))
             {

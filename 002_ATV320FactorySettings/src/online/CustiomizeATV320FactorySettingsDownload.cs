@@ -65,7 +65,7 @@ namespace ATV320FactorySettings.online
             }
             else
             {
-                this.kernel.ServicesManager.NotifyError(ErrorLevel.Error, this.resources.GetString("ErrorDownload"));
+                this.kernel.ServicesManager.NotifyError(ErrorLevel.Warning, this.resources.GetString("ErrorDownload"));
             }
             return flag;
         }

@@ -9,11 +9,12 @@ namespace GUILibraryInterfaces.DialogBox
     /// </summary>
     public class PSDialogBoxStandard : PSDialogBoxGeneric
     {
-        private readonly CommandBar commandBar;
+        // Made before the base constructors run: a derived dialog whose scaling creates its handle
+        // during them (CreateGraphics in ScaleControl) reaches OnHandleCreated before this constructor.
+        private readonly CommandBar commandBar = new CommandBar();
 
         public PSDialogBoxStandard()
         {
-            commandBar = new CommandBar();
             commandBar.buttonOK.Click += OnOkButtonClick;
             commandBar.buttonYes.Click += OnOkButtonClick;
             commandBar.buttonCancel.Click += OnCancelButtonClick;
@@ -41,46 +42,52 @@ namespace GUILibraryInterfaces.DialogBox
         }
 
         /// <summary>
-        /// Numbers of the standard buttons, as OnButtonClicked takes them (the MsgBt values).
+        /// Numbers of the standard buttons, as OnButtonClicked takes them (those of DialogBoxResult).
         /// </summary>
         public enum ButtonResultNumber
         {
-            OK = 1,
-            Cancel = 2
+            Cancel = DialogBoxResult.CancelOrNo,
+            OK = DialogBoxResult.YesOrOK,
+            Help = DialogBoxResult.Help
         }
 
         /// <summary>
-        /// Acts as a click of the button of that number (a key that stands for OK or Cancel).
+        /// Runs for each button of the bar with its number (Yes counts as OK, No as Cancel): OK closes the dialog
+        /// when ValidateDialog accepts it, Cancel runs CancelOrCloseDialog and closes it, Help runs HelpDialog.
         /// </summary>
-        protected void OnButtonClicked(object sender, int buttonResultNumber)
+        protected virtual void OnButtonClicked(object sender, int buttonResultNumber)
         {
             if (buttonResultNumber == (int)ButtonResultNumber.OK)
             {
-                OnOkButtonClick(sender, EventArgs.Empty);
+                if (ValidateDialog())
+                {
+                    CloseDialogBox();
+                }
             }
             else if (buttonResultNumber == (int)ButtonResultNumber.Cancel)
             {
-                OnCancelButtonClick(sender, EventArgs.Empty);
+                CancelOrCloseDialog();
+                CloseDialogBox();
+            }
+            else if (buttonResultNumber == (int)ButtonResultNumber.Help)
+            {
+                HelpDialog();
             }
         }
 
         private void OnOkButtonClick(object sender, EventArgs e)
         {
-            if (ValidateDialog())
-            {
-                CloseDialogBox();
-            }
+            OnButtonClicked(sender, (int)ButtonResultNumber.OK);
         }
 
         private void OnCancelButtonClick(object sender, EventArgs e)
         {
-            CancelOrCloseDialog();
-            CloseDialogBox();
+            OnButtonClicked(sender, (int)ButtonResultNumber.Cancel);
         }
 
         private void OnHelpButtonClick(object sender, EventArgs e)
         {
-            HelpDialog();
+            OnButtonClicked(sender, (int)ButtonResultNumber.Help);
         }
 
         /// <summary>

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using AKLoaderTechnoLayer;
+using ArchitectureLayer.Architecture;
+using ParametersManager.Valorizations;
+using Xunit;
+
+namespace Tests.O
+{
+    /// <summary>
+    /// A shipped architecture folder (architectures/DOMAIN with the protocol plug-ins), started through
+    /// AKLoaderTL as the frame starts it; communication requests go to the drive stand-in.
+    /// </summary>
+    internal sealed class ShippedDomain : AKLoaderTL.IDemoFrame, IDisposable
+    {
+        public readonly AKLoaderTL Loader = new AKLoaderTL();
+        public readonly DriveStandIn.Drive Drive = new DriveStandIn.Drive();
+        public readonly List<string> Log = new List<string>();
+
+        public ShippedDomain(string domain)
+        {
+            string repository = RepositoryFolder();
+            string tests = AppDomain.CurrentDomain.BaseDirectory;
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string source = Path.Combine(repository, "architectures", domain);
+            foreach (string[] files in new[] { new[] { source, "" }, new[] { Path.Combine(tests, "data", "F", "data"), "data" }, new[] { Path.Combine(tests, "data", "F", "protocols"), "protocols" } })
+            {
+                foreach (string file in Directory.GetFiles(files[0], "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(folder, files[1], file.Substring(files[0].Length + 1));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.Copy(file, copy, true);
+                }
+            }
+            File.Copy(typeof(AKLoaderTL).Assembly.Location, Path.Combine(folder, "ArchitectureLayer.dll"));
+            File.Copy(Path.Combine(tests, "RENLAVO.Protocols.dll"), Path.Combine(folder, "protocols", "RENLAVO.Protocols.dll"));
+            string library = Path.Combine(folder, "data", "ATVLogic", "FunctionBlockDLL");
+            Directory.CreateDirectory(library);
+            File.Copy(Path.Combine(tests, "ATH2xxAtvLogicFunctionBlocks.dll"), Path.Combine(library, "ATH2xxAtvLogicFunctionBlocks.dll"));
+            System.Xml.XmlDocument database = new System.Xml.XmlDocument();
+            database.Load(Path.Combine(repository, "architectures", "ProductDataBase.xml"));
+            foreach (System.Xml.XmlElement property in database.SelectNodes("//Property"))
+            {
+                new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(property.GetAttribute("path"), property.GetAttribute("value"));
+            }
+            Drive.Load(Path.Combine(repository, "stubs", "Drive", "stores", domain + ".xml"));
+            Assert.True(Loader.StartArchi(this, folder, null), string.Join(Environment.NewLine, Log));
+        }
+
+        public IKernel Kernel
+        {
+            get { return (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Loader); }
+        }
+
+        private static string RepositoryFolder([CallerFilePath] string path = "")
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
+        }
+
+        public void LogMessage(string messageGroup, string s)
+        {
+            lock (Log)
+            {
+                Log.Add(messageGroup + ": " + s);
+            }
+        }
+
+        public string ExecuteExternalService(string serviceId, string arguments)
+        {
+            return Drive.Execute(arguments);
+        }
+
+        public void Dispose()
+        {
+            Loader.StopArchi();
+        }
+    }
+
+    [Collection("Protocols")]
+    public class OptionBoardsTests
+    {
+        private const string IoScannerOn = "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#Ethernet|PRM#IOSACT|ATB#Value";
+
+        [Fact]
+        public void EthernetDownloadSwitchesTheIOScannerOffAndBackOn()
+        {
+            using (ShippedDomain atv320 = new ShippedDomain("ATV320"))
+            {
+                atv320.Drive.Registers[64200] = 7;
+
+                object[] result = atv320.Kernel.ServicesManager.ExecuteInternalService("DownloadDevice", new object[0]);
+
+                Assert.Equal(true, result[0]);
+                Assert.Equal(1, atv320.Drive.Registers[64200]);
+                Assert.Equal("1", ElementPath.GetAttribute(IoScannerOn, atv320.Kernel).AsString());
+            }
+        }
+
+        [Fact]
+        public void EthernetDownloadLeavesAScannerThatWasOffOff()
+        {
+            using (ShippedDomain atv320 = new ShippedDomain("ATV320"))
+            {
+                ElementPath.GetAttribute(IoScannerOn, atv320.Kernel).ChangeFrom(this, false);
+                atv320.Drive.Registers[64200] = 7;
+
+                atv320.Kernel.ServicesManager.ExecuteInternalService("DownloadDevice", new object[0]);
+
+                Assert.Equal(0, atv320.Drive.Registers[64200]);
+            }
+        }
+
+        [Fact]
+        public void BacnetPanelShowsTheDriveTimersOfItsOwnerDevice()
+        {
+            using (ShippedDomain ath2xx = new ShippedDomain("ATH2xx"))
+            {
+                ElementPath.GetAttribute("ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#BAIU|ATB#Value", ath2xx.Kernel).ChangeFromString(this, "12");
+                ATH2xxDtmOBBacnetPanel.ATH2xxDtmOBBacnetSettingPanel panel = new ATH2xxDtmOBBacnetPanel.ATH2xxDtmOBBacnetSettingPanel();
+                panel.SetKernel(ath2xx.Kernel);
+                panel.SetPropertyValue("UI_OWNER_ID_NAME_PROPERTY", "DEV#Drive");
+
+                panel.BuildLayout(string.Empty);
+
+                NumericUpDown baiu = (NumericUpDown)panel.Controls.Find("baiuNumericUpDown", true)[0];
+                Assert.Equal(12m, baiu.Value);
+            }
+        }
+
+        [Fact]
+        public void PumpCardPidPanelShowsItsSettingsScaledByTheirStep()
+        {
+            using (ShippedDomain atv71 = new ShippedDomain("ATV71"))
+            {
+                ElementPath.GetAttribute("ATV71#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#PID_2|ATB#Value", atv71.Kernel).ChangeFromString(this, "25");
+                RalriZo.RsxOBPump2PID panel = new RalriZo.RsxOBPump2PID();
+                panel.SetKernel(atv71.Kernel);
+                panel.SetPropertyValue("UI_OWNER_ID_NAME_PROPERTY", "DEV#Drive");
+
+                panel.BuildLayout(string.Empty);
+
+                NumericUpDown referenceMax = (NumericUpDown)panel.Controls.Find("nudPIDRefMax", true)[0];
+                Assert.Equal(2.5m, referenceMax.Value);
+            }
+        }
+    }
+}
