@@ -274,7 +274,7 @@ namespace ATV71OperatePanel
                 SettingParamCntrl.ParamLongLabelText = paramInfo.paramLongLabelText;
 
 
-                if (paramInfo.ValueControlType == ValueControlType.ComboBox)
+                if (paramInfo.ValueControlType == ValueControlType.Combobox)
                 {
                     System.Windows.Forms.ComboBox comboBox = new System.Windows.Forms.ComboBox();
                     comboBox.Name = settingParameterControlValueID + paramInfo.paramCodeText;
@@ -298,7 +298,7 @@ namespace ATV71OperatePanel
                     }
                     SettingParamCntrl.Controls.Add(comboBox);
                 }
-                else if (paramInfo.ValueControlType == ValueControlType.SpinEditControl)
+                else if (paramInfo.ValueControlType == ValueControlType.NumericUpDown)
                 {
                     SpinEditControl spinEditControl = new SpinEditControl();
                     spinEditControl.Name = settingParameterControlValueID + paramInfo.paramCodeText;

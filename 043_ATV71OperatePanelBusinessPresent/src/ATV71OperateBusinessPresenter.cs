@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
-using KernelInterfaces.Controls;
 using KernelInterfaces.Techno;
 using GUILibraryInterfaces.UIPresenter;
 using UIMessagesLibrary.UISpecificMessages;
@@ -1484,7 +1483,7 @@ namespace ATV71OperatePanelBusinessPresenter
                                     controlInfo.paramValue = string.Empty + retValue[0];
                             }
                         }
-                        controlInfo.ValueControlType = ValueControlType.Numupdown;
+                        controlInfo.ValueControlType = ValueControlType.NumericUpDown;
                     }
                 }
             }
@@ -1723,7 +1722,7 @@ namespace ATV71OperatePanelBusinessPresenter
                             controlInfo.paramValue = string.Empty + retValue[0];
                     }
                 }
-                else if (controlInfo.ValueControlType == ValueControlType.Numupdown)
+                else if (controlInfo.ValueControlType == ValueControlType.NumericUpDown)
                 {
                     object[] retValue = kernel.ServicesManager.ExecuteInternalService(ParametersManagersServicesId,
                         new object[] { PMServicesType.ReadValue, attribute });

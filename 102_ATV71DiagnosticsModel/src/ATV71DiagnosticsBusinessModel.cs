@@ -500,12 +500,12 @@ namespace ATV71Diagnostics.Model
                 {
                     businessPresenter.UnRegisterLink(numericControlData.Value.Id);
                     businessPresenter.UnRegisterLink(numericControlData.Value.Id + AttributeSuffix.ReadOnly);
-                    if (numericControlData.Value.ValueControlType == ValueControlType.DropDownList)
+                    if (numericControlData.Value.ValueControlType == ValueControlType.Combobox)
                     {
                         businessPresenter.UnRegisterLink(numericControlData.Value.Id + AttributeSuffix.RangeChanged);
                     }
 
-                    if (numericControlData.Value.ValueControlType == ValueControlType.Numeric)
+                    if (numericControlData.Value.ValueControlType == ValueControlType.NumericUpDown)
                     {
                         businessPresenter.UnRegisterLink(numericControlData.Value.Id + AttributeSuffix.DecimalNumber);
                     }
@@ -530,7 +530,7 @@ namespace ATV71Diagnostics.Model
                     // numeric controls the unit suffix is then removed, because the parameters
                     // manager expects the bare number.
                     string valueToWrite = Convert.ToString(controlInfo.Value, CultureInfo.InvariantCulture);
-                    if (controlInfo.ValueControlType == ValueControlType.Numeric)
+                    if (controlInfo.ValueControlType == ValueControlType.NumericUpDown)
                     {
                         valueToWrite = Utilities.GetValueWithoutUnit(valueToWrite);
                     }
@@ -592,7 +592,7 @@ namespace ATV71Diagnostics.Model
                     bool isValueOutsideRange;
                     // The range check runs only for numeric controls, and only when the first
                     // result parses as the boolean false.
-                    if (controlInfo.ValueControlType == ValueControlType.Numeric
+                    if (controlInfo.ValueControlType == ValueControlType.NumericUpDown
                          && result != null && result.Length > 0 && result[0] != null
                          && bool.TryParse(Convert.ToString(result[0], CultureInfo.CurrentCulture), out isValueOutsideRange)
                          && isValueOutsideRange == false)
@@ -1389,7 +1389,7 @@ namespace ATV71Diagnostics.Model
                     if (!string.IsNullOrEmpty(pair.Value.Id))
                     {
                         IAttribute valueAttribute = GetAttributeOfParameterFromRAM(pair.Value.ParameterCode, AttributeNames.Value);
-                        if (pair.Value.ValueControlType == ValueControlType.Numeric)
+                        if (pair.Value.ValueControlType == ValueControlType.NumericUpDown)
                         {
                             IAttribute decimalNumber = GetAttributeOfParameterFromRAM(pair.Value.ParameterCode, AttributeNames.DecimalNumber);
                             if (decimalNumber != null)
@@ -1397,7 +1397,7 @@ namespace ATV71Diagnostics.Model
                                 businessPresenter.RegisterLink(pair.Value.Id + AttributeSuffix.DecimalNumber, decimalNumber.PMId + "|" + decimalNumber.Path);
                             }
                         }
-                        else if (pair.Value.ValueControlType == ValueControlType.DropDownList)
+                        else if (pair.Value.ValueControlType == ValueControlType.Combobox)
                         {
                             pair.Value.EnumItems = GetPossibleValuesOfEditionAttribute(valueAttribute);
                             IAttribute rangeAttribute = GetAttributeOfParameterFromRAM(pair.Value.ParameterCode, AttributeNames.RangeChanged);
@@ -1922,7 +1922,7 @@ namespace ATV71Diagnostics.Model
             var parameterId = id.Substring(0, id.IndexOf(AttributeSuffix.RangeChanged, StringComparison.InvariantCulture));
             SketchviewControlInfo controlInfo;
             if (sketchviewControlsInfo.TryGetValue(parameterId, out controlInfo)
-                && controlInfo.ValueControlType == ValueControlType.DropDownList
+                && controlInfo.ValueControlType == ValueControlType.Combobox
                 && !string.IsNullOrEmpty(controlInfo.ParameterCode))
             {
                 IAttribute valueAttribute = GetAttributeOfParameterFromActiveConf(controlInfo.ParameterCode, AttributeNames.Value);

@@ -2,19 +2,10 @@ using System;
 using System.Collections.Generic;
 using GUILibraryInterfaces;
 using GUILibraryInterfaces.UIPresenter;
-using ArchitectureLayer.Communication.Messages;
 using KernelInterfaces.Techno;
-using ParametersManager.Domain;
-using DeviceServices.Common;
-using DeviceServices.Common.Model;
-using DeviceServices.Common.Converter;
-using DeviceServices.Common.Parameters;
-using DD.SYS;
-using ArchitectureLayer.Communication.Protocol;
 using DD.FM.Architecture;
 using ATV71SketchviewCommon;
 using UIMessagesLibrary.UISpecificMessages;
-using UilayerInterfaces;
 using ATV71Diagnostics.Common;
 
 namespace ATV71Diagnostics.Model

@@ -1,11 +1,7 @@
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;
-using RENLAVO.SysDev.Device.ConfigurationTreeElement;
-using RENLAVO.SysDev.ParameterData.ParameterDataType;
-using ArchitectureLayer.Communication.Messages;
 using KernelInterfaces.Techno ;
 using ArchitectureLayer.Architecture ;
-using UilayerInterfaces;
 using UIMessagesLibrary;
 using UIMessagesLibrary.UISpecificMessages;
 using ArchitectureLayer;

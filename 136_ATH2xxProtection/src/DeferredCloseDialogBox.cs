@@ -155,6 +155,18 @@ namespace ATH2xxProtection
         }
 
         /// <summary>
+        /// Off the UI thread: waits in BeforeClosing until the caller lets the dialog go, then
+        /// closes it on the UI thread.
+        /// </summary>
+        private void OnCloseDialog()
+        {
+            if (BeforeClosing())
+            {
+                BeginInvoke(new MethodInvoker(CloseDialogBox));
+            }
+        }
+
+        /// <summary>
         /// Only the direct child controls are changed; nested controls follow through their
         /// parents' Enabled state.
         /// </summary>

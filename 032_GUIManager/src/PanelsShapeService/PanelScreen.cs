@@ -81,7 +81,10 @@ namespace GUIManager.PanelsShapeService
 			{
 				foreach (KeyValuePair<string, object> functionalProperty in functionalProperties)
 				{
-					panel.ApplyProperty(functionalProperty.Key, functionalProperty.Value);
+					// A client's registration is kept as "REGISTER_CLIENT#<client>": the panel takes it under
+					// the bare name, as the HMI presenter hands it on.
+					string propertyName = functionalProperty.Key.Contains("REGISTER_CLIENT#") ? "REGISTER_CLIENT" : functionalProperty.Key;
+					panel.ApplyProperty(propertyName, functionalProperty.Value);
 				}
 			}
 			// The panel's catalog configuration (its <Configuration> element) comes once its kernel is known.

@@ -140,6 +140,7 @@ namespace GUILibraryInterfaces.BaseClassContainer
         public string PanelId
         {
             get { return panelId; }
+            set { panelId = value; }
         }
         #endregion
 

@@ -14,6 +14,10 @@ namespace ArchitectureLayer.Services
         /// Data is saved and then unloaded.
         /// </summary>
         SaveAndUnload,
-        FatalError
+        FatalError,
+        /// <summary>
+        /// An error the caller has dealt with, reported for information.
+        /// </summary>
+        Handled
     }
 }

@@ -22,6 +22,11 @@ namespace ATH2xxProtection.DialogBox
         }
 
         /// <summary>
+        /// Id of the panel in the views catalog.
+        /// </summary>
+        public const string _UsedModalDialogBoxId = "CreatePasswordDialogBox";
+
+        /// <summary>
         /// Outcome of the last ValidateDialog call, read by ShowError and CloseDialogBox.
         /// </summary>
         private bool isPasswordConfirmed = false;

@@ -7,8 +7,12 @@ using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using DD.FM.Architecture;
+using GUILibraryInterfaces.BaseClassContainer;
 using GUIManager.Architecture;
+using GUIManager.Common;
 using ParametersManager.Architecture;
+using ParametersManager.Valorizations.Groups;
+using ParametersManager.Valorizations.Model;
 using RENLAVO.ProtMgr.Architecture;
 
 namespace RENLAVO.SysDev.Architecture
@@ -161,6 +165,7 @@ namespace RENLAVO.SysDev.Architecture
             {
                 ParentDevice.SubDevices[DeviceId] = this;
             }
+            RegisterViewsClient();
         }
 
         protected override void Releasing()
@@ -185,6 +190,65 @@ namespace RENLAVO.SysDev.Architecture
                 {
                     stopped.WaitOne(10000);
                 }
+            }
+        }
+        #endregion
+
+        #region Device view
+        /// <summary>
+        /// The device view's tree screens, with the root group of their trees.
+        /// </summary>
+        private static readonly string[,] _TREE_SCREENS =
+        {
+            { "DeviceView.TabsPanel.MonitoringPanel", "Monitoring" },
+            { "DeviceView.TabsPanel.ParametersListPanel", "ParametersList" },
+            { "DeviceView.TabsPanel.FaultPanel", "Fault" }
+        };
+
+        /// <summary>
+        /// The device's module is a client of the device view's tree screens (REGISTER_CLIENT: its module
+        /// id, its extra data parameters manager, whose groups "&lt;root&gt;.&lt;tree&gt;.&lt;node&gt;" are the
+        /// trees, and its panels). A node whose "PanelId" attribute names a catalog panel gets that panel,
+        /// showing the data set "&lt;root&gt;DataSources.&lt;tree&gt;.&lt;node&gt;" of the device's parameters.
+        /// </summary>
+        private void RegisterViewsClient()
+        {
+            if (guiManager == null || extraDataParametersManager == null || parametersManager == null)
+            {
+                return;
+            }
+            string ownerId = ArchitectureOwner.Id;
+            for (int screen = 0; screen < _TREE_SCREENS.GetLength(0); screen++)
+            {
+                List<IPanelContainer> panels = new List<IPanelContainer>();
+                foreach (IModel model in extraDataParametersManager.GetModels())
+                {
+                    IGroup root = model.GetGroup(_TREE_SCREENS[screen, 1]);
+                    if (root != null)
+                    {
+                        AddNodePanels(root, _TREE_SCREENS[screen, 1], panels);
+                    }
+                }
+                guiManager.SetFunctionalProperty(_TREE_SCREENS[screen, 0], "REGISTER_CLIENT#" + ownerId, new object[] { ownerId, extraDataParametersManager, panels });
+            }
+        }
+
+        private void AddNodePanels(IGroup group, string rootId, List<IPanelContainer> panels)
+        {
+            foreach (IGroup node in group.GetSubgroups())
+            {
+                PanelData panelData = node.GetAttribute("PanelId") != null ? ((GUIManagerBrick)guiManager.Owner).GetPanelData(node.GetAttribute("PanelId").AsString()) : null;
+                if (panelData != null)
+                {
+                    PanelContainer panel = (PanelContainer)Tools.Reflection.Load.InstanciateByReflection(Kernel.GetFullAbsoluteBinPath(panelData.Assembly), panelData.FullTypeName);
+                    panel.PanelId = panelData.Id;
+                    panel.SetKernel(Kernel);
+                    panel.SetConfiguration(panelData.Configuration);
+                    panel.SetPropertyValue("DATA_SOURCE_PMPORT_MODELID", new KeyValuePair<IParametersManagerPort, string>(parametersManager, "DeviceParameters"));
+                    panel.SetPropertyValue("DATA_SOURCE_DATASET", rootId + "DataSources" + node.Id.Substring(rootId.Length));
+                    panels.Add(panel);
+                }
+                AddNodePanels(node, rootId, panels);
             }
         }
         #endregion

@@ -569,7 +569,7 @@ namespace ATV71Diagnostics.HMI
                 testControl.SetState(diagnosticsInfo);
                 // Any state other than TestInProgress ends the busy mode, including failure and
                 // CannotLaunchTest.
-                if (diagnosticsInfo.State != DiagnosticTestState.TestInProgress)
+                if (diagnosticsInfo.State != DiagnosticTestState.InProgress)
                 {
                     ToggleBusyState(false);
                 }
@@ -644,7 +644,7 @@ namespace ATV71Diagnostics.HMI
             hmiPresenter.SendPerformActionRequest("Initialize", null);
 
             // By default, display thyristor test.
-            SetTestType(DiagnosticsTestType.ThyristorTest);
+            SetTestType(DiagnosticsTestType.ThyristorsTest);
             // Highlighting is set separately from SetTestType. A later click on any test button
             // moves the highlight away from btnThyristor.
             SetActiveTestButtonColor(btnThyristor);
@@ -657,7 +657,7 @@ namespace ATV71Diagnostics.HMI
         /// <param name="e">Ignore.</param>
         private void OnIOTestButtonClick(object sender, EventArgs e)
         {
-            SetTestType(DiagnosticsTestType.IOTest);
+            SetTestType(DiagnosticsTestType.IoTest);
             // sender is always one of the test buttons here. SetActiveTestButtonColor ignores a
             // null from a failed cast.
             SetActiveTestButtonColor(sender as Button);
@@ -670,7 +670,7 @@ namespace ATV71Diagnostics.HMI
         /// <param name="e">Ignore.</param>
         private void OnThyristorButtonClick(object sender, EventArgs e)
         {
-            SetTestType(DiagnosticsTestType.ThyristorTest);
+            SetTestType(DiagnosticsTestType.ThyristorsTest);
             SetActiveTestButtonColor(sender as Button);
         }
 
@@ -692,7 +692,7 @@ namespace ATV71Diagnostics.HMI
         /// <param name="e">Ignore.</param>
         private void OnCurrentRatingButtonClick(object sender, EventArgs e)
         {
-            SetTestType(DiagnosticsTestType.CurrentRating);
+            SetTestType(DiagnosticsTestType.CurrentRatingTest);
             SetActiveTestButtonColor(sender as Button);
         }
 
@@ -703,7 +703,7 @@ namespace ATV71Diagnostics.HMI
         /// <param name="e">Ignore.</param>
         private void OnLICButtonClick(object sender, EventArgs e)
         {
-            SetTestType(DiagnosticsTestType.LICTest);
+            SetTestType(DiagnosticsTestType.LicTest);
             SetActiveTestButtonColor(sender as Button);
         }
 
@@ -714,7 +714,7 @@ namespace ATV71Diagnostics.HMI
         /// <param name="e">Ignore.</param>
         private void OnBusVoltageRatingButtonClick(object sender, EventArgs e)
         {
-            SetTestType(DiagnosticsTestType.BusVoltageRating);
+            SetTestType(DiagnosticsTestType.BusVoltageRegulationTest);
             SetActiveTestButtonColor(sender as Button);
         }
 
@@ -725,7 +725,7 @@ namespace ATV71Diagnostics.HMI
         /// <param name="e">Ignore.</param>
         private void OnBrakingResisButtonClick(object sender, EventArgs e)
         {
-            SetTestType(DiagnosticsTestType.BrakingResist);
+            SetTestType(DiagnosticsTestType.BrakingResistanceTest);
             SetActiveTestButtonColor(sender as Button);
         }
 
@@ -760,7 +760,7 @@ namespace ATV71Diagnostics.HMI
                 // SetTestType(IOTest) creates the IO test control.
                 // GenerateDiagnosticsDataForExport relies on that control existing whenever
                 // btnIOTest is visible, because PrepareForExportOrPrint does not create it.
-                SetTestType(DiagnosticsTestType.IOTest);
+                SetTestType(DiagnosticsTestType.IoTest);
                 SetActiveTestButtonColor(btnIOTest);
             }
         }
@@ -779,7 +779,7 @@ namespace ATV71Diagnostics.HMI
             int counter = --timerCounter;
             // The indexer throws if no braking resistance control exists. The timer is only
             // started from LaunchDiagnosticTest after that control has been created.
-            var brakingResistanceControl = testControls[DiagnosticsTestType.BrakingResist] as Diagnostic_BrakingResistance;
+            var brakingResistanceControl = testControls[DiagnosticsTestType.BrakingResistanceTest] as Diagnostic_BrakingResistance;
             if (brakingResistanceControl != null)
             {
                 brakingResistanceControl.Seconds = counter;
@@ -1048,12 +1048,12 @@ namespace ATV71Diagnostics.HMI
             bool launchTest = ShowSafetyDialog(info.TestType);
             if (launchTest)
             {
-                if (info.TestType == DiagnosticsTestType.BrakingResist)
+                if (info.TestType == DiagnosticsTestType.BrakingResistanceTest)
                 {
                     // The braking resistance test is timed locally. The countdown starts from
                     // Settings.Default.BrakingResistanceTimer, and the timer tick ends the busy
                     // mode itself.
-                    var brakingResistanceControl = testControls[DiagnosticsTestType.BrakingResist] as Diagnostic_BrakingResistance;
+                    var brakingResistanceControl = testControls[DiagnosticsTestType.BrakingResistanceTest] as Diagnostic_BrakingResistance;
                     if (brakingResistanceControl != null)
                     {
                         brakingResistanceControl.Launched(true);
@@ -1066,7 +1066,7 @@ namespace ATV71Diagnostics.HMI
                 // Busy mode and the in-progress state are set before the asynchronous request, so
                 // the test can't be launched a second time while the request is pending.
                 ToggleBusyState(true);
-                info.State = DiagnosticTestState.TestInProgress;
+                info.State = DiagnosticTestState.InProgress;
                 // Called on the UI thread, so SetState runs immediately. The TestInProgress state
                 // does not clear busy mode.
                 SetState(info);
@@ -1095,7 +1095,7 @@ namespace ATV71Diagnostics.HMI
 
             // The braking resistance test keeps its panel enabled and shows no marquee, because
             // its progress is shown by the countdown in Seconds.
-            if (GetCurrentTestType() != DiagnosticsTestType.BrakingResist)
+            if (GetCurrentTestType() != DiagnosticsTestType.BrakingResistanceTest)
             {
                 // Disable all other controls on the panel.
                 pnlTestControl.Enabled = !busy;
@@ -1133,7 +1133,7 @@ namespace ATV71Diagnostics.HMI
             SafetyParams safetyMessage = null;
             switch (testType)
             {
-                case DiagnosticsTestType.IOTest:
+                case DiagnosticsTestType.IoTest:
                     safetyMessage = new SafetyParams(SafetyParams.eSafetyType.TextDescription,
                                                  Resources.DiagnosticsSafetyWarningTitle,
                                                  SafetyParams.ePopupButtonType.OK,
@@ -1142,7 +1142,7 @@ namespace ATV71Diagnostics.HMI
                                                  Resources.Diagnostics_StatementOfConsequence,
                                                  String.Empty);
                     break;
-                case DiagnosticsTestType.ThyristorTest:
+                case DiagnosticsTestType.ThyristorsTest:
                     safetyMessage = new SafetyParams(SafetyParams.eSafetyType.TextDescription,
                                                  Resources.DiagnosticsSafetyWarningTitle,
                                                  SafetyParams.ePopupButtonType.OK,
@@ -1161,7 +1161,7 @@ namespace ATV71Diagnostics.HMI
                                                  Resources.Diagnostics_StatementOfConsequence,
                                                  String.Empty);
                     break;
-                case DiagnosticsTestType.BusVoltageRating:
+                case DiagnosticsTestType.BusVoltageRegulationTest:
                     safetyMessage = new SafetyParams(SafetyParams.eSafetyType.TextDescription,
                                                    Resources.DiagnosticsSafetyWarningTitle,
                                                    SafetyParams.ePopupButtonType.OK,
@@ -1170,7 +1170,7 @@ namespace ATV71Diagnostics.HMI
                                                    Resources.Diagnostics_StatementOfConsequence,
                                                    String.Empty);
                     break;
-                case DiagnosticsTestType.CurrentRating:
+                case DiagnosticsTestType.CurrentRatingTest:
                     safetyMessage = new SafetyParams(SafetyParams.eSafetyType.TextDescription,
                                                    Resources.DiagnosticsSafetyWarningTitle,
                                                    SafetyParams.ePopupButtonType.OK,
@@ -1230,23 +1230,23 @@ namespace ATV71Diagnostics.HMI
                     // Create new based on the test type selected.
                     switch (testType)
                     {
-                        case DiagnosticsTestType.BrakingResist:
-                            testControls.Add(DiagnosticsTestType.BrakingResist, new Diagnostic_BrakingResistance(hmiPresenter));
+                        case DiagnosticsTestType.BrakingResistanceTest:
+                            testControls.Add(DiagnosticsTestType.BrakingResistanceTest, new Diagnostic_BrakingResistance(hmiPresenter));
                             break;
-                        case DiagnosticsTestType.BusVoltageRating:
-                            testControls.Add(DiagnosticsTestType.BusVoltageRating, new Diagnostic_BusVoltage(hmiPresenter));
+                        case DiagnosticsTestType.BusVoltageRegulationTest:
+                            testControls.Add(DiagnosticsTestType.BusVoltageRegulationTest, new Diagnostic_BusVoltage(hmiPresenter));
                             break;
-                        case DiagnosticsTestType.CurrentRating:
-                            testControls.Add(DiagnosticsTestType.CurrentRating, new Diagnostic_CurrentRating(hmiPresenter));
+                        case DiagnosticsTestType.CurrentRatingTest:
+                            testControls.Add(DiagnosticsTestType.CurrentRatingTest, new Diagnostic_CurrentRating(hmiPresenter));
                             break;
-                        case DiagnosticsTestType.IOTest:
-                            testControls.Add(DiagnosticsTestType.IOTest, new Diagnostic_IOTest(hmiPresenter));
+                        case DiagnosticsTestType.IoTest:
+                            testControls.Add(DiagnosticsTestType.IoTest, new Diagnostic_IOTest(hmiPresenter));
                             break;
-                        case DiagnosticsTestType.LICTest:
-                            testControls.Add(DiagnosticsTestType.LICTest, new Diagnostic_LICTest(hmiPresenter));
+                        case DiagnosticsTestType.LicTest:
+                            testControls.Add(DiagnosticsTestType.LicTest, new Diagnostic_LICTest(hmiPresenter));
                             break;
-                        case DiagnosticsTestType.ThyristorTest:
-                            testControls.Add(DiagnosticsTestType.ThyristorTest, new Diagnostic_Thyristor(hmiPresenter));
+                        case DiagnosticsTestType.ThyristorsTest:
+                            testControls.Add(DiagnosticsTestType.ThyristorsTest, new Diagnostic_Thyristor(hmiPresenter));
                             break;
                         case DiagnosticsTestType.TransistorTest:
                             testControls.Add(DiagnosticsTestType.TransistorTest, new Diagnostic_Transistor(hmiPresenter));
@@ -1285,13 +1285,13 @@ namespace ATV71Diagnostics.HMI
                     // The thyristor test queries its status again, including for a control that
                     // was just created. CannotLaunchTest overrides the presenter's launch
                     // permission and disables the button.
-                    if (testType == DiagnosticsTestType.ThyristorTest)
+                    if (testType == DiagnosticsTestType.ThyristorsTest)
                     {
                         DiagnosticsInfo returnValue = hmiPresenter.SendPerformActionRequest("GetDiagnosticTestStatus", new DiagnosticsInfo { TestType = testType }) as DiagnosticsInfo;
                         if (returnValue != null)
                         {
                             testControl.SetState(returnValue);
-                            EnableLaunchButton(returnValue.State == DiagnosticTestState.CannotLaunchTest ? false : enableOnInit);
+                            EnableLaunchButton(returnValue.State == DiagnosticTestState.ConditionsNotMet ? false : enableOnInit);
                         }
                     }
                     else
@@ -1370,24 +1370,24 @@ namespace ATV71Diagnostics.HMI
             // Each missing control is created by displaying it. That also sends status and launch
             // button requests to the presenter and may enable the launch button. IOTest is not
             // created here, so it must already exist whenever btnIOTest is visible.
-            if (!testControls.ContainsKey(DiagnosticsTestType.BusVoltageRating))
+            if (!testControls.ContainsKey(DiagnosticsTestType.BusVoltageRegulationTest))
             {
-                SetTestType(DiagnosticsTestType.BusVoltageRating);
+                SetTestType(DiagnosticsTestType.BusVoltageRegulationTest);
             }
 
-            if (!testControls.ContainsKey(DiagnosticsTestType.CurrentRating))
+            if (!testControls.ContainsKey(DiagnosticsTestType.CurrentRatingTest))
             {
-                SetTestType(DiagnosticsTestType.CurrentRating);
+                SetTestType(DiagnosticsTestType.CurrentRatingTest);
             }
 
-            if (!testControls.ContainsKey(DiagnosticsTestType.LICTest))
+            if (!testControls.ContainsKey(DiagnosticsTestType.LicTest))
             {
-                SetTestType(DiagnosticsTestType.LICTest);
+                SetTestType(DiagnosticsTestType.LicTest);
             }
 
-            if (!testControls.ContainsKey(DiagnosticsTestType.ThyristorTest))
+            if (!testControls.ContainsKey(DiagnosticsTestType.ThyristorsTest))
             {
-                SetTestType(DiagnosticsTestType.ThyristorTest);
+                SetTestType(DiagnosticsTestType.ThyristorsTest);
             }
 
             if (!testControls.ContainsKey(DiagnosticsTestType.TransistorTest))
@@ -1395,9 +1395,9 @@ namespace ATV71Diagnostics.HMI
                 SetTestType(DiagnosticsTestType.TransistorTest);
             }
 
-            if (!testControls.ContainsKey(DiagnosticsTestType.BrakingResist))
+            if (!testControls.ContainsKey(DiagnosticsTestType.BrakingResistanceTest))
             {
-                SetTestType(DiagnosticsTestType.BrakingResist);
+                SetTestType(DiagnosticsTestType.BrakingResistanceTest);
             }
 
             // Reset the current test type.
@@ -1733,21 +1733,21 @@ namespace ATV71Diagnostics.HMI
             {
                 // Gated by btnBusVolt rather than btnIOTest. Both are made visible by the same
                 // shortcut, and PrepareForExportOrPrint has created this control.
-                DiagnosticsBusVoltageRating busVoltageRating = testControls[DiagnosticsTestType.BusVoltageRating].GetExportData() as DiagnosticsBusVoltageRating;
+                DiagnosticsBusVoltageRating busVoltageRating = testControls[DiagnosticsTestType.BusVoltageRegulationTest].GetExportData() as DiagnosticsBusVoltageRating;
                 busVoltageRating.label = btnBusVolt.Text;
                 diagnostics.BusVoltageRating = busVoltageRating;
             }
 
             if (btnIOTest.Visible)
             {
-                DiagnosticsIOTest IOTest = testControls[DiagnosticsTestType.IOTest].GetExportData() as DiagnosticsIOTest;
+                DiagnosticsIOTest IOTest = testControls[DiagnosticsTestType.IoTest].GetExportData() as DiagnosticsIOTest;
                 IOTest.label = btnIOTest.Text;
                 diagnostics.IOTest = IOTest;
             }
 
             // Always included. This control exists from BuildLayout, and PrepareForExportOrPrint
             // recreates nothing once it is present.
-            DiagnosticsThyristorTest thyristorTest = testControls[DiagnosticsTestType.ThyristorTest].GetExportData() as DiagnosticsThyristorTest;
+            DiagnosticsThyristorTest thyristorTest = testControls[DiagnosticsTestType.ThyristorsTest].GetExportData() as DiagnosticsThyristorTest;
             thyristorTest.label = btnThyristor.Text;
             diagnostics.ThyristorTest = thyristorTest;
 
@@ -1757,21 +1757,21 @@ namespace ATV71Diagnostics.HMI
 
             if (btnIOTest.Visible)
             {
-                DiagnosticsCurrentRating currentRating = testControls[DiagnosticsTestType.CurrentRating].GetExportData() as DiagnosticsCurrentRating;
+                DiagnosticsCurrentRating currentRating = testControls[DiagnosticsTestType.CurrentRatingTest].GetExportData() as DiagnosticsCurrentRating;
                 currentRating.label = btnCurrentRate.Text;
                 diagnostics.CurrentRating = currentRating;
             }
 
             if (btnIOTest.Visible)
             {
-                DiagnosticsLICTest licTest = testControls[DiagnosticsTestType.LICTest].GetExportData() as DiagnosticsLICTest;
+                DiagnosticsLICTest licTest = testControls[DiagnosticsTestType.LicTest].GetExportData() as DiagnosticsLICTest;
                 licTest.label = btnLIC.Text;
                 diagnostics.LICTest = licTest;
             }
 
             if (btnIOTest.Visible)
             {
-                DiagnosticsBrakingResistance brakingResistance = testControls[DiagnosticsTestType.BrakingResist].GetExportData() as DiagnosticsBrakingResistance;
+                DiagnosticsBrakingResistance brakingResistance = testControls[DiagnosticsTestType.BrakingResistanceTest].GetExportData() as DiagnosticsBrakingResistance;
                 brakingResistance.label = btnBrakingResist.Text;
                 diagnostics.BrakingResistance = brakingResistance;
             }
@@ -1782,10 +1782,10 @@ namespace ATV71Diagnostics.HMI
             diagnostics.OutPut_Label = Resources.OutputsTitle;
             diagnostics.Inputs_Label = Resources.InputsTitle;
 
-            diagnostics.TestFailed_Label = testStateTypeConverter.ConvertToString(DiagnosticTestState.TestFailed);
-            diagnostics.TestPassed_Label = testStateTypeConverter.ConvertToString(DiagnosticTestState.TestPassed);
+            diagnostics.TestFailed_Label = testStateTypeConverter.ConvertToString(DiagnosticTestState.Error);
+            diagnostics.TestPassed_Label = testStateTypeConverter.ConvertToString(DiagnosticTestState.Completed);
             diagnostics.TestNotLaunched_Label = testStateTypeConverter.ConvertToString(DiagnosticTestState.NotLaunched);
-            diagnostics.CannotLaunchTest_Label = testStateTypeConverter.ConvertToString(DiagnosticTestState.CannotLaunchTest);
+            diagnostics.CannotLaunchTest_Label = testStateTypeConverter.ConvertToString(DiagnosticTestState.ConditionsNotMet);
 
             diagnostics.Result_Label = Resources.ResultTitle;
             diagnostics.Description_Label = Resources.DescriptionTitle;

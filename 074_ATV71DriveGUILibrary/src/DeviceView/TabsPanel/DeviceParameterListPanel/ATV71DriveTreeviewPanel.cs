@@ -1,5 +1,6 @@
 using ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools;
-using ATV71Dtm.Drive.DeviceServices.Common.Tools.ConfigurationTools;
+using ATV71Dtm.Drive.DeviceServices.Common.Tools;
+using static ATV71Dtm.Drive.DeviceServices.Common.Tools.ConfigurationTools;
 using RENLAVO.ParametersList.Panel;
 using RENLAVO.SysDev.Architecture;
 using ExtGUILibrary.Controls.Syncfusion.ExtPSTreeView;

@@ -52,7 +52,7 @@ namespace ATV71Diagnostics.HMI.TestControls
 
         public override Common.DiagnosticsTestType GetTestType()
         {
-            return Common.DiagnosticsTestType.Diagnostics_BusVoltage;
+            return Common.DiagnosticsTestType.BusVoltageRegulationTest;
         }
 
         public override void SetState(ATV71Diagnostics.Common.DiagnosticsInfo diagnosticsInfo)
@@ -82,7 +82,7 @@ namespace ATV71Diagnostics.HMI.TestControls
                 // its pre-run reading; updates for any other control always pass to the base.
                 if (string.Equals(controlName, ulnSketchviewUserControl.Name))
                 {
-                    if (testState != ATV71Diagnostics.Common.DiagnosticTestState.RUNNING)
+                    if (testState != ATV71Diagnostics.Common.DiagnosticTestState.InProgress)
                     {
                         base.SetControlValue(controlInfo);
                     }

@@ -333,7 +333,7 @@ namespace ATV71Diagnostics.HMI.TestControls
         }
         public override DiagnosticsTestType GetTestType()
         {
-            return DiagnosticsTestType.CURRENT_RATING;
+            return DiagnosticsTestType.CurrentRatingTest;
         }
 
         public override void SetState(DiagnosticsInfo diagnosticsInfo)
@@ -361,7 +361,7 @@ namespace ATV71Diagnostics.HMI.TestControls
                 {
                     // The measured phase currents are only applied when no test is running. All
                     // other controls are always updated.
-                    if (this.testState != DiagnosticTestState.RUNNING)
+                    if (this.testState != DiagnosticTestState.InProgress)
                     {
                         base.SetControlValue(controlInfo);
                     }

@@ -34,7 +34,7 @@ namespace ATV71Diagnostics.HMI.TestControls
         #region Protected Methods
         public override DiagnosticsTestType GetTestType()
         {
-            return DiagnosticsTestType.IOTest;
+            return DiagnosticsTestType.IoTest;
         }
 
         /// <summary>
@@ -92,8 +92,8 @@ namespace ATV71Diagnostics.HMI.TestControls
 
                 // Results are decoded only once the test has ended. Other states change just the
                 // label and leave the previous results in place.
-                if (diagnosticsInfo.State == DiagnosticTestState.Passed ||
-                    diagnosticsInfo.State == DiagnosticTestState.Failed)
+                if (diagnosticsInfo.State == DiagnosticTestState.Completed ||
+                    diagnosticsInfo.State == DiagnosticTestState.Error)
                 {
                     if (diagnosticsInfo.Parameters != null && diagnosticsInfo.Parameters.Count > 0)
                     {

@@ -147,7 +147,7 @@ namespace ATV71Diagnostics.HMI.TestControls
         /// <returns>Returns the test type</returns>
         public override ATV71Diagnostics.Common.DiagnosticsTestType GetTestType()
         {
-            return ATV71Diagnostics.Common.DiagnosticsTestType.Diagnostics_LICTest;
+            return ATV71Diagnostics.Common.DiagnosticsTestType.LicTest;
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace ATV71Diagnostics.HMI.TestControls
                 // for any other control id are dropped here, not passed to the base.
                 if (string.Equals(controlName, blicSketchviewUserControl.Name))
                 {
-                    if (testState != ATV71Diagnostics.Common.DiagnosticTestState.RUNNING)
+                    if (testState != ATV71Diagnostics.Common.DiagnosticTestState.InProgress)
                     {
                         base.SetControlValue(controlInfo);
                     }

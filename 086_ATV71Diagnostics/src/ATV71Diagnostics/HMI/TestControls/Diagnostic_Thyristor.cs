@@ -26,7 +26,7 @@ namespace ATV71Diagnostics.HMI.TestControls
 		#region DiagnosticTestControl Implementations
 		public override DiagnosticsTestType GetTestType()
 		{
-			return DiagnosticsTestType.Thyristor;
+			return DiagnosticsTestType.ThyristorsTest;
 		}
         
 		public override object GetExportData()
@@ -55,7 +55,7 @@ namespace ATV71Diagnostics.HMI.TestControls
                 testState = diagnosticsInfo.State;
                 // Pass/Fail text changes only while Running or Finished; other states keep the
                 // last results shown.
-                if (diagnosticsInfo.State == DiagnosticTestState.Running || diagnosticsInfo.State == DiagnosticTestState.Finished)
+                if (diagnosticsInfo.State == DiagnosticTestState.InProgress || diagnosticsInfo.State == DiagnosticTestState.Completed)
                 {
                     if (diagnosticsInfo.Parameters != null && diagnosticsInfo.Parameters.Count > 0)
                     {
@@ -74,7 +74,7 @@ namespace ATV71Diagnostics.HMI.TestControls
                     }
                 }
                 // Hidden again for any state other than Invalid.
-                this.lblThyristorTestCannotLaunchedWarning.Visible = diagnosticsInfo.State == DiagnosticTestState.Invalid;
+                this.lblThyristorTestCannotLaunchedWarning.Visible = diagnosticsInfo.State == DiagnosticTestState.ConditionsNotMet;
             }
             // Runs even when diagnosticsInfo is null.
             base.SetState(diagnosticsInfo);

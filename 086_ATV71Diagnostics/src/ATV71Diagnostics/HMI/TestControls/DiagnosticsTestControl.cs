@@ -465,10 +465,10 @@ namespace ATV71Diagnostics.HMI.TestControls
                     case DiagnosticTestState.Aborted:
                         label.ForeColor = notLaunchedTestStateColor;
                         break;
-                    case DiagnosticTestState.Passed:
+                    case DiagnosticTestState.Completed:
                         label.ForeColor = passedTestStateColor;
                         break;
-                    case DiagnosticTestState.Failed:
+                    case DiagnosticTestState.Error:
                         label.ForeColor = failedTestStateColor;
                         break;
                     case DiagnosticTestState.InProgress:
