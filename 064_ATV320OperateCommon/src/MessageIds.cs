@@ -12,6 +12,7 @@ namespace ATV320OperateCommon
         public static class Event
         {
             public const string SetControlValue = "SetControlValue";
+            public const string SetRefreshTimeStampValue = "SetRefreshTimeStampValue";
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ namespace ATV71SketchviewCommon
 		Unassigned = 0,
 		Combobox = 1,
 		NumericUpDown = 2,
-		Radio = 3
+		Radio = 3,
+		TextBox = 4,
+		LinkTextBox = 5
 	}
 }

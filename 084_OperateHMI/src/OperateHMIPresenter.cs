@@ -2,7 +2,7 @@ using System;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.UIPresenter;
 using KernelInterfaces.Techno;
-using Operate.Common;
+using ATV320OperateCommon;
 using UIMessagesLibrary.UISpecificMessages;
 
 namespace Operate.HMI

@@ -7,7 +7,7 @@ using DD.FM.Architecture;
 using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.UIPresenter;
-using Operate.Common;
+using ATV320OperateCommon;
 using Operate.HMI.Properties;
 using Operate.HMIControls;
 
@@ -545,7 +545,7 @@ namespace Operate.HMI
         /// </summary>
         /// <param name="sender">UI control</param>
         /// <param name="e">Arguments associated to numeric incremented event</param>
-        private void OnSettingControl_NumericIncremented(object sender, Common.EventArgs<string> e)
+        private void OnSettingControl_NumericIncremented(object sender, ATV320OperateCommon.EventArgs<string> e)
         {
             SettingParameterControl control = sender as SettingParameterControl;
             if (control != null)
@@ -567,7 +567,7 @@ namespace Operate.HMI
         /// </summary>
         /// <param name="sender">UI control</param>
         /// <param name="e">Arguments associated to numeric decremented event</param>
-        private void OnSettingControl_NumericDecremented(object sender, Common.EventArgs<string> e)
+        private void OnSettingControl_NumericDecremented(object sender, ATV320OperateCommon.EventArgs<string> e)
         {
             SettingParameterControl control = sender as SettingParameterControl;
             if (control != null)
@@ -823,7 +823,7 @@ namespace Operate.HMI
 
                     // The numeric events are hooked only for numeric controls. Removal checks the
                     // same type, so ValueControlType must not change after creation.
-                    if (control.ValueControlType == ValueControlType.Numeric)
+                    if (control.ValueControlType == ValueControlType.NumericUpDown)
                     {
                         control.NumericNotValidatedChanged += this.OnSettingControl_NumericNotValidatedChanged;
                         control.NumericIncremented += this.OnSettingControl_NumericIncremented;
@@ -888,7 +888,7 @@ namespace Operate.HMI
                 control.GotFocus -= this.OnSettingControl_GotFocus;
                 control.Enter -= this.OnSettingControl_Enter;
                 control.ControlRemoved -= this.OnSettingControl_Removed;
-                if (control.ValueControlType == ValueControlType.Numeric)
+                if (control.ValueControlType == ValueControlType.NumericUpDown)
                 {
                     control.NumericNotValidatedChanged -=
                         this.OnSettingControl_NumericNotValidatedChanged;
@@ -947,7 +947,7 @@ namespace Operate.HMI
                     // The enum list is replaced only when it differs, so an unchanged list is not
                     // reassigned on every update. This comes before setting Value, so the new
                     // value can be found in the current items.
-                    if (control.ValueControlType == ValueControlType.Enumerable
+                    if (control.ValueControlType == ValueControlType.Combobox
                         && !Utilities.AreEnumItemsEqual(control.EnumItems, controlInfo.EnumItems))
                     {
                         control.EnumItems = controlInfo.EnumItems;

@@ -10,7 +10,6 @@ using ATH2xxOperateHMIControls;
 using DD.FM.Architecture;
 using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.UIPresenter;
-using KernelInterfaces.OperationalInformation;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Model;
@@ -1278,7 +1277,7 @@ namespace ATH2xxOperateHMI
                     // The numeric events are hooked only for numeric controls, and
                     // RemoveSettingControl unhooks them under the same test, so the two must stay
                     // in step.
-                    if (settingParameterControl.ValueControlType == ValueControlType.Numeric)
+                    if (settingParameterControl.ValueControlType == ValueControlType.NumericUpDown)
                     {
                         settingParameterControl.NumericNotValidatedChanged += this.OnSettingControl_NumericNotValidatedChanged;
                         settingParameterControl.NumericIncremented += this.OnSettingControl_NumericIncremented;
@@ -1351,7 +1350,7 @@ namespace ATH2xxOperateHMI
                 control.GotFocus -= this.OnSettingControl_GotFocus;
                 control.Enter -= this.OnSettingControl_Enter;
                 control.ControlRemoved -= this.OnSettingControl_Removed;
-                if (control.ValueControlType == ValueControlType.Numeric)
+                if (control.ValueControlType == ValueControlType.NumericUpDown)
                 {
                     control.NumericNotValidatedChanged -= this.OnSettingControl_NumericNotValidatedChanged;
                     control.NumericIncremented -= this.OnSettingControl_NumericIncremented;
@@ -1419,7 +1418,7 @@ namespace ATH2xxOperateHMI
                 if ((settingParameterControl = this.flowLayoutPanelSettings.Controls[controlInfo.Id] as SettingParameterControl) != null)
                 {
                     // Update the enumeration items only if a change is detected
-                    if (settingParameterControl.ValueControlType == ValueControlType.Enumeration
+                    if (settingParameterControl.ValueControlType == ValueControlType.Combobox
                         && !Utilities.AreEnumItemsEqual(settingParameterControl.EnumItems, settingParamControlInfo.EnumItems))
                     {
                         settingParameterControl.EnumItems = settingParamControlInfo.EnumItems;

@@ -13,7 +13,7 @@ namespace Tests.L
         /// The ATH2xx system device and drive as the ATH2xx architecture folder has them (its models in {0}; the drive's
         /// own upload comes before the default Modbus one of the same id), and the functions manager.
         /// </summary>
-        private const string Bricks =
+        internal const string Bricks =
             "<Brick id='Topology' type='ParametersManager.Architecture.ParametersManagerBrick'><Configuration><ParametersManager>" +
             "<Model file='{0}/SystemDevice/Topology.xml'/></ParametersManager></Configuration></Brick>" +
             "<Brick id='Environment' type='ParametersManager.Architecture.ParametersManagerBrick'><Configuration><ParametersManager>" +
@@ -48,7 +48,7 @@ namespace Tests.L
             }
         }
 
-        private static string RepositoryFolder([CallerFilePath] string path = "")
+        internal static string RepositoryFolder([CallerFilePath] string path = "")
         {
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
         }

@@ -37,5 +37,7 @@ namespace ATV320SystemServices.DeviceConversion
         public string NCV { get; set; }
 
         public string VCAL { get; set; }
+
+        public string IP { get; set; }
     }
 }

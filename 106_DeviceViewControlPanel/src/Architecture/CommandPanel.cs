@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using ParametersManager.Architecture;
 using ParametersManager.Descriptors;
 using ParametersManager.Valorizations;
-using ParametersManager.Valorizations.Values;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using GUILibraryInterfaces.FunctionalPanel;

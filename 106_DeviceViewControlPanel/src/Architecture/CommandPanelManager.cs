@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Values;
 using ParametersManager.Valorizations.Configurations; 
 using ParametersManager.Valorizations.Parameters;
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 using KernelInterfaces.Architecture;
@@ -252,6 +252,7 @@ namespace DeviceView.ControlPanel.Architecture
     /// <summary>
     /// Asynchronous Service running in background
     /// </summary>
+    [DefaultService(true)]
     public class CommandManagerAsynchronousService : AsynchronousServiceLoop
 	{
         #region Constantes

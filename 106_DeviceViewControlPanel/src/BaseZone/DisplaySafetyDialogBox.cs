@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ParametersManager.Architecture;
 using ParametersManager.Descriptors;
 using ParametersManager.Valorizations;
-using ParametersManager.Valorizations.Values;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ArchitectureLayer.Architecture;

@@ -12,7 +12,6 @@ using ArchitectureLayer.Architecture;
 using KernelInterfaces.Architecture;
 using KernelInterfaces.Commun;
 using DD.FM.Architecture;
-using ParametersManager.Valorizations.Values;
 
 namespace DeviceView.ControlPanel.BaseZone
 {

@@ -25,6 +25,8 @@ namespace GUILibraryInterfaces.DialogBox
         Yes = UnStyled + 1,
         // The device conversion dialogs: no style of their own (the standard buttons), and Save, Continue, Cancel and Help
         None,
+        // A window style: the window takes the size of its content
+        AlignedOnContent,
         OK_WITHOUT_APPLY = SaveContinueCancelHelp,
     };
 

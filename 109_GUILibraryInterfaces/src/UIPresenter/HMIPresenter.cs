@@ -271,7 +271,7 @@ namespace GUILibraryInterfaces.UIPresenter
 
 		#region protected members
 		//used in synchronous mode only
-		protected UiResponseMessage[] SendRequestsSync(UiRequestMessage[] requests)
+		protected UiResponseMessage[] SendRequestsSync(params UiRequestMessage[] requests)
 		{
 			UiResponseMessage[] responses = null;
 			if (requests != null)
@@ -295,7 +295,7 @@ namespace GUILibraryInterfaces.UIPresenter
 		}
 
         //used in Asynchronous mode only
-        protected void SendRequestAsync(UiRequestMessage[] requests)
+        protected void SendRequestAsync(params UiRequestMessage[] requests)
 		{
 			if (requests != null)
 			{

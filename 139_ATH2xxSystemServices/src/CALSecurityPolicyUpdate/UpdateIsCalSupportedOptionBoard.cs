@@ -1,17 +1,9 @@
 using RENLAVO.SysDev.Architecture;
-using ArchitectureLayer.SecureCommunication.ProtectionLayer.ChannelPolicy;
-using ArchitectureLayer.SecureCommunication.ProtectionLayer.ChannelPolicy.Rules;
 using ArchitectureLayer.Services;
-using ArchitectureLayer.Services.Attributes;
 using System;
 using ParametersManager.Valorizations.Attributes;
 using ArchitectureLayer.SecureCommunication;
-using DD.Description.ParametersStructure;
-using ay = DD.Description.ParametersStructure.ATH2xxCALSecurityPolicyUpdateDataDesc;
-using ArchitectureLayer.SecureCommunication.LoginCredentialInfo;
-using DeviceServices.Managers.CalSecurityPolicyManager.CalSecurityPolicy;
 using System.Security;
-using DeviceServices.Managers.CalSecurityPolicyManager.Rules;
 
 namespace ATH2xxSystemServices.CALSecurityPolicyUpdate
 {

@@ -58,6 +58,8 @@ namespace RENLAVO.SysDev.Architecture
             if (guiManager != null)
             {
                 guiManager.SetFunctionalProperty(_SYSTEM_DEVICE_PROPERTY_ID, this);
+                // The device view's command panel takes its device as the owner of its views.
+                guiManager.SetFunctionalProperty("DeviceView.CommandPanel", "ARCHITECTURE_ELEMENT_OWNER", this);
             }
         }
         #endregion

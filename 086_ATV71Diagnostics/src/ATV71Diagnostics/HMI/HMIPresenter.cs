@@ -121,16 +121,16 @@ namespace ATV71Diagnostics.HMI
         /// Returns null unless there is exactly one response and it is a PerformActionRspExt. A
         /// null Result looks the same as a failed call.
         /// </summary>
-        public object SendPerformActionRequest(string actionId, object arguments)
+        public object SendPerformActionRequest(string actionId, params object[] arguments)
         {
             PerformActionRqst rqst;
 
             rqst = new PerformActionRqst(this.panelId)
             {
                 ActionId = actionId,
-                Arguments = arguments
+                Arguments = arguments != null && arguments.Length == 1 ? arguments[0] : arguments
             };
-            UiResponseMessage[] rsp = this.SendRequestsSync(rqst);
+            UiResponseMessage[] rsp = this.SendRequestsSync(new UiRequestMessage[] { rqst });
             if (rsp != null && rsp.Length == 1)
             {
                 PerformActionRspExt actionSync;
@@ -142,16 +142,16 @@ namespace ATV71Diagnostics.HMI
             return null;
         }
 
-        public object SendSetInfoRequest(string infoId, object arguments)
+        public object SendSetInfoRequest(string infoId, params object[] arguments)
         {
             SetInfoRqst rqst;
 
             rqst = new SetInfoRqst(this.panelId)
             {
                 InfoId = infoId,
-                Value = arguments
+                Value = arguments != null && arguments.Length == 1 ? arguments[0] : arguments
             };
-            UiResponseMessage[] rsp = this.SendRequestsSync(rqst);
+            UiResponseMessage[] rsp = this.SendRequestsSync(new UiRequestMessage[] { rqst });
             // Only the first response is read, even if more arrive. The result is a boxed Success
             // flag, or null if there is no usable response.
             if (rsp != null && rsp.Length > 0)
@@ -173,7 +173,7 @@ namespace ATV71Diagnostics.HMI
             {
                 InfoId = infoId
             };
-            UiResponseMessage[] rsp = this.SendRequestsSync(rqst);
+            UiResponseMessage[] rsp = this.SendRequestsSync(new UiRequestMessage[] { rqst });
             if (rsp != null && rsp.Length > 0)
             {
                 GetInfoRsp getinfoRqst;
@@ -196,7 +196,7 @@ namespace ATV71Diagnostics.HMI
                 ActionId = actionId,
                 Arguments = arguments
             };
-            this.SendRequestAsync(rqst);
+            this.SendRequestAsync(new UiRequestMessage[] { rqst });
         }
     }
 }

@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using Syncfusion.Pdf;
 using Syncfusion.Pdf.Graphics;
-using Syncfusion.Pdf.HtmlToPdf;
 using Syncfusion.HtmlConverter;
 using System.Drawing.Imaging;
-using Syncfusion.Pdf.Parsing;
 
 namespace SafetySignature.src
 {

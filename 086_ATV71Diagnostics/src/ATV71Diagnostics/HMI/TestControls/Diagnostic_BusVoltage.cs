@@ -38,7 +38,7 @@ namespace ATV71Diagnostics.HMI.TestControls
         /// </summary>
         public override object GetExportData()
         {
-            var busVoltage = new ATV71Diagnostics.Common.DiagnosticsBusVoltageRating();
+            var busVoltage = new DiagnosticsBusVoltageRating();
 
             busVoltage.ULND_longlabel = ulndSketchviewUserControl.LabelText;
             busVoltage.ULND_value = ulndSketchviewUserControl.Value.ToString();

@@ -155,7 +155,7 @@ namespace ATV71Diagnostics.HMI.TestControls
         /// </summary>
         public override object GetExportData()
         {
-            var blic = new ATV71Diagnostics.Common.DiagnosticsLICTest();
+            var blic = new DiagnosticsLICTest();
 
             blic.BLIC_longlabel = blicSketchviewUserControl.LabelText;
             blic.BLIC_value = blicSketchviewUserControl.Value.ToString();

@@ -179,7 +179,7 @@ namespace ATV71Diagnostics.HMI.TestControls
                     sketchviewControl.GotFocus += OnSketchviewControl_GotFocus;
                     sketchviewControl.Validated += OnSketchviewControl_Validated;
 
-                    if (sketchviewControl.ValueControlType == ValueControlType.Numeric)
+                    if (sketchviewControl.ValueControlType == ValueControlType.NumericUpDown)
                     {
                         sketchviewControl.NumericIncremented += OnSketchviewControl_NumericIncremented;
                         sketchviewControl.NumericDecremented += OnSketchviewControl_NumericDecremented;
@@ -313,7 +313,7 @@ namespace ATV71Diagnostics.HMI.TestControls
             if (sketchviewControl != null
                 && controlsInfo != null
                 && controlsInfo.TryGetValue(sketchviewControl.Name, out controlInfo)
-                && controlInfo.ValueControlType == ValueControlType.Numeric)
+                && controlInfo.ValueControlType == ValueControlType.NumericUpDown)
             {
                 controlInfo.Value = sketchviewControl.Value;
                 sketchviewControl.Value = hmiPresenter.SendPerformActionRequest("GetEditModeValue", controlInfo);
@@ -373,7 +373,7 @@ namespace ATV71Diagnostics.HMI.TestControls
             SketchviewUserControl sketchviewControl = sender as SketchviewUserControl;
             SketchviewControlInfo controlInfo;
             if (sketchviewControl != null
-                && sketchviewControl.ValueControlType == ValueControlType.Numeric
+                && sketchviewControl.ValueControlType == ValueControlType.NumericUpDown
                 && controlsInfo != null
                 && controlsInfo.TryGetValue(sketchviewControl.Name, out controlInfo))
             {
@@ -440,7 +440,7 @@ namespace ATV71Diagnostics.HMI.TestControls
                 foreach (SketchviewUserControl control in SketchviewControls)
                 {
                     control.GotFocus -= OnSketchviewControl_GotFocus;
-                    if (control.ValueControlType == ValueControlType.Numeric)
+                    if (control.ValueControlType == ValueControlType.NumericUpDown)
                     {
                         control.NumericIncremented -= OnSketchviewControl_NumericIncremented;
                         control.NumericDecremented -= OnSketchviewControl_NumericDecremented;

@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using AKLoaderTechnoLayer;
+using ArchitectureLayer.Architecture;
+using ArchitectureLayer.HMI;
+using ArchitectureLayer.Services;
+using ParametersManager.Valorizations;
+using Xunit;
+
+namespace Tests.H
+{
+    [Collection("Gui")]
+    public class OperateTests
+    {
+        private sealed class Frame : AKLoaderTL.IDemoFrame
+        {
+            public readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
+
+            public void LogMessage(string messageGroup, string s)
+            {
+                lock (Log)
+                {
+                    Log.Add(messageGroup + ": " + s);
+                }
+            }
+
+            public string ExecuteExternalService(string serviceId, string arguments)
+            {
+                return string.Empty;
+            }
+        }
+
+        /// <summary>The shipped architecture folder of a domain beside a copy of ArchitectureLayer.dll.</summary>
+        private static string Shipped(string domain, [CallerFilePath] string path = "")
+        {
+            string source = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", "..", "architectures", domain));
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(folder, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            string tests = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string[] data in new[] { new[] { Path.Combine(tests, "data", "F", "data"), "data" }, new[] { Path.Combine(tests, "data", "F", "protocols"), "protocols" } })
+            {
+                foreach (string file in Directory.GetFiles(data[0], "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(folder, data[1], file.Substring(data[0].Length + 1));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.Copy(file, copy, true);
+                }
+            }
+            File.Copy(Path.Combine(tests, "RENLAVO.Protocols.dll"), Path.Combine(folder, "protocols", "RENLAVO.Protocols.dll"));
+            Directory.CreateDirectory(Path.Combine(folder, "data", "ATVLogic", "FunctionBlockDLL"));
+            File.Copy(Path.Combine(tests, "ATH2xxAtvLogicFunctionBlocks.dll"), Path.Combine(folder, "data", "ATVLogic", "FunctionBlockDLL", "ATH2xxAtvLogicFunctionBlocks.dll"));
+            File.Copy(typeof(AKLoaderTL).Assembly.Location, Path.Combine(folder, "ArchitectureLayer.dll"));
+            System.Xml.XmlDocument database = new System.Xml.XmlDocument();
+            database.Load(Path.Combine(source, "..", "ProductDataBase.xml"));
+            foreach (System.Xml.XmlElement property in database.SelectNodes("//Property"))
+            {
+                new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(property.GetAttribute("path"), property.GetAttribute("value"));
+            }
+            return folder;
+        }
+
+        private static T Wait<T>(Control screen, string name) where T : Control
+        {
+            for (int wait = 0; wait < 200; wait++)
+            {
+                Control[] found = screen.Controls.Find(name, true);
+                if (found.Length > 0)
+                {
+                    return (T)found[0];
+                }
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Starts the shipped architecture of the domain, shows its Operate tab in a form and waits for the setting
+        /// control of ACC; then changes ACC in the model and answers the setting control's values before and after
+        /// (on ATH2xx also the model's value after 50 and Enter are typed in the tile).
+        /// </summary>
+        private static string[] ShowOperateTabAndChangeAcc(string domain, out string monitoredRfr)
+        {
+            AKLoaderTL loader = new AKLoaderTL();
+            Frame frame = new Frame();
+            Assert.True(loader.StartArchi(frame, Shipped(domain), null), string.Join(Environment.NewLine, frame.Log));
+            using (Form form = new Form())
+            {
+                try
+                {
+                    IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(loader);
+                    GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService("DeviceView.TabsPanel.OperateView");
+                    Assert.True(view.CreateScreen());
+                    ((UserScreen)view.LastScreen).Display(null, string.Empty);
+                    Control screen = (Control)view.LastScreen;
+                    form.Controls.Add(screen);
+                    form.Show();
+
+                    Control rfr = Wait<Control>(screen, "Monitoring_RFR");
+                    monitoredRfr = (string)rfr.GetType().GetProperty(rfr is ATV71OperatePanel.parameterControl ? "ParamValueText" : "Value").GetValue(rfr, null);
+                    Control acc = Wait<Control>(screen, domain == "ATV71" ? "SettingParam_ACC" : "Setting_ACC");
+                    Func<string> value = () => Convert.ToString(acc.GetType().GetProperty("Value").GetValue(acc, null));
+                    string before = value();
+                    Assert.True(ElementPath.GetAttribute(domain + "#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", kernel).ChangeFromString(null, "45"));
+                    for (int wait = 0; wait < 200 && value() != "45"; wait++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    string changed = value();
+                    if (domain == "ATH2xx")
+                    {
+                        // Enter typed in the tile's editor writes the value into the model.
+                        acc.GetType().GetProperty("Value").SetValue(acc, "50", null);
+                        acc.GetType().GetMethod("OnValidated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(acc, new object[] { new KeyEventArgs(Keys.Enter) });
+                        return new[] { before, changed, ElementPath.GetAttribute(domain + "#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", kernel).AsString() };
+                    }
+                    return new[] { before, changed };
+                }
+                finally
+                {
+                    loader.StopArchi();
+                }
+            }
+        }
+
+        [Fact]
+        public void Atv71OperateTabShowsTheModelsValuesAndFollowsAChangedSetting()
+        {
+            string rfr;
+            Assert.Equal(new[] { "30", "45" }, ShowOperateTabAndChangeAcc("ATV71", out rfr));
+            Assert.Equal("0", rfr);
+        }
+
+        [Fact]
+        public void Ath2xxOperateTabShowsTheModelsValuesWithUnitsAndFollowsAndWritesASetting()
+        {
+            string rfr;
+            Assert.Equal(new[] { "30", "45", "50" }, ShowOperateTabAndChangeAcc("ATH2xx", out rfr));
+            Assert.Equal("0 Hz", rfr);
+        }
+    }
+}
