@@ -9,29 +9,10 @@ using GUILibrary.Controls.WindowsForms;
 namespace ATH2xxOperateHMIControls
 {
     /// <summary>
-    /// Tile of a monitored parameter: code, long label, value and a remove button.
+    /// Tile of a monitored parameter: the operate tab's own (the same for every drive).
     /// </summary>
-    public class MonitoringParameterControl : UserControl
+    public class MonitoringParameterControl : Operate.HMIControls.MonitoringParameterControl
     {
-        private readonly Label codeLabel = new Label { Location = new Point(3, 5), Size = new Size(55, 17) };
-        private readonly Label longLabel = new Label { Location = new Point(58, 5), Size = new Size(160, 17) };
-        private readonly Label valueLabel = new Label { Location = new Point(220, 5), Size = new Size(90, 17), BorderStyle = BorderStyle.FixedSingle };
-        private readonly Button removeButton = new Button { Location = new Point(315, 3), Size = new Size(20, 20), Text = "x" };
-
-        /// <summary>Raised when the user asks to remove the tile.</summary>
-        public new event EventHandler ControlRemoved;
-
-        public MonitoringParameterControl()
-        {
-            Size = new Size(340, 27);
-            Controls.AddRange(new Control[] { codeLabel, longLabel, valueLabel, removeButton });
-            removeButton.Click += (sender, e) => { if (ControlRemoved != null) ControlRemoved(this, EventArgs.Empty); };
-        }
-
-        public string Code { get { return codeLabel.Text; } set { codeLabel.Text = value; } }
-        public string LongLabel { get { return longLabel.Text; } set { longLabel.Text = value; } }
-        public string Value { get { return valueLabel.Text; } set { valueLabel.Text = value; } }
-        public bool RemoveButtonEnabled { get { return removeButton.Enabled; } set { removeButton.Enabled = value; } }
     }
 
     /// <summary>
@@ -165,29 +146,9 @@ namespace ATH2xxOperateHMIControls
     }
 
     /// <summary>
-    /// Tile of an I/O terminal: code, long label, the function assigned to it and a lamp lit while it is active.
+    /// Tile of an I/O terminal: the operate tab's own (the same for every drive).
     /// </summary>
-    public class IOParameterControl : UserControl
+    public class IOParameterControl : Operate.HMIControls.IOParameterControl
     {
-        private readonly Label codeLabel = new Label { Location = new Point(3, 5), Size = new Size(55, 17) };
-        private readonly Label longLabel = new Label { Location = new Point(58, 5), Size = new Size(140, 17) };
-        private readonly Label assignedLabel = new Label { Location = new Point(200, 5), Size = new Size(110, 17) };
-        private readonly Panel lamp = new Panel { Location = new Point(315, 5), Size = new Size(15, 15), BackColor = Color.Gray };
-
-        public IOParameterControl()
-        {
-            Size = new Size(340, 27);
-            Controls.AddRange(new Control[] { codeLabel, longLabel, assignedLabel, lamp });
-        }
-
-        public string Code { get { return codeLabel.Text; } set { codeLabel.Text = value; } }
-        public string LongLabel { get { return longLabel.Text; } set { longLabel.Text = value; } }
-        public string AssignedValue { get { return assignedLabel.Text; } set { assignedLabel.Text = value; } }
-
-        public bool ActivatedStatus
-        {
-            get { return lamp.BackColor == Color.LawnGreen; }
-            set { lamp.BackColor = value ? Color.LawnGreen : Color.Gray; }
-        }
     }
 }
