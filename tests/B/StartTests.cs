@@ -84,12 +84,13 @@ namespace Tests.B
             "</Module></StaticTopology>";
 
         /// <summary>
-        /// The ATV320 architecture folder laid out as the build does: the domain's files, the protocol plug-ins
-        /// with their settings and schemas, and the shipped product database entries.
+        /// A domain's architecture folder (ATV320 by default) laid out as the build does: the domain's files, the
+        /// protocol plug-ins with their settings and schemas, the ATV Logic function blocks and the shipped product
+        /// database entries.
         /// </summary>
-        private static string ShippedArchitecture()
+        internal static string ShippedArchitecture(string domainId = "ATV320")
         {
-            string domain = Path.Combine(RepositoryFolder(), "architectures", "ATV320");
+            string domain = Path.Combine(RepositoryFolder(), "architectures", domainId);
             string folder = NewArchitecture(File.ReadAllText(Path.Combine(domain, "kernel.config")));
             string tests = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string[] source in new[] { new[] { domain, "" }, new[] { Path.Combine(tests, "data", "F", "data"), "data" }, new[] { Path.Combine(tests, "data", "F", "protocols"), "protocols" } })
@@ -102,6 +103,9 @@ namespace Tests.B
                 }
             }
             File.Copy(Path.Combine(tests, "RENLAVO.Protocols.dll"), Path.Combine(folder, "protocols", "RENLAVO.Protocols.dll"));
+            string library = Path.Combine(folder, "data", "ATVLogic", "FunctionBlockDLL");
+            Directory.CreateDirectory(library);
+            File.Copy(Path.Combine(tests, "ATH2xxAtvLogicFunctionBlocks.dll"), Path.Combine(library, "ATH2xxAtvLogicFunctionBlocks.dll"));
             System.Xml.XmlDocument database = new System.Xml.XmlDocument();
             database.Load(Path.Combine(RepositoryFolder(), "architectures", "ProductDataBase.xml"));
             foreach (System.Xml.XmlElement property in database.SelectNodes("//Property"))

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using AKLoaderTechnoLayer;
 using ArchitectureLayer.Architecture;
@@ -32,40 +31,6 @@ namespace Tests.H
             }
         }
 
-        /// <summary>The shipped architecture folder of a domain beside a copy of ArchitectureLayer.dll.</summary>
-        private static string Shipped(string domain, [CallerFilePath] string path = "")
-        {
-            string source = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", "..", "architectures", domain));
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(folder, file.Substring(source.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
-            string tests = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string[] data in new[] { new[] { Path.Combine(tests, "data", "F", "data"), "data" }, new[] { Path.Combine(tests, "data", "F", "protocols"), "protocols" } })
-            {
-                foreach (string file in Directory.GetFiles(data[0], "*", SearchOption.AllDirectories))
-                {
-                    string copy = Path.Combine(folder, data[1], file.Substring(data[0].Length + 1));
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.Copy(file, copy, true);
-                }
-            }
-            File.Copy(Path.Combine(tests, "RENLAVO.Protocols.dll"), Path.Combine(folder, "protocols", "RENLAVO.Protocols.dll"));
-            Directory.CreateDirectory(Path.Combine(folder, "data", "ATVLogic", "FunctionBlockDLL"));
-            File.Copy(Path.Combine(tests, "ATH2xxAtvLogicFunctionBlocks.dll"), Path.Combine(folder, "data", "ATVLogic", "FunctionBlockDLL", "ATH2xxAtvLogicFunctionBlocks.dll"));
-            File.Copy(typeof(AKLoaderTL).Assembly.Location, Path.Combine(folder, "ArchitectureLayer.dll"));
-            System.Xml.XmlDocument database = new System.Xml.XmlDocument();
-            database.Load(Path.Combine(source, "..", "ProductDataBase.xml"));
-            foreach (System.Xml.XmlElement property in database.SelectNodes("//Property"))
-            {
-                new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(property.GetAttribute("path"), property.GetAttribute("value"));
-            }
-            return folder;
-        }
-
         private static T Wait<T>(Control screen, string name) where T : Control
         {
             for (int wait = 0; wait < 200; wait++)
@@ -90,7 +55,7 @@ namespace Tests.H
         {
             AKLoaderTL loader = new AKLoaderTL();
             Frame frame = new Frame();
-            Assert.True(loader.StartArchi(frame, Shipped(domain), null), string.Join(Environment.NewLine, frame.Log));
+            Assert.True(loader.StartArchi(frame, Tests.B.StartTests.ShippedArchitecture(domain), null), string.Join(Environment.NewLine, frame.Log));
             using (Form form = new Form())
             {
                 try

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using AKLoaderTechnoLayer;
 using ArchitectureLayer.Architecture;
 using GUILibraryInterfaces.DataObjects.FlatGridModel;
@@ -28,33 +27,9 @@ namespace Tests.J
         /// </summary>
         public SafetyTests()
         {
-            string domain = Path.Combine(RepositoryFolder(), "architectures", "ATV320");
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            string tests = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string[] source in new[] { new[] { domain, "" }, new[] { Path.Combine(tests, "data", "F", "data"), "data" }, new[] { Path.Combine(tests, "data", "F", "protocols"), "protocols" } })
-            {
-                foreach (string file in Directory.GetFiles(source[0], "*", SearchOption.AllDirectories))
-                {
-                    string copy = Path.Combine(folder, source[1], file.Substring(source[0].Length + 1));
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.Copy(file, copy, true);
-                }
-            }
-            File.Copy(typeof(AKLoaderTL).Assembly.Location, Path.Combine(folder, "ArchitectureLayer.dll"));
-            File.Copy(Path.Combine(tests, "RENLAVO.Protocols.dll"), Path.Combine(folder, "protocols", "RENLAVO.Protocols.dll"));
-            System.Xml.XmlDocument database = new System.Xml.XmlDocument();
-            database.Load(Path.Combine(RepositoryFolder(), "architectures", "ProductDataBase.xml"));
-            foreach (System.Xml.XmlElement property in database.SelectNodes("//Property"))
-            {
-                new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(property.GetAttribute("path"), property.GetAttribute("value"));
-            }
+            string folder = Tests.B.StartTests.ShippedArchitecture("ATV320");
             Assert.True(loader.StartArchi(this, folder, null), string.Join(Environment.NewLine, log));
             kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
-        }
-
-        private static string RepositoryFolder([CallerFilePath] string path = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
         }
 
         private ParametersManagerBrick Device

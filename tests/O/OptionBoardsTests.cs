@@ -24,29 +24,7 @@ namespace Tests.O
         public ShippedDomain(string domain)
         {
             string repository = RepositoryFolder();
-            string tests = AppDomain.CurrentDomain.BaseDirectory;
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            string source = Path.Combine(repository, "architectures", domain);
-            foreach (string[] files in new[] { new[] { source, "" }, new[] { Path.Combine(tests, "data", "F", "data"), "data" }, new[] { Path.Combine(tests, "data", "F", "protocols"), "protocols" } })
-            {
-                foreach (string file in Directory.GetFiles(files[0], "*", SearchOption.AllDirectories))
-                {
-                    string copy = Path.Combine(folder, files[1], file.Substring(files[0].Length + 1));
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.Copy(file, copy, true);
-                }
-            }
-            File.Copy(typeof(AKLoaderTL).Assembly.Location, Path.Combine(folder, "ArchitectureLayer.dll"));
-            File.Copy(Path.Combine(tests, "RENLAVO.Protocols.dll"), Path.Combine(folder, "protocols", "RENLAVO.Protocols.dll"));
-            string library = Path.Combine(folder, "data", "ATVLogic", "FunctionBlockDLL");
-            Directory.CreateDirectory(library);
-            File.Copy(Path.Combine(tests, "ATH2xxAtvLogicFunctionBlocks.dll"), Path.Combine(library, "ATH2xxAtvLogicFunctionBlocks.dll"));
-            System.Xml.XmlDocument database = new System.Xml.XmlDocument();
-            database.Load(Path.Combine(repository, "architectures", "ProductDataBase.xml"));
-            foreach (System.Xml.XmlElement property in database.SelectNodes("//Property"))
-            {
-                new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(property.GetAttribute("path"), property.GetAttribute("value"));
-            }
+            string folder = Tests.B.StartTests.ShippedArchitecture(domain);
             Drive.Load(Path.Combine(repository, "stubs", "Drive", "stores", domain + ".xml"));
             Assert.True(Loader.StartArchi(this, folder, null), string.Join(Environment.NewLine, Log));
         }
