@@ -9,7 +9,8 @@ namespace SecureCommunicationServices
     /// <summary>
     /// Changes the CAL password of the logged user: the password dialog takes the current and the
     /// new password (checked against the policy of the credentials), the drive changes it, and the
-    /// confirmation tells the user. Returns [changed].
+    /// confirmation tells the user. Its argument tells whether the dialog asks the current password
+    /// (false: the password of the login is the current one). Returns [changed].
     /// </summary>
     [DefaultServiceAttribute(true)]
     public class CALPasswordChangeService : SynchronousService
@@ -37,7 +38,7 @@ namespace SecureCommunicationServices
         {
             bool changed = false;
             LoginCredentialInfo credentials = SecureConnectManagerService.GetCredentials(kernel, SlotId.None);
-            object[] result = systemDevice.FunctionManager?.DisplayComplexDialogBox(PASSWORD_DIALOG_ID);
+            object[] result = systemDevice.FunctionManager?.DisplayComplexDialogBox(PASSWORD_DIALOG_ID, arguments);
             if (result != null && result.Length > 0 && DialogBoxResult.OK.Equals(result[0]))
             {
                 object[] change = SecureConnectManagerService.SendRequest(systemDevice, "PasswordLoginChange", credentials.LoginId, credentials.Password, credentials.NewPassword);

@@ -1,10 +1,13 @@
 using System.Linq;
+using System.Xml;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.SecureCommunication;
 using ArchitectureLayer.Services;
 using GUILibraryInterfaces.DialogBox;
 using RENLAVO.SysDev.Architecture;
+using RENLAVO.SysDev.System;
+using Tools.CyberSecurity;
 
 namespace SecureCommunicationServices
 {
@@ -12,9 +15,11 @@ namespace SecureCommunicationServices
     /// Secure connection (CAL) of the system device's drive, run through the secure requests of its
     /// protocol. Without arguments it opens the secure session when the connection is opened: the
     /// handshake and the login (the login dialog asks the credentials) when the channel policy asks
-    /// one; it returns [canConnect]. With a command as first argument: "SecureDisconnect",
+    /// one, and, when the drive tells that the user still has the default password, the offer to
+    /// change it; it returns [canConnect]. With a command as first argument: "SecureDisconnect",
     /// "GetSecureUserPolicy" ([CredentialRules]), "GetSecureChannelPolicy" (slot; [SecurityState]),
     /// "SetSecureChannelPolicy" (bool, slot; [done]).
+    /// It registers the tool's security suites, which the handshake offers the drive.
     /// </summary>
     [DefaultServiceAttribute(true)]
     public class SecureConnectManagerService : SynchronousService
@@ -25,6 +30,9 @@ namespace SecureCommunicationServices
         internal const string PASSWORD_ERROR = "MODBUS_CODE_SECURITY_PASSWORD_VERIFICATION_FAILED";
         private const string CONNECTION_ERROR = "MODBUS_CODE_DRIVE_CONNECTION_ERROR";
         private const string LOGIN_DIALOG_ID = "CALLoginDialog";
+        private const string DEFAULT_PASSWORD_DIALOG_ID = "DefaultPasswordChangeWarning";
+        private const string SECURITY_SUITES_ID = "CalSupportedSecuritySuitesInfoInfo";
+        private const string SECURITY_SUITES_FILE = "CalSupportedSecuritySuites.xml";
         #endregion
 
         #region Fields
@@ -38,6 +46,7 @@ namespace SecureCommunicationServices
             : base(SERVICE_ID, serviceOwner)
         {
             systemDevice = serviceOwner;
+            RegisterSupportedSecuritySuites(serviceOwner.Kernel);
         }
         #endregion
 
@@ -104,7 +113,29 @@ namespace SecureCommunicationServices
                     credentials.ResetPassword();
                 }
             }
+            if (loggedIn)
+            {
+                AskDefaultPasswordChange(credentials);
+            }
             return loggedIn;
+        }
+
+        /// <summary>
+        /// The warning offers to change the default password now: the password dialog then takes
+        /// the password of the login as the current one (CALPasswordChangeService with false).
+        /// </summary>
+        private void AskDefaultPasswordChange(LoginCredentialInfo credentials)
+        {
+            CredentialRules rules = SendRequest("GetSecurityUserPolicy")?[0] as CredentialRules;
+            if (rules != null && rules.DefaultPasswordUsed)
+            {
+                credentials.LoginCredentialRules = rules;
+                object[] result = systemDevice.FunctionManager?.DisplayComplexDialogBox(DEFAULT_PASSWORD_DIALOG_ID);
+                if (result != null && result.Length > 0 && DialogBoxResult.OK.Equals(result[0]))
+                {
+                    systemDevice.ExecuteSynchronousDeviceService("CALPasswordChangeService", false);
+                }
+            }
         }
 
         private void SecureDisconnect()
@@ -165,6 +196,21 @@ namespace SecureCommunicationServices
         #endregion
 
         #region Tools
+        /// <summary>
+        /// The tool's cipher suites and BCert certificate, from the system device's data
+        /// (CalSupportedSecuritySuites.xml: cipherSuites, extensionSuites, privateCertificate and
+        /// publicCertificate, in hexa).
+        /// </summary>
+        private void RegisterSupportedSecuritySuites(IKernel kernel)
+        {
+            XmlDocument suites = new XmlDocument();
+            suites.LoadXml(kernel.FilesManager.BuildStringReader(kernel.GetFullAbsoluteDataPath(systemDevice, SECURITY_SUITES_FILE)));
+            XmlElement root = suites.DocumentElement;
+            kernel.ElementsProvider.RegisterElement(SECURITY_SUITES_ID, new CalSupportedSecuritySuitesInfo(
+                new CipherSuiteInfo(HexaTool.HexaStringToByteArray(root.GetAttribute("cipherSuites")), HexaTool.HexaStringToByteArray(root.GetAttribute("extensionSuites"))),
+                new BCertCertificateInfo(HexaTool.HexaStringToByteArray(root.GetAttribute("privateCertificate")), HexaTool.HexaStringToByteArray(root.GetAttribute("publicCertificate")))));
+        }
+
         /// <summary>
         /// The credentials of a slot, in the collection all the secure-communication parts share.
         /// </summary>

@@ -74,6 +74,8 @@ namespace DriveStandIn
                         done = SecurityLoggedUser != null && ReadSecureText(pdu, ref index) == SecurityLoggedUser && ReadSecureText(pdu, ref index) == SecurityPassword;
                         string newPassword = ReadSecureText(pdu, ref index);
                         SecurityPassword = done ? newPassword : SecurityPassword;
+                        // A changed password is no longer the default one.
+                        SecurityUserPolicy[7] = done ? (byte)0 : SecurityUserPolicy[7];
                         break;
                     }
                 case 0x07:

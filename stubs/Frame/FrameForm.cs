@@ -21,7 +21,7 @@ namespace Frame
         private readonly ListBox asynchronousServices = new ListBox();
         private readonly TextBox arguments = new TextBox();
         private readonly TextBox result = new TextBox();
-        private readonly TextBox log = new TextBox();
+        private readonly ListBox log = new ListBox();
         private bool started;
         /// <summary>Set when the architecture tells that an asynchronous service finished.</summary>
         private readonly System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
@@ -86,9 +86,7 @@ namespace Frame
             layout.SetColumnSpan(result, 2);
 
             log.Dock = DockStyle.Fill;
-            log.Multiline = true;
-            log.ReadOnly = true;
-            log.ScrollBars = ScrollBars.Both;
+            log.IntegralHeight = false;
             layout.Controls.Add(log, 0, 5);
             layout.SetColumnSpan(log, 3);
 
@@ -203,12 +201,22 @@ namespace Frame
             Console.WriteLine(line);
             if (IsHandleCreated && InvokeRequired)
             {
-                BeginInvoke(new Action(() => log.AppendText(line + Environment.NewLine)));
+                BeginInvoke(new Action(() => ShowLogLine(line)));
             }
             else
             {
-                log.AppendText(line + Environment.NewLine);
+                ShowLogLine(line);
             }
+        }
+
+        /// <summary>
+        /// The newest line comes first, so the log's view stays at its top and never scrolls: under Mono, a scroll
+        /// waits for an X event that a dialog of the architecture, running its own message loop on a service
+        /// thread (the login dialog at connection), can take first, and the frame would wait forever.
+        /// </summary>
+        private void ShowLogLine(string line)
+        {
+            log.Items.Insert(0, line);
         }
 
         /// <summary>

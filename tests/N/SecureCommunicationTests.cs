@@ -10,7 +10,7 @@ namespace Tests.N
     [Collection("Protocols")]
     public class SecureCommunicationTests
     {
-        /// <summary>The ATH2xx drive with its Ethernet services and model ({0}), under the system device with the secure-communication services.</summary>
+        /// <summary>The ATH2xx drive with its Ethernet services and model ({0}), under the system device with the secure-communication services and its data.</summary>
         private const string Bricks =
             "<Brick id='DeviceModule.CD.ParameterModel' type='ATH2xxParametersManager.ATH2xxParametersManagerBrick'><Configuration><ParametersManager>" +
             "<Model file='{0}/Drive/DeviceParameters.xml'/></ParametersManager></Configuration></Brick>" +
@@ -18,7 +18,7 @@ namespace Tests.N
             "<Services namespace='ATH2xxEtherNetServices'/></Device></Configuration>" +
             "<Connect consumedPort='ParentDevice' element='SystemDeviceModule#SystemDeviceModule.DD.SystemDevice' providedPort='SystemDevice'/>" +
             "<Connect consumedPort='ParametersManager' element='DEV#Drive#DeviceModule.CD.ParameterModel' providedPort='ParametersManagerPort'/></Brick>" +
-            "</Module><Module id='SystemDeviceModule' dataFolder='Models'>" +
+            "</Module><Module id='SystemDeviceModule' dataFolder='{0}/SystemDevice'>" +
             "<Brick id='SystemDeviceModule.DD.SystemDevice' type='RENLAVO.SysDev.Architecture.SystemDeviceBrick'><Configuration><Device deviceId='System'>" +
             "<Services namespace='SecureCommunicationServices'/></Device></Configuration></Brick>";
 
@@ -38,10 +38,9 @@ namespace Tests.N
             return archi.Kernel.ElementsProvider.GetElement<LoginCredentialInfoCollection>("CALLoginCredentials").GetLoginCredentialInfo(slot);
         }
 
-        /// <summary>The tool's certificate the host registers (none here: no key material), and the credentials typed in the login dialog, handed to its presenter.</summary>
+        /// <summary>The credentials typed in the login dialog, handed to its presenter.</summary>
         private static void Login(ProtocolsKernel archi, string password)
         {
-            archi.Kernel.ElementsProvider.RegisterElement("CalSupportedSecuritySuitesInfoInfo", new CalSupportedSecuritySuitesInfo(new CipherSuiteInfo(new byte[0], new byte[0]), new BCertCertificateInfo()));
             SecureCommunicationPresenter.Dialogs.CALLoginDialogBusinessPresenter presenter = new SecureCommunicationPresenter.Dialogs.CALLoginDialogBusinessPresenter();
             presenter.SetKernel(archi.Kernel);
             presenter.InitializePresenter("CALLoginDialog");
@@ -85,10 +84,11 @@ namespace Tests.N
         }
 
         [Fact]
-        public void WithoutTheToolsCertificateADriveAskingALoginAcceptsNoRequest()
+        public void WithoutTheToolsSecuritySuitesADriveAskingALoginAcceptsNoRequest()
         {
             using (ProtocolsKernel archi = Start(true))
             {
+                archi.Kernel.ElementsProvider.UnregisterElement("CalSupportedSecuritySuitesInfoInfo");
                 archi.Port.Connect((byte)248, 30000);
 
                 Assert.Null(archi.Port.ExecuteCommunicationService("GetSecuritySupport"));

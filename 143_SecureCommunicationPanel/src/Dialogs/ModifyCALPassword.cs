@@ -209,7 +209,7 @@ namespace SecureCommunicationPanel.Dialogs
                 NewPassword = this.txtNewPassword.Text
             };
 
-            (this.hmiPresenter as ModifyCALPasswordHMIPresenter)?.SendSetInfoRequest("SetPasswordToLoginCredentials", credentials);
+            (this.hmiPresenter as ModifyCALPasswordHMIPresenter)?.SendSetInfoRequest("SetPasswordToLoginCredentials", new object[] { credentials });
 
             ((object[])this.Result)[0] = DialogBoxResult.OK;
             this.CloseDialogBox();
