@@ -134,7 +134,7 @@ namespace Tests.E
         protected override bool ValidateDialog()
         {
             Result[0] = DialogBoxResult.YesOrOK;
-            Result[1] = "accepted " + GetUserData()[1];
+            Result[1] = "accepted " + GetUserData()[0];
             return true;
         }
 
@@ -189,7 +189,7 @@ namespace Tests.E
             using (GuiKernel gui = new GuiKernel())
             {
                 TestDialog.Press = button;
-                gui.GuiManager.guiManagerPort.SetUserDataToDialogBox("TestDialog", new object[] { DialogBoxResult.CancelOrNo, "data" });
+                gui.GuiManager.guiManagerPort.SetUserDataToDialogBox("TestDialog", new object[] { "data" });
                 Assert.True(((IInternalServicesProvider)gui.Kernel.ServicesManager).GetGraphicalServiceScreen("TestDialog"));
                 object[] result = gui.GuiManager.guiManagerPort.GetDialogBoxResult("TestDialog");
                 Assert.Equal(answer, result[0]);

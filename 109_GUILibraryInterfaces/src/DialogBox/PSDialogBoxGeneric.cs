@@ -32,13 +32,17 @@ namespace GUILibraryInterfaces.DialogBox
         public DialogBoxStyle DialogBoxStyle { get; set; }
 
         /// <summary>
-        /// Keeps the caller's data; the result starts as a copy of it (one empty slot without data),
-        /// so that slot 0 takes the answer and the other slots hand back what the dialog changed.
+        /// Keeps the caller's data; as in its presenter's result, slot 0 of the result is left for
+        /// the answer and the data follow from slot 1, where the dialog hands back what it changed.
         /// </summary>
         public virtual void SetUserData(params object[] userData)
         {
             this.userData = userData;
-            Result = (userData == null || userData.Length == 0) ? new object[1] : (object[])userData.Clone();
+            Result = new object[(userData == null ? 0 : userData.Length) + 1];
+            if (userData != null)
+            {
+                userData.CopyTo(Result, 1);
+            }
         }
 
         public object[] GetUserData()

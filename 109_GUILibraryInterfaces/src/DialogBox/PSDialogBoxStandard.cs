@@ -52,13 +52,15 @@ namespace GUILibraryInterfaces.DialogBox
         }
 
         /// <summary>
-        /// Runs for each button of the bar with its number (Yes counts as OK, No as Cancel): OK closes the dialog
-        /// when ValidateDialog accepts it, Cancel runs CancelOrCloseDialog and closes it, Help runs HelpDialog.
+        /// Runs for each button of the bar with its number (Yes counts as OK, No as Cancel): OK puts YesOrOK in
+        /// slot 0 of the result and closes the dialog when ValidateDialog (which may answer otherwise) accepts it,
+        /// Cancel runs CancelOrCloseDialog and closes it, Help runs HelpDialog.
         /// </summary>
         protected virtual void OnButtonClicked(object sender, int buttonResultNumber)
         {
             if (buttonResultNumber == (int)ButtonResultNumber.OK)
             {
+                Result[0] = DialogBoxResult.YesOrOK;
                 if (ValidateDialog())
                 {
                     CloseDialogBox();

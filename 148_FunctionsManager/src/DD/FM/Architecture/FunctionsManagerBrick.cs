@@ -159,7 +159,7 @@ namespace DD.FM.Architecture
         /// </summary>
         public object[] DisplayFileDialogBox(FileDialogSettings fileDialogSettings)
         {
-            return DisplayComplexDialogBox(_FILE_DIALOG_ID, new object[] { DialogBoxResult.CancelOrNo, fileDialogSettings });
+            return DisplayComplexDialogBox(_FILE_DIALOG_ID, fileDialogSettings);
         }
         #endregion
 
