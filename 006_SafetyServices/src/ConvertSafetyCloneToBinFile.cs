@@ -66,8 +66,7 @@ namespace SafetyServices
         /// 3. Saves them as an encrypted .sfty file in the PC.
         /// </summary>
         /// <param name="arguments">The arguments
-        /// Arguments[0] = selected file local path
-        /// arguments[1] = states manager
+        /// arguments[0] = states manager (the file is chosen in the save dialog)
         /// </param>
         protected override object[] DoExecute(params object[] arguments)
         {
@@ -75,8 +74,7 @@ namespace SafetyServices
             configSafety = new ConfigureSafety(deviceBrick);           
             object[] dialogResult = { true };
 
-            string selectedFile = (string)arguments[0];
-            statesManager = (StatesManager)arguments[1];
+            statesManager = (StatesManager)arguments[0];
 
             //Initialize Safety parameters Port manager
             safetyParametersManager = new SafetyParametersManager(statesManager);

@@ -109,7 +109,7 @@ namespace SafetyServices
                     string filePath = ShowOpenFileDialog();
                     if (!string.IsNullOrEmpty(filePath))
                     {
-                        string key = "PLACEHLD";
+                        string key = "sftyfile";
                         string outputPath = Path.GetTempFileName();
 
                         if (DecryptFile(filePath, outputPath, key))
