@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using ATH2xxInterpreter;
+using ATH2xxParametersManager;
 using ParametersManager.Architecture;
 using ParametersManager.Descriptors.DataTypes.Mixed;
 using ParametersManager.Valorizations.Attributes;
@@ -13,7 +14,7 @@ namespace ATV320ParametersManager
     /// The ATV320 drive's parameters manager: the parameter model, and the drive's parameter
     /// interpreter that converts displayed values and keeps the parameters consistent.
     /// </summary>
-    public class ATV320ParametersManagerBrick : ParametersManagerBrick
+    public class ATV320ParametersManagerBrick : InterpreterParametersManagerBrick
     {
         private const string _DEVICE_PARAMETERS_MODEL_ID = "DeviceParameters";
         private const string _RAM_CONFIGURATION_ID = "RAM";
@@ -27,20 +28,6 @@ namespace ATV320ParametersManager
         public class struct_GP
         {
             public IATH2xxInterpreter ps3Interpreter;
-        }
-
-        private IATH2xxInterpreter activeInterpreter;
-
-        public IATH2xxInterpreter ActiveInterpreter
-        {
-            get
-            {
-                if (activeInterpreter == null)
-                {
-                    activeInterpreter = new ATH2xxInterpreter.ATH2xxInterpreter(Kernel);
-                }
-                return activeInterpreter;
-            }
         }
 
         public bool IsMultiConf { get; set; }
@@ -95,21 +82,6 @@ namespace ATV320ParametersManager
         public string TransformDisplayedValueToRealValue(IAttribute attribute, string displayedValue)
         {
             return ActiveInterpreter.TransformDisplayedValueToRealValue(attribute.Parent.Id, displayedValue).ToString(CultureInfo.InvariantCulture);
-        }
-
-        public bool IsParameterSigned(string parameterId)
-        {
-            return ActiveInterpreter.IsParameterSigned(parameterId);
-        }
-
-        public bool EnableConsistency()
-        {
-            return ActiveInterpreter.EnableConsistency();
-        }
-
-        public bool DisableConsistency()
-        {
-            return ActiveInterpreter.DisableConsistency();
         }
     }
 }

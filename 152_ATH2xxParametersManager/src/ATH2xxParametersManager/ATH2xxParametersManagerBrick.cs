@@ -16,7 +16,7 @@ namespace ATH2xxParametersManager
     /// interpreter that converts displayed values, keeps the parameters consistent and restores
     /// the factory settings.
     /// </summary>
-    public class ATH2xxParametersManagerBrick : ParametersManagerBrick
+    public class ATH2xxParametersManagerBrick : InterpreterParametersManagerBrick
     {
         private const string _DEVICE_PARAMETERS_MODEL_ID = "DeviceParameters";
         private const string _ACTIVE_CONFIGURATION_PATH = "MDL#DeviceParameters|CFG#RAM|PRM#CNFS|ATB#Value";
@@ -31,23 +31,9 @@ namespace ATH2xxParametersManager
             public IATH2xxInterpreter ps3Interpreter;
         }
 
-        private IATH2xxInterpreter activeInterpreter;
-
         private bool configurationUpdateDisabled;
 
         private string activeConfigurationId;
-
-        public IATH2xxInterpreter ActiveInterpreter
-        {
-            get
-            {
-                if (activeInterpreter == null)
-                {
-                    activeInterpreter = new ATH2xxInterpreter.ATH2xxInterpreter(Kernel);
-                }
-                return activeInterpreter;
-            }
-        }
 
         protected override ParametersManagerPort CreatePort()
         {
@@ -143,21 +129,6 @@ namespace ATH2xxParametersManager
                 codeValue = ((EnumType<Int16>)enumType).GetValueByCode(Convert.ToString(code, CultureInfo.InvariantCulture));
             }
             return Convert.ToInt32(codeValue != null ? codeValue.AsObject() : code, CultureInfo.InvariantCulture);
-        }
-
-        public bool IsParameterSigned(string parameterId)
-        {
-            return ActiveInterpreter.IsParameterSigned(parameterId);
-        }
-
-        public bool EnableConsistency()
-        {
-            return ActiveInterpreter.EnableConsistency();
-        }
-
-        public bool DisableConsistency()
-        {
-            return ActiveInterpreter.DisableConsistency();
         }
 
         public bool ResetToFactorySettings()
