@@ -214,14 +214,17 @@ namespace Frame
         /// <summary>
         /// The communication requests of the protocols go to the device behind the host: here the
         /// drive stand-in (stubs/Drive). This is the single place where the frame hands them on.
+        /// They are logged on standard output only: a connection polls the drive many times a second,
+        /// and under Mono appending that many lines to the window while a dialog runs its own message
+        /// loop on a service thread can hang the X11 driver.
         /// </summary>
         public string ExecuteExternalService(string serviceId, string arguments)
         {
-            LogMessage("ExternalService", serviceId + " : " + arguments);
+            Console.WriteLine("[ExternalService] " + serviceId + " : " + arguments);
             if (serviceId == RENLAVO.ProtMgr.Communication.PhysicalProtocol.COMMUNICATION_SERVICE_ID)
             {
                 string answer = drive.Execute(arguments);
-                LogMessage("ExternalService", "answer : " + answer);
+                Console.WriteLine("[ExternalService] answer : " + answer);
                 return answer;
             }
             return "<Error type=\"notSupported\"/>";
