@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using HMIDeviceLibrary.Utility.HmiKeyPad;
 using HMIDeviceLibrary.Wizard;
 using DD.FM;
 using DD.FM.Architecture;

@@ -14,6 +14,10 @@ namespace ATV71SketchviewCommon
 		NumericUpDown = 2,
 		Radio = 3,
 		TextBox = 4,
-		LinkTextBox = 5
+		LinkTextBox = 5,
+		UserInputText = 6,
+		Enumeration = 7,
+		NumInt = 8,
+		NumDec = 9
 	}
 }

@@ -8,8 +8,8 @@ namespace ATV71SketchviewHMIControls
 {
     /// <summary>
     /// A parameter shown on a sketchview: its label and its value, edited as the value control
-    /// type says (a list of EnumItems for Combobox, a text with up and down steps for
-    /// NumericUpDown, a read-only text otherwise). LinkedParameterName names the parameter.
+    /// type says (a list of EnumItems for Combobox and Enumeration, a text with up and down steps
+    /// for NumericUpDown, UserInputText, NumInt and NumDec, a read-only text otherwise). LinkedParameterName names the parameter.
     /// </summary>
     public class SketchviewUserControl : UserControl
     {
@@ -90,9 +90,9 @@ namespace ATV71SketchviewHMIControls
             set
             {
                 valueControlType = value;
-                comboBox.Visible = value == ValueControlType.Combobox;
-                textBox.Visible = !comboBox.Visible;
-                textBox.ReadOnly = value != ValueControlType.NumericUpDown;
+                comboBox.Visible = IsList;
+                textBox.Visible = !IsList;
+                textBox.ReadOnly = !IsEditedAsText;
             }
         }
 
@@ -121,7 +121,7 @@ namespace ATV71SketchviewHMIControls
 
         public object Value
         {
-            get { return valueControlType == ValueControlType.Combobox ? (object)comboBox.Text : textBox.Text; }
+            get { return IsList ? (object)comboBox.Text : textBox.Text; }
             set
             {
                 string text = value == null ? string.Empty : value.ToString();
@@ -133,9 +133,25 @@ namespace ATV71SketchviewHMIControls
             }
         }
 
+        /// <summary>A list of values (Combobox, Enumeration).</summary>
+        private bool IsList
+        {
+            get { return valueControlType == ValueControlType.Combobox || valueControlType == ValueControlType.Enumeration; }
+        }
+
+        /// <summary>A value typed and stepped (NumericUpDown, UserInputText, NumInt, NumDec).</summary>
+        private bool IsEditedAsText
+        {
+            get
+            {
+                return valueControlType == ValueControlType.NumericUpDown || valueControlType == ValueControlType.UserInputText
+                    || valueControlType == ValueControlType.NumInt || valueControlType == ValueControlType.NumDec;
+            }
+        }
+
         private void OnValueTextChanged(object sender, EventArgs e)
         {
-            if (!settingValue && valueControlType == ValueControlType.NumericUpDown)
+            if (!settingValue && IsEditedAsText)
             {
                 ControlNotValidated = true;
             }
@@ -143,7 +159,7 @@ namespace ATV71SketchviewHMIControls
 
         private void OnValueKeyDown(object sender, KeyEventArgs e)
         {
-            if (valueControlType != ValueControlType.NumericUpDown)
+            if (!IsEditedAsText)
             {
                 return;
             }

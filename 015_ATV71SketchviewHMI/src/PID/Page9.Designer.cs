@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ATV71SketchviewHMI.Properties;
 using ATV71SketchviewHMIControls.CustomControls;
-using ATV71SketchviewHMIControls.PIDControls;
 
 namespace ATV71SketchviewHMI.PID
 {

@@ -5,11 +5,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ATV71SketchviewHMI.Properties;
 using KernelInterfaces;
-using ATV71SketchviewHMIControls.PIDControls;
+using ATV71SketchviewHMI.Shared;
 using HMIDeviceLibrary;
 using ATV71SketchviewCommon;
 using ATV71SketchviewHMIControls;
-using ScopePanelIF;
 
 #endregion
 
