@@ -45,12 +45,15 @@ namespace Tests.I
             return (T)screen.Controls.Find(name, true)[0];
         }
 
-        /// <summary>Shows the view in a form and hands it, with the kernel and the loader, to the job.</summary>
-        private static void WithView(string viewId, Action<Control, IKernel, AKLoaderTL> job)
+        /// <summary>
+        /// Starts the domain's shipped architecture, shows the view in a form and hands it, with the kernel and the
+        /// loader, to the job.
+        /// </summary>
+        internal static void WithView(string domain, string viewId, Action<Control, IKernel, AKLoaderTL> job)
         {
             AKLoaderTL loader = new AKLoaderTL();
-            Assert.True(loader.StartArchi(new Frame(), Tests.B.StartTests.ShippedArchitecture("ATV320"), null));
-            using (Form form = new Form())
+            Assert.True(loader.StartArchi(new Frame(), Tests.B.StartTests.ShippedArchitecture(domain), null));
+            using (Form form = new Form { Size = new System.Drawing.Size(1000, 700) })
             {
                 try
                 {
@@ -58,6 +61,7 @@ namespace Tests.I
                     GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService(viewId);
                     Assert.True(view.CreateScreen());
                     ((UserScreen)view.LastScreen).Display(null, string.Empty);
+                    ((Control)view.LastScreen).Dock = DockStyle.Fill;
                     form.Controls.Add((Control)view.LastScreen);
                     form.Show();
                     job((Control)view.LastScreen, kernel, loader);
@@ -83,7 +87,7 @@ namespace Tests.I
         [Fact]
         public void AntiJamPageShowsTheModelsValuesAndWritesAValidatedOneIntoTheSavedData()
         {
-            WithView("AntiJamView", (screen, kernel, loader) =>
+            WithView("ATV320", "AntiJamView", (screen, kernel, loader) =>
             {
                 CommonSketchviewUserControl.SketchviewUserControl jnbc = Find<CommonSketchviewUserControl.SketchviewUserControl>(screen, "JNBCSketchViewUserControl");
                 WaitFor(() => "2".Equals(jnbc.Value));
@@ -105,7 +109,7 @@ namespace Tests.I
         [Fact]
         public void SensorlessFlowPageDrawsThePumpCurveOfTheModelAndOkWritesTheCurveAndItsBestEfficiencyPoint()
         {
-            WithView("SensorlessFlowView", (screen, kernel, loader) =>
+            WithView("ATV320", "SensorlessFlowView", (screen, kernel, loader) =>
             {
                 Control pcq3 = Find<Control>(screen, "PCQ3SketchviewUserControl");
                 Func<object> value = () => pcq3.GetType().GetProperty("Value").GetValue(pcq3, null);

@@ -1,9 +1,5 @@
 using System;
 using System.Windows.Forms;
-using AKLoaderTechnoLayer;
-using ArchitectureLayer.Architecture;
-using ArchitectureLayer.HMI;
-using ArchitectureLayer.Services;
 using ParametersManager.Valorizations;
 using Xunit;
 
@@ -17,18 +13,6 @@ namespace Tests.K
     [Collection("Gui")]
     public class Atv71SketchviewTests
     {
-        private sealed class Frame : AKLoaderTL.IDemoFrame
-        {
-            public void LogMessage(string messageGroup, string s)
-            {
-            }
-
-            public string ExecuteExternalService(string serviceId, string arguments)
-            {
-                return string.Empty;
-            }
-        }
-
         private const string Ram = "ATV71#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#{0}|ATB#Value";
 
         private static Control WaitFor(Control screen, string name, string value)
@@ -49,44 +33,27 @@ namespace Tests.K
         [Fact]
         public void HoistingWizardPageShowsTheMotorValuesOfTheModelAndWritesTheRatedCurrentAndTheWorkedOutPower()
         {
-            AKLoaderTL loader = new AKLoaderTL();
-            Assert.True(loader.StartArchi(new Frame(), Tests.B.StartTests.ShippedArchitecture("ATV71"), null));
-            using (Form form = new Form { Size = new System.Drawing.Size(1000, 700) })
+            Tests.I.SketchViewTests.WithView("ATV71", "ATV71SketchviewHomeScreenView", (screen, kernel, loader) =>
             {
-                try
-                {
-                    IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(loader);
-                    GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService("ATV71SketchviewHomeScreenView");
-                    Assert.True(view.CreateScreen());
-                    Control screen = (Control)view.LastScreen;
-                    ((UserScreen)screen).Display(null, string.Empty);
-                    screen.Dock = DockStyle.Fill;
-                    form.Controls.Add(screen);
-                    form.Show();
-                    ((Button)screen.Controls.Find("btnHoisting", true)[0]).PerformClick();
+                ((Button)screen.Controls.Find("btnHoisting", true)[0]).PerformClick();
 
-                    Control uns = WaitFor(screen, "unsSketchviewUserControl", "400 V");
-                    Control ncr = WaitFor(screen, "ncrSketchviewUserControl", "15 A");
-                    Assert.NotNull(uns);
-                    Assert.NotNull(ncr);
-                    Assert.NotNull(WaitFor(screen, "fluSketchviewUserControl", "Not cont."));
+                Control uns = WaitFor(screen, "unsSketchviewUserControl", "400 V");
+                Control ncr = WaitFor(screen, "ncrSketchviewUserControl", "15 A");
+                Assert.NotNull(uns);
+                Assert.NotNull(ncr);
+                Assert.NotNull(WaitFor(screen, "fluSketchviewUserControl", "Not cont."));
 
-                    // A new rated current is written, and the rated power worked out from it with cos phi.
-                    ncr.GetType().GetProperty("Value").SetValue(ncr, "20", null);
-                    ncr.GetType().GetMethod("OnValidated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(ncr, new object[] { new KeyEventArgs(Keys.Return) });
-                    Assert.Equal("20", ElementPath.GetAttribute(string.Format(Ram, "NCR"), kernel).AsString());
-                    for (int wait = 0; wait < 100 && ElementPath.GetAttribute(string.Format(Ram, "NPR"), kernel).AsString() == "7.5"; wait++)
-                    {
-                        Application.DoEvents();
-                        System.Threading.Thread.Sleep(20);
-                    }
-                    Assert.Equal(10.0, Convert.ToDouble(ElementPath.GetAttribute(string.Format(Ram, "NPR"), kernel).AsObject()), 1);
-                }
-                finally
+                // A new rated current is written, and the rated power worked out from it with cos phi.
+                ncr.GetType().GetProperty("Value").SetValue(ncr, "20", null);
+                ncr.GetType().GetMethod("OnValidated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(ncr, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.Equal("20", ElementPath.GetAttribute(string.Format(Ram, "NCR"), kernel).AsString());
+                for (int wait = 0; wait < 100 && ElementPath.GetAttribute(string.Format(Ram, "NPR"), kernel).AsString() == "7.5"; wait++)
                 {
-                    loader.StopArchi();
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
                 }
-            }
+                Assert.Equal(10.0, Convert.ToDouble(ElementPath.GetAttribute(string.Format(Ram, "NPR"), kernel).AsObject()), 1);
+            });
         }
 
         [Fact]
