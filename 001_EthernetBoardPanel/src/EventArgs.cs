@@ -1,6 +1,6 @@
 using System;
 
-namespace EthernetBoardPanel{
+namespace RsxOBFunctionalPanel{
     /// <summary>
     /// Carries an array payload for an event; the array is stored as passed, so a null array stays
     /// null.

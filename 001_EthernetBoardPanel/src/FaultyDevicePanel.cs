@@ -110,7 +110,7 @@ namespace EthernetBoardPanel
             base.LinkNumericUpDown(linkState, this.nup_FDRT, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#FDRT|ATB#Value", "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#FDRT|ATB#MinValue", "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#FDRT|ATB#MaxValue");
 
             // The {0} in the address path is filled in by the base link method for each IPF part.
-            base.LinkReadOnlyIPAddressControl(linkState, FDRIp, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#IPF{0}|ATB#Value");
+            base.LinkReadOnlyIPAddressControlLib(linkState, FDRIp, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#IPF{0}|ATB#Value");
             base.LinkControl(linkState, this.FDRStateTextBox, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#FDRE|ATB#Value");
             LinkDeviceName(linkState, PANTextBox, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#PAN{0}|ATB#Value");
         }

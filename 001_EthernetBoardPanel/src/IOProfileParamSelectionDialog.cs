@@ -5,7 +5,7 @@ using Syncfusion.Windows.Forms.Tools;
 
 namespace EthernetBoardPanel
 {
-    using EthernetGenericPanel;
+    using RsxOBFunctionalPanel;
 
     /// <summary>
     /// Handle Search functionality for Ethernet panel IO profile

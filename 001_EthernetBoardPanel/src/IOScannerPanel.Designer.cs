@@ -1,4 +1,4 @@
-using EthernetBoardPanel.IOProfileHMIConrtrols;
+using ATV320DtmIOScannerControl = RsxOBFunctionalPanel.AddDeleteChannelParameter;
 
 namespace EthernetBoardPanel
 {

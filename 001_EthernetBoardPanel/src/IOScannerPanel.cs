@@ -7,7 +7,9 @@ using System.Windows.Forms;
 
 using DD.FM.Architecture;
 
-using EthernetBoardPanel.IOProfileHMIConrtrols;
+using RsxOBFunctionalPanel;
+
+using ATV320DtmIOScannerControl = RsxOBFunctionalPanel.AddDeleteChannelParameter;
 
 using EthernetGenericPanel;
 

@@ -1,34 +1,11 @@
 using System;
 using System.Windows.Forms;
-using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Communication;
-using ArchitectureLayer.Diagnostic;
-using ArchitectureLayer.ElementProvider;
-using ArchitectureLayer.ElementProvider.Cache;
-using ArchitectureLayer.PropertiesKernel.Data;
-using ArchitectureLayer.Resources;
-using FunctionsManager;
-using FunctionsManager.AccessManager;
-using FunctionsManager.AccessManager.States;
-using FunctionsManager.EventViewer;
-using FunctionsManager.Function;
-using FunctionsManager.Function.Resource;
-using FunctionsManager.Interface;
-using FunctionsManager.ResourceLoader;
-using FunctionsManager.View;
-using GUILibraryInterfaces.BaseInterface;
-using GUILibraryInterfaces.BaseInterface.Content;
-using GUILibraryInterfaces.BaseInterface.Graphical;
-using GUILibraryInterfaces.BaseInterface.Graphical.DataGrid;
-using GUILibraryInterfaces.BaseInterface.Security;
 using GUILibraryInterfaces.Common;
-using GUILibraryInterfaces.Common.BackendOperation;
 using static GUILibraryInterfaces.Common.PropertyModel;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Parameters;
-using Syncfusion.GUICommon.SyncfusionManager;
 
 namespace EthernetBoardPanel
 {
@@ -108,9 +85,9 @@ namespace EthernetBoardPanel
             LinkCheckBox(linkState, cb_IO, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#IOSA|ATB#Value");
             LinkCheckBoxEnableState(cb_IO, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#IOSA|ATB#Value|PPT#ReadOnly");
 
-            // The {0} placeholder is left in the path on purpose; LinkIPAddressControl is given
+            // The {0} placeholder is left in the path on purpose; LinkIPAddressControlLib is given
             // the pattern, not one formatted parameter.
-            LinkIPAddressControl(linkState, ipc_IPP, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#IPP{0}|ATB#Value");
+            LinkIPAddressControlLib(linkState, ipc_IPP, "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#IPP{0}|ATB#Value");
 		}
 				
 		protected override void ThreadSafeNotificationLinkedDataHasChanged(object objectId, object newValue)

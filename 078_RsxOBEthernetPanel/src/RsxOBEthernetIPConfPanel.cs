@@ -4,16 +4,10 @@ using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
 using ParametersManager.Architecture;
-using ParametersManager.Metadata.Blocks;
-using ParametersManager.ParametersModel.Communication;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Blocks;
 using ParametersManager.Valorizations.Parameters;
 using RsxOBFunctionalPanel;
 using System.Text;
-using GUILibraryInterfaces.Common;
-using FunctionsManager.Metadata.Bases;
-using GUILibraryInterfaces.Common.FunctionalPanel;
 using System.Xml;
 
 

@@ -7,10 +7,8 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
-using ParametersManager.Model.CD.Specific.Enum;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Descriptors.DataTypes.Enums;
-using RsxOBStandardPanel;
 
 namespace RsxOBEthernetPanel
 {

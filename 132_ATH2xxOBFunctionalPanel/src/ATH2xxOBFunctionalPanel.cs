@@ -454,7 +454,7 @@ namespace ATH2xxOBFunctionalPanel
             IsOnline = (attribute.AsString() == "YES"); 
         }
 
-        private void UpdateEthernetParameterValuesFromDevice(IAttribute attribute)
+        protected void UpdateEthernetParameterValuesFromDevice(IAttribute attribute)
         {
             if (attribute == null)
                 return;
@@ -523,10 +523,10 @@ namespace ATH2xxOBFunctionalPanel
 
 
         #region getattribute function to 16 bit
-        protected string GetGlobalPath(string dataPath)
+        protected virtual string GetGlobalPath(string dataPath)
         {
             // Every relative path resolves inside the RAM configuration of the drive model of the
-            // panel's domain.
+            // panel's domain (a derived panel may resolve it in other data).
             return ElementPath._ConcatenatePaths(string.Format(MODEL_PATH, kernel.DomainId) + "|MDL#DeviceParameters|CFG#RAM", dataPath);
         }
 

@@ -10,7 +10,8 @@ namespace ValleDor.OB.DeviceServices
 {
     /// <summary>
     /// Transfer tools of the option board services: a Modbus connection of their own to the
-    /// device and the download of one parameter (its "Value" at its "mbAddress").
+    /// device, the download of one parameter (its "Value" at its "mbAddress") and the transfer of a
+    /// device file ("id1.id2.id3.id4").
     /// </summary>
     public class OBServiceTools
     {
@@ -21,6 +22,7 @@ namespace ValleDor.OB.DeviceServices
         /// </summary>
         private const string MODBUS_SL_ID = "59629a40-285f-11db-a98b-0800200c9a66";
         private const byte DEFAULT_SLAVE_ADDRESS = 248;
+        private const ushort FILE_PACKET_SIZE = 64;
         #endregion
 
         #region Private members
@@ -64,6 +66,46 @@ namespace ValleDor.OB.DeviceServices
                 result = transferResult != null && transferResult.Length == 1;
             }
             return result;
+        }
+
+        /// <summary>
+        /// Reads a device file on a connection of its own; null when it can't be read.
+        /// </summary>
+        public byte[] UploadUmasFile(string fileName)
+        {
+            byte[] content = null;
+            byte[] fileId = GetFileId(fileName);
+            if (Connect())
+            {
+                object[] result = protocolsManager.ExecuteCommunicationService("UploadFile", (byte)0, (byte)0, fileName, fileId[0], fileId[1], fileId[2], fileId[3], FILE_PACKET_SIZE);
+                if (result != null && result.Length > 1 && (bool)result[0])
+                {
+                    content = (byte[])result[1];
+                }
+                Disconnect();
+            }
+            return content;
+        }
+
+        /// <summary>
+        /// Writes a device file on a connection of its own; true when the device took it.
+        /// </summary>
+        public bool DownloadUmasFile(string fileName, byte[] content)
+        {
+            bool result = false;
+            byte[] fileId = GetFileId(fileName);
+            if (Connect())
+            {
+                object[] transferResult = protocolsManager.ExecuteCommunicationService("DownloadFile", (byte)0, (byte)0, fileName, fileId[0], fileId[1], fileId[2], fileId[3], FILE_PACKET_SIZE, content);
+                result = transferResult != null && transferResult.Length > 0 && (bool)transferResult[0];
+                Disconnect();
+            }
+            return result;
+        }
+
+        private static byte[] GetFileId(string fileName)
+        {
+            return Array.ConvertAll(fileName.Split('.'), byte.Parse);
         }
 
         public void Disconnect()

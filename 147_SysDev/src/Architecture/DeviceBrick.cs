@@ -31,6 +31,8 @@ namespace RENLAVO.SysDev.Architecture
         private const string _DEVICE_ID_ATTRIBUTE = "deviceId";
         private const string _SLOT_ID_ATTRIBUTE = "slotId";
         private const string _FACTORY_SETTINGS_ELEMENT = "FactorySettings";
+        private const string _VIEWS_ELEMENT = "Views";
+        private const string _FILE_ATTRIBUTE = "file";
         #endregion
 
         #region Ports
@@ -60,6 +62,7 @@ namespace RENLAVO.SysDev.Architecture
         private readonly List<string> servicesNamespaces = new List<string>();
         private readonly Dictionary<string, IDeviceBrick> subDevices = new Dictionary<string, IDeviceBrick>();
         private readonly List<string> synchronizedParameterExclusionList = new List<string>();
+        private readonly List<string> viewsFiles = new List<string>();
         private string deviceId;
         private string slotId = string.Empty;
         private XmlElement factorySettings;
@@ -123,7 +126,8 @@ namespace RENLAVO.SysDev.Architecture
         }
 
         /// <summary>
-        /// The owner under which this device's views are loaded.
+        /// The owner under which this device's views are loaded: the device's module, whose id its
+        /// panels get as their owner (UI_OWNER_ID_NAME_PROPERTY).
         /// </summary>
         public OwnerUI OwnerUI
         {
@@ -131,7 +135,7 @@ namespace RENLAVO.SysDev.Architecture
             {
                 if (ownerUI == null)
                 {
-                    ownerUI = new OwnerUI(this, FullId);
+                    ownerUI = new OwnerUI(this, ArchitectureOwner.Id);
                 }
                 return ownerUI;
             }
@@ -150,6 +154,10 @@ namespace RENLAVO.SysDev.Architecture
                 servicesNamespaces.Add(services.GetAttribute(_NAMESPACE_ATTRIBUTE));
             }
             factorySettings = (XmlElement)architectureElementConfiguration.GetElementsByTagName(_FACTORY_SETTINGS_ELEMENT).Item(0);
+            foreach (XmlElement views in architectureElementConfiguration.GetElementsByTagName(_VIEWS_ELEMENT))
+            {
+                viewsFiles.Add(views.GetAttribute(_FILE_ATTRIBUTE));
+            }
         }
 
         protected override void Initializing()
@@ -164,6 +172,12 @@ namespace RENLAVO.SysDev.Architecture
             if (parentDevicePort != null)
             {
                 ParentDevice.SubDevices[DeviceId] = this;
+            }
+            // The device's module loads its own views (<Views file="..."/>, in the module's data
+            // folder): their panels belong to this module.
+            foreach (string viewsFile in viewsFiles)
+            {
+                guiManager.LoadGraphicalViews(ArchitectureOwner.Id, OwnerUI, Kernel.GetFullAbsoluteDataPath(this, viewsFile));
             }
             RegisterViewsClient();
         }
