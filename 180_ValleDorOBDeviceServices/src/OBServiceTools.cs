@@ -11,7 +11,7 @@ namespace ValleDor.OB.DeviceServices
     /// <summary>
     /// Transfer tools of the option board services: a Modbus connection of their own to the
     /// device, the download of one parameter (its "Value" at its "mbAddress") and the transfer of a
-    /// device file ("id1.id2.id3.id4").
+    /// device file ("id1.id2.id3.id4", by UMAS blocks).
     /// </summary>
     public class OBServiceTools
     {
@@ -22,7 +22,13 @@ namespace ValleDor.OB.DeviceServices
         /// </summary>
         private const string MODBUS_SL_ID = "59629a40-285f-11db-a98b-0800200c9a66";
         private const byte DEFAULT_SLAVE_ADDRESS = 248;
-        private const ushort FILE_PACKET_SIZE = 64;
+        /// <summary>
+        /// A device file goes by UMAS blocks (Modbus private function), as the drive services transfer theirs.
+        /// </summary>
+        private const ushort UMAS_KEY = 0;
+        private const byte UMAS_CODE_1 = 0x53;
+        private const byte UMAS_CODE_2 = 0x54;
+        private const ushort UMAS_BLOCK_SIZE = 0x76;
         #endregion
 
         #region Private members
@@ -77,7 +83,7 @@ namespace ValleDor.OB.DeviceServices
             byte[] fileId = GetFileId(fileName);
             if (Connect())
             {
-                object[] result = protocolsManager.ExecuteCommunicationService("UploadFile", (byte)0, (byte)0, fileName, fileId[0], fileId[1], fileId[2], fileId[3], FILE_PACKET_SIZE);
+                object[] result = protocolsManager.ExecutePhysicalRequest("UmasUpload", connectionId, UMAS_KEY, UMAS_CODE_1, UMAS_CODE_2, fileId[0], fileId[1], fileId[2], fileId[3], UMAS_BLOCK_SIZE, TIME_OUT);
                 if (result != null && result.Length > 1 && (bool)result[0])
                 {
                     content = (byte[])result[1];
@@ -96,7 +102,7 @@ namespace ValleDor.OB.DeviceServices
             byte[] fileId = GetFileId(fileName);
             if (Connect())
             {
-                object[] transferResult = protocolsManager.ExecuteCommunicationService("DownloadFile", (byte)0, (byte)0, fileName, fileId[0], fileId[1], fileId[2], fileId[3], FILE_PACKET_SIZE, content);
+                object[] transferResult = protocolsManager.ExecutePhysicalRequest("UmasDownload", connectionId, UMAS_KEY, UMAS_CODE_1, UMAS_CODE_2, fileId[0], fileId[1], fileId[2], fileId[3], UMAS_BLOCK_SIZE, content, TIME_OUT);
                 result = transferResult != null && transferResult.Length > 0 && (bool)transferResult[0];
                 Disconnect();
             }

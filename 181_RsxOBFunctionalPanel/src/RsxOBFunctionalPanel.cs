@@ -142,7 +142,8 @@ namespace RsxOBFunctionalPanel
 
         /// <summary>
         /// Links a combo box to an enumerated parameter: it offers the parameter's values (by their
-        /// displayed text) and writes the code of the one chosen.
+        /// displayed text) and writes the code of the one chosen. Other parameters take the index of
+        /// the item chosen among those the panel gives.
         /// </summary>
         protected override void LinkComboBox(bool linkState, ComboBox comboBox, string itemToLink)
         {

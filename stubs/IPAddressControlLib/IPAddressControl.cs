@@ -152,13 +152,9 @@ namespace IPAddressControlLib
             }
         }
 
+        /// <summary>The field's text is handed on as typed (even empty or past 255): its user decides what it takes.</summary>
         private void OnFieldLeave(int index)
         {
-            int value;
-            if (!int.TryParse(fields[index].Text, out value) || value > 255)
-            {
-                fields[index].Text = Math.Max(0, Math.Min(255, value)).ToString();
-            }
             EventHandler<FieldOnLeaveEventArgs> handler = FieldOnLeaveEvent;
             if (handler != null)
             {

@@ -100,7 +100,7 @@ namespace Tests.O
                 ElementPath.GetAttribute("ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#BAIU|ATB#Value", ath2xx.Kernel).ChangeFromString(this, "12");
                 ATH2xxDtmOBBacnetPanel.ATH2xxDtmOBBacnetSettingPanel panel = new ATH2xxDtmOBBacnetPanel.ATH2xxDtmOBBacnetSettingPanel();
                 panel.SetKernel(ath2xx.Kernel);
-                panel.SetPropertyValue("UI_OWNER_ID_NAME_PROPERTY", "DEV#Drive");
+                panel.SetPropertyValue("UI_OWNER_ID_NAME_PROPERTY", "DEV#Drive$DEV#ATH2xxOB");
 
                 panel.BuildLayout(string.Empty);
 
@@ -114,10 +114,10 @@ namespace Tests.O
         {
             using (ShippedDomain atv71 = new ShippedDomain("ATV71"))
             {
-                ElementPath.GetAttribute("ATV71#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#PID_2|ATB#Value", atv71.Kernel).ChangeFromString(this, "25");
+                ElementPath.GetAttribute("ATV71#DEV#Drive$DEV#ATV71OB#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#PID_2|ATB#Value", atv71.Kernel).ChangeFromString(this, "25");
                 RalriZo.RsxOBPump2PID panel = new RalriZo.RsxOBPump2PID();
                 panel.SetKernel(atv71.Kernel);
-                panel.SetPropertyValue("UI_OWNER_ID_NAME_PROPERTY", "DEV#Drive");
+                panel.SetPropertyValue("UI_OWNER_ID_NAME_PROPERTY", "DEV#Drive$DEV#ATV71OB");
 
                 panel.BuildLayout(string.Empty);
 
