@@ -93,20 +93,27 @@ namespace Tests.O
             }
         }
 
-        [Fact]
-        public void IOScannerShowsItsChannelsFromTheDriveAndDeleteFreesOne()
+        /// <summary>
+        /// The I/O scanning lists of the ATV320 Ethernet board (channels of the drive holding an address) and of the
+        /// ATV71 Ethernet board (channels of the board holding a parameter code): a channel shows its parameter, and its
+        /// Delete button frees it.
+        /// </summary>
+        [Theory]
+        [InlineData("ATV320", "IOScannerView", "OMA1", "tbOCA2Param", "Frequency reference", Atv320Drive + "OMA1", "0")]
+        [InlineData("ATV71", "RsxOBEthernetInOutScanView", "IOAI1", "tbIOAO1Param", "Command word", Atv71Board + "Ethernet|PRM#IOAI1", " ")]
+        public void ScanningChannelShowsItsParameterAndDeleteFreesIt(string domainId, string viewId, string channel, string output, string outputParameter, string channelPath, string freed)
         {
-            using (ShippedDomain atv320 = new ShippedDomain("ATV320"))
+            using (ShippedDomain domain = new ShippedDomain(domainId))
             using (Form form = new Form())
             {
-                Control panel = Open(atv320, "IOScannerView", form);
+                Control panel = Open(domain, viewId, form);
+                Assert.Equal(new[] { "ETA", "3201", "Status word" }, new[] { Find<Control>(panel, "tb" + channel + "Code").Text, Find<Control>(panel, "tb" + channel + "Address").Text, Find<Control>(panel, "tb" + channel + "Param").Text });
+                Assert.Equal(outputParameter, Find<Control>(panel, output).Text);
 
-                Assert.Equal(new[] { "ETA", "3201", "Status word" }, new[] { Find<Control>(panel, "tbOMA1Code").Text, Find<Control>(panel, "tbOMA1Address").Text, Find<Control>(panel, "tbOMA1Param").Text });
-                Assert.Equal("Frequency reference", Find<Control>(panel, "tbOCA2Param").Text);
-                Delete(Find<Control>(panel, "OMA1"));
+                Delete(Find<Control>(panel, channel));
 
-                Assert.Equal("0", Value(atv320, Atv320Drive + "OMA1"));
-                Assert.Equal(string.Empty, Find<Control>(panel, "tbOMA1Code").Text);
+                Assert.Equal(freed, Value(domain, channelPath));
+                Assert.Equal(new[] { string.Empty, "0" }, new[] { Find<Control>(panel, "tb" + channel + "Code").Text, Find<Control>(panel, "tb" + channel + "Address").Text });
             }
         }
 
@@ -206,23 +213,6 @@ namespace Tests.O
 
                 TypeField(address, 3, "72");
                 Assert.Equal("72", Value(atv71, Atv71Board + "RAM|PRM#EIP4"));
-            }
-        }
-
-        [Fact]
-        public void Atv71IOScanningShowsItsChannelsAndDeleteClearsOne()
-        {
-            using (ShippedDomain atv71 = new ShippedDomain("ATV71"))
-            using (Form form = new Form())
-            {
-                Control panel = Open(atv71, "RsxOBEthernetInOutScanView", form);
-                Assert.Equal(new[] { "ETA", "3201", "Status word" }, new[] { Find<Control>(panel, "tbIOAI1Code").Text, Find<Control>(panel, "tbIOAI1Address").Text, Find<Control>(panel, "tbIOAI1Param").Text });
-                Assert.Equal("Command word", Find<Control>(panel, "tbIOAO1Param").Text);
-
-                Delete(Find<Control>(panel, "IOAI1"));
-
-                Assert.Equal(" ", Value(atv71, Atv71Board + "Ethernet|PRM#IOAI1"));
-                Assert.Equal("0", Find<Control>(panel, "tbIOAI1Address").Text);
             }
         }
 
