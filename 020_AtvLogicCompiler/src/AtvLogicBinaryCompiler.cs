@@ -803,11 +803,11 @@ namespace AtvLogicCompiler
                             byte isPsaPsl = 0;
                             InputOutputParameterInternal port = null;
 
-                            // If several Input connectors are linked, the last linked one becomes
-                            // the port, while the type comes from the last Input connector found.
+                            // If several output ports are linked, the last linked one becomes
+                            // the port, while the type comes from the last output port found.
                             foreach (InputOutputParameterInternal parameter in currFB.ParametersList)
                             {
-                                if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
+                                if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                                 {
                                     // link could be a PSA or PSL
                                     if (IsLinked(currFB.HmiParameters.Name, parameter.HmiName, dataproject.Workspace[workspaceCount], signalCount))
@@ -929,13 +929,13 @@ namespace AtvLogicCompiler
                         }
                         else
                         {
-                            // For an ordinary block, each linked Input connector adds one entry. A
+                            // For an ordinary block, each linked output port adds one entry. A
                             // connector wired straight to an OUT block becomes that PSA/PSL entry,
                             // so no link block is needed.
                             foreach (InputOutputParameterInternal parameter in currFB.ParametersList)
                             {
                                 // find the begin of the link
-                                if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
+                                if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                                 {
                                     if (IsLinked(currFB.HmiParameters.Name, parameter.HmiName, dataproject.Workspace[workspaceCount], signalCount))
                                     {
@@ -1215,8 +1215,8 @@ namespace AtvLogicCompiler
 					}
                     this.blocksNumberInbuffer += 1;
 
-                    // A function block is emitted as: block id, one byte per Output-type
-                    // connector, one byte per Input-type connector, then the value bytes.
+                    // A function block is emitted as: block id, one byte per input port, one
+                    // byte per output port, then the value bytes.
                     bodyTable.Add((byte)fb.FunctionBlockParameter.BlockId);
 
                     int cpuTimeDurationFB = 0;
@@ -1234,14 +1234,12 @@ namespace AtvLogicCompiler
                     // get all inputs
                     foreach (InputOutputParameterInternal parameter in fb.ParametersList)
                     {
-                        // Connectors of type Output are emitted first. Each one takes the signal
-                        // index of the connector at the origin of its link, or 0xFF when not
-                        // linked.
-                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
+                        // Input ports are emitted first. Each one takes the signal index of the
+                        // connector at the origin of its link, or 0xFF when not linked.
+                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
                         {
-                            // Set when the block has at least one Output-type connector. The
-                            // warning below needs at least one such connector and none of them
-                            // linked.
+                            // Set when the block has at least one input port. The warning below
+                            // needs at least one such port and none of them linked.
                             noInputConnected = false;
                             if (IsLinked(fb.HmiParameters.Name, parameter.HmiName, workspace))
                             {
@@ -1287,9 +1285,9 @@ namespace AtvLogicCompiler
                     // get all outputs
                     foreach (InputOutputParameterInternal parameter in fb.ParametersList)
                     {
-                        // Each Input-type connector takes its own signal index, or 0xFF when not
-                        // linked. An unlinked one raises the unconnected-output warning.
-                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
+                        // Each output port takes its own signal index, or 0xFF when not linked.
+                        // An unlinked one raises the unconnected-output warning.
+                        if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                         {
                             if (IsLinked(fb.HmiParameters.Name, parameter.HmiName, workspace))
                             {
@@ -1536,11 +1534,11 @@ namespace AtvLogicCompiler
             {
                 foreach (InputOutputParameterInternal parameter in fb.ParametersList)
                 {
-                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
+                    if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
                     {
                         result = parameter;
                     }
-                    else if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.InputPort)
+                    else if (parameter.OutInputType == InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort)
                     {
                         result = parameter;
                     }

@@ -180,10 +180,10 @@ namespace AtvLogicSyncFusionHmi
         {
             switch (type)
             {
-                case ConnexionType.Unknown: return global::AtvLogicSyncFusionHmi.Properties.Resources.Port_Unkown;
-                case ConnexionType.Bool: return AtvLogicSyncFusionHmi.Properties.Resources.Port_Bool;
-                case ConnexionType.Int16: return AtvLogicSyncFusionHmi.Properties.Resources.Port_S16;
-                case ConnexionType.UInt16: return AtvLogicSyncFusionHmi.Properties.Resources.Port_U16;
+                case ConnexionType.Undefined: return global::AtvLogicSyncFusionHmi.Properties.Resources.Port_Unkown;
+                case ConnexionType.Boolean: return AtvLogicSyncFusionHmi.Properties.Resources.Port_Bool;
+                case ConnexionType.Signed16: return AtvLogicSyncFusionHmi.Properties.Resources.Port_S16;
+                case ConnexionType.Unsigned16: return AtvLogicSyncFusionHmi.Properties.Resources.Port_U16;
                 default: return AtvLogicSyncFusionHmi.Properties.Resources.Port_Unkown;
             }
         }

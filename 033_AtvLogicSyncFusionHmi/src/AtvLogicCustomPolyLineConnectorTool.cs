@@ -234,7 +234,7 @@ namespace AtvLogicSyncFusionHmi
 
                         startPoint.CentralPort.GetPosition();
 
-                        if (endPoint.Type != AtvLogicMain.Common.TypeConnexion.Unknown)
+                        if (endPoint.Type != AtvLogicMain.Hmi.ConnexionType.Undefined)
                         {
                             connector.Configure(
                                 startPoint.Type,

@@ -6,8 +6,6 @@ using Syncfusion.Windows.Forms.Diagram;
 using Syncfusion.Windows.Forms.Diagram.Controls;
 using AtvLogicMain.Hmi;
 using AtvLogicSyncFusionHmi.Properties;
-using ArchitectureLayer.DataStructure;
-using ArchitectureLayer.Helpers;
 
 using static AtvLogicSyncFusionHmi.ExtendedDiagramTable;
 
@@ -26,6 +24,15 @@ namespace AtvLogicSyncFusionHmi
         public bool upToDate { get; set; }
         public ConnexionType connexionType;
 
+        /// <summary>
+        /// Serial numbers of the two saved routes (UpdateLink saves, RestaureLink puts back).
+        /// </summary>
+        public enum RestaureRefLink
+        {
+            from = 1,
+            to = 2
+        }
+
         private ExtendedDiagramTable table;
         private string value = string.Empty;
         private PointF[] pointsSave1;
@@ -40,7 +47,7 @@ namespace AtvLogicSyncFusionHmi
             // Both constructors pass 0 for the two colours, so they start with the default red and
             // green.
             Initialize();
-            Configure(ConnexionType.UNDEFINED, 0, 0);
+            Configure(ConnexionType.Undefined, 0, 0);
         }
         public AtvLogicPolyLineConnector(PointF[] pointFs, ConnexionType type) : base(pointFs)
         {
@@ -569,7 +576,7 @@ namespace AtvLogicSyncFusionHmi
             TailEndPoint.AllowMoveY = false;
 
             upToDate = true;
-            connexionType = ConnexionType.UNDEFINED;
+            connexionType = ConnexionType.Undefined;
             value = string.Empty;
             labelHidden = true;
         }
@@ -961,7 +968,7 @@ namespace AtvLogicSyncFusionHmi
             switch (this.connexionType)
             {
                 #region Binary form
-                case ConnexionType.BINARY:
+                case ConnexionType.Boolean:
                     if ((!labelHidden) && string.Equals(value, "TRUE"))
                     {
                         this.LineStyle.LineColor = trueLinkColor;
@@ -978,13 +985,13 @@ namespace AtvLogicSyncFusionHmi
                     break;
                 #endregion
                 #region Int form
-                case ConnexionType.NUMERICAL:
+                case ConnexionType.Signed16:
                     this.LineStyle.LineColor = Color.Blue;
                     this.LineStyle.LineWidth = 5;
                     break;
                 #endregion
                 #region Comment form
-                case ConnexionType.COMMENT:
+                case ConnexionType.Unsigned16:
                     this.LineStyle.LineColor = Color.Green;
                     this.LineStyle.LineWidth = 5;
                     break;
@@ -1013,12 +1020,12 @@ namespace AtvLogicSyncFusionHmi
             switch (connexionType)
             {
                 #region Binary form
-                case ConnexionType.BINARY:
+                case ConnexionType.Boolean:
                     ColorizeConnector();
                     break;
                 #endregion
-                case ConnexionType.COMMENT:
-                case ConnexionType.NUMERICAL:
+                case ConnexionType.Unsigned16:
+                case ConnexionType.Signed16:
                     if (!labelHidden)
                     {
                         shouldBeWritten = true;

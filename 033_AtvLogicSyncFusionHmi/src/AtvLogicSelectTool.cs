@@ -196,7 +196,7 @@ namespace AtvLogicSyncFusionHmi
                 {
                     // In Test mode an input block shows Cross over its whole area, not just over
                     // ports. Elsewhere a port gives Cross and the rest of a block gives Hand.
-                    if ((this.panelsync.hmiMode == AtvLogicMain.Hmi.HmiMode.Test)
+                    if ((this.panelsync.hmiMode == AtvLogicMain.Hmi.HmiMode.Simulation)
                         && (atvLogicNode.IsInputFB))
                     {
                         this.CurrentCursor = Cursors.Cross;
@@ -252,7 +252,7 @@ namespace AtvLogicSyncFusionHmi
                 // Only in Monitor mode does a press on a port switch to the connection tool.
                 // CustomLinkToolName must match that tool's Name for ActivateTool to find it. The
                 // press is forwarded so the new tool records its start port.
-                if (this.panelsync.hmiMode == AtvLogicMain.Hmi.HmiMode.Monitor)
+                if (this.panelsync.hmiMode == AtvLogicMain.Hmi.HmiMode.Monitoring)
                 {
                     AtvLogicCustomFB atvLogicNode = GetAtvLogicFBOnMouse(evtArgs);
 

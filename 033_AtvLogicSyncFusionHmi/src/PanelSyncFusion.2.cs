@@ -9,23 +9,15 @@ using System.Drawing.Drawing2D;
 using System.Resources;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Architecture.ServiceProvider;
 using ArchitectureLayer;
 using AtvLogicMain.Hmi;
-using ATVLogicInterfaces.Interfaces.Hmi;
-using FunctionsManager.Loader;
 using GUILibraryInterfaces.FunctionalPanel;
-using GUILibraryInterfaces.Mac;
-using KernelInterfaces.Interfaces.Hmi;
 using AtvLogicSyncFusionHmi.Properties;
-using Syncfusion.Diagram;
 using Syncfusion.Windows.Forms.Diagram;
 using Syncfusion.Windows.Forms.Diagram.Controls;
 using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
-using Syncfusion.Windows.Forms.Skin;
 using Syncfusion.Windows.Forms;
-using AtvLogicSyncFusionHmi.ScreenshotExport;
 using Console = System.Console;
 
 #endregion
@@ -318,7 +310,7 @@ namespace AtvLogicSyncFusionHmi
 				// happens.
 				try
 				{
-					ChangeMode(HmiMode.Running);
+					ChangeMode(HmiMode.Monitoring);
 				}
 				catch (Exception)
 				{
@@ -590,9 +582,9 @@ namespace AtvLogicSyncFusionHmi
 		{
 			foreach (SignalsByWorkspace signalByWorkspace in signalByWorkspaceCollection){
 				switch (signalByWorkspace.workspaceType){
-					case WorkspaceType.PRE:
+					case WorkspaceType.Pre:
 						if(this.connectorsPreDictionary.Count == 0)
-							this.FillDictionary(AtvLogicMain.Hmi.WorkspaceType.PRE);
+							this.FillDictionary(AtvLogicMain.Hmi.WorkspaceType.Pre);
 
 						foreach (SignalValue signalValue in signalByWorkspace.signalValueCollection)
 						{
@@ -601,10 +593,10 @@ namespace AtvLogicSyncFusionHmi
 						}
 
 						break;
-					case WorkspaceType.POST:
+					case WorkspaceType.Post:
 
 						if(this.connectorsPostDictionary.Count == 0)
-							this.FillDictionary(AtvLogicMain.Hmi.WorkspaceType.POST);
+							this.FillDictionary(AtvLogicMain.Hmi.WorkspaceType.Post);
 
 						foreach (SignalValue signalValue in signalByWorkspace.signalValueCollection)
 						{
@@ -613,10 +605,10 @@ namespace AtvLogicSyncFusionHmi
 						}
 
 					break;
-					case WorkspaceType.AUX:
+					case WorkspaceType.Aux:
 
 						if (connectorsAuxDictionary.Count == 0)
-							this.FillDictionary(AtvLogicMain.Hmi.WorkspaceType.AUX);
+							this.FillDictionary(AtvLogicMain.Hmi.WorkspaceType.Aux);
 
 						foreach (SignalValue signalValue in signalByWorkspace.signalValueCollection)
 						{
@@ -651,16 +643,16 @@ namespace AtvLogicSyncFusionHmi
 
 				switch (mode)
 				{
-					case HmiMode.Doing:
+					case HmiMode.Undefined:
 
 						break;
-					case HmiMode.Running:
+					case HmiMode.Monitoring:
 
 
 						break;
 					case HmiMode.Normal:
 
-						if ((hmiMode == HmiMode.Running) || (hmiMode == HmiMode.ExecutionOrder))
+						if ((hmiMode == HmiMode.Monitoring) || (hmiMode == HmiMode.ExecuteOrder))
 						{
 							connectorsPreDictionary.Clear();
 							connectorsAuxDictionary.Clear();
@@ -688,13 +680,13 @@ namespace AtvLogicSyncFusionHmi
 
 						}
 						break;
-					case HmiMode.ExecutionOrder:
+					case HmiMode.ExecuteOrder:
 						Application.DoEvents();
-						if ((hmiMode == HmiMode.Doing) || (hmiMode == HmiMode.Normal))
+						if ((hmiMode == HmiMode.Undefined) || (hmiMode == HmiMode.Normal))
 						{
-							FillDictionary(WorkspaceType.PRE);
-							FillDictionary(WorkspaceType.POST);
-							FillDictionary(WorkspaceType.AUX);
+							FillDictionary(WorkspaceType.Pre);
+							FillDictionary(WorkspaceType.Post);
+							FillDictionary(WorkspaceType.Aux);
 						}
 						break;
 				}

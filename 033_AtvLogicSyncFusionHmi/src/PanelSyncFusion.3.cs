@@ -8,8 +8,6 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 
 using GUILibraryInterfaces.FunctionalPanel;
-using GUILibraryInterfaces.UserControl;
-using GUILibraryInterfaces.ActionLayer;
 
 using Syncfusion.Windows.Forms.Diagram;
 using Syncfusion.Windows.Forms.Diagram.Controls;
@@ -17,7 +15,6 @@ using Syncfusion.Drawing;
 
 
 using AtvLogicMain.Hmi;
-using Functions;
 
 namespace AtvLogicSyncFusionHmi
 {
@@ -445,7 +442,7 @@ namespace AtvLogicSyncFusionHmi
 		/// Nodes are matched by name. An existing node with the same name is removed first, so the
 		/// model never holds two nodes with that name.
 		/// </summary>
-		private static void SetOrReplaceNode(Diagram diagram, Node node)
+		private void SetOrReplaceNode(Diagram diagram, Node node)
 		{
 			if (diagram.Model.Nodes.Contains(node.Name))
 			{

@@ -7,8 +7,6 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using DD.MM;
-using DD.PM;
 using DD.FM;
 
 using GUILibraryInterfaces.FunctionalPanel;
@@ -18,7 +16,6 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 
 using AtvLogicMain.Hmi;
-using AtvLogicMain.Hmi.Templates;
 
 using AtvLogicInterfaces;
 using AtvLogicComFmk;
@@ -408,15 +405,15 @@ namespace AtvLogicSyncFusionHmi
             // indexes nothing.
             switch (workspace)
             {
-                case WorkspaceType.PRE:
+                case WorkspaceType.Pre:
                     thisDiag = diagPre;
                     connectorsPreDictionary.Clear();
                     break;
-                case WorkspaceType.POST:
+                case WorkspaceType.Post:
                     thisDiag = diagPost;
                     connectorsPostDictionary.Clear();
                     break;
-                case WorkspaceType.AUX:
+                case WorkspaceType.Aux:
                     thisDiag = diagAux;
                     this.connectorsAuxDictionary.Clear();
                     break;
@@ -437,13 +434,13 @@ namespace AtvLogicSyncFusionHmi
 
                         switch (workspace)
                         {
-                            case WorkspaceType.PRE:
+                            case WorkspaceType.Pre:
                                 connectorsPreDictionary.Add(node.Name, connector);
                                 break;
-                            case WorkspaceType.POST:
+                            case WorkspaceType.Post:
                                 connectorsPostDictionary.Add(node.Name, connector);
                                 break;
-                            case WorkspaceType.AUX:
+                            case WorkspaceType.Aux:
                                 connectorsAuxDictionary.Add(node.Name, connector);
                                 break;
                             default:
@@ -744,15 +741,15 @@ namespace AtvLogicSyncFusionHmi
 
             switch (diag)
             {
-                case WorkspaceType.NONE:
+                case WorkspaceType.Invalid:
                     break;
-                case WorkspaceType.PRE:
+                case WorkspaceType.Pre:
                     value = diagPre;
                     break;
-                case WorkspaceType.POST:
+                case WorkspaceType.Post:
                     value = diagPost;
                     break;
-                case WorkspaceType.AUX:
+                case WorkspaceType.Aux:
                     value = diagAux;
                     break;
             }
@@ -767,18 +764,18 @@ namespace AtvLogicSyncFusionHmi
         private WorkspaceType GetWorkspace(Diagram diag)
         {
             // Any diagram other than the three workspaces maps to NONE.
-            WorkspaceType value = WorkspaceType.NONE;
+            WorkspaceType value = WorkspaceType.Invalid;
             if (diag == diagPre)
             {
-                value = WorkspaceType.PRE;
+                value = WorkspaceType.Pre;
             }
             else if (diag == diagPost)
             {
-                value = WorkspaceType.POST;
+                value = WorkspaceType.Post;
             }
             else if (diag == diagAux)
             {
-                value = WorkspaceType.AUX;
+                value = WorkspaceType.Aux;
             }
             return value;
         }

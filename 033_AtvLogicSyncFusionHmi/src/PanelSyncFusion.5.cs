@@ -158,7 +158,7 @@ namespace AtvLogicSyncFusionHmi
           anewConnector.Name = link.LinkId;
           // A link takes its type from the origin port, or from the destination when the origin
           // accepts any type.
-          if (ConnexionPointOrigin.Type != ANY_TYPE)
+          if (ConnexionPointOrigin.Type != ConnexionType.Undefined)
           {
             anewConnector.Configure(ConnexionPointOrigin.Type, atvLogic.BooleanFalseLinkArgbColor, atvLogic.BooleanTrueLinkArgbColor);
           }
@@ -169,7 +169,7 @@ namespace AtvLogicSyncFusionHmi
           diagram.Model.AppendChild(anewConnector);
 
           // In debug modes links are shown but cannot be edited.
-          if (hmiMode == HmiMode.Debug || hmiMode == HmiMode.DebugNoDownload)
+          if (hmiMode == HmiMode.Monitoring || hmiMode == HmiMode.Simulation)
           {
             anewConnector.EditStyle.Enabled = false;
           }

@@ -1,14 +1,11 @@
 using AtvLogicMain.Hmi;
-using ATVLogicInterfaces;
+using AtvLogicInterfaces;
 using GUILibraryInterfaces.FunctionalPanel;
-using KernelInterfaces.Communication;
-using KernelInterfaces.Router;
 using ParametersManager;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using GUILibraryInterfaces.Ihm;
 using Syncfusion.Windows.Forms.Diagram;
 using Syncfusion.Windows.Forms.Diagram.Controls;
 using Rectangle = Syncfusion.Windows.Forms.Diagram.Rectangle;
@@ -110,7 +107,7 @@ namespace AtvLogicSyncFusionHmi
         /// <param name="e"></param>
         private void OnDoubleClick(object sender, EventArgs e)
         {
-            if (hmiMode != HmiMode.EDITION) return;
+            if (hmiMode != HmiMode.Normal) return;
 
             Syncfusion.Windows.Forms.Diagram.Controls.Diagram diag = sender as Syncfusion.Windows.Forms.Diagram.Controls.Diagram;
             if (diag != null)
@@ -273,7 +270,7 @@ namespace AtvLogicSyncFusionHmi
                 CurrentDiagram.Controller.Model.GetChildrenAtPoint(nodes, refPoint);
                 // In simulation a click only toggles input blocks under the pointer; none of the
                 // editing steps below run.
-                if (hmiMode == HmiMode.SIMULATION)
+                if (hmiMode == HmiMode.Simulation)
                 {
                     foreach (object node in nodes)
                     {
@@ -416,7 +413,7 @@ namespace AtvLogicSyncFusionHmi
                         }
                     }
                     // if it is in edition mode
-                    if (hmiMode == HmiMode.EDITION)
+                    if (hmiMode == HmiMode.Normal)
                     {
                         AtvLogicCustomFB customFB = GetAtvLogicFBOnMouse(evtArgs);
                         // if it is on a port
@@ -437,7 +434,7 @@ namespace AtvLogicSyncFusionHmi
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
             Syncfusion.Windows.Forms.Diagram.Controls.Diagram diag = sender as Syncfusion.Windows.Forms.Diagram.Controls.Diagram;
-            if(diag != null && hmiMode == HmiMode.EDITION)
+            if(diag != null && hmiMode == HmiMode.Normal)
             {
                 if (e.Control && (e.KeyCode == Keys.C))
                 {

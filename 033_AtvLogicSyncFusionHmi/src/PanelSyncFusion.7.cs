@@ -13,7 +13,6 @@ using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Windows.Forms.Diagram;
 using Syncfusion.Windows.Forms.Diagram.Controls;
 
-using ATH2xxATVLogicInterfaces.Parameters.ParameterInitialisation;
 using AtvLogicComFmk;
 using AtvLogicMain;
 using AtvLogicMain.Hmi;

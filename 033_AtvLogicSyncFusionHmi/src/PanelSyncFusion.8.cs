@@ -40,11 +40,11 @@ namespace AtvLogicSyncFusionHmi
             {
                 if (enabled)
                 {
-                    ChangeMode(HmiMode.Placing);
+                    ChangeMode(HmiMode.Normal);
                 }
                 else
                 {
-                    ChangeMode(HmiMode.ExecutionOrderEditing);
+                    ChangeMode(HmiMode.ExecuteOrder);
                 }
             }
             catch (Exception)

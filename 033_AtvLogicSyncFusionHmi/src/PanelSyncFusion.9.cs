@@ -5,19 +5,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using AtvLogicMain.Hmi;
 using ParametersManager.Valorizations.Attributes;
-using Tui.Graphics;
 using MSDTD = System.Diagnostics.Trace;
-using DV = AtvLogicMain.Hmi.TapPosition;
 using ME = AtvLogicSyncFusionHmi.Properties.Resources;
-using RES = ParametersManager.Valorizations.Resources;
 using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Windows.Forms.Diagram;
 using Syncfusion.Windows.Forms.Diagram.Controls;
-using UiConstants = Tui.Graphics.Constants;
-using IV = Multilingual.InternalValues;
-using Constants = AtvLogicInterfaces.Constants;
-using AtvLogicInterfaces.ProjectManager;
-using AtvLogicInterfaces.InterfaceCommunicationManager.RegisterAccess;
 using ParametersManager.Valorizations;
 
 namespace AtvLogicSyncFusionHmi
@@ -68,7 +60,6 @@ namespace AtvLogicSyncFusionHmi
         private delegate void InvokeCreateRoundOnLinks(int diagramId);
         private delegate void InvokeCreateRoundOnLinksSamePort();
         private delegate void InvokeDisableDiagram();
-        private delegate void InvokeExecutionOrderEnableDiagram(bool enabled);
         private delegate void InvokeForceRemoveFB(WorkspaceType selDiag, string name);
         private delegate void InvokeHideExecutionOrder();
         private delegate PointF InvokeIAddNewFB(WorkspaceType selDiag, PointF position, HmiFunctionBlockParameters fbParam, bool fromUserAction);

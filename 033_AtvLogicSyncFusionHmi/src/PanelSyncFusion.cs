@@ -6,15 +6,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-using Syncfusion.Runtime.Serialization;
 using Syncfusion.Windows.Forms.Diagram;
 using Syncfusion.Windows.Forms.Diagram.Controls;
-using Syncfusion.Windows.Forms.Diagram.OutlookUI;
 using Syncfusion.Windows.Forms.Tools;
 
 using ArchitectureLayer;
 using KernelInterfaces;
-using FunctionsManager ;
 using ParametersManager;
 using ParametersManager.Valorizations.Attributes;
 using AtvLogicMain;
@@ -27,14 +24,6 @@ namespace AtvLogicSyncFusionHmi
 	public partial class PanelSyncFusion : GUILibraryInterfaces.FunctionalPanel.FunctionalPanel, IHmiKernelFmk
 	{
 		#region Properties
-
-		/// <summary>
-		/// Global settings from the application
-		/// </summary>
-		public Settings Settings
-		{
-			get { return settings; }
-		}
 
 		/// <summary>
 		/// Get the HMI kernel
@@ -82,7 +71,7 @@ namespace AtvLogicSyncFusionHmi
 		private const string SynchronizationAttributePath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
 		private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
-		public WorkspaceType CurrentWorkspace = WorkspaceType.ePreWorkspace;
+		public WorkspaceType CurrentWorkspace = WorkspaceType.Pre;
 
 		private IAttribute synchronizedAttr = null;
 		private bool isSynchronized = false;
@@ -177,46 +166,26 @@ namespace AtvLogicSyncFusionHmi
 
 		#region Delegates
 
-		private delegate void InvokeSetHmiPreferences(int ratio, Color stage1, Color stage2, Color stage3, bool zoomAutoHide, bool displayName, bool displayComments);
 		private InvokeSetHmiPreferences setHmiPreferencesDelegate = null;
 
-		private delegate void InvokeCreateNewAtvLink(HmiFBLink link, Diagram diagram);
 		private InvokeCreateNewAtvLink delegateCreateNewAtvLink;
-		private delegate void InvokeHideExecutionOrder(bool cancelChanges);
 		private InvokeHideExecutionOrder hideExecutionOrderDelegate = null;
-		private delegate void InvokeIDeleteAllFunctionBlocks();
 		private InvokeIDeleteAllFunctionBlocks delegateDeleteAllFunctionBlocks;
-		private delegate void InvokeIDisableHmiButtonMenu(string serviceId);
 		private InvokeIDisableHmiButtonMenu delegateDisableHmiButtonMenu;
-		private delegate void InvokeIChangeHmiMode(HmiMode hmiMode);
 		private InvokeIChangeHmiMode changeHmiModeDelegate = null;
-		private delegate PointF InvokeIAddNewFB(WorkspaceType selDiag, PointF position, HmiFunctionBlockParameters fbParam, bool fromUserAction);
 		private InvokeIAddNewFB addNewFBDelegate = null;
-		private delegate void InvokeIForceAddNewFB(WorkspaceType selDiag, PointF position, HmiFunctionBlockParameters fbParam);
 		private InvokeIForceAddNewFB forceAddNewFBDelegate = null;
-		private delegate bool InvokeIMoveFB(WorkspaceType selDiag, string name, PointF position);
 		private InvokeIMoveFB moveFBDelegate = null;
-		private delegate void InvokeChangeWorkspaceSize(WorkspaceType workspaceType, PointF pointSize);
 		private InvokeChangeWorkspaceSize changeWorkspaceSizeDelegate = null;
-		private delegate void InvokeCreateRoundOnLinks(List<string> linkNames);
 		private InvokeCreateRoundOnLinks createRoundsOnLinksDelegate = null;
-		private delegate void InvokeDisableDiagram();
 		private InvokeDisableDiagram disableDiagramDelegate = null;
-		private delegate bool InvokeIsFunctionBlockAtPointLegal(PointF point, WorkspaceType workspaceType);
 		private InvokeIsFunctionBlockAtPointLegal isFunctionBlockAtPointLegalDelegate = null;
-		private delegate void InvokeOnSynchronizationChanged(IAttribute attribute, string value);
 		private InvokeOnSynchronizationChanged synchronizedChangedDelegate = null;
-		private delegate bool InvokeRemoveFB(WorkspaceType selDiag, string name);
 		private InvokeRemoveFB removeFBDelegate = null;
-		private delegate void InvokeForceRemoveFB(WorkspaceType selDiag, string name);
 		private InvokeForceRemoveFB forceRemoveFBDelegate = null;
-		private delegate void InvokeInitializePanelOnAtvLogicImport();
 		private InvokeInitializePanelOnAtvLogicImport delegateInitializePanelOnAtvLogicImport;
-		private delegate void InvokeExecutionOrderEnableDiagram(string[][] fbList);
 		private InvokeExecutionOrderEnableDiagram executionOrderEnableDiagramDelegate;
-		private delegate void InvokeCreateRoundOnLinksSamePort(WorkspaceType selDiag);
 		private InvokeCreateRoundOnLinksSamePort createRoundOnLinksSamePortDelegate = null;
-		private delegate void InvokeClearSelectionList();
 		private InvokeClearSelectionList clearSelectionListDelegate = null;
 		#endregion
 
@@ -504,13 +473,13 @@ namespace AtvLogicSyncFusionHmi
 							{
 								switch (selDiag)
 								{
-									case WorkspaceType.ePreWorkspace:
+									case WorkspaceType.Pre:
 										this.multipleSelectionPre.Add(node.Name);
 										break;
-									case WorkspaceType.ePostWorkspace:
+									case WorkspaceType.Post:
 										this.multipleSelectionPost.Add(node.Name);
 										break;
-                                    case WorkspaceType.eAuxWorkspace:
+                                    case WorkspaceType.Aux:
                                         this.multipleSelectionAux.Add(node.Name);
                                         break;
                                 }
@@ -540,7 +509,7 @@ namespace AtvLogicSyncFusionHmi
                         }
 
                         // In compact and economy modes the block is inserted but cannot be edited.
-                        if (hmiMode == HmiMode.eCompactMode || hmiMode == HmiMode.eEconomyMode)
+                        if (hmiMode == HmiMode.Monitoring || hmiMode == HmiMode.Simulation)
                         {
                             node.EditStyle.Enabled = false;
                         }
@@ -684,7 +653,7 @@ namespace AtvLogicSyncFusionHmi
                 }
 				mNode.ValidateNewPosition();
 
-				if (hmiMode == HmiMode.eCompactMode || hmiMode == HmiMode.eEconomyMode)
+				if (hmiMode == HmiMode.Monitoring || hmiMode == HmiMode.Simulation)
 				{
 					mNode.EditStyle.Enabled = false;
 				}
@@ -899,7 +868,7 @@ namespace AtvLogicSyncFusionHmi
 
             // Link selection is turned off on the selected blocks while positions are restored or
             // committed, and turned back on afterwards.
-            this.SetLinkSelectionState(nodes,false);
+            SetLinkSelectionState(nodes,false);
 
 			// A rejected layout restores each block to its last validated position. A successful
 			// one commits every move to the kernel inside a single multiple-action group.
@@ -923,7 +892,7 @@ namespace AtvLogicSyncFusionHmi
 				atvLogic.StopMultipleActions();
 			}
 
-            this.SetLinkSelectionState(nodes, true);
+            SetLinkSelectionState(nodes, true);
 
 
 			//Set the diagram back to usable mode, that is enable drawing

@@ -34,7 +34,7 @@ namespace Syncfusion.Windows.Forms.Diagram
 
 namespace Syncfusion.Windows.Forms.Diagram.Controls
 {
-    public class Diagram : ScrollableControl, IViewer
+    public class Diagram : ScrollableControl, IViewer, ISupportInitialize
     {
         private Model model;
         private int updateLevel;
@@ -98,6 +98,17 @@ namespace Syncfusion.Windows.Forms.Diagram.Controls
         public void BeginUpdate()
         {
             updateLevel++;
+        }
+
+        /// <summary>The designer's settings are applied without drawing until EndInit.</summary>
+        public void BeginInit()
+        {
+            BeginUpdate();
+        }
+
+        public void EndInit()
+        {
+            EndUpdate();
         }
 
         public void EndUpdate()
@@ -276,6 +287,11 @@ namespace Syncfusion.Windows.Forms.Diagram.Controls
         protected override void OnMouseDown(MouseEventArgs e)
         {
             Focus();
+            if (Controller.ActiveTool == null)
+            {
+                // With no tool active, a press goes to the controller's default tool, the select tool.
+                Controller.ActivateTool("SelectTool");
+            }
             Controller.Route(tool => tool.ProcessMouseDown(e));
             base.OnMouseDown(e);
         }

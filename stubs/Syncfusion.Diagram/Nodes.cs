@@ -507,10 +507,10 @@ namespace Syncfusion.Windows.Forms.Diagram
             return Visible && BoundingRectangle.Contains(point);
         }
 
-        /// <summary>Asks the diagram to draw the node again.</summary>
-        public void RefreshRect()
+        /// <summary>The area the node is drawn in, in model coordinates.</summary>
+        public RectangleF RefreshRect
         {
-            Changed();
+            get { return AbsoluteBounds; }
         }
 
         internal void Changed()

@@ -209,10 +209,12 @@ namespace Syncfusion.Windows.Forms.Diagram
 
         internal void Route(Func<Tool, Tool> handler)
         {
-            if (ActiveTool != null)
+            Tool handling = ActiveTool;
+            if (handling != null)
             {
-                Tool next = handler(ActiveTool);
-                if (next != null && next != ActiveTool && ActiveTool != null)
+                // The tool returned takes the next event, unless the handler activated another tool itself.
+                Tool next = handler(handling);
+                if (next != null && ActiveTool == handling)
                 {
                     ActiveTool = next;
                 }
