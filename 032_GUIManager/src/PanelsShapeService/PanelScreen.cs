@@ -89,12 +89,14 @@ namespace GUIManager.PanelsShapeService
 			}
 			// The panel's catalog configuration (its <Configuration> element) comes once its kernel is known.
 			panel.SetConfiguration(panelData.Configuration);
+			// A dialog box gets its user data once hosted, so that a dialog sizing itself to that data
+			// sizes its host.
+			Controls.Add(panel);
 			PSDialogBoxGeneric dialogBox = panel as PSDialogBoxGeneric;
 			if (dialogBox != null)
 			{
 				dialogBox.SetUserData(panelData.UserData);
 			}
-			Controls.Add(panel);
 		}
 
 		/// <summary>

@@ -52,13 +52,18 @@ namespace GUILibraryInterfaces.DialogBox
         }
 
         /// <summary>
-        /// Runs for each button of the bar with its number (Yes counts as OK, No as Cancel): OK closes the dialog
-        /// when ValidateDialog accepts it, Cancel runs CancelOrCloseDialog and closes it, Help runs HelpDialog.
+        /// Runs for each button of the bar with its number (Yes counts as OK, No as Cancel): OK puts the answer
+        /// in Result[0] and closes the dialog when ValidateDialog accepts it, Cancel runs CancelOrCloseDialog and
+        /// closes it, Help runs HelpDialog.
         /// </summary>
         protected virtual void OnButtonClicked(object sender, int buttonResultNumber)
         {
             if (buttonResultNumber == (int)ButtonResultNumber.OK)
             {
+                if (Result != null && Result.Length > 0)
+                {
+                    Result[0] = DialogBoxResult.YesOrOK;
+                }
                 if (ValidateDialog())
                 {
                     CloseDialogBox();
