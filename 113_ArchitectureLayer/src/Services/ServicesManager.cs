@@ -441,7 +441,7 @@ namespace ArchitectureLayer.Services
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("DBG " + ex); NotifyError(ErrorLevel.Warning, _EXCEPTION_GETGRAPHICALSERVICE_FAILED.Replace("%1", GetExceptionMessage(ex)));
+                NotifyError(ErrorLevel.Warning, _EXCEPTION_GETGRAPHICALSERVICE_FAILED.Replace("%1", GetExceptionMessage(ex)));
                 bRes = false;
             }
             return bRes;
