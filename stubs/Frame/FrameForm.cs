@@ -174,16 +174,17 @@ namespace Frame
         {
             if (started)
             {
-                // The screens are released while the architecture still runs.
-                foreach (Form screenWindow in OwnedForms)
-                {
-                    screenWindow.Close();
-                }
+                // The project is saved with its screens still open (a screen's state may be part of it);
+                // the screens are then released while the architecture still runs.
                 string savedData = loader.Save();
                 LogMessage("Frame", "Save returned " + (savedData ?? "").Length + " characters");
                 if (savedDataFile != null && !string.IsNullOrEmpty(savedData))
                 {
                     File.WriteAllText(savedDataFile, savedData);
+                }
+                foreach (Form screenWindow in OwnedForms)
+                {
+                    screenWindow.Close();
                 }
                 LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
                 started = false;

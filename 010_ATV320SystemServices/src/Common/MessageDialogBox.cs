@@ -21,6 +21,7 @@ namespace ATV320SystemServices.Common
             lblMessage.Dock = DockStyle.Fill;
             lblMessage.Padding = new Padding(8);
             Controls.Add(lblMessage);
+            Controls.SetChildIndex(lblMessage, 0);
         }
 
         public override void SetUserData(params object[] userData)

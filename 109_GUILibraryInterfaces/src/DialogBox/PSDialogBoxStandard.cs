@@ -32,12 +32,12 @@ namespace GUILibraryInterfaces.DialogBox
         }
 
         /// <summary>
-        /// The buttons are docked before the content the derived designer adds, so they stay below it.
+        /// The bar is the first control: a derived dialog puts its filling content in front of it (SetChildIndex 0),
+        /// so that the bar docks first and stays below that content, and the controls it adds come after the bar.
         /// </summary>
         protected override void OnHandleCreated(EventArgs e)
         {
             commandBar.ShowButtons(DialogBoxStyle);
-            commandBar.SendToBack();
             base.OnHandleCreated(e);
         }
 
