@@ -362,8 +362,24 @@ namespace DeviceView
                 {
                     ((IPanelContainer)subPanelData.MyControl).BuildLayout("");
                 }
+                this.currentDisplayMode = DisplayMode.DeviceView;
                 mainTableLayoutPanel.Visible = true;
             }
+        }
+
+        /// <summary>
+        /// The device view opens on its topology step: the topology panel fills the view in place
+        /// of the stacked layout, which its OK reveals (its Cancel unloads the view).
+        /// </summary>
+        public override void BuildLayout(string context)
+        {
+            base.BuildLayout(context);
+            this.currentDisplayMode = DisplayMode.Topology;
+            // No button of the step is pressed yet (the step publishes the one pressed under this name).
+            this.topologyPanelContainer.ReferencedPanel.SetPropertyValue("LastSelectedButton", string.Empty);
+            this.Controls.Add(this.topologyPanelContainer);
+            this.topologyPanelContainer.BuildLayout(context);
+            this.topologyPanelBuilt = true;
         }
 
         void AssignCustomComponents()
@@ -513,6 +529,8 @@ namespace DeviceView
 
                 commandPanelShowHideAttribute = parameterPort.GetAttribute("MDL#SystemFunctions|CFG#SystemFunctions|CFG#SystemDeviceFunctions|CFG#CommandPanelDisplay|PRM#Status" + "|" + "ATB#checked");
                 commandPanelShowHideAttribute.ValueChanged += UpdateCommandPanelVisibility;
+                // The command panel shows the current state of both attributes at once.
+                UpdateCommandPanelVisibility(this, commandPanelShowHideAttribute);
             }
         }                
 

@@ -245,6 +245,8 @@ namespace Frame
             Control control = screen as Control;
             if (control != null)
             {
+                // The window takes the size the screen's panel is designed for.
+                ClientSize = control.Size;
                 control.Dock = DockStyle.Fill;
                 Controls.Add(control);
             }

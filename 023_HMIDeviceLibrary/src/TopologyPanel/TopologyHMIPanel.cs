@@ -189,6 +189,8 @@ namespace HMIDeviceLibrary.TopologyPanel
             psButtonOK.Visible = !isPS3FDT || !creationModeActivated;
 
             EditionMode = creationModeActivated ? TopologyEditionMode.Creation : TopologyEditionMode.Modification;
+            topologyControl.SetTopologyMode(EditionMode);
+            topologyControl.LinkTopologyInterface(true, this);
         }
 
         public override void SetPropertyValue(string propertyName, object propertyValue)
@@ -363,6 +365,7 @@ namespace HMIDeviceLibrary.TopologyPanel
             this.psButtonHelp = new GUILibrary.Controls.Syncfusion.PSButton();
             this.psButtonCancel = new GUILibrary.Controls.Syncfusion.PSButton();
             this.psButtonOK = new GUILibrary.Controls.Syncfusion.PSButton();
+            this.topologyControl = new HMIDeviceLibrary.TopologyPanel.TopologyControl.TopologyControl();
             this.panelTopologyActions.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -453,10 +456,16 @@ namespace HMIDeviceLibrary.TopologyPanel
             this.psButtonOK.UseVisualStyle = false;
             this.psButtonOK.Click += new System.EventHandler(this.OnButtonClick);
             // 
+            // topologyControl
+            // 
+            this.topologyControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.topologyControl.Name = "topologyControl";
+            // 
             // TopologyHMIPanel
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.topologyControl);
             this.Controls.Add(this.panelTopologyActions);
             this.Name = "TopologyHMIPanel";
             this.PSBackColor.AttributeName = "";
@@ -477,6 +486,7 @@ namespace HMIDeviceLibrary.TopologyPanel
         protected GUILibrary.Controls.Syncfusion.PSButton psButtonHelp;
         protected GUILibrary.Controls.Syncfusion.PSButton psButtonCancel;
         protected GUILibrary.Controls.Syncfusion.PSButton psButtonOK;
+        protected HMIDeviceLibrary.TopologyPanel.TopologyControl.TopologyControl topologyControl;
 
         protected override void OnPaint(PaintEventArgs e)
         {

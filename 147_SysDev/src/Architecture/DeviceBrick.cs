@@ -205,6 +205,8 @@ namespace RENLAVO.SysDev.Architecture
             { "DeviceView.TabsPanel.FaultPanel", "Fault" }
         };
 
+        private const string _TABS_PANEL = "DeviceView.TabsPanel";
+
         /// <summary>
         /// The device's module is a client of the device view's tree screens (REGISTER_CLIENT: its module
         /// id, its extra data parameters manager, whose groups "&lt;root&gt;.&lt;tree&gt;.&lt;node&gt;" are the
@@ -231,6 +233,32 @@ namespace RENLAVO.SysDev.Architecture
                 }
                 guiManager.SetFunctionalProperty(_TREE_SCREENS[screen, 0], "REGISTER_CLIENT#" + ownerId, new object[] { ownerId, extraDataParametersManager, panels });
             }
+            foreach (IModel model in extraDataParametersManager.GetModels())
+            {
+                IGroup tabPages = model.GetGroup(_TABS_PANEL);
+                if (tabPages != null)
+                {
+                    guiManager.SetFunctionalProperty(_TABS_PANEL, "REGISTER_CLIENT#" + ownerId, new object[] { ownerId, extraDataParametersManager, null, TabPageDescriptionList(model, tabPages) });
+                }
+            }
+        }
+
+        /// <summary>
+        /// The device's pages of the device view's tabs panel: the subgroups of the group "DeviceView.TabsPanel" of its
+        /// extra data, each showing the panel its "PanelId" attribute names, titled by its "Label" attribute.
+        /// </summary>
+        private string TabPageDescriptionList(IModel model, IGroup tabPages)
+        {
+            XmlDocument document = new XmlDocument();
+            XmlElement list = (XmlElement)document.AppendChild(document.CreateElement("TabPageDescriptionList"));
+            foreach (IGroup tabPage in tabPages.GetSubgroups())
+            {
+                XmlElement description = (XmlElement)list.AppendChild(document.CreateElement("TabPageDescription"));
+                description.SetAttribute("tabPageId", tabPage.Id.Substring(_TABS_PANEL.Length + 1));
+                description.SetAttribute("titleAttributeFullPath", extraDataParametersManager.PMId + "|MDL#" + model.Id + "|GRP#" + tabPage.Id + "|ATB#Label");
+                description.SetAttribute("panelId", tabPage.GetAttribute("PanelId").AsString());
+            }
+            return document.OuterXml;
         }
 
         private void AddNodePanels(IGroup group, string rootId, List<IPanelContainer> panels)
