@@ -50,7 +50,7 @@ namespace Tests.G
             combo.SelectedIndex = 1;
             ((Button)screen.Controls.Find("psButtonOK", true)[0]).PerformClick();
             Application.DoEvents();
-            Dump(screen, "");
+            Dump(screen.Controls.Find("CommandPanel", true)[0], "");
             output.WriteLine(string.Join("\n", log));
             form.Dispose();
         }

@@ -23,9 +23,10 @@ namespace GUIManager.PanelsShapeService
 	/// gets the catalog panel it names (the screen is the panel's GUI tool: the panels it asks for by id
 	/// are made the same way). The screen also handles the panel's
 	/// widgets: each PS property given an attribute path is linked to that attribute, both ways, and
-	/// widget actions run their synchronous service.
+	/// widget actions run their synchronous service. Once shown, it owns its panel: the panel's request to
+	/// unload releases the screen.
 	/// </summary>
-	public class PanelScreen : UserScreen, IUIHandler, FunctionalPanel.IGUITool
+	public class PanelScreen : UserScreen, IUIHandler, FunctionalPanel.IGUITool, IPanelContainerOwner
 	{
 		private const string _DOMAIN_ID_TAG = "{domainId}";
 		private readonly GUIManagerBrick guiManagerBrick;
@@ -118,8 +119,17 @@ namespace GUIManager.PanelsShapeService
 		{
 			if (panel != null)
 			{
+				panel.PanelContainerOwner = this;
 				panel.BuildLayout(context);
 			}
+		}
+
+		/// <summary>
+		/// The panel the screen shows asks to be unloaded: its container releases the screen.
+		/// </summary>
+		public void RequestUnload()
+		{
+			Unload();
 		}
 
 		protected override void DestroyLayout()
