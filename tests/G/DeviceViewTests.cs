@@ -41,7 +41,7 @@ namespace Tests.G
             form.Show();
 
             var tree = Assert.Single(screen.TreeViewList);
-            tree.SelectNode(tree.NodeList[0]);
+            tree.SelectNode(tree.NodeList[1]);
 
             GridPanel grid = Assert.IsType<GridPanel>(screen.CurrentSelectedPanel);
             Assert.Equal("CNF1", grid.Grid.Rows[0].Cells["Mnemo"].Value);
