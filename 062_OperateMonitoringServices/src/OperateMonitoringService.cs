@@ -36,6 +36,11 @@ namespace Operate.MonitoringServices
         /// </summary>
         public const string ServiceId = "OperateMonitoringService";
 
+        /// <summary>
+        /// Id du service du device qui lit des paramètres dans le device
+        /// </summary>
+        private const string ReadParametersServiceId = "ReadSynchronizedParameter";
+
         private IList<IParameter> ioMonitoredParameters;
         private readonly IParametersManagerPort devicePm;
         private IGroup currentMonitoringGroup;
@@ -103,6 +108,18 @@ namespace Operate.MonitoringServices
             // The IO parameters are read once, at construction. Later changes to that group are
             // not seen here.
             if(iomGroup != null) this.ioMonitoredParameters = iomGroup.GetParameters();
+        }
+
+        /// <summary>
+        /// Tant que le CD est synchronisé, chaque pas lit dans le device les paramètres surveillés
+        /// (service du device "ReadSynchronizedParameter")
+        /// </summary>
+        protected override void DoOneStep()
+        {
+            if (this.Online)
+            {
+                ((IDeviceBrick)this.owner).ExecuteSynchronousDeviceService(ReadParametersServiceId, this.GetUploadParameters());
+            }
         }
 
         /// <summary>

@@ -7,9 +7,9 @@ namespace GUILibrary.Panels
     /// <summary>
     /// A panel on which the user places child windows: the derived panel prepares the next child from a
     /// context (SetNextChildToDisplay), a click on the panel places it there, and a child's close button
-    /// removes it (OnChildClose).
+    /// removes it (OnChildClose). Its properties (data source, kernel ...) are kept as a functional panel's.
     /// </summary>
-    public class DynamicPanel : PanelContainer
+    public class DynamicPanel : GUILibraryInterfaces.FunctionalPanel.FunctionalPanel
     {
         private DynamicPanelChild currentCachedChild;
 

@@ -21,7 +21,9 @@ namespace RENLAVO.SysDev.Architecture
     /// A device brick. At initialization it creates its default services: the [DefaultService]
     /// classes of the namespaces its configuration names (&lt;Services namespace="..."/&gt;) that
     /// are built with a device as owner. A default service that derives from another one replaces
-    /// it, when the other one allows it. The services are run by id with this device as owner.
+    /// it, when the other one allows it. The services its configuration names by id and class
+    /// (&lt;Service id="..." class="..."/&gt;) are built with that id and this device as owner. The
+    /// services are run by id with this device as owner.
     /// </summary>
     public class DeviceBrick : Brick, IDeviceBrick
     {
@@ -31,6 +33,9 @@ namespace RENLAVO.SysDev.Architecture
         private const string _DEVICE_ID_ATTRIBUTE = "deviceId";
         private const string _SLOT_ID_ATTRIBUTE = "slotId";
         private const string _FACTORY_SETTINGS_ELEMENT = "FactorySettings";
+        private const string _SERVICE_ELEMENT = "Service";
+        private const string _ID_ATTRIBUTE = "id";
+        private const string _CLASS_ATTRIBUTE = "class";
         #endregion
 
         #region Ports
@@ -58,6 +63,7 @@ namespace RENLAVO.SysDev.Architecture
 
         #region Fields
         private readonly List<string> servicesNamespaces = new List<string>();
+        private readonly List<XmlElement> namedServices = new List<XmlElement>();
         private readonly Dictionary<string, IDeviceBrick> subDevices = new Dictionary<string, IDeviceBrick>();
         private readonly List<string> synchronizedParameterExclusionList = new List<string>();
         private string deviceId;
@@ -150,6 +156,10 @@ namespace RENLAVO.SysDev.Architecture
                 servicesNamespaces.Add(services.GetAttribute(_NAMESPACE_ATTRIBUTE));
             }
             factorySettings = (XmlElement)architectureElementConfiguration.GetElementsByTagName(_FACTORY_SETTINGS_ELEMENT).Item(0);
+            foreach (XmlElement namedService in architectureElementConfiguration.GetElementsByTagName(_SERVICE_ELEMENT))
+            {
+                namedServices.Add(namedService);
+            }
         }
 
         protected override void Initializing()
@@ -271,6 +281,7 @@ namespace RENLAVO.SysDev.Architecture
                     PanelContainer panel = (PanelContainer)Tools.Reflection.Load.InstanciateByReflection(Kernel.GetFullAbsoluteBinPath(panelData.Assembly), panelData.FullTypeName);
                     panel.PanelId = panelData.Id;
                     panel.SetKernel(Kernel);
+                    panel.SetPropertyValue("KERNEL", Kernel);
                     panel.SetConfiguration(panelData.Configuration);
                     panel.SetPropertyValue("DATA_SOURCE_PMPORT_MODELID", new KeyValuePair<IParametersManagerPort, string>(parametersManager, "DeviceParameters"));
                     panel.SetPropertyValue("DATA_SOURCE_DATASET", rootId + "DataSources" + node.Id.Substring(rootId.Length));
@@ -314,11 +325,17 @@ namespace RENLAVO.SysDev.Architecture
                     }
                 }
             }
-            foreach (Type serviceType in serviceTypes)
+            List<KeyValuePair<Type, object[]>> services = serviceTypes.ConvertAll(serviceType => new KeyValuePair<Type, object[]>(serviceType, new object[] { this }));
+            // A service named by the configuration (<Service id="..." class="..."/>) is built under that id.
+            foreach (XmlElement namedService in namedServices)
+            {
+                services.Add(new KeyValuePair<Type, object[]>(GetType().Assembly.GetType(namedService.GetAttribute(_CLASS_ATTRIBUTE), true), new object[] { namedService.GetAttribute(_ID_ATTRIBUTE), this }));
+            }
+            foreach (KeyValuePair<Type, object[]> serviceType in services)
             {
                 try
                 {
-                    Service service = (Service)Activator.CreateInstance(serviceType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { this }, null);
+                    Service service = (Service)Activator.CreateInstance(serviceType.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, serviceType.Value, null);
                     if (service is SynchronousService)
                     {
                         if (!SynchronousServiceExists(service.Id))
@@ -338,7 +355,7 @@ namespace RENLAVO.SysDev.Architecture
                 }
                 catch (Exception ex)
                 {
-                    Kernel.ServicesManager.NotifyError(ErrorLevel.Warning, "Default service '" + serviceType.FullName + "' not created : " + (ex.InnerException ?? ex).Message);
+                    Kernel.ServicesManager.NotifyError(ErrorLevel.Warning, "Default service '" + serviceType.Key.FullName + "' not created : " + (ex.InnerException ?? ex).Message);
                 }
             }
         }
