@@ -13,6 +13,7 @@ using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
+using RENLAVO.SysDev.Architecture;
 using UIMessagesLibrary.UISpecificMessages;
 
 namespace Operate.Model
@@ -29,6 +30,8 @@ namespace Operate.Model
 
         private const string ModelPath = "{0}#DEV#Drive#DeviceModule.CD.ParameterModel";
         private const string UserLevelPath = "{0}#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel|MDL#Environment|CFG#ProjectInformation|PRM#UserInformation|ATB#UserLevel";
+        private const string DevicePath = "{0}#DEV#Drive#DeviceModule.DD.Device";
+        private const string MonitoringLauncherId = "OperateMonitoringServiceManager";
         private const string ParametersManagerServicesId = "ParametersManagerServices";
         private const string MonitoringSupportedGroup = "OperateMonitoringSupportedParameters";
         private const string MonitoringCurrentGroup = "OperateMonitoringCurrentParameters";
@@ -44,17 +47,28 @@ namespace Operate.Model
 
         #region FunctionalBusinessPresenter
 
+        /// <summary>
+        /// While the tab is shown, the drive's monitoring service (started by its launcher) refreshes the
+        /// monitored values.
+        /// </summary>
         public override bool InitializePresenter(string id)
         {
             panelId = id;
             deviceModel = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(ModelPath, kernel.DomainId)).GetModel("DeviceParameters");
+            Device.ExecuteSynchronousDeviceService(MonitoringLauncherId, new object[0]);
             return true;
         }
 
         public override bool ReleasePresenter()
         {
             UnlinkAll();
+            Device.EndSynchronousDeviceService(MonitoringLauncherId, new object[0]);
             return true;
+        }
+
+        private IDeviceBrick Device
+        {
+            get { return kernel.ElementsProvider.GetElement<IDeviceBrick>(string.Format(DevicePath, kernel.DomainId)); }
         }
 
         public override UiResponseMessage TreatCurrentRequest(UiRequestMessage request)
