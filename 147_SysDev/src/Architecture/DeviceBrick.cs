@@ -21,7 +21,9 @@ namespace RENLAVO.SysDev.Architecture
     /// A device brick. At initialization it creates its default services: the [DefaultService]
     /// classes of the namespaces its configuration names (&lt;Services namespace="..."/&gt;) that
     /// are built with a device as owner. A default service that derives from another one replaces
-    /// it, when the other one allows it. The services are run by id with this device as owner.
+    /// it, when the other one allows it. The services its configuration names by id and class
+    /// (&lt;Service id="..." class="..."/&gt;) are built with that id and this device as owner. The
+    /// services are run by id with this device as owner.
     /// </summary>
     public class DeviceBrick : Brick, IDeviceBrick
     {
@@ -33,6 +35,9 @@ namespace RENLAVO.SysDev.Architecture
         private const string _FACTORY_SETTINGS_ELEMENT = "FactorySettings";
         private const string _VIEWS_ELEMENT = "Views";
         private const string _FILE_ATTRIBUTE = "file";
+        private const string _SERVICE_ELEMENT = "Service";
+        private const string _ID_ATTRIBUTE = "id";
+        private const string _CLASS_ATTRIBUTE = "class";
         #endregion
 
         #region Ports
@@ -60,6 +65,7 @@ namespace RENLAVO.SysDev.Architecture
 
         #region Fields
         private readonly List<string> servicesNamespaces = new List<string>();
+        private readonly List<XmlElement> namedServices = new List<XmlElement>();
         private readonly Dictionary<string, IDeviceBrick> subDevices = new Dictionary<string, IDeviceBrick>();
         private readonly List<string> synchronizedParameterExclusionList = new List<string>();
         private readonly List<string> viewsFiles = new List<string>();
@@ -158,6 +164,10 @@ namespace RENLAVO.SysDev.Architecture
             {
                 viewsFiles.Add(views.GetAttribute(_FILE_ATTRIBUTE));
             }
+            foreach (XmlElement namedService in architectureElementConfiguration.GetElementsByTagName(_SERVICE_ELEMENT))
+            {
+                namedServices.Add(namedService);
+            }
         }
 
         protected override void Initializing()
@@ -219,6 +229,8 @@ namespace RENLAVO.SysDev.Architecture
             { "DeviceView.TabsPanel.FaultPanel", "Fault" }
         };
 
+        private const string _TABS_PANEL = "DeviceView.TabsPanel";
+
         /// <summary>
         /// The device's module is a client of the device view's tree screens (REGISTER_CLIENT: its module
         /// id, its extra data parameters manager, whose groups "&lt;root&gt;.&lt;tree&gt;.&lt;node&gt;" are the
@@ -245,6 +257,32 @@ namespace RENLAVO.SysDev.Architecture
                 }
                 guiManager.SetFunctionalProperty(_TREE_SCREENS[screen, 0], "REGISTER_CLIENT#" + ownerId, new object[] { ownerId, extraDataParametersManager, panels });
             }
+            foreach (IModel model in extraDataParametersManager.GetModels())
+            {
+                IGroup tabPages = model.GetGroup(_TABS_PANEL);
+                if (tabPages != null)
+                {
+                    guiManager.SetFunctionalProperty(_TABS_PANEL, "REGISTER_CLIENT#" + ownerId, new object[] { ownerId, extraDataParametersManager, null, TabPageDescriptionList(model, tabPages) });
+                }
+            }
+        }
+
+        /// <summary>
+        /// The device's pages of the device view's tabs panel: the subgroups of the group "DeviceView.TabsPanel" of its
+        /// extra data, each showing the panel its "PanelId" attribute names, titled by its "Label" attribute.
+        /// </summary>
+        private string TabPageDescriptionList(IModel model, IGroup tabPages)
+        {
+            XmlDocument document = new XmlDocument();
+            XmlElement list = (XmlElement)document.AppendChild(document.CreateElement("TabPageDescriptionList"));
+            foreach (IGroup tabPage in tabPages.GetSubgroups())
+            {
+                XmlElement description = (XmlElement)list.AppendChild(document.CreateElement("TabPageDescription"));
+                description.SetAttribute("tabPageId", tabPage.Id.Substring(_TABS_PANEL.Length + 1));
+                description.SetAttribute("titleAttributeFullPath", extraDataParametersManager.PMId + "|MDL#" + model.Id + "|GRP#" + tabPage.Id + "|ATB#Label");
+                description.SetAttribute("panelId", tabPage.GetAttribute("PanelId").AsString());
+            }
+            return document.OuterXml;
         }
 
         private void AddNodePanels(IGroup group, string rootId, List<IPanelContainer> panels)
@@ -257,6 +295,7 @@ namespace RENLAVO.SysDev.Architecture
                     PanelContainer panel = (PanelContainer)Tools.Reflection.Load.InstanciateByReflection(Kernel.GetFullAbsoluteBinPath(panelData.Assembly), panelData.FullTypeName);
                     panel.PanelId = panelData.Id;
                     panel.SetKernel(Kernel);
+                    panel.SetPropertyValue("KERNEL", Kernel);
                     panel.SetConfiguration(panelData.Configuration);
                     panel.SetPropertyValue("DATA_SOURCE_PMPORT_MODELID", new KeyValuePair<IParametersManagerPort, string>(parametersManager, "DeviceParameters"));
                     panel.SetPropertyValue("DATA_SOURCE_DATASET", rootId + "DataSources" + node.Id.Substring(rootId.Length));
@@ -300,11 +339,17 @@ namespace RENLAVO.SysDev.Architecture
                     }
                 }
             }
-            foreach (Type serviceType in serviceTypes)
+            List<KeyValuePair<Type, object[]>> services = serviceTypes.ConvertAll(serviceType => new KeyValuePair<Type, object[]>(serviceType, new object[] { this }));
+            // A service named by the configuration (<Service id="..." class="..."/>) is built under that id.
+            foreach (XmlElement namedService in namedServices)
+            {
+                services.Add(new KeyValuePair<Type, object[]>(GetType().Assembly.GetType(namedService.GetAttribute(_CLASS_ATTRIBUTE), true), new object[] { namedService.GetAttribute(_ID_ATTRIBUTE), this }));
+            }
+            foreach (KeyValuePair<Type, object[]> serviceType in services)
             {
                 try
                 {
-                    Service service = (Service)Activator.CreateInstance(serviceType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { this }, null);
+                    Service service = (Service)Activator.CreateInstance(serviceType.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, serviceType.Value, null);
                     if (service is SynchronousService)
                     {
                         if (!SynchronousServiceExists(service.Id))
@@ -324,7 +369,7 @@ namespace RENLAVO.SysDev.Architecture
                 }
                 catch (Exception ex)
                 {
-                    Kernel.ServicesManager.NotifyError(ErrorLevel.Warning, "Default service '" + serviceType.FullName + "' not created : " + (ex.InnerException ?? ex).Message);
+                    Kernel.ServicesManager.NotifyError(ErrorLevel.Warning, "Default service '" + serviceType.Key.FullName + "' not created : " + (ex.InnerException ?? ex).Message);
                 }
             }
         }
