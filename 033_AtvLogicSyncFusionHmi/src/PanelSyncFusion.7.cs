@@ -300,7 +300,7 @@ namespace AtvLogicSyncFusionHmi
         /// </summary>
         private AtvLogicComFmkBrick GetAtvLogicComFmkBrick()
         {
-            return kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(settings.AtvLogicBrickPath);
+            return kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(settings.AtvLogicBrickPath, kernel.DomainId));
         }
 
         private bool isDoEventsEnabled

@@ -28,7 +28,7 @@ namespace AtvLogicComFmk
         #region Variables constant
 
         // ParameterModel
-        private const string _ParametersManagerPath = "ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel";
+        private const string _ParametersManagerPath = "{0}#DEV#Drive#DeviceModule.CD.ParameterModel";
 
         // Logic data
         protected const string _FunctionNameManager = "Manager";
@@ -170,9 +170,9 @@ namespace AtvLogicComFmk
         /// <returns>Return ParameterModel</returns>
         public ParametersManagerBrick GetParametersManager()
         {
-            // The parameter model is looked up each time by a fixed ATV320 path. The result comes
-            // from the kernel's element provider and is not cached here.
-            return this.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>(_ParametersManagerPath);
+            // The parameter model is looked up each time by its path in the kernel's domain. The result
+            // comes from the kernel's element provider and is not cached here.
+            return this.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(_ParametersManagerPath, this.Kernel.DomainId));
         }
 
         /// -------------------------------

@@ -20,7 +20,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// The brick path is copied into every command class in this file, and the copies must stay
         /// identical.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -56,7 +56,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
             // The lookup path has to match the path under which the communication brick is
             // registered with the kernel. Every command in this file uses the same string, so a
             // change here must be made in all of them.
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // The brick may be absent, for example when the drive module is not loaded. The
             // command then reports failure without showing a message.
@@ -91,7 +91,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
 
         private const string AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -126,7 +126,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         {
             // The same brick path is used as for the other commands in this file, so all of them
             // act on one shared communication component.
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // A missing brick makes the bottom-align command fail silently with a false result.
             if(atvLogicComFmkBrick == null)
@@ -161,7 +161,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// This path must name the same element as in the other commands. A typo here would make
         /// only this command fail, and it would fail without any message.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -194,7 +194,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <returns>Vrai si l'exécution à bien réussi, sinon faux</returns>
         protected override bool ExecuteFunction()
         {
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // A null brick ends the center-align command with false, and no error is shown.
             if(atvLogicComFmkBrick == null)
@@ -227,7 +227,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <summary>
         /// This path is the same shared brick path as in the other commands in this file.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -260,7 +260,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <returns>Vrai si l'exécution à bien réussi, sinon faux</returns>
         protected override bool ExecuteFunction()
         {
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // A missing brick gives a silent false result for the middle-align command.
             if(atvLogicComFmkBrick == null)
@@ -293,7 +293,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <summary>
         /// The top-align command looks up the same shared brick path.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -326,7 +326,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <returns>Vrai si l'exécution à bien réussi, sinon faux</returns>
         protected override bool ExecuteFunction()
         {
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // Without the brick, the top-align command returns false and shows no message.
             if(atvLogicComFmkBrick == null)
@@ -359,7 +359,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// This path must match the registered brick for the bring-to-front command to find its
         /// target.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -392,7 +392,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <returns>Vrai si l'exécution à bien réussi, sinon faux</returns>
         protected override bool ExecuteFunction()
         {
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // A missing brick makes bring-to-front fail quietly.
             if(atvLogicComFmkBrick == null)
@@ -426,7 +426,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// This is the same brick path as for bring-to-front, so both stacking commands go through
         /// one manager.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -459,7 +459,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <returns>Vrai si l'exécution à bien réussi, sinon faux</returns>
         protected override bool ExecuteFunction()
         {
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // Without the brick, send-to-back returns false and no error is shown.
             if(atvLogicComFmkBrick == null)
@@ -492,7 +492,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <summary>
         /// The spacing commands share this brick path with the alignment commands.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -525,7 +525,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <returns>Vrai si l'exécution à bien réussi, sinon faux</returns>
         protected override bool ExecuteFunction()
         {
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // A missing brick ends vertical spacing with a silent false result.
             if(atvLogicComFmkBrick == null)
@@ -558,7 +558,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <summary>
         /// Horizontal spacing uses the same shared brick path.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -591,7 +591,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <returns>Vrai si l'exécution à bien réussi, sinon faux</returns>
         protected override bool ExecuteFunction()
         {
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // Without the brick, horizontal spacing returns false and shows no message.
             if(atvLogicComFmkBrick == null)
@@ -623,7 +623,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <summary>
         /// Left alignment also resolves the shared communication brick through this path.
         /// </summary>
-        private const string AtvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string AtvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
 
         /// <summary>
         /// Identifiant de la fonction a lier au service créé ( doit être le même que celui associé a la fonction in the Function Registry )
@@ -656,7 +656,7 @@ namespace AtvLogicFunctionsFmkHmi.Functions.AlignTool
         /// <returns>Vrai si l'exécution à bien réussi, sinon faux</returns>
         protected override bool ExecuteFunction()
         {
-            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(AtvLogicBrickPath);
+            AtvLogicComFmkBrick atvLogicComFmkBrick = kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(string.Format(AtvLogicBrickPath, kernel.DomainId));
 
             // A missing brick ends left alignment with false and no message.
             if(atvLogicComFmkBrick == null)

@@ -470,7 +470,7 @@ namespace AtvLogicSyncFusionHmi.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick")]
+        [global::System.Configuration.DefaultSettingValueAttribute("{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick")]
         public string AtvLogicBrickPath {
             get {
                 return ((string)(this["AtvLogicBrickPath"]));

@@ -12,7 +12,7 @@ namespace AtvLogicDeviceServices.Communication
     public class GetCurrentProgramService : AtvLogicTransferService
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
-        private const string _atvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string _atvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
         private const string _DownloadDeviceServiceId = "AtvLogicGetCurrentProgramService";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
@@ -29,7 +29,7 @@ namespace AtvLogicDeviceServices.Communication
             // The AtvLogic brick is looked up by its fixed path on every execution. Nothing is
             // cached between calls.
             return kernel.ElementsProvider
-                .GetElement<AtvLogicComFmkBrick>(_atvLogicBrickPath)
+                .GetElement<AtvLogicComFmkBrick>(string.Format(_atvLogicBrickPath, kernel.DomainId))
                 .ComFmkManager.DownloadDrive(arguments);
         }
     }
@@ -42,7 +42,7 @@ namespace AtvLogicDeviceServices.Communication
     public class SetCurrentProgramService : AtvLogicTransferService
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
-        private const string _atvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string _atvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
         private const string _DownloadDeviceServiceId = "AtvLogicSetCurrentProgramService";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
@@ -57,7 +57,7 @@ namespace AtvLogicDeviceServices.Communication
         {
             var result = new object[] { false , null };
             var logicMap = kernel.ElementsProvider
-                .GetElement<AtvLogicComFmkBrick>(_atvLogicBrickPath)
+                .GetElement<AtvLogicComFmkBrick>(string.Format(_atvLogicBrickPath, kernel.DomainId))
                 .ComFmkManager.UploadDrive(arguments);
 
             // Element 0 is true whenever UploadDrive returns without throwing. Element 1 carries

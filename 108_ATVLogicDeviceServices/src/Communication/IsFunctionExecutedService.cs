@@ -12,7 +12,7 @@ namespace AtvLogicDeviceServices.Communication
     public class IsFunctionExecutedService : AtvLogicTransferService
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
-        private const string _atvLogicBrickPath = "ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
+        private const string _atvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
         private const string _DownloadDeviceServiceId = "AtvLogicIsFunctionExecuted";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
@@ -27,7 +27,7 @@ namespace AtvLogicDeviceServices.Communication
         {
             var result = new object[] { false , null };
             IComFmk comFmk = kernel.ElementsProvider
-                .GetElement<AtvLogicComFmkBrick>(_atvLogicBrickPath)
+                .GetElement<AtvLogicComFmkBrick>(string.Format(_atvLogicBrickPath, kernel.DomainId))
                 .ComFmkManager;
             
             // Element 0 holds the answer from IsFunctionExecuted. Element 1 is always null, like

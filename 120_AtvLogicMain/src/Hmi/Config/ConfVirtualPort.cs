@@ -380,7 +380,7 @@ namespace AtvLogicMain.Hmi.Config
         {
             if (this.ramConfiguration == null)
             {
-                this.ramConfiguration = this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel").GetModel("DeviceParameters").GetConfiguration("RAM");
+                this.ramConfiguration = this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>(this.kernel.DomainId + "#DEV#Drive#DeviceModule.CD.ParameterModel").GetModel("DeviceParameters").GetConfiguration("RAM");
             }
 
             // The choices for inputs are read from the value lists of the first ports, IL01 and
