@@ -12,13 +12,15 @@ namespace ParametersManager.Descriptors.DataTypes.Enums
     /// An enumeration: codes, each standing for a value of the base type and shown by a displayed
     /// value. Read from the DataType element's Item children:
     /// &lt;Item code="YES" value="1" displayedValue="Yes"/&gt;.
+    /// Its inner attribute "&lt;code&gt;_Label" (path TYP#&lt;type&gt;|ATB#&lt;code&gt;_Label) is the displayed value of a code.
     /// </summary>
-    public class EnumType<BaseType> : AbstractEnumType where BaseType : IComparable
+    public class EnumType<BaseType> : AbstractEnumType, IDataTypeChildAccess where BaseType : IComparable
     {
         private const string _XML_ITEM_NODE_NAME = "Item";
         private const string _XML_CODE_ATTRIBUTE_NAME = "code";
         private const string _XML_VALUE_ATTRIBUTE_NAME = "value";
         private const string _XML_DISPLAYED_VALUE_ATTRIBUTE_NAME = "displayedValue";
+        private const string _LABEL_SUFFIX = "_Label";
 
         public delegate void OnDisplayedValueChanged(string code);
 
@@ -106,6 +108,15 @@ namespace ParametersManager.Descriptors.DataTypes.Enums
                     DisplayedValueChanged(code);
                 }
             }
+        }
+
+        /// <summary>
+        /// The label of a code ("&lt;code&gt;_Label"): a string attribute holding its displayed value, or null.
+        /// </summary>
+        public IAttribute GetInnerAttribute(string attributeId)
+        {
+            string label = attributeId.EndsWith(_LABEL_SUFFIX, StringComparison.Ordinal) ? GetDisplayedValue(attributeId.Substring(0, attributeId.Length - _LABEL_SUFFIX.Length)) : null;
+            return label != null ? new StringAttribute(new StringType(), attributeId, true, label) : null;
         }
 
         public IEnumerable<string> GetDisplayedValues()
