@@ -243,7 +243,7 @@ namespace AtvLogicMain.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("AtvLogicConfigureDialogBox")]
+        [global::System.Configuration.DefaultSettingValueAttribute("AtvLogicPreferencesFunctionService")]
         public string _PreferencesFunctionServicePanelId {
             get {
                 return ((string)(this["_PreferencesFunctionServicePanelId"]));
