@@ -31,7 +31,7 @@ namespace Tests.M
     /// compiles (020) and hands the program to the drive (108); its menu opens the editor's dialogs.
     /// </summary>
     [Collection("Gui")]
-    public sealed class AtvLogicEditorTests : AKLoaderTL.IDemoFrame, IDisposable
+    public sealed partial class AtvLogicEditorTests : AKLoaderTL.IDemoFrame, IDisposable
     {
         private readonly AKLoaderTL loader = new AKLoaderTL();
         private readonly List<string> log = new List<string>();
@@ -45,10 +45,10 @@ namespace Tests.M
         /// The editor's view on a project as the frame's saved data gives it (a project never saved has no version, which
         /// the editor refuses with a message).
         /// </summary>
-        private void OpenEditor()
+        private void OpenEditor(string domainId = "ATH2xx")
         {
-            kernel = Start("ATH2xx");
-            manager = (AtvLogicComFmkManager)kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>("ATH2xx#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick").ComFmkManager;
+            kernel = Start(domainId);
+            manager = (AtvLogicComFmkManager)kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(domainId + "#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick").ComFmkManager;
             manager.AtvLogicKernel.DoLoad(manager.AtvLogicKernel.DoSave());
             GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService("ATVLogic");
             Assert.True(view.CreateScreen());
@@ -158,7 +158,14 @@ namespace Tests.M
             OpenEditor();
             PlaceTwoLinkedBlocks();
 
-            Press("btnCheckAppli");
+            List<string> opened = new List<string>();
+            using (new DialogAnswer(form, opened))
+            {
+                Press("btnCheckAppli");
+            }
+
+            // The check shows its report (the CompileReport dialog).
+            Assert.Equal("CompileReport", Assert.Single(opened));
             Assert.Empty(((AtvLogic)manager.AtvLogicKernel).Dataproject.Compilereportdata.ListError);
             IDeviceBrick device = kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
             Assert.True(device.InitSynchronousDeviceService("ATVLogicCanDownloadService"));
@@ -190,8 +197,8 @@ namespace Tests.M
             using (new DialogAnswer(form, opened))
             {
                 Assert.True(manager.ExecuteCommandMenu("AtvLogicConfigureFunctionService"));
-                // The kernel's settings give the preferences command this id.
-                Assert.True(manager.ExecuteCommandMenu("AtvLogicConfigureDialogBox"));
+                // The preferences command has the id of the menu's preferences function.
+                Assert.True(manager.ExecuteCommandMenu("AtvLogicPreferencesFunctionService"));
                 Raise(diagram, "OnDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, Centre(Blocks[0]).X, Centre(Blocks[0]).Y, 0));
                 Raise(diagram, "OnDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, Centre(diagram.Model.GetChildByName("I1")).X, Centre(diagram.Model.GetChildByName("I1")).Y, 0));
             }
