@@ -55,6 +55,7 @@ namespace DriveStandIn
                         transfers[socket] = new Transfer { Id = id, Received = new List<byte>() };
                         return FileAnswer(subCode, Word(FilePacketSize));
                     }
+                    OnFileAsked(id);
                     if (!Files.TryGetValue(id, out file))
                     {
                         return FileFailure(subCode, EXCEPTION_ILLEGAL_DATA_ADDRESS);

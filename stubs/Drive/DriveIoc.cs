@@ -160,6 +160,7 @@ namespace DriveStandIn
             {
                 Objects[address + (uint)i] = (ushort)Word(frame, IOC_HEADER_SIZE + 7 + 2 * i);
             }
+            OnObjectsWritten(address, count);
             return new byte[] { 0x00, 0x00 };
         }
 

@@ -103,6 +103,9 @@ namespace DriveStandIn
                     case "Security":
                         LoadSecurity(element);
                         break;
+                    case "Scope":
+                        LoadScope(element);
+                        break;
                 }
             }
         }
@@ -486,6 +489,10 @@ namespace DriveStandIn
             if (pdu.Length == 13)
             {
                 int blockSize = Math.Min(Word(pdu, 11), 200);
+                if (block == 0)
+                {
+                    OnFileAsked(id);
+                }
                 if (!Files.TryGetValue(id, out file) || blockSize == 0 || block * blockSize > file.Length)
                 {
                     return new byte[] { 0x5A, EXCEPTION_ILLEGAL_DATA_ADDRESS };

@@ -26,7 +26,7 @@ namespace Syncfusion.Windows.Forms.Chart
         public int SeriesIndex { get; private set; }
     }
 
-    /// <summary>Finds what lies under a point of the chart: a series' line, the area, or nothing.</summary>
+    /// <summary>Finds what lies under a point of the chart: a series' line in the area, or nothing.</summary>
     public class ChartRegionCollection
     {
         private readonly ChartControl owner;
@@ -39,11 +39,8 @@ namespace Syncfusion.Windows.Forms.Chart
         public ChartRegion HitTest(Point point)
         {
             Rectangle area = owner.ChartArea.Bounds;
-            if (!area.Contains(point))
-            {
-                return null;
-            }
-            return new ChartRegion(ChartRegionType.ChartArea, owner.FindSeriesAt(point));
+            int seriesIndex = area.Contains(point) ? owner.FindSeriesAt(point) : -1;
+            return seriesIndex < 0 ? null : new ChartRegion(ChartRegionType.ChartArea, seriesIndex);
         }
     }
 

@@ -218,7 +218,11 @@ namespace ParametersManager.Services
                     returnArray = new object[] { GetEnumerationValues(relatedAttribute) };
                     break;
                 case PMServicesType.GetEnumDisplayedValue:
-                    returnArray = new object[] { ((IEnumerableAttribute)relatedAttribute).GetDisplayedValueFromCode(arguments[2] as string) };
+                    // The scope's channels: an enumeration shows the text of the code, a number its
+                    // displayed value.
+                    IEnumerableAttribute enumerableAttribute = relatedAttribute as IEnumerableAttribute;
+                    returnArray = new object[] { enumerableAttribute != null ? enumerableAttribute.GetDisplayedValueFromCode(arguments[2] as string)
+                                                                             : GetDisplayedValueFromRaw(relatedAttribute, arguments[2] as string) };
                     break;
                 case PMServicesType.GetCodeFromDisplayedValue:
                     returnArray = new object[] { ((IEnumerableAttribute)relatedAttribute).GetCodeValueFromDisplayedValue(arguments[2] as string) };

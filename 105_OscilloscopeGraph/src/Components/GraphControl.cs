@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Oscilloscope.Graph.Data;
-using Oscilloscope.Graph.Common;
 using Syncfusion.Drawing;
 using Oscilloscope.Graph.Properties;
 using System.ComponentModel;

@@ -4,14 +4,13 @@ using RENLAVO.SysDev.Scope.ScopeInterface;
 using ArchitectureLayer.Services;
 using System.Collections.Generic;
 using ParametersManager.Valorizations.Parameters;
-using RENLAVO.SysDev.DeviceFunctions.DTMModel;
 using ATH2xxDriveV1DeviceServices.Properties;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Descriptors.DataTypes.Enums;
-using ParametersManager.Descriptors.Categories;
 
 namespace ATH2xxDriveV1DeviceServices.Scope
 {
+    [ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
     public class DeviceConfigureScopeDateV1 : SynchronousService
     {
        

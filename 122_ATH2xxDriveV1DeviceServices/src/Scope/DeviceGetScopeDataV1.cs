@@ -28,6 +28,7 @@ using ATH2xxDriveV1DeviceServices.Properties;
 
 namespace ATH2xxDriveV1DeviceServices.Scope
 {
+    [ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
     public class DeviceGetScopeDataV1 : SynchronousService
     {
         #region Private Variables
@@ -1736,7 +1737,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
             {
                 return displayedValue;
             }
-            Type attrType = attr.DataType;
+            ParametersManager.Descriptors.DataTypes.IDataType attrType = attr.DataType;
             // Registers typed as 16-bit are reinterpreted as signed. Raw 65526 becomes -10, and
             // with 1 decimal the displayed value is -1.0. Other types keep the raw value.
             if ((attr is Int16EnumAttribute) || (attr is Int16MixedAttribute) || (attr is Int16Attribute))

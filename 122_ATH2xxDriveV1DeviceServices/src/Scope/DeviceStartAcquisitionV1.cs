@@ -21,6 +21,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
     /// <summary>
     /// Service that starts acquisition.
     /// </summary>
+    [ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
     public class DeviceStartAcquisitionV1 : SynchronousService
     {
         protected const string SERVICE_ID = "DeviceStartAcquisition";

@@ -12,6 +12,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
 	/// Stops acquisition of a device
 	/// </summary>
 	// -------------------------------------------------------------------------
+	[ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
 	public class DeviceStopAcquisitionDataV1 : SynchronousService
 	{
         /// <summary>

@@ -129,7 +129,7 @@ namespace ATH2xxParametersManager
         /// <summary>
         /// The number an enumeration code of the parameter's value stands for.
         /// </summary>
-        public static int GetNumericValueForEnumCode(object code, IParameter parameter)
+        public int GetNumericValueForEnumCode(object code, IParameter parameter)
         {
             IAttribute value = parameter.GetAttribute(_VALUE_ATTRIBUTE_ID);
             AbstractEnumType enumType = value != null ? value.DataType as AbstractEnumType : null;
