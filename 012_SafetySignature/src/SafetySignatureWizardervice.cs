@@ -9,7 +9,6 @@ using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.Collections.Generic;
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Generated.UI;
 using ArchitectureLayer.Services;
 using Properties = SafetySignature.Properties;
 using RENLAVO.SysDev.Device;
@@ -20,7 +19,6 @@ using GUILibraryInterfaces;
 using CommonDomain.WizardManager.Common;
 using CommonDomain.WizardManager.Services;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.UI;
 using Syncfusion.Pdf;
 using Syncfusion.HtmlConverter;
 
@@ -82,7 +80,7 @@ namespace SafetySignature.src {
         {
             // If no manager exists under this identifier, no wizard is shown, yet the method still
             // returns true.
-            string functionsManagerIdentifier = "ATH2xx#FunctionModule#FunctionModule.DD.UserFunctions";
+            string functionsManagerIdentifier = kernel.DomainId + "#FunctionModule#FunctionModule.DD.UserFunctions";
 
             functionManager = kernel.ElementsProvider.GetElement<FunctionsManagerBrick>(functionsManagerIdentifier);
 

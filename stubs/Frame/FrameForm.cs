@@ -141,6 +141,20 @@ namespace Frame
         }
 
         /// <summary>
+        /// Prints the table a ...TableToPrint service gives for the arguments into a PDF file.
+        /// </summary>
+        public void PrintTable(string serviceId, string serviceArguments, string pdfFile)
+        {
+            if (!started)
+            {
+                return;
+            }
+            string table = loader.ExecuteInternalService(serviceId, serviceArguments);
+            TablePrinter.Write(table, pdfFile);
+            LogMessage("Print", serviceId + "(" + serviceArguments + ") printed into " + pdfFile);
+        }
+
+        /// <summary>
         /// Runs a service as listed (synchronous or asynchronous); an asynchronous one that started is waited for,
         /// up to a minute, until the architecture tells that it finished.
         /// </summary>

@@ -1,8 +1,6 @@
 #region Usings
 using SafetyUtils;
-using CommonDomain.WizardManager.HMI;
-using CommonDomain.WizardManager.Managers;
-using GUILibraryInterfaces.Dynamics;
+using HMIDeviceLibrary.Wizard;
 using ParametersManager.Valorizations.Attributes;
 using System;
 using System.ComponentModel;

@@ -7,7 +7,7 @@ namespace SafetySignature.Wizard
     /// This is the wizard page to show the details of the SMS function tests.
     /// This is derived from WizardPage.
     /// </summary>
-    public partial class SMSTestSummary : CommonDomain.WizardManager.HMI.WizardPage
+    public partial class SMSTestSummary : HMIDeviceLibrary.Wizard.WizardPage
     {
         #region Constructors
         public SMSTestSummary()

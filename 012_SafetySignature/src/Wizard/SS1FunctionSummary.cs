@@ -9,7 +9,7 @@ namespace SafetySignature.Wizard
     /// This is the wizard page to show the details of SS1 function selections.
     /// This is derived from WizardPage.
     /// </summary>
-    public partial class SS1FunctionSummary : CommonDomain.WizardManager.HMI.WizardPage
+    public partial class SS1FunctionSummary : HMIDeviceLibrary.Wizard.WizardPage
     {
         #region Declarations & Constants
         private const string SAFETY_DATA_FOLDERPATH = @".\Schemas\ATH2xx\ATH2xxSafety";

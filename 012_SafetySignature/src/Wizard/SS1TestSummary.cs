@@ -7,7 +7,7 @@ namespace SafetySignature.Wizard
     /// This is the wizard page to show the details of the SS1 function tests.
     /// This is derived from WizardPage.
     /// </summary>
-    public partial class SS1TestSummary : CommonDomain.WizardManager.HMI.WizardPage
+    public partial class SS1TestSummary : HMIDeviceLibrary.Wizard.WizardPage
     {
         #region Constructors
         public SS1TestSummary()

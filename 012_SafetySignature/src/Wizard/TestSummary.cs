@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using SafetyUtils;
-using CommonDomain.WizardManager.HMI;
+using HMIDeviceLibrary.Wizard;
 
 namespace SafetySignature.Wizard
 {

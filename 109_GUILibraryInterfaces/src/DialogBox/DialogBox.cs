@@ -27,6 +27,8 @@ namespace GUILibraryInterfaces.DialogBox
         None,
         // A window style: the window takes the size of its content
         AlignedOnContent,
+        // A window style: the dialog is shown inside its host, not as a top-level window
+        NotTopLevelWindow,
         OK_WITHOUT_APPLY = SaveContinueCancelHelp,
     };
 

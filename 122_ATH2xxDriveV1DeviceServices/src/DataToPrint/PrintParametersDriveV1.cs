@@ -1,12 +1,8 @@
 using ATH2xxDriveV1DeviceServices.Download;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;
-using DD.Tools.TraceGraber;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Attributes.CompArray;
-using ParametersManager.Valorizations.Attributes.CompArray.ParamArray;
-using ParametersManager.Valorizations.Attributes.CompArray.Value;
 using ParametersManager.Valorizations.Parameters;
 using System;
 using System.IO;
