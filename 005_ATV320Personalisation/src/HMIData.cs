@@ -10,7 +10,7 @@ namespace ATV320Personalisation
     /// <summary>
     /// An entry of the keypad's menus: its HMI parameter (ParamId, ValRank, Hidden), the drive parameter it shows
     /// (none for a menu), whether it is hidden, shared with another menu, and its position in My Menu (-1 when it
-    /// is not there).
+    /// is not there). On the ATV71 an entry of a My Menu tree belongs to one configuration (ParentName).
     /// </summary>
     public class HMIData
     {
@@ -23,6 +23,20 @@ namespace ATV320Personalisation
 
         /// <summary>The drive parameter the entry shows; null for a menu.</summary>
         public IParameter Param { get; set; }
+
+        /// <summary>The configuration (HMI_Conf0 to HMI_Conf2) whose My Menu the entry is shown for.</summary>
+        public string ParentName { get; set; }
+
+        public bool IsMenuItem
+        {
+            get { return IsMenu(); }
+        }
+
+        /// <summary>An entry with no HMI parameter to keep its hidden state can't be hidden.</summary>
+        public bool Forbidden
+        {
+            get { return hmiParam == null; }
+        }
 
         /// <summary>Takes the HMI parameter, and the hidden state it holds.</summary>
         public void SetHMIParam(IParameter hmiParameter)
@@ -60,6 +74,11 @@ namespace ATV320Personalisation
                 return Param.Id;
             }
             return Text(hmiParam, PersonalisationCte.GetAttributeParamId());
+        }
+
+        public bool IsSameIdent(string identName)
+        {
+            return GetIdentName() == identName;
         }
 
         public string GetHMIIdentName()
@@ -114,13 +133,18 @@ namespace ATV320Personalisation
         /// <summary>The displayed value of the drive parameter.</summary>
         public object GetParameterCurrentValue(IKernel kernel)
         {
-            IAttribute value = Param != null ? Param.GetAttribute("Value") : null;
-            if (value == null)
-            {
-                return string.Empty;
-            }
-            object[] result = kernel.ServicesManager.ExecuteInternalService(PersonalisationHMIDataManager.PARAMETERS_MANAGER_SERVICES_ID, PMServicesType.ReadValue, value);
-            return result != null && result.Length > 0 && result[0] != null ? result[0] : value.AsString();
+            return ReadValue(kernel, "Value");
+        }
+
+        /// <summary>The displayed factory value of the drive parameter (its FactoryValue).</summary>
+        public object GetParameterFactoryValue(IKernel kernel)
+        {
+            return ReadValue(kernel, "FactoryValue");
+        }
+
+        public bool IsBooleanType()
+        {
+            return Param != null && Param.GetAttribute("Value") is BooleanAttribute;
         }
 
         public string GetShortLabel()
@@ -138,6 +162,17 @@ namespace ATV320Personalisation
         {
             string longLabel = Text(hmiData.Param, "LongLabel");
             return string.IsNullOrEmpty(longLabel) ? hmiData.GetIdentName() : string.Format(CultureInfo.InvariantCulture, "{0} ({1})", hmiData.GetIdentName(), longLabel);
+        }
+
+        private object ReadValue(IKernel kernel, string attributeId)
+        {
+            IAttribute value = Param != null ? Param.GetAttribute(attributeId) : null;
+            if (value == null)
+            {
+                return string.Empty;
+            }
+            object[] result = kernel.ServicesManager.ExecuteInternalService(PersonalisationHMIDataManager.PARAMETERS_MANAGER_SERVICES_ID, PMServicesType.ReadValue, value);
+            return result != null && result.Length > 0 && result[0] != null ? result[0] : value.AsString();
         }
 
         private static string Text(IParameter parameter, string attributeId)

@@ -74,7 +74,7 @@ namespace Tests.I
         }
 
         /// <summary>The saved data of a model: the text of its zipped model data.</summary>
-        private static string SavedModel(string saved, string modelId)
+        internal static string SavedModel(string saved, string modelId)
         {
             System.Text.RegularExpressions.Match zipped = System.Text.RegularExpressions.Regex.Match(saved, "modelId=\"" + modelId + "\">([^<]*)<");
             using (System.IO.Compression.GZipStream unzip = new System.IO.Compression.GZipStream(new System.IO.MemoryStream(Convert.FromBase64String(zipped.Groups[1].Value)), System.IO.Compression.CompressionMode.Decompress))

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using ATH2xxInterpreter;
-using ATH2xxPersonalisation;
+using ATV320Personalisation;
 using ParametersManager.Architecture;
 using ParametersManager.Descriptors.DataTypes.Enums;
 using ParametersManager.Valorizations.Attributes;

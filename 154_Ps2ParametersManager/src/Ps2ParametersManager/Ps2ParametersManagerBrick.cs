@@ -97,6 +97,18 @@ namespace Ps2ParametersManager
         }
 
         /// <summary>
+        /// Brings the configuration edited in in line with the multi-configuration state: with a single
+        /// configuration, a stored configuration other than Conf0 gives way to Conf0.
+        /// </summary>
+        public void UpdateMultiConfState()
+        {
+            if (!IsMultiple() && activeGP.ConfId != eConfId.RAMCONF)
+            {
+                activeGP.ConfId = eConfId.CONF0;
+            }
+        }
+
+        /// <summary>
         /// SafetyParameter for a parameter of the model's safety parameter group.
         /// </summary>
         public ParameterSafetyType GetSafetyType(string mnemo)

@@ -10,7 +10,7 @@ using ParametersManager.Valorizations.Files;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
-using ATH2xxPersonalisation;
+using ATV320Personalisation;
 
 namespace HmiParamUserMenuCustomVarEncoder.src
 {

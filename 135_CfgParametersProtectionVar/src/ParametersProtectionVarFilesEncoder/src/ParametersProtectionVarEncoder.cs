@@ -5,7 +5,7 @@ using ParametersManager.Valorizations.Parameters;
 using VarFilesEncoder;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Architecture;
-using ATH2xxPersonalisation;
+using ATV320Personalisation;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Files;
 using ParametersManager.Valorizations.Configurations;
