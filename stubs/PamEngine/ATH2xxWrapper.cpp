@@ -55,29 +55,17 @@ EXPORT int load_device_description(void* pamInstance)
 
 EXPORT int back_to_factory_settings(void* pamInstance)
 {
-    if (pamInstance != nullptr)
-    {
-        Table(pamInstance)->FactorySettings();
-    }
-    return pamInstance != nullptr;
+    return ParameterTable::FactorySettings(Table(pamInstance));
 }
 
 EXPORT int disable_consistency(void* pamInstance)
 {
-    if (pamInstance != nullptr)
-    {
-        Table(pamInstance)->consistency = false;
-    }
-    return pamInstance != nullptr;
+    return ParameterTable::SetConsistency(Table(pamInstance), false);
 }
 
 EXPORT int enable_consistency(void* pamInstance)
 {
-    if (pamInstance != nullptr)
-    {
-        Table(pamInstance)->consistency = true;
-    }
-    return pamInstance != nullptr;
+    return ParameterTable::SetConsistency(Table(pamInstance), true);
 }
 
 EXPORT int write_value(void* pIPam, unsigned short value, const char* mnemonic)

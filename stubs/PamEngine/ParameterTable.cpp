@@ -91,12 +91,25 @@ bool ParameterTable::Write(TableParameter& parameter, int value)
     return allowed;
 }
 
-void ParameterTable::FactorySettings()
+bool ParameterTable::FactorySettings(ParameterTable* table)
 {
-    for (TableParameter& parameter : parameters)
+    if (table != nullptr)
     {
-        parameter.current = parameter.defaultValue;
+        for (TableParameter& parameter : table->parameters)
+        {
+            parameter.current = parameter.defaultValue;
+        }
     }
+    return table != nullptr;
+}
+
+bool ParameterTable::SetConsistency(ParameterTable* table, bool enabled)
+{
+    if (table != nullptr)
+    {
+        table->consistency = enabled;
+    }
+    return table != nullptr;
 }
 
 const char* ParameterTable::ValueName(const TableParameter& parameter, int value)

@@ -44,7 +44,10 @@ public:
     static int Unformat(const TableParameter& parameter, unsigned int value);
     // False, and nothing written, for a value out of the parameter's range or list.
     bool Write(TableParameter& parameter, int value);
-    void FactorySettings();
+    // The defaults back in every parameter; false for no table.
+    static bool FactorySettings(ParameterTable* table);
+    // Consistency checks on or off; false for no table.
+    static bool SetConsistency(ParameterTable* table, bool enabled);
     // The mnemonic of a list value, null for a value that has none.
     static const char* ValueName(const TableParameter& parameter, int value);
     // A path as Windows writes it, with '\' between folders.

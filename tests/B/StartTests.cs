@@ -103,6 +103,11 @@ namespace Tests.B
                 }
             }
             File.Copy(Path.Combine(tests, "RENLAVO.Protocols.dll"), Path.Combine(folder, "protocols", "RENLAVO.Protocols.dll"));
+            if (Directory.Exists(Path.Combine(domain, "site")))
+            {
+                // The domain's zipped data, packed as the frame's build lays it out.
+                System.IO.Compression.ZipFile.CreateFromDirectory(Path.Combine(domain, "site"), Path.Combine(folder, "site.zip"));
+            }
             string library = Path.Combine(folder, "data", "ATVLogic", "FunctionBlockDLL");
             Directory.CreateDirectory(library);
             File.Copy(Path.Combine(tests, "ATH2xxAtvLogicFunctionBlocks.dll"), Path.Combine(library, "ATH2xxAtvLogicFunctionBlocks.dll"));

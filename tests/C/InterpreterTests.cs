@@ -5,6 +5,8 @@ using System.Reflection;
 using AKLoaderTechnoLayer;
 using ArchitectureLayer.Architecture;
 using ATV320ParametersManager;
+using ParametersManager.Valorizations;
+using Ps2ParametersManager;
 using Xunit;
 
 namespace Tests.C
@@ -33,6 +35,31 @@ namespace Tests.C
 
                 Assert.Contains("Error level 1 : ATV320#DEV#Drive#DeviceModule.CD.ParameterModel : the parameter interpreter could not start with data\\Drive\\Missing.gp", log);
                 Assert.Null(brick.ActiveInterpreter.GetParameterPossibleValues("CNF1"));
+            }
+            finally
+            {
+                loader.StopArchi();
+            }
+        }
+
+        /// <summary>
+        /// The ATV71 parameters manager starts 093's interpreter at start, on the zipped data (site.zip) and the
+        /// native stand-in, and the real value of a parameter is shown in its display unit through it.
+        /// </summary>
+        [Fact]
+        public void Atv71InterpreterStartsOnTheZippedDataAndShowsARealValueInItsDisplayUnit()
+        {
+            AKLoaderTL loader = new AKLoaderTL();
+            Assert.True(loader.StartArchi(this, Tests.B.StartTests.ShippedArchitecture("ATV71"), null));
+            try
+            {
+                IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
+                Ps2ParametersManagerBrick brick = kernel.ElementsProvider.GetElement<Ps2ParametersManagerBrick>("ATV71#DEV#Drive#DeviceModule.CD.ParameterModel");
+
+                Assert.DoesNotContain(log, line => line.Contains("the parameter interpreter could not start"));
+                Assert.Equal("12.5", brick.TransformRealValueToDisplayedValue(ElementPath.GetAttribute(brick.FullId + "|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", kernel), "125"));
+                Assert.True(brick.ActiveGP.ps2Interpreter.IsSigned(3202));
+                Assert.Equal(-55, brick.ActiveGP.ps2Interpreter.TransformDisplayedValueToRealValue(3202, "-5.5"));
             }
             finally
             {

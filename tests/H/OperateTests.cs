@@ -101,7 +101,7 @@ namespace Tests.H
         {
             string rfr;
             Assert.Equal(new[] { "30", "45" }, ShowOperateTabAndChangeAcc("ATV71", out rfr));
-            Assert.Equal("0", rfr);
+            Assert.Equal("0 Hz", rfr);
         }
 
         [Fact]

@@ -95,7 +95,7 @@ namespace CommonTools.IO
         {
             if (!IsFileExist(filePath))
             {
-                return new string[0];
+                return new string[1];
             }
             Directory.CreateDirectory(tempFolder);
             string extractedPath = Path.Combine(tempFolder, isolatedFileName);

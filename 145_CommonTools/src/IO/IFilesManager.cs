@@ -30,8 +30,8 @@ namespace CommonTools.IO
 
         /// <summary>
         /// Copies a data file into the application's temporary storage, where it can be loaded as a
-        /// plain file. Returns { extracted file path, file name }, or an empty array when the file is
-        /// not found.
+        /// plain file. Returns { extracted file path, file name }, or { null } when the file is not
+        /// found (the callers read the first element).
         /// </summary>
         string[] ExtractFileToIsoLatedStorage(string filePath);
 

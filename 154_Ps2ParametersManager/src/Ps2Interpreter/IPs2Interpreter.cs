@@ -1,9 +1,11 @@
+using Ps2OBInterpreter;
+
 namespace Ps2Interpreter
 {
     /// <summary>
     /// The ATV71 drive's PS2 parameter interpreter, addressed by parameter mnemonic.
     /// </summary>
-    public interface IPs2Interpreter
+    public interface IPs2Interpreter : IPs2OBInterpreter
     {
         /// <summary>
         /// Number of decimal places of the parameter's displayed value.

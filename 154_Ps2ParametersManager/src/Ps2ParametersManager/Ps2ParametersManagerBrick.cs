@@ -1,5 +1,7 @@
 using System;
 using System.Globalization;
+using System.Xml;
+using ArchitectureLayer.Services;
 using ATV71Dtm.Drive.DeviceServices.Common.ParametersManagerTools;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
@@ -11,7 +13,9 @@ namespace Ps2ParametersManager
     /// <summary>
     /// The ATV71 drive's parameters manager: the PS2 parameter model, the configuration the
     /// parameters are edited in (Conf0 to Conf2, or the drive's RAM) with its PS2 interpreter, and
-    /// the drive's multi-configuration and multi-motor state.
+    /// the drive's multi-configuration and multi-motor state. The brick's configuration names the interpreter's GP
+    /// library and its .gp file (an Interpreter element: library and file in the data folder, the library also beside the
+    /// ArchitectureLayer.dll that runs); the interpreter starts with them once the models are loaded.
     /// </summary>
     public class Ps2ParametersManagerBrick : ParametersManagerBrick
     {
@@ -20,6 +24,10 @@ namespace Ps2ParametersManager
         private const string _CHM_VALUE_PATH = "MDL#DeviceParameters|CFG#RAM|PRM#CHM|ATB#Value";
         private const string _SAFETY_PARAMETERS_GROUP_PATH = "MDL#DeviceParameters|GRP#SafetyParameterGroup";
         private const ushort _MULTI_MOTOR_CHM_VALUE = 1;
+        private const string _XML_INTERPRETER_NODE_NAME = "Interpreter";
+        private const string _XML_LIBRARY_ATTRIBUTE_NAME = "library";
+        private const string _XML_FILE_ATTRIBUTE_NAME = "file";
+        private const string _ERROR_INTERPRETER_NOT_STARTED = "{0} : the parameter interpreter could not start with {1}";
 
         /// <summary>
         /// The drive's configurations: the three stored ones and the RAM.
@@ -43,6 +51,10 @@ namespace Ps2ParametersManager
         }
 
         private struct_GP activeGP;
+
+        private string gpLibrary;
+
+        private string gpFile;
 
         /// <summary>
         /// True while the model is refreshed from the drive.
@@ -69,6 +81,35 @@ namespace Ps2ParametersManager
                 }
                 return activeGP;
             }
+        }
+
+        protected override void Loading(XmlDocument architectureElementConfiguration)
+        {
+            base.Loading(architectureElementConfiguration);
+            XmlElement interpreter = architectureElementConfiguration.GetElementsByTagName(_XML_INTERPRETER_NODE_NAME)[0] as XmlElement;
+            if (interpreter != null)
+            {
+                gpLibrary = interpreter.GetAttribute(_XML_LIBRARY_ATTRIBUTE_NAME);
+                gpFile = interpreter.GetAttribute(_XML_FILE_ATTRIBUTE_NAME);
+            }
+        }
+
+        protected override void PostInitializing()
+        {
+            base.PostInitializing();
+            if (gpLibrary != null && !ActiveGP.ps2Interpreter.InitializePam(gpFile, gpLibrary))
+            {
+                Kernel.ServicesManager.NotifyError(ErrorLevel.Warning, string.Format(CultureInfo.InvariantCulture, _ERROR_INTERPRETER_NOT_STARTED, PMId, gpLibrary));
+            }
+        }
+
+        protected override void Releasing()
+        {
+            if (gpLibrary != null)
+            {
+                ActiveGP.ps2Interpreter.FinalizePam();
+            }
+            base.Releasing();
         }
 
         /// <summary>

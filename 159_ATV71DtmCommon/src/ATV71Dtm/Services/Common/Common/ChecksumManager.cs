@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace ATV71Dtm.Services.Common.Common
 {
@@ -7,10 +10,15 @@ namespace ATV71Dtm.Services.Common.Common
     /// </summary>
     public static class ChecksumManager
     {
+        private const string _O_HASH_KEY_METADATA = "PossibleOHashKey";
+
         /// <summary>
-        /// Accepted hashes of the PS2 object base libraries (the wrapper, gp.dll and libexpat.dll):
-        /// none, as no native library ships with the program.
+        /// Accepted hashes of the PS2 object base libraries (the wrapper, the GP library and libexpat.dll): those of
+        /// the libraries shipped with the program, which its build records in the assembly's metadata (base 64).
         /// </summary>
-        public static readonly IList<byte[]> PossibleOHashKeys = new List<byte[]>().AsReadOnly();
+        public static readonly IList<byte[]> PossibleOHashKeys = typeof(ChecksumManager).Assembly
+            .GetCustomAttributes(typeof(AssemblyMetadataAttribute), false).Cast<AssemblyMetadataAttribute>()
+            .Where(metadata => metadata.Key == _O_HASH_KEY_METADATA)
+            .Select(metadata => Convert.FromBase64String(metadata.Value)).ToList().AsReadOnly();
     }
 }
