@@ -113,7 +113,8 @@ namespace DriveStandIn
 
         /// <summary>
         /// Reads count words from the 32-bit address: data 0, count, operation, address. An address
-        /// not in the store gives no data.
+        /// not in the store gives no data. An object the store doesn't hold is the register of its
+        /// address, if any (the drive's parameters answer at their Modbus address).
         /// </summary>
         private byte[] ReadObjects(byte[] frame)
         {
@@ -127,7 +128,7 @@ namespace DriveStandIn
             for (int i = 0; i < count; i++)
             {
                 ushort value;
-                if (!Objects.TryGetValue(address + (uint)i, out value))
+                if (!TryGetObject(address + (uint)i, out value))
                 {
                     return new byte[0];
                 }
@@ -138,8 +139,9 @@ namespace DriveStandIn
         }
 
         /// <summary>
-        /// Writes count words at the 32-bit address: data 0, count, 0, address, words. The answer
-        /// is the status word: 0 when written, 2 when an address is not in the store.
+        /// Writes count words at the 32-bit address (an object, or the register of that address):
+        /// data 0, count, 0, address, words. The answer is the status word: 0 when written, 2 when
+        /// an address is not in the store.
         /// </summary>
         private byte[] WriteObjects(byte[] frame)
         {
@@ -151,16 +153,34 @@ namespace DriveStandIn
             uint address = ObjectAddress(frame);
             for (int i = 0; i < count; i++)
             {
-                if (!Objects.ContainsKey(address + (uint)i))
+                ushort value;
+                if (!TryGetObject(address + (uint)i, out value))
                 {
                     return new byte[] { 0x00, EXCEPTION_ILLEGAL_DATA_ADDRESS };
                 }
             }
             for (int i = 0; i < count; i++)
             {
-                Objects[address + (uint)i] = (ushort)Word(frame, IOC_HEADER_SIZE + 7 + 2 * i);
+                ushort value = (ushort)Word(frame, IOC_HEADER_SIZE + 7 + 2 * i);
+                if (Objects.ContainsKey(address + (uint)i))
+                {
+                    Objects[address + (uint)i] = value;
+                }
+                else
+                {
+                    Registers[(ushort)(address + i)] = value;
+                }
             }
             return new byte[] { 0x00, 0x00 };
+        }
+
+        private bool TryGetObject(uint address, out ushort value)
+        {
+            if (Objects.TryGetValue(address, out value))
+            {
+                return true;
+            }
+            return address <= ushort.MaxValue && Registers.TryGetValue((ushort)address, out value);
         }
 
         private static uint ObjectAddress(byte[] frame)

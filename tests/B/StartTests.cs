@@ -17,7 +17,7 @@ namespace Tests.B
     public class StartTests
     {
         /// <summary>Host of the tests: keeps the log lines.</summary>
-        private class TestFrame : AKLoaderTL.IDemoFrame
+        internal class TestFrame : AKLoaderTL.IDemoFrame
         {
             public readonly List<string> Lines = new List<string>();
 
@@ -58,7 +58,7 @@ namespace Tests.B
             }
         }
 
-        private static string RepositoryFolder([CallerFilePath] string path = "")
+        internal static string RepositoryFolder([CallerFilePath] string path = "")
         {
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
         }

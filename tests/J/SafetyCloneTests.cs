@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AKLoaderTechnoLayer;
+using ArchitectureLayer.Architecture;
+using ParametersManager.Architecture;
+using SafetyUtils;
+using Tests.B;
+using Xunit;
+
+namespace Tests.J
+{
+    [Collection("Protocols")]
+    public class SafetyCloneTests : IDisposable
+    {
+        private const string Chains = "Components\\Dtms\\ATV320\\Protocols\\Chains";
+        private const string States = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#";
+        private readonly AKLoaderTL loader = new AKLoaderTL();
+        private readonly StartTests.TestFrame frame = new StartTests.TestFrame { Drive = new DriveStandIn.Drive() };
+        private readonly IKernel kernel;
+        private readonly StatesManager states;
+        private readonly List<string> shown = new List<string>();
+
+        /// <summary>
+        /// The ATV320 architecture with its drive online as the safety screen finds it: the system protocol (IOC) over
+        /// Modbus connected, the connection and synchronization states set.
+        /// </summary>
+        public SafetyCloneTests()
+        {
+            frame.Drive.Load(Path.Combine(StartTests.RepositoryFolder(), "stubs", "Drive", "stores", "ATV320.xml"));
+            string folder = StartTests.ShippedArchitecture("ATV320");
+            new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(Chains, "<Chains><Chain><Protocol id='IOC'/><Protocol id='59629a40-285f-11db-a98b-0800200c9a66'/></Chain></Chains>");
+            Assert.True(loader.StartArchi(frame, folder, null));
+            kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
+            states = new StatesManager(kernel);
+            Assert.Equal(true, states.SystemDeviceBrick.ProtocolsManager.Connect()[0]);
+            ParametersManagerBrick environment = kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATV320#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel");
+            environment.parameterManagerPort.GetAttribute(States + "ConnexionStatus|ATB#value").ChangeFromString(this, "ONLINE");
+            environment.parameterManagerPort.GetAttribute(States + "Synchronized|ATB#value").ChangeFromString(this, "YES");
+        }
+
+        /// <summary>
+        /// Clicks a button of the safety screen and answers each window it opens as the user does: the file dialog gets
+        /// the file, the password box the password (the duplication password when copying to the drive), then OK.
+        /// </summary>
+        private void Click(string button, string file)
+        {
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (form == null)
+                {
+                    return;
+                }
+                shown.Add(form.Text + ": " + string.Join(" ", Descendants(form).Where(c => !(c is Button) && c.Text.Length > 0).Select(l => l.Text)));
+                foreach (Control name in form.Controls.Find("fileNameCombo", true))
+                {
+                    name.Text = file;
+                }
+                foreach (Control password in form.Controls.Find("txtEnterPassword", true).Where(c => c.Visible))
+                {
+                    password.Text = form.Text.Contains("PC to DEVICE") ? "49157" : "1234";
+                }
+                Button ok = Descendants(form).OfType<Button>().FirstOrDefault(b => b.Visible && (b.Name == "btnOk" || b.Name == "buttonOK" || b.Name == "okButton"))
+                    ?? Descendants(form).OfType<Button>().FirstOrDefault(b => b.Visible);
+                ok.PerformClick();
+            };
+            answer.Start();
+            try
+            {
+                kernel.ServicesManager.ExecuteInternalService("SafetyServicesManager", new object[] { states, new Button { Name = button } });
+            }
+            finally
+            {
+                answer.Stop();
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Copy from DEVICE to PC writes the drive's safety parameters into a clone file; after a safety value changed in
+        /// the drive, Copy from PC to DEVICE with that file writes the clone's values back and marks the drive safe.
+        /// </summary>
+        [Fact]
+        public void TheCloneFileOfTheDriveSafetyParametersIsTransferredBackToTheDrive()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sfty");
+
+            Click("btnCreateConf", file);
+            frame.Drive.Registers[15363] = 99;
+            Click("btnDuplicate", file);
+
+            Assert.True(File.Exists(file));
+            Assert.Equal(150, frame.Drive.Registers[15363]);
+            Assert.Equal("SAFE", states.safetyStatusAttr.AsString());
+        }
+
+        [Fact]
+        public void AFileThatIsNotACloneIsRefusedWithTheImportError()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sfty");
+            File.WriteAllText(file, "SLSP : 15363 : 63");
+
+            Click("btnDuplicate", file);
+
+            Assert.Equal("Invalidfile: ", shown.Last());
+            Assert.Equal(150, frame.Drive.Registers[15363]);
+            Assert.Equal("NO", states.safetyStatusAttr.AsString());
+        }
+
+        public void Dispose()
+        {
+            states.SystemDeviceBrick.ProtocolsManager.Disconnect();
+            loader.StopArchi();
+        }
+    }
+}
