@@ -15,6 +15,7 @@ namespace ATH2xxAutotuneServices
     /// <summary>
     /// Class of the ATH2xxAutotuneManager service
     /// </summary>
+    [ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
     internal class ATH2xxAutotuneManager : SynchronousService, IAsynchronousServiceLauncher
     {
         #region Attributes

@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.J
 {
     [Collection("Protocols")]
-    public class SafetyCloneTests : IDisposable
+    public class OnlineSafetyTests : IDisposable
     {
         private const string Chains = "Components\\Dtms\\ATV320\\Protocols\\Chains";
         private const string States = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#";
@@ -28,7 +28,7 @@ namespace Tests.J
         /// The ATV320 architecture with its drive online as the safety screen finds it: the system protocol (IOC) over
         /// Modbus connected, the connection and synchronization states set.
         /// </summary>
-        public SafetyCloneTests()
+        public OnlineSafetyTests()
         {
             frame.Drive.Load(Path.Combine(StartTests.RepositoryFolder(), "stubs", "Drive", "stores", "ATV320.xml"));
             string folder = StartTests.ShippedArchitecture("ATV320");
@@ -43,10 +43,10 @@ namespace Tests.J
         }
 
         /// <summary>
-        /// Clicks a button of the safety screen and answers each window it opens as the user does: the file dialog gets
-        /// the file, the password box the password (the duplication password when copying to the drive), then OK.
+        /// Runs a service and answers each window it opens as the user does: the file dialog gets the file, the password
+        /// box the password (the duplication password when copying to the drive), then OK.
         /// </summary>
-        private void Click(string button, string file)
+        private object[] Run(string serviceId, object[] arguments, string file = null)
         {
             Timer answer = new Timer { Interval = 200 };
             answer.Tick += delegate
@@ -56,7 +56,7 @@ namespace Tests.J
                 {
                     return;
                 }
-                shown.Add(form.Text + ": " + string.Join(" ", Descendants(form).Where(c => !(c is Button) && c.Text.Length > 0).Select(l => l.Text)));
+                shown.Add(form.Text + ": " + string.Join(" ", Descendants(form).Where(c => !(c is Button) && c.Text.Length > 0).Select(c => c.Text)));
                 foreach (Control name in form.Controls.Find("fileNameCombo", true))
                 {
                     name.Text = file;
@@ -65,19 +65,25 @@ namespace Tests.J
                 {
                     password.Text = form.Text.Contains("PC to DEVICE") ? "49157" : "1234";
                 }
-                Button ok = Descendants(form).OfType<Button>().FirstOrDefault(b => b.Visible && (b.Name == "btnOk" || b.Name == "buttonOK" || b.Name == "okButton"))
+                Button ok = Descendants(form).OfType<Button>().FirstOrDefault(b => b.Visible && (b.Name == "btnOk" || b.Name == "buttonOk" || b.Name == "okButton"))
                     ?? Descendants(form).OfType<Button>().FirstOrDefault(b => b.Visible);
                 ok.PerformClick();
             };
             answer.Start();
             try
             {
-                kernel.ServicesManager.ExecuteInternalService("SafetyServicesManager", new object[] { states, new Button { Name = button } });
+                return kernel.ServicesManager.ExecuteInternalService(serviceId, arguments);
             }
             finally
             {
                 answer.Stop();
             }
+        }
+
+        /// <summary>Clicks a button of the safety screen.</summary>
+        private void Click(string button, string file)
+        {
+            Run("SafetyServicesManager", new object[] { states, new Button { Name = button } }, file);
         }
 
         private static IEnumerable<Control> Descendants(Control control)
@@ -121,6 +127,22 @@ namespace Tests.J
             Assert.Equal("Invalidfile: ", shown.Last());
             Assert.Equal(150, frame.Drive.Registers[15363]);
             Assert.Equal("NO", states.safetyStatusAttr.AsString());
+        }
+
+        /// <summary>
+        /// In synchronized mode, with the brake mode at level and the drive not injecting, the disconnect command's check
+        /// warns with the safety dialog, once per session (the services it gates start a new one).
+        /// </summary>
+        [Fact]
+        public void TheDisconnectCheckWarnsOnceWithTheSafetyDialogWhenTheBrakeModeIsLevel()
+        {
+            kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATV320#DEV#Drive#DeviceModule.CD.ParameterModel").parameterManagerPort.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#TCT|ATB#Value").ChangeFromString(this, "LEL");
+            Run("CheckIsServiceAuthorized", new object[] { "Configuration1Service", null });
+
+            Run("CheckIsServiceAuthorized", new object[] { "DisconnectCommandService", null });
+            Run("CheckIsServiceAuthorized", new object[] { "DisconnectCommandService", null });
+
+            Assert.Contains("The drive will be disconnected.", shown.Single());
         }
 
         public void Dispose()
