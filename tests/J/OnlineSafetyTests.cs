@@ -23,6 +23,8 @@ namespace Tests.J
         private readonly IKernel kernel;
         private readonly StatesManager states;
         private readonly List<string> shown = new List<string>();
+        private readonly string shippedChains = string.Empty;
+        private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sfty");
 
         /// <summary>
         /// The ATV320 architecture with its drive online as the safety screen finds it: the system protocol (IOC) over
@@ -32,6 +34,7 @@ namespace Tests.J
         {
             frame.Drive.Load(Path.Combine(StartTests.RepositoryFolder(), "stubs", "Drive", "stores", "ATV320.xml"));
             string folder = StartTests.ShippedArchitecture("ATV320");
+            new ProductDatabaseAccess.ProductDataBaseAccess().ReadPropertyValue(Chains, ref shippedChains);
             new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(Chains, "<Chains><Chain><Protocol id='IOC'/><Protocol id='59629a40-285f-11db-a98b-0800200c9a66'/></Chain></Chains>");
             Assert.True(loader.StartArchi(frame, folder, null));
             kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
@@ -46,7 +49,7 @@ namespace Tests.J
         /// Runs a service and answers each window it opens as the user does: the file dialog gets the file, the password
         /// box the password (the duplication password when copying to the drive), then OK.
         /// </summary>
-        private object[] Run(string serviceId, object[] arguments, string file = null)
+        private object[] Run(string serviceId, params object[] arguments)
         {
             Timer answer = new Timer { Interval = 200 };
             answer.Tick += delegate
@@ -81,9 +84,9 @@ namespace Tests.J
         }
 
         /// <summary>Clicks a button of the safety screen.</summary>
-        private void Click(string button, string file)
+        private void Click(string button)
         {
-            Run("SafetyServicesManager", new object[] { states, new Button { Name = button } }, file);
+            Run("SafetyServicesManager", states, new Button { Name = button });
         }
 
         private static IEnumerable<Control> Descendants(Control control)
@@ -105,11 +108,9 @@ namespace Tests.J
         [Fact]
         public void TheCloneFileOfTheDriveSafetyParametersIsTransferredBackToTheDrive()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sfty");
-
-            Click("btnCreateConf", file);
+            Click("btnCreateConf");
             frame.Drive.Registers[15363] = 99;
-            Click("btnDuplicate", file);
+            Click("btnDuplicate");
 
             Assert.True(File.Exists(file));
             Assert.Equal(150, frame.Drive.Registers[15363]);
@@ -119,10 +120,9 @@ namespace Tests.J
         [Fact]
         public void AFileThatIsNotACloneIsRefusedWithTheImportError()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sfty");
             File.WriteAllText(file, "SLSP : 15363 : 63");
 
-            Click("btnDuplicate", file);
+            Click("btnDuplicate");
 
             Assert.Equal("Invalidfile: ", shown.Last());
             Assert.Equal(150, frame.Drive.Registers[15363]);
@@ -137,10 +137,10 @@ namespace Tests.J
         public void TheDisconnectCheckWarnsOnceWithTheSafetyDialogWhenTheBrakeModeIsLevel()
         {
             kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATV320#DEV#Drive#DeviceModule.CD.ParameterModel").parameterManagerPort.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#TCT|ATB#Value").ChangeFromString(this, "LEL");
-            Run("CheckIsServiceAuthorized", new object[] { "Configuration1Service", null });
+            Run("CheckIsServiceAuthorized", "Configuration1Service", null);
 
-            Run("CheckIsServiceAuthorized", new object[] { "DisconnectCommandService", null });
-            Run("CheckIsServiceAuthorized", new object[] { "DisconnectCommandService", null });
+            Run("CheckIsServiceAuthorized", "DisconnectCommandService", null);
+            Run("CheckIsServiceAuthorized", "DisconnectCommandService", null);
 
             Assert.Contains("The drive will be disconnected.", shown.Single());
         }
@@ -149,6 +149,8 @@ namespace Tests.J
         {
             states.SystemDeviceBrick.ProtocolsManager.Disconnect();
             loader.StopArchi();
+            new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(Chains, shippedChains);
+            File.Delete(file);
         }
     }
 }

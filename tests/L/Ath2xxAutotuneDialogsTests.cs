@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,18 +14,6 @@ namespace Tests.L
     [Collection("Protocols")]
     public class Ath2xxAutotuneDialogsTests
     {
-        private static IEnumerable<Control> Descendants(Control control)
-        {
-            foreach (Control child in control.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in Descendants(child))
-                {
-                    yield return grandChild;
-                }
-            }
-        }
-
         /// <summary>
         /// Online and synchronized, the autotune launched from the drive asks its confirmation, sends the start command
         /// (TUN), polls the drive's state (TUS) until it tells the autotune done, and reports it in the result dialog.
@@ -55,7 +42,7 @@ namespace Tests.L
                     {
                         // The confirmation and the result close on OK; the wait box, which closes by itself, is left alone.
                         Control result = form.Controls.Find("resultLabel", true).FirstOrDefault();
-                        Button ok = Descendants(form).OfType<Button>().FirstOrDefault(b => b.Name == "buttonOk" || b.Name == "acquitementButton");
+                        Button ok = form.Controls.Find("buttonOk", true).Concat(form.Controls.Find("acquitementButton", true)).OfType<Button>().FirstOrDefault();
                         if (ok != null)
                         {
                             form.Invoke((MethodInvoker)(() =>
