@@ -160,11 +160,15 @@ namespace Tests.B
             Assert.True(loader.StartArchi(frame, ShippedArchitecture(), null));
 
             Assert.Equal("[True]", frame.RunToEnd(loader, "UploadSystem"));
-            frame.Drive.Registers[8003] = 0;
+            frame.Drive.Files["0.0.1.0"] = new byte[4];
+            System.Threading.Thread user = new System.Threading.Thread(Tests.L.Ath2xxDownloadTests.AnswerYes);
+            user.Start();
             Assert.Equal("[True]", frame.RunToEnd(loader, "DownloadSystem"));
+            user.Join();
             loader.StopArchi();
 
-            Assert.Equal(10, frame.Drive.Registers[8003]);
+            // The configuration file holds CGTY (10) and FRY (1), 16-bit words low byte first.
+            Assert.Equal(new byte[] { 10, 0, 1, 0 }, frame.Drive.Files["0.0.1.0"]);
         }
 
         [Fact]

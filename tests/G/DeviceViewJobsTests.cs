@@ -128,6 +128,8 @@ namespace Tests.G
             using (Form form = new Form())
             {
                 IDeviceBrick drive = atv320.Kernel.ElementsProvider.GetElement<IDeviceBrick>("ATV320#DEV#Drive#DeviceModule.DD.Device");
+                // Online as the host brings the drive online: its system protocol connected, the system synchronized.
+                Assert.Equal(true, drive.ProtocolsManager.Connect()[0]);
                 ElementPath.GetAttribute(string.Format(Synchronized, "ATV320"), atv320.Kernel).ChangeFromString(this, "YES");
                 MonitoringPanel screen = (MonitoringPanel)Show(atv320, "DeviceView.TabsPanel.MonitoringView", form).Controls[0];
                 var tree = screen.TreeViewList.Single();

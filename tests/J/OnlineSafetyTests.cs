@@ -16,27 +16,22 @@ namespace Tests.J
     [Collection("Protocols")]
     public class OnlineSafetyTests : IDisposable
     {
-        private const string Chains = "Components\\Dtms\\ATV320\\Protocols\\Chains";
         private const string States = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#";
         private readonly AKLoaderTL loader = new AKLoaderTL();
         private readonly StartTests.TestFrame frame = new StartTests.TestFrame { Drive = new DriveStandIn.Drive() };
         private readonly IKernel kernel;
         private readonly StatesManager states;
         private readonly List<string> shown = new List<string>();
-        private readonly string shippedChains = string.Empty;
         private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sfty");
 
         /// <summary>
-        /// The ATV320 architecture with its drive online as the safety screen finds it: the system protocol (IOC) over
-        /// Modbus connected, the connection and synchronization states set.
+        /// The shipped ATV320 architecture with its drive online as the host brings it online (nothing in the program
+        /// does): its system protocol (IOC over Modbus) connected, the connection and synchronization states set.
         /// </summary>
         public OnlineSafetyTests()
         {
             frame.Drive.Load(Path.Combine(StartTests.RepositoryFolder(), "stubs", "Drive", "stores", "ATV320.xml"));
-            string folder = StartTests.ShippedArchitecture("ATV320");
-            new ProductDatabaseAccess.ProductDataBaseAccess().ReadPropertyValue(Chains, ref shippedChains);
-            new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(Chains, "<Chains><Chain><Protocol id='IOC'/><Protocol id='59629a40-285f-11db-a98b-0800200c9a66'/></Chain></Chains>");
-            Assert.True(loader.StartArchi(frame, folder, null));
+            Assert.True(loader.StartArchi(frame, StartTests.ShippedArchitecture("ATV320"), null));
             kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
             states = new StatesManager(kernel);
             Assert.Equal(true, states.SystemDeviceBrick.ProtocolsManager.Connect()[0]);
@@ -149,7 +144,6 @@ namespace Tests.J
         {
             states.SystemDeviceBrick.ProtocolsManager.Disconnect();
             loader.StopArchi();
-            new ProductDatabaseAccess.ProductDataBaseAccess().WritePropertyValue(Chains, shippedChains);
             File.Delete(file);
         }
     }

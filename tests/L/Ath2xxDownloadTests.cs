@@ -57,7 +57,7 @@ namespace Tests.L
         /// <summary>
         /// Stands in for the user: presses Yes in the first message box that shows within a minute.
         /// </summary>
-        private static void AnswerYes()
+        internal static void AnswerYes()
         {
             for (int wait = 0; wait < 600; wait++)
             {

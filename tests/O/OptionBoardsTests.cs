@@ -61,34 +61,34 @@ namespace Tests.O
     [Collection("Protocols")]
     public class OptionBoardsTests
     {
-        private const string IoScannerOn = "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#Ethernet|PRM#IOSACT|ATB#Value";
+        private const string IoScannerOn = "ATV71#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#Ethernet|PRM#IOSACT|ATB#Value";
 
         [Fact]
         public void EthernetDownloadSwitchesTheIOScannerOffAndBackOn()
         {
-            using (ShippedDomain atv320 = new ShippedDomain("ATV320"))
+            using (ShippedDomain atv71 = new ShippedDomain("ATV71"))
             {
-                atv320.Drive.Registers[64200] = 7;
+                atv71.Drive.Registers[64200] = 7;
 
-                object[] result = atv320.Kernel.ServicesManager.ExecuteInternalService("DownloadDevice", new object[0]);
+                object[] result = atv71.Kernel.ServicesManager.ExecuteInternalService("DownloadDevice", new object[0]);
 
                 Assert.Equal(true, result[0]);
-                Assert.Equal(1, atv320.Drive.Registers[64200]);
-                Assert.Equal("1", ElementPath.GetAttribute(IoScannerOn, atv320.Kernel).AsString());
+                Assert.Equal(1, atv71.Drive.Registers[64200]);
+                Assert.Equal("1", ElementPath.GetAttribute(IoScannerOn, atv71.Kernel).AsString());
             }
         }
 
         [Fact]
         public void EthernetDownloadLeavesAScannerThatWasOffOff()
         {
-            using (ShippedDomain atv320 = new ShippedDomain("ATV320"))
+            using (ShippedDomain atv71 = new ShippedDomain("ATV71"))
             {
-                ElementPath.GetAttribute(IoScannerOn, atv320.Kernel).ChangeFrom(this, false);
-                atv320.Drive.Registers[64200] = 7;
+                ElementPath.GetAttribute(IoScannerOn, atv71.Kernel).ChangeFrom(this, false);
+                atv71.Drive.Registers[64200] = 7;
 
-                atv320.Kernel.ServicesManager.ExecuteInternalService("DownloadDevice", new object[0]);
+                atv71.Kernel.ServicesManager.ExecuteInternalService("DownloadDevice", new object[0]);
 
-                Assert.Equal(0, atv320.Drive.Registers[64200]);
+                Assert.Equal(0, atv71.Drive.Registers[64200]);
             }
         }
 
