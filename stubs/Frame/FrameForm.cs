@@ -4,8 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using AKLoaderTechnoLayer;
+using ArchitectureLayer.Architecture;
+using ParametersManager.Valorizations;
+using RENLAVO.SysDev.Architecture;
 using KernelInterfaces.Architecture;
 using KernelInterfaces.Techno;
 
@@ -23,6 +27,8 @@ namespace Frame
         private readonly TextBox result = new TextBox();
         private readonly ListBox log = new ListBox();
         private bool started;
+        /// <summary>The system device whose communication the frame connected when it brought the device online.</summary>
+        private IDeviceBrick onlineDevice;
         /// <summary>Set when the architecture tells that an asynchronous service finished.</summary>
         private readonly System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
 
@@ -114,6 +120,23 @@ namespace Frame
             return started;
         }
 
+        /// <summary>
+        /// Brings the device online as a host does when the user goes online: the system device's communication
+        /// (its protocol chain) is connected, and the Environment's connection and synchronization states are set.
+        /// The techno layer gives a host no entry for it, so the frame reaches the kernel as the tests do.
+        /// </summary>
+        public void GoOnline()
+        {
+            IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
+            string systemDevice = kernel.DomainId + "#SystemDeviceModule#SystemDeviceModule.";
+            onlineDevice = kernel.ElementsProvider.GetElement<IDeviceBrick>(systemDevice + "DD.SystemDevice");
+            object[] connected = onlineDevice.ProtocolsManager.Connect();
+            string states = systemDevice + "CD.ExtraData.ParameterModel|MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#";
+            ElementPath.GetAttribute(states + "ConnexionStatus|ATB#value", kernel).ChangeFromString(this, "ONLINE");
+            ElementPath.GetAttribute(states + "Synchronized|ATB#value", kernel).ChangeFromString(this, "YES");
+            LogMessage("Frame", "Online: connect returned " + (connected != null && connected.Length != 0 ? connected[0] : null));
+        }
+
         private void FillList(ListBox list, string kind, List<string> services)
         {
             list.Items.Clear();
@@ -197,6 +220,10 @@ namespace Frame
                 foreach (Form screenWindow in OwnedForms)
                 {
                     screenWindow.Close();
+                }
+                if (onlineDevice != null)
+                {
+                    onlineDevice.ProtocolsManager.Disconnect();
                 }
                 LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
                 started = false;
