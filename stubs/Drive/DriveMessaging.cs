@@ -35,6 +35,10 @@ namespace DriveStandIn
             {
                 result = NonConsecutiveRead(data);
             }
+            else if (service == COMMAND_SERVICE)
+            {
+                result = ExecuteCommand(code, data);
+            }
             return Pdu(new byte[] { service, code }, result ?? new byte[] { 0x00, RETURN_ERROR });
         }
 

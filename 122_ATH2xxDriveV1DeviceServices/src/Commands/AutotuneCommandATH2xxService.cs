@@ -1,4 +1,5 @@
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 
 namespace ATH2xxDriveV1DeviceServices.Commands
@@ -6,6 +7,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
     /// <summary>
     /// Class AutotuneCommandATH2xxService.
     /// </summary>
+    [DefaultService(true)]
     internal class AutotuneCommandATH2xxService : CommandBaseATH2xxService, IAsynchronousServiceLauncher
     {
 

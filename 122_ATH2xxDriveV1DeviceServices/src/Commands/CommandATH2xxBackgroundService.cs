@@ -13,6 +13,7 @@ using Tools;
 
 namespace ATH2xxDriveV1DeviceServices.Commands
 {
+    [DefaultService(true)]
     public class CommandATH2xxBackgroundService : CommandBaseATH2xxService
     {
         public const string _ServiceId = "CommandBackgroundService";

@@ -1,8 +1,10 @@
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using RENLAVO.SysDev.Architecture;
 
 namespace ATH2xxDriveV1DeviceServices.Commands
 {
+    [DefaultService(true)]
     public class CommandValueATH2xxService : CommandBaseATH2xxService
     {
         public const string _ServiceId = "CommandValueService";

@@ -1,6 +1,7 @@
 using System;
 
 using ArchitectureLayer.Architecture;
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 
 using RENLAVO.SysDev.Architecture;
@@ -11,6 +12,7 @@ using DD.FM.Architecture;
 
 namespace ATH2xxDriveV1DeviceServices.Commands
 {
+    [DefaultService(true)]
     public class ConnectCommandATH2xxService: CommandBaseATH2xxService
     {
         public const string _ServiceId = "ConnectCommandService";

@@ -12,6 +12,7 @@ using Tools;
 
 namespace ATH2xxDriveV1DeviceServices.Commands
 {
+    [DefaultService(true)]
     public class DisconnectCommandATH2xxService : CommandBaseATH2xxService
     {
         private const string _ErrorMsgCanNotGetProtocolManager = "{0}-{1} : can not get protocol manager.";

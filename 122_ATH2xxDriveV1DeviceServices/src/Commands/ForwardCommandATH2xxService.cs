@@ -4,6 +4,7 @@ using RENLAVO.SysDev.Architecture;
 
 namespace ATH2xxDriveV1DeviceServices.Commands
 {
+    [DefaultService(true)]
     public class ForwardCommandATH2xxService : CommandBaseATH2xxService
     {
         public const string _ServiceId = "ForwardCommandService";

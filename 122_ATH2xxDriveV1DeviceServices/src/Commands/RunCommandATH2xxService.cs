@@ -6,6 +6,7 @@ using ParametersManager.Valorizations.Attributes;
 
 namespace ATH2xxDriveV1DeviceServices.Commands
 {
+    [DefaultService(true)]
     public class RunCommandATH2xxService : CommandBaseATH2xxService
     {
         public const string _ServiceId = "RunCommandService";

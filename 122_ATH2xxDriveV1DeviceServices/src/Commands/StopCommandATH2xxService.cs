@@ -7,6 +7,7 @@ using Tools;
 
 namespace ATH2xxDriveV1DeviceServices.Commands
 {
+    [DefaultService(true)]
     public class StopCommandATH2xxService : CommandBaseATH2xxService
     {
         public const string _ServiceId = "StopCommandService";

@@ -1,6 +1,7 @@
 namespace ATH2xxDriveV1DeviceServices.Common
 {
     using ArchitectureLayer.Architecture;
+    using ArchitectureLayer.Architecture.Attributes;
     using ArchitectureLayer.Services;
 
     using RENLAVO.SysDev.Architecture;
@@ -8,6 +9,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
     /// <summary>
     /// Service to get functions to hide or show.
     /// </summary>
+    [DefaultService(true)]
     internal class ATH2xxGetFunctionsIdToHideOrShow : SynchronousService
     {
         #region Fields

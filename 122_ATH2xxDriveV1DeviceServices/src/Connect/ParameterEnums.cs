@@ -16,6 +16,10 @@ namespace ATH2xxDriveV1DeviceServices.Connect
         /// This enum has the same names and codes as HMIS_PARAMETER_VALUES, so a change to one
         /// should be made to the other.
         /// </summary>
+        public enum DP0_PARAMETER_VALUES
+        {
+            NOF = 0x00,
+        }
         public enum ETA_PARAMETER_VALUES
         {
             ACC = 0x05,
@@ -43,6 +47,11 @@ namespace ATH2xxDriveV1DeviceServices.Connect
             TC = 0x12,
             TUN = 0x00,
             USA = 0x11,
+        }
+        public enum FBRM_PARAMETER_VALUES
+        {
+            NO = 0x00,
+            YES = 0x01,
         }
         public enum FBST_PARAMETER_VALUES
         {

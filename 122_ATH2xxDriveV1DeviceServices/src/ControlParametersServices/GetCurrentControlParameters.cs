@@ -10,6 +10,7 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
+using ParametersManager.Valorizations.Parameters;
 using System;
 using System.Collections.Generic;
 
