@@ -223,7 +223,7 @@ namespace ATV71ModbusSystemServices.Identification
                 }
                 else
                 {
-                    kernel.ServicesManager.NotifyError(ErrorLevel.FATAL, "Reading of Identification parameters failed.");
+                    kernel.ServicesManager.NotifyError(ErrorLevel.FatalError, "Reading of Identification parameters failed.");
                     result = false;
                 }
             }
