@@ -2,6 +2,10 @@ namespace ATH2xxDriveV1DeviceServices.Common
 {
     using System;
     using System.Collections;
+    using ATH2xxSystemServices.Common;
+    using ATH2xxSystemServices.src.Common.AddressMismatchWarningDialogBox;
+    using ParametersManager.Architecture;
+    using ParametersManager.Valorizations.Attributes;
     using RENLAVO.ProtMgr.Architecture;
     using RENLAVO.ProtMgr.Communication;
     using RENLAVO.SysDev.Architecture;
@@ -10,6 +14,12 @@ namespace ATH2xxDriveV1DeviceServices.Common
     {
         #region Constants
         private const string IOC_ID = "IOC";
+        private const byte POINT_TO_POINT_ADDRESS = 248;
+        private const string READ_ADDRESS_ACTION_ID = "ReadAddress";
+        private const string ADDRESS_MISMATCH_DIALOG_ID = "AddressMismatchWarningDialog";
+        private const string ADD_ADDRESS_PATH = "MDL#DeviceParameters|CFG#RAM|PRM#ADD|ATB#mbAddress";
+        private const string COM_REFERENCE_PATH = "MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_Reference";
+        private const string DTM_REFERENCE_PATH = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference";
         #endregion
 
         #region Read-only Attributes
@@ -97,6 +107,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                 // On success the second element of the reply must be a byte holding the local
                 // address.
                 localAddress = (byte)con[1];
+                this.CheckAddress();
             }
 
             return success;
@@ -106,6 +117,40 @@ namespace ATH2xxDriveV1DeviceServices.Common
         /// <summary>
         /// Disconnects from the device with IOC protocol.
         /// </summary>
+        /// <summary>
+        /// The drive answered: when the Modbus address it has (its parameter ADD) differs from the
+        /// configured one (an address other than the point to point address), the user chooses the
+        /// address the device keeps: the drive's (COM) or the configured one (DTM).
+        /// </summary>
+        private void CheckAddress()
+        {
+            object[] configuredAddress = this.protocolsManager.GetUserConnectionInfoAsObjects();
+            IAttribute addAddress = this.deviceToUpload.ParametersManager.GetAttribute(ADD_ADDRESS_PATH);
+            if (addAddress == null || (byte)configuredAddress[0] == POINT_TO_POINT_ADDRESS)
+            {
+                return;
+            }
+            object[] read = this.protocolsManager.ExecuteCommunicationService("NonConsecutiveRead", this.DestinationAddress, (byte)0, READ_ADDRESS_ACTION_ID,
+                                                                             new ushort[] { ushort.Parse(addAddress.AsString()) });
+            object[] driveAddress = read != null && read.Length == 2 && (bool)read[0] ? (object[])((object[])read[1])[0] : null;
+            if (driveAddress != null && (bool)driveAddress[0] && (ushort)driveAddress[1] != (byte)configuredAddress[0])
+            {
+                IParametersManagerPort topology = this.deviceToUpload.ParentDevice.ParametersManager;
+                AddressMismatchInfo addresses = new AddressMismatchInfo
+                {
+                    ComAddress = driveAddress[1].ToString(),
+                    ComDeviceReference = topology.GetAttribute(COM_REFERENCE_PATH).AsString(),
+                    DtmAddress = configuredAddress[0].ToString(),
+                    DtmDeviceReference = topology.GetAttribute(DTM_REFERENCE_PATH).AsString()
+                };
+                object[] choice = this.deviceToUpload.FunctionManager.DisplayComplexDialogBox(ADDRESS_MISMATCH_DIALOG_ID, addresses);
+                if (choice != null && choice.Length != 0 && AddressMismatchWarningDialog.ResultDialogBox.COM.ToString().Equals(choice[0]))
+                {
+                    this.protocolsManager.SetUserConnectionInfo("<MBAddress protocolId=\"" + this.protocolsManager.GetWorkingPhysicalProtocol() + "\" address=\"" + addresses.ComAddress + "\"/>");
+                }
+            }
+        }
+
         public void Disconnect()
         {
             object[] dis = null;

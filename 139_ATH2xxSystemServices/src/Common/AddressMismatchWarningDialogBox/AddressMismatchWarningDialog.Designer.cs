@@ -1,6 +1,5 @@
 using ATH2xxSystemServices.Common;
 using ArchitectureLayer.SecureCommunication;
-using DeviceServices.Managers.CalSecurityPolicyManager.CalSecurityPolicy;
 using GUILibraryInterfaces.DialogBox;
 using ParametersManager.Valorizations.Attributes;
 using System;
