@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using RENLAVO.SysDev.Device;
-using RENLAVO.SysDev.Services.ApplyFactorySettings;
-using DD.DevSetting.Serialization.Xml;
 using DD.FM.Architecture;
 using RENLAVO.SysDev.Architecture;
 
@@ -16,7 +14,6 @@ using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Architecture;
 
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Event;
 
 using ATV320ParametersManager;
 using ATH2xxFunctionsTools;

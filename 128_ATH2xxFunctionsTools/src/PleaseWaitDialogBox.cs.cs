@@ -15,7 +15,7 @@ namespace ATH2xxFunctionsTools.src
     public class PleaseWaitDialogBox : PSDialogBoxGeneric
     {
         #region Constants
-        private const String cFunctionManagerBrickPath = "ATH2xx#FunctionModule#FunctionModule.DD.UserFunctions";
+        private const String cFunctionManagerBrickPath = "{0}#FunctionModule#FunctionModule.DD.UserFunctions";
         
         /// <summary>
         /// modal result
@@ -142,7 +142,7 @@ namespace ATH2xxFunctionsTools.src
 
             try
             {
-                FunctionsManagerBrick functionsManager = kernel_m.ElementsProvider.GetElement<FunctionsManagerBrick>(cFunctionManagerBrickPath);
+                FunctionsManagerBrick functionsManager = kernel_m.ElementsProvider.GetElement<FunctionsManagerBrick>(String.Format(cFunctionManagerBrickPath, kernel_m.DomainId));
                 if(functionsManager != null)
                 {
                     // Blocks until the dialog closes, so callers run this on a dedicated thread.

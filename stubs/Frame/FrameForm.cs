@@ -22,6 +22,10 @@ namespace Frame
         private readonly TextBox arguments = new TextBox();
         private readonly TextBox result = new TextBox();
         private readonly TextBox log = new TextBox();
+        private const int LOG_TAIL_LINES = 40;
+        private readonly List<string> logLines = new List<string>();
+        private int shownLogLines;
+        private readonly Timer logRefresh = new Timer { Interval = 200 };
         private bool started;
         /// <summary>Set when the architecture tells that an asynchronous service finished.</summary>
         private readonly System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
@@ -91,6 +95,8 @@ namespace Frame
             log.ScrollBars = ScrollBars.Both;
             layout.Controls.Add(log, 0, 5);
             layout.SetColumnSpan(log, 3);
+            logRefresh.Tick += delegate { ShowLogTail(); };
+            logRefresh.Start();
 
             Controls.Add(layout);
         }
@@ -201,13 +207,26 @@ namespace Frame
                 finished.Set();
             }
             Console.WriteLine(line);
-            if (IsHandleCreated && InvokeRequired)
+            lock (logLines)
             {
-                BeginInvoke(new Action(() => log.AppendText(line + Environment.NewLine)));
+                logLines.Add(line);
             }
-            else
+        }
+
+        /// <summary>
+        /// Shows the last lines of the log (all of it goes to the standard output). The box is refreshed by a timer
+        /// and never scrolled: under Mono, scrolling a text box while a dialog of another thread is open can wait
+        /// forever for an X event that the dialog's thread takes.
+        /// </summary>
+        private void ShowLogTail()
+        {
+            lock (logLines)
             {
-                log.AppendText(line + Environment.NewLine);
+                if (logLines.Count != shownLogLines)
+                {
+                    shownLogLines = logLines.Count;
+                    log.Text = string.Join(Environment.NewLine, logLines.GetRange(Math.Max(0, shownLogLines - LOG_TAIL_LINES), Math.Min(shownLogLines, LOG_TAIL_LINES)).ToArray());
+                }
             }
         }
 

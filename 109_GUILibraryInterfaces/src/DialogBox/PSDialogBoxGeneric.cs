@@ -65,11 +65,15 @@ namespace GUILibraryInterfaces.DialogBox
             }
         }
 
+        /// <summary>
+        /// Closes the window of the dialog. From another thread (as the wait box is closed by its waiting thread,
+        /// even before its window shows) the window's own thread closes it (see ShowDialogBox).
+        /// </summary>
         protected virtual void CloseDialogBox()
         {
             isClosing = true;
             Form form = FindForm();
-            if (form != null && form.Modal)
+            if (form != null && form.Modal && !form.InvokeRequired)
             {
                 form.Close();
             }
@@ -94,8 +98,12 @@ namespace GUILibraryInterfaces.DialogBox
                 Dock = DockStyle.Fill;
                 form.Controls.Add(this);
                 form.FormClosing += OnFormClosing;
-                isClosing = false;
+                Timer closeWatch = new Timer { Interval = 100 };
+                closeWatch.Tick += delegate { if (isClosing) { closeWatch.Stop(); form.Close(); } };
+                form.Shown += delegate { closeWatch.Start(); };
                 form.ShowDialog(owner);
+                closeWatch.Dispose();
+                isClosing = false;
                 form.Controls.Remove(this);
             }
         }
