@@ -14,7 +14,7 @@ namespace ATV320FactorySettings
 
         public const string cResultFromFactorySettingsId = "ResultFromFactorySettingsId";
 
-        private const string cFunctionManagerBrickPath = "ATV320#FunctionModule#FunctionModule.DD.UserFunctions";
+        private const string cFunctionManagerBrickPath = "{0}#FunctionModule#FunctionModule.DD.UserFunctions";
 
         #endregion
 
@@ -27,7 +27,7 @@ namespace ATV320FactorySettings
         /// </summary>
         public static void ShowModal(IKernel kernel_m, object[] userData)
         {
-            FunctionsManagerBrick fm = kernel_m.ElementsProvider.GetElement<FunctionsManagerBrick>(cFunctionManagerBrickPath);
+            FunctionsManagerBrick fm = kernel_m.ElementsProvider.GetElement<FunctionsManagerBrick>(string.Format(cFunctionManagerBrickPath, kernel_m.DomainId));
             if (fm != null)
                 fm.DisplayComplexDialogBox(cResultFromFactorySettingsId, userData);
         }

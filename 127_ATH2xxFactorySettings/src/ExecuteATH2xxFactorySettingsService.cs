@@ -15,24 +15,8 @@ using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 
-using DD.Languages;
-using DD.Languages.Data;
-using DD.Languages.Services;
-using DD.Languages.Architecture;
-
-using DD.DTM.DataConfigurator.ComLib.Architecture;
-using DD.DTM.DataConfigurator.ComLib.Communication.Kernel;
-using DD.DTM.DataConfigurator.ComLib.Communication;
-
-using DD.ComLib.ApplicationConcepts.Kernel;
-using DD.ComLib.Settings;
-using DD.ComLib.Logging;
-using DD.ComLib.Utilities;
-
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;
-using RENLAVO.SysDev.Kernel;
-using RENLAVO.SysDev.Device.Model;
 
 using RENLAVO.ProtMgr.Architecture;
 
@@ -40,11 +24,11 @@ using DD.FM.Architecture;
 
 using ATH2xxParametersManager;
 
-using DTM.GUIDeviceLibrary;
-
 using ATH2xxExeFactorySettings.Properties;
 
 using ATH2xxFactorySettings;
+
+using ATV320FactorySettings;
 
 using ATH2xxFunctionsTools;
 

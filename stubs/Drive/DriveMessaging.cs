@@ -39,6 +39,10 @@ namespace DriveStandIn
             {
                 result = ExecuteCommand(code, data);
             }
+            else if (service == FACTORY_SETTINGS_SERVICE)
+            {
+                result = ExecuteFactorySettings(code, data);
+            }
             return Pdu(new byte[] { service, code }, result ?? new byte[] { 0x00, RETURN_ERROR });
         }
 

@@ -105,6 +105,7 @@ namespace DriveStandIn
                         break;
                 }
             }
+            romObjects = new Dictionary<uint, ushort>(Objects);
         }
 
         private static uint Number(XmlElement element, string name)

@@ -13,7 +13,8 @@ namespace Tests.O
 {
     /// <summary>
     /// A shipped architecture folder (architectures/DOMAIN with the protocol plug-ins), started through
-    /// AKLoaderTL as the frame starts it; communication requests go to the drive stand-in.
+    /// AKLoaderTL as the frame starts it (once the given preparation of the folder is done); communication requests
+    /// go to the drive stand-in.
     /// </summary>
     internal sealed class ShippedDomain : AKLoaderTL.IDemoFrame, IDisposable
     {
@@ -21,10 +22,15 @@ namespace Tests.O
         public readonly DriveStandIn.Drive Drive = new DriveStandIn.Drive();
         public readonly List<string> Log = new List<string>();
 
-        public ShippedDomain(string domain)
+        public ShippedDomain(string domain) : this(domain, folder => { })
+        {
+        }
+
+        public ShippedDomain(string domain, Action<string> prepare)
         {
             string repository = RepositoryFolder();
             string folder = Tests.B.StartTests.ShippedArchitecture(domain);
+            prepare(folder);
             Drive.Load(Path.Combine(repository, "stubs", "Drive", "stores", domain + ".xml"));
             Assert.True(Loader.StartArchi(this, folder, null), string.Join(Environment.NewLine, Log));
         }

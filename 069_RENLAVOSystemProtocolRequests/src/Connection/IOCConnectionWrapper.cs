@@ -17,6 +17,7 @@ namespace RENLAVO.SystemProtocol.Requests.Connection
         public override object[] Execute(params object[] arguments)
         {
             object[] results = null;
+            systemProtol.WaitForLoopsEnd();
             bool canConnect = systemProtol.CanConnect();
             bool connectRequestSent = false;
             byte systemAddress;

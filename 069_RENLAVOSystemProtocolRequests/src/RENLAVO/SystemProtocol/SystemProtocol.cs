@@ -37,6 +37,12 @@ namespace RENLAVO.SystemProtocol
         bool secureConnectionFailed;
         bool connected;
         bool connectionCancelled;
+        // Set once the polling and heartbeat loops of the last connection have ended (they end
+        // after their current step). A new connection waits for them: a loop of the closed
+        // connection that goes on into the next one takes its answers or puts it into timeout.
+        readonly ManualResetEvent pollingEnded = new ManualResetEvent(true);
+        readonly ManualResetEvent heartbeatEnded = new ManualResetEvent(true);
+        const int LOOPS_END_TIMEOUT = 5000;
 
         public SystemProtocol(IKernel kernel, ProtocolsManagerBrick protocolManager) : base(PROTOCOL_ID, kernel, protocolManager)
         {
@@ -95,6 +101,7 @@ namespace RENLAVO.SystemProtocol
             RegisterRequest(new UploadFile(kernel, this, pollingLoop));
             RegisterRequest(new CheckDeviceCompatibility(kernel, this, readResponseWrapper));
             RegisterRequest(new CloseSystem(kernel,this, readResponseWrapper));
+            RegisterRequest(new FactorySettings(kernel, this, readResponseWrapper));
             RegisterRequest(new GetDeviceCompatibility(kernel,this, readResponseWrapper));
             RegisterRequest(new GetFileList(kernel,this, readResponseWrapper));
             RegisterRequest(new GetSystemEnumeration(kernel,this, readResponseWrapper));
@@ -261,6 +268,16 @@ namespace RENLAVO.SystemProtocol
         }
 
         /// <summary>
+        /// Waits until the loops of the last connection have ended (at most LOOPS_END_TIMEOUT each).
+        /// Called before a connection is opened, never from a loop.
+        /// </summary>
+        public void WaitForLoopsEnd()
+        {
+            heartbeatEnded.WaitOne(LOOPS_END_TIMEOUT);
+            pollingEnded.WaitOne(LOOPS_END_TIMEOUT);
+        }
+
+        /// <summary>
         /// This method is called when a connection could not be established.
         /// </summary>
         public void OnConnectionFailed()
@@ -349,8 +366,10 @@ namespace RENLAVO.SystemProtocol
                 canExecuteSystemRequest.Set();
                 openedConnections = 0;
                 connected = false;
-                servicesManager.Stop(SendHeartbeat.SERVICE_ID);
-                servicesManager.Stop("IocPolling");
+                heartbeatEnded.Reset();
+                pollingEnded.Reset();
+                servicesManager.Stop(SendHeartbeat.SERVICE_ID, this, heartbeatEnded);
+                servicesManager.Stop("IocPolling", this, pollingEnded);
                 socketIdManagement.ClearAll();
                 currentAddress = 0;
 

@@ -1,0 +1,35 @@
+using ArchitectureLayer.Services;
+using Tests.L;
+using Tests.O;
+using Xunit;
+
+namespace Tests.K
+{
+    [Collection("Protocols")]
+    public class Atv71IdentificationTests
+    {
+        private const string OptionCardPath = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_O1CT";
+
+        [Fact]
+        public void TheDriveAnsweringIsCheckedAgainstTheLogicalTopology()
+        {
+            using (ShippedDomain archi = OnlineArchitecture.Start("ATV71"))
+            {
+                IServicesManager services = archi.Kernel.ServicesManager;
+
+                Assert.Equal(new object[] { true }, services.ExecuteInternalService("CheckPhysicalReference"));
+                Assert.Equal(new object[] { true }, services.ExecuteInternalService("CheckPhysicalTopology"));
+
+                // The topology names an option card (type 1) the drive has not, then has.
+                Assert.True(archi.SystemDevice().ParametersManager.GetAttribute(OptionCardPath).ChangeFromString(this, "1"));
+                Assert.Equal(new object[] { false }, services.ExecuteInternalService("CheckPhysicalTopology"));
+                archi.Drive.Registers[6002] = 1;
+                Assert.Equal(new object[] { true }, services.ExecuteInternalService("CheckPhysicalTopology"));
+
+                // A drive of another reference is not the topology's.
+                archi.Drive.ProductReference = "ATV32HU15M2";
+                Assert.Equal(new object[] { false }, services.ExecuteInternalService("CheckPhysicalReference"));
+            }
+        }
+    }
+}
