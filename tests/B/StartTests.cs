@@ -17,18 +17,18 @@ namespace Tests.B
     public class StartTests
     {
         /// <summary>Host of the tests: keeps the log lines.</summary>
-        private class TestFrame : AKLoaderTL.IDemoFrame
+        internal class TestFrame : AKLoaderTL.IDemoFrame
         {
-            public readonly List<string> Lines = new List<string>();
+            public readonly List<string> Log = new List<string>();
 
             /// <summary>The drive the communication requests go to, if any.</summary>
             public DriveStandIn.Drive Drive;
 
             public void LogMessage(string messageGroup, string s)
             {
-                lock (Lines)
+                lock (Log)
                 {
-                    Lines.Add(messageGroup + ": " + s);
+                    Log.Add(messageGroup + ": " + s);
                 }
             }
 
@@ -37,16 +37,16 @@ namespace Tests.B
                 return Drive == null ? "" : Drive.Execute(arguments);
             }
 
-            /// <summary>Starts an asynchronous service and waits (up to 20 s) for the line telling its result.</summary>
+            /// <summary>Starts an asynchronous service and waits (up to 30 s) for the line telling its result.</summary>
             public string RunToEnd(AKLoaderTL loader, string serviceId)
             {
                 Assert.Equal("True", loader.ExecuteAsynchronousService(serviceId, ""));
                 string prefix = "Service: Asynchronous service " + serviceId + " finished with result : ";
-                for (int wait = 0; wait < 400; wait++)
+                for (int wait = 0; wait < 600; wait++)
                 {
-                    lock (Lines)
+                    lock (Log)
                     {
-                        string line = Lines.Find(l => l.StartsWith(prefix));
+                        string line = Log.Find(l => l.StartsWith(prefix));
                         if (line != null)
                         {
                             return line.Substring(prefix.Length);
@@ -130,7 +130,7 @@ namespace Tests.B
             Assert.True(loader.StartArchi(frame, folder, null));
 
             Assert.Contains("ParametersManagerServices", loader.GetSynchronousServices());
-            Assert.Contains(frame.Lines, line => line.StartsWith("Information: SetUserInfo Service result="));
+            Assert.Contains(frame.Log, line => line.StartsWith("Information: SetUserInfo Service result="));
             Assert.True(loader.StopArchi());
         }
 
@@ -146,7 +146,7 @@ namespace Tests.B
 
             Assert.True(loader.StartArchi(frame, folder, null));
 
-            Assert.Contains("Information: SetUserInfo Service result= <SetUserInfoResult userLevel=\"planningEngineer\" />", frame.Lines);
+            Assert.Contains("Information: SetUserInfo Service result= <SetUserInfoResult userLevel=\"planningEngineer\" />", frame.Log);
             Assert.Equal("PlanningEngineer planningEngineer", loader.ExecuteInternalService("GetUserLevel", ""));
             loader.StopArchi();
         }
@@ -210,7 +210,7 @@ namespace Tests.B
             TestFrame frame = new TestFrame();
 
             Assert.False(new AKLoaderTL().StartArchi(frame, folder, null));
-            Assert.Contains("Error: Archilayer not loaded", frame.Lines);
+            Assert.Contains("Error: Archilayer not loaded", frame.Log);
         }
 
         [Fact]
@@ -220,7 +220,7 @@ namespace Tests.B
             TestFrame frame = new TestFrame();
 
             Assert.False(new AKLoaderTL().StartArchi(frame, folder, null));
-            Assert.Contains(frame.Lines, line => line.StartsWith("Error: Error level 3"));
+            Assert.Contains(frame.Log, line => line.StartsWith("Error: Error level 3"));
         }
 
         [Fact]

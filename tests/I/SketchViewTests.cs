@@ -17,18 +17,6 @@ namespace Tests.I
     [Collection("Gui")]
     public class SketchViewTests
     {
-        private sealed class Frame : AKLoaderTL.IDemoFrame
-        {
-            public void LogMessage(string messageGroup, string s)
-            {
-            }
-
-            public string ExecuteExternalService(string serviceId, string arguments)
-            {
-                return string.Empty;
-            }
-        }
-
         private const string Ram = "ATV320#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#{0}|ATB#Value";
 
         private static void WaitFor(Func<bool> condition)
@@ -51,36 +39,16 @@ namespace Tests.I
         /// </summary>
         internal static void WithView(string domain, string viewId, Action<Control, IKernel, AKLoaderTL> job)
         {
-            AKLoaderTL loader = new AKLoaderTL();
-            Assert.True(loader.StartArchi(new Frame(), Tests.B.StartTests.ShippedArchitecture(domain), null));
             using (Form form = new Form { Size = new System.Drawing.Size(1000, 700) })
+            using (Tests.O.ShippedDomain archi = new Tests.O.ShippedDomain(domain))
             {
-                try
-                {
-                    IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(loader);
-                    GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService(viewId);
-                    Assert.True(view.CreateScreen());
-                    ((UserScreen)view.LastScreen).Display(null, string.Empty);
-                    ((Control)view.LastScreen).Dock = DockStyle.Fill;
-                    form.Controls.Add((Control)view.LastScreen);
-                    form.Show();
-                    job((Control)view.LastScreen, kernel, loader);
-                }
-                finally
-                {
-                    loader.StopArchi();
-                }
-            }
-        }
-
-        /// <summary>The saved data of a model: the text of its zipped model data.</summary>
-        internal static string SavedModel(string saved, string modelId)
-        {
-            System.Text.RegularExpressions.Match zipped = System.Text.RegularExpressions.Regex.Match(saved, "modelId=\"" + modelId + "\">([^<]*)<");
-            using (System.IO.Compression.GZipStream unzip = new System.IO.Compression.GZipStream(new System.IO.MemoryStream(Convert.FromBase64String(zipped.Groups[1].Value)), System.IO.Compression.CompressionMode.Decompress))
-            using (System.IO.StreamReader reader = new System.IO.StreamReader(unzip))
-            {
-                return reader.ReadToEnd();
+                GraphicalService view = archi.Kernel.ServicesManager.GetRegisterGraphicalService(viewId);
+                Assert.True(view.CreateScreen());
+                ((UserScreen)view.LastScreen).Display(null, string.Empty);
+                ((Control)view.LastScreen).Dock = DockStyle.Fill;
+                form.Controls.Add((Control)view.LastScreen);
+                form.Show();
+                job((Control)view.LastScreen, archi.Kernel, archi.Loader);
             }
         }
 
@@ -102,7 +70,7 @@ namespace Tests.I
                 jnbc.GetType().GetMethod("OnValidated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(jnbc, new object[] { new KeyEventArgs(Keys.Return) });
                 Assert.Equal("4", ElementPath.GetAttribute(string.Format(Ram, "JNBC"), kernel).AsString());
                 Assert.Equal("4", jnbc.Value);
-                Assert.Contains("<Config setId=\"RAM\"><Par setId=\"JNBC\"><Att valueId=\"Value\" value=\"4\" /></Par>", SavedModel(loader.Save(), "DeviceParameters"));
+                Assert.Contains("<Config setId=\"RAM\"><Par setId=\"JNBC\"><Att valueId=\"Value\" value=\"4\" /></Par>", Tests.O.OptionBoardPanelsTests.SavedModel(loader.Save(), "DEV#Drive"));
             });
         }
 

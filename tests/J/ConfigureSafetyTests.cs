@@ -1,11 +1,8 @@
 using System;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
-using AKLoaderTechnoLayer;
-using ArchitectureLayer.Architecture;
-using RENLAVO.SysDev.Architecture;
 using SafetyUtils;
+using Tests.L;
+using Tests.O;
 using Xunit;
 
 namespace Tests.J
@@ -13,21 +10,21 @@ namespace Tests.J
     /// <summary>
     /// Stands in for the user in the safety Configure dialog: types 15.5 (Hz) as the SLS speed set point and presses OK.
     /// </summary>
-    public class ConfigureSafetyUser : SafetyFunctions.ConfigureSafetyDialogue
+    public class PressingConfigureSafetyDialogue : SafetyFunctions.ConfigureSafetyDialogue
     {
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            BeginInvoke((MethodInvoker)(() =>
+            OnlineArchitecture.Press(this, () =>
             {
                 ((NumericUpDown)Controls.Find("SLSPNumericUpAndDown", true)[0]).Value = 15.5m;
                 CommandBar.buttonOK.PerformClick();
-            }));
+            });
         }
     }
 
     [Collection("Protocols")]
-    public class ConfigureSafetyTests : AKLoaderTL.IDemoFrame
+    public class ConfigureSafetyTests
     {
         /// <summary>
         /// The dialog opens as ConfigureSafety opens it online (the states, the safety parameters, editable), and on OK
@@ -37,16 +34,9 @@ namespace Tests.J
         [Fact]
         public void ConfigureDialogAppliesTheSpeedTypedInHertzAsTheInterpreterConvertsIt()
         {
-            string folder = Tests.B.StartTests.ShippedArchitecture("ATV320");
-            string views = Path.Combine(folder, "data", "GUI", "Views.xml");
-            File.WriteAllText(views, File.ReadAllText(views).Replace("assembly=\"ArchitectureLayer.dll\" className=\"SafetyFunctions.ConfigureSafetyDialogue\"",
-                "assembly=\"Tests.dll\" className=\"Tests.J.ConfigureSafetyUser\""));
-            AKLoaderTL loader = new AKLoaderTL();
-            Assert.True(loader.StartArchi(this, folder, null));
-            try
+            using (ShippedDomain atv320 = OnlineArchitecture.Start("ATV320", "ConfigureSafetyDialogBox", "SafetyFunctions.ConfigureSafetyDialogue"))
             {
-                IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
-                StatesManager statesManager = new StatesManager(kernel);
+                StatesManager statesManager = new StatesManager(atv320.Kernel);
                 statesManager.ConnectionStatus = true;
                 SafetyParametersManager safetyParametersManager = new SafetyParametersManager(statesManager);
 
@@ -55,19 +45,6 @@ namespace Tests.J
                 Assert.Equal(1, (int)result[0]);
                 Assert.Equal(155, safetyParametersManager.SLSPValue);
             }
-            finally
-            {
-                loader.StopArchi();
-            }
-        }
-
-        void AKLoaderTL.IDemoFrame.LogMessage(string messageGroup, string s)
-        {
-        }
-
-        string AKLoaderTL.IDemoFrame.ExecuteExternalService(string serviceId, string arguments)
-        {
-            return string.Empty;
         }
     }
 }

@@ -1,30 +1,23 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using AKLoaderTechnoLayer;
 using GUILibrary.Dialogs;
 using HMIDeviceLibrary.Wizard;
+using Tests.O;
 using Xunit;
 
 namespace Tests.J
 {
     [Collection("Protocols")]
-    public class SafetySignatureTests : AKLoaderTL.IDemoFrame, IDisposable
+    public class SafetySignatureTests : IDisposable
     {
-        private readonly AKLoaderTL loader = new AKLoaderTL();
-        private readonly List<string> log = new List<string>();
-
         /// <summary>
         /// The shipped ATV320 architecture folder, started as the frame starts it.
         /// </summary>
-        public SafetySignatureTests()
-        {
-            Assert.True(loader.StartArchi(this, Tests.B.StartTests.ShippedArchitecture("ATV320"), null), string.Join(Environment.NewLine, log));
-        }
+        private readonly ShippedDomain atv320 = new ShippedDomain("ATV320");
 
         /// <summary>The first control of the type in the open windows, once one holds it.</summary>
         private static T WaitFor<T>(Func<T, bool> condition = null) where T : Control
@@ -67,7 +60,7 @@ namespace Tests.J
         public void SignatureWizardGoesThroughItsPagesAndWritesItsReport()
         {
             string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
-            Assert.Equal("True", loader.ExecuteAsynchronousService("SafetySignatureWizardLauncherService", ""));
+            Assert.Equal("True", atv320.Loader.ExecuteAsynchronousService("SafetySignatureWizardLauncherService", ""));
 
             Wizard wizard = WaitFor<Wizard>(w => w.Pages.Count > 0);
             for (int page = 1; page < wizard.Pages.Count; page++)
@@ -90,19 +83,9 @@ namespace Tests.J
             File.Delete(pdf);
         }
 
-        void AKLoaderTL.IDemoFrame.LogMessage(string messageGroup, string s)
-        {
-            log.Add(messageGroup + ": " + s);
-        }
-
-        string AKLoaderTL.IDemoFrame.ExecuteExternalService(string serviceId, string arguments)
-        {
-            return string.Empty;
-        }
-
         public void Dispose()
         {
-            loader.StopArchi();
+            atv320.Dispose();
         }
     }
 }

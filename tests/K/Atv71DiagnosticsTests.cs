@@ -1,14 +1,12 @@
-using System.Reflection;
 using System.Windows.Forms;
-using AKLoaderTechnoLayer;
-using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
+using Tests.O;
 using Xunit;
 
 namespace Tests.K
 {
     [Collection("Gui")]
-    public class Atv71DiagnosticsTests : AKLoaderTL.IDemoFrame
+    public class Atv71DiagnosticsTests
     {
         /// <summary>
         /// The diagnostics panel opens by its id on the shipped ATV71 architecture; its presenter initializes from the
@@ -17,12 +15,9 @@ namespace Tests.K
         [Fact]
         public void DiagnosticsPanelOpensWithTheThyristorTestsConditionsNotMetOnASmallDrive()
         {
-            AKLoaderTL loader = new AKLoaderTL();
-            Assert.True(loader.StartArchi(this, Tests.B.StartTests.ShippedArchitecture("ATV71"), null));
-            try
+            using (ShippedDomain atv71 = new ShippedDomain("ATV71"))
             {
-                IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
-                GraphicalService panel = kernel.ServicesManager.GetRegisterGraphicalService("ATV71Diagnostics.DiagnosticsPanel");
+                GraphicalService panel = atv71.Kernel.ServicesManager.GetRegisterGraphicalService("ATV71Diagnostics.DiagnosticsPanel");
                 string state = null;
                 bool warning = false;
                 bool launch = true;
@@ -53,19 +48,6 @@ namespace Tests.K
                 Assert.True(warning);
                 Assert.False(launch);
             }
-            finally
-            {
-                loader.StopArchi();
-            }
-        }
-
-        void AKLoaderTL.IDemoFrame.LogMessage(string messageGroup, string s)
-        {
-        }
-
-        string AKLoaderTL.IDemoFrame.ExecuteExternalService(string serviceId, string arguments)
-        {
-            return string.Empty;
         }
     }
 }

@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using AKLoaderTechnoLayer;
 using ArchitectureLayer.Architecture;
 using ATV71Personalisation;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
+using Tests.L;
+using Tests.O;
 using Xunit;
 
 namespace Tests.K
@@ -17,14 +16,14 @@ namespace Tests.K
     /// Stands in for the user in the ATV71 personalisation dialog: notes what its trees and grids show, hides the
     /// drive state (HMIS) in the Visibility tab, protects the hidden parameters on the keypad and presses OK.
     /// </summary>
-    public class Atv71PersonalisationUser : ATV71PersonalisationScreen
+    public class PressingATV71PersonalisationScreen : ATV71PersonalisationScreen
     {
         public static readonly List<string> Seen = new List<string>();
 
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            BeginInvoke((MethodInvoker)(() =>
+            OnlineArchitecture.Press(this, () =>
             {
                 TreeNode root = ((TreeView)Controls.Find("m_treeHMIVisibility", true)[0]).Nodes[0];
                 Seen.Add(root.Text);
@@ -37,7 +36,7 @@ namespace Tests.K
                 Seen.Add(((TreeNode)((ListBox)Controls.Find("m_listVisible", true)[0]).Items[0]).Text);
                 typeof(CheckBox).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Controls.Find("TerminalCheckBox", true)[0], new object[] { EventArgs.Empty });
                 CommandBar.buttonOK.PerformClick();
-            }));
+            });
         }
     }
 
@@ -47,23 +46,9 @@ namespace Tests.K
     /// an emptied short label gives way to the parameter's own.
     /// </summary>
     [Collection("Protocols")]
-    public class Atv71PersonalisationTests : AKLoaderTL.IDemoFrame
+    public class Atv71PersonalisationTests
     {
         private const string Hmi = "ATV71#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#{0}|PRM#{1}|ATB#{2}";
-        private readonly List<string> log = new List<string>();
-
-        private static IKernel Start(AKLoaderTL loader, AKLoaderTL.IDemoFrame frame, bool user)
-        {
-            string folder = Tests.B.StartTests.ShippedArchitecture("ATV71");
-            string views = Path.Combine(folder, "data", "GUI", "Views.xml");
-            if (user)
-            {
-                File.WriteAllText(views, File.ReadAllText(views).Replace("assembly=\"ArchitectureLayer.dll\" className=\"ATV71Personalisation.ATV71PersonalisationScreen\"",
-                    "assembly=\"Tests.dll\" className=\"Tests.K.Atv71PersonalisationUser\""));
-            }
-            Assert.True(loader.StartArchi(frame, folder, null));
-            return (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
-        }
 
         private static IAttribute Attribute(IKernel kernel, string configuration, string parameter, string attribute)
         {
@@ -73,41 +58,27 @@ namespace Tests.K
         [Fact]
         public void PersonalisationFunctionShowsTheModelsMenusAndOkSavesAHiddenParameterAndTheProtectedChannel()
         {
-            AKLoaderTL loader = new AKLoaderTL();
-            IKernel kernel = Start(loader, this, true);
-            try
+            using (ShippedDomain atv71 = OnlineArchitecture.Start("ATV71", "ATV71PersonalisationId", "ATV71Personalisation.ATV71PersonalisationScreen"))
             {
-                Atv71PersonalisationUser.Seen.Clear();
-                Assert.True(Attribute(kernel, "HMI_Conf0", "ACC", "MyMenu").ChangeFromString(this, "0"));
+                PressingATV71PersonalisationScreen.Seen.Clear();
+                Assert.True(Attribute(atv71.Kernel, "HMI_Conf0", "ACC", "MyMenu").ChangeFromString(this, "0"));
 
-                Assert.Equal("True", loader.ExecuteAsynchronousService("PersonalisationServiceId", ""));
-                string finished = "Service: Asynchronous service PersonalisationServiceId finished with result : [True]";
-                for (int wait = 0; wait < 200 && !Logged(finished); wait++)
-                {
-                    Thread.Sleep(50);
-                }
-
-                Assert.True(Logged(finished), string.Join(Environment.NewLine, log));
-                Assert.Equal(new[] { "Drive menu", "HMIS (Drive state)", "ACC (Acceleration)", "HMIS (Drive state)" }, Atv71PersonalisationUser.Seen);
-                Assert.True(Attribute(kernel, "HMI", "HMIS", "Hidden").AsBoolean());
-                string saved = Tests.I.SketchViewTests.SavedModel(loader.Save(), "DeviceParameters");
+                Assert.True("[True]" == atv71.RunToEnd(atv71.Loader, "PersonalisationServiceId"), string.Join(Environment.NewLine, atv71.Log));
+                Assert.Equal(new[] { "Drive menu", "HMIS (Drive state)", "ACC (Acceleration)", "HMIS (Drive state)" }, PressingATV71PersonalisationScreen.Seen);
+                Assert.True(Attribute(atv71.Kernel, "HMI", "HMIS", "Hidden").AsBoolean());
+                string saved = Tests.O.OptionBoardPanelsTests.SavedModel(atv71.Loader.Save(), "DEV#Drive");
                 Assert.Contains("<Par setId=\"HMIS\"><Att valueId=\"Hidden\" value=\"True\" />", saved);
                 Assert.Contains("<Config setId=\"HMI_Conf0\"><Par setId=\"ACC\"><Att valueId=\"MyMenu\" value=\"0\" />", saved);
                 Assert.Contains("<Par setId=\"PCD\"><Att valueId=\"Value\" value=\"2\" />", saved);
-            }
-            finally
-            {
-                loader.StopArchi();
             }
         }
 
         [Fact]
         public void AnEmptiedShortLabelGivesWayToTheParametersOwnLabel()
         {
-            AKLoaderTL loader = new AKLoaderTL();
-            IKernel kernel = Start(loader, this, false);
-            try
+            using (ShippedDomain atv71 = new ShippedDomain("ATV71"))
             {
+                IKernel kernel = atv71.Kernel;
                 Assert.True(Attribute(kernel, "HMI", "ACC", "PersonalizedRank").ChangeFromString(this, "0"));
                 Assert.True(Attribute(kernel, "HMI", "ACC", "CustomizedPrmLabel").ChangeFromString(this, "ACCEL"));
                 using (ATV71PersonalisationScreen screen = new ATV71PersonalisationScreen())
@@ -131,31 +102,6 @@ namespace Tests.K
                     Assert.Equal("Acceleration", label.Text);
                 }
             }
-            finally
-            {
-                loader.StopArchi();
-            }
-        }
-
-        private bool Logged(string line)
-        {
-            lock (log)
-            {
-                return log.Contains(line);
-            }
-        }
-
-        void AKLoaderTL.IDemoFrame.LogMessage(string messageGroup, string s)
-        {
-            lock (log)
-            {
-                log.Add(messageGroup + ": " + s);
-            }
-        }
-
-        string AKLoaderTL.IDemoFrame.ExecuteExternalService(string serviceId, string arguments)
-        {
-            return string.Empty;
         }
     }
 }

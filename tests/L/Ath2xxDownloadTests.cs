@@ -1,22 +1,15 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using AKLoaderTechnoLayer;
-using ArchitectureLayer.Architecture;
 using ParametersManager.Architecture;
+using Tests.O;
 using Xunit;
 
 namespace Tests.L
 {
     [Collection("Protocols")]
-    public class Ath2xxDownloadTests : AKLoaderTL.IDemoFrame
+    public class Ath2xxDownloadTests
     {
-        private readonly DriveStandIn.Drive drive = new DriveStandIn.Drive();
-        private readonly List<string> log = new List<string>();
-
         /// <summary>
         /// The shipped ATH2xx architecture downloads to the drive stand-in: the ATV Logic editor lets it through
         /// (no program), the drive's compatibility and safety state are checked, the user confirms the store in
@@ -25,32 +18,18 @@ namespace Tests.L
         [Fact]
         public void DownloadSystemWritesTheConfigurationFileIntoTheDriveOnceTheUserConfirms()
         {
-            string folder = Tests.B.StartTests.ShippedArchitecture("ATH2xx");
-            drive.Load(Path.Combine(Ath2xxTransferTests.RepositoryFolder(), "stubs", "Drive", "stores", "ATH2xx.xml"));
-            AKLoaderTL loader = new AKLoaderTL();
-            Assert.True(loader.StartArchi(this, folder, null));
-            try
+            using (ShippedDomain ath2xx = new ShippedDomain("ATH2xx"))
             {
-                IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
-                kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel").parameterManagerPort
+                ath2xx.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel").parameterManagerPort
                     .GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#LSP|ATB#Value").ChangeFromString(this, "25");
                 Thread user = new Thread(AnswerYes);
                 user.Start();
 
-                Assert.Equal("True", loader.ExecuteAsynchronousService("DownloadSystem", ""));
-                string finished = "Asynchronous service DownloadSystem finished with result : ";
-                for (int wait = 0; wait < 600 && !Logged(finished); wait++)
-                {
-                    Thread.Sleep(50);
-                }
+                string result = ath2xx.RunToEnd(ath2xx.Loader, "DownloadSystem");
                 user.Join();
 
-                Assert.True(Logged(finished + "[True]"), string.Join(Environment.NewLine, log));
-                Assert.Equal(new byte[] { 25, 0 }, new ArraySegment<byte>(drive.Files["0.0.1.0"], 0, 2));
-            }
-            finally
-            {
-                loader.StopArchi();
+                Assert.True("[True]" == result, string.Join(Environment.NewLine, ath2xx.Log));
+                Assert.Equal(new byte[] { 25, 0 }, new ArraySegment<byte>(ath2xx.Drive.Files["0.0.1.0"], 0, 2));
             }
         }
 
@@ -77,27 +56,6 @@ namespace Tests.L
                 }
                 Thread.Sleep(100);
             }
-        }
-
-        private bool Logged(string start)
-        {
-            lock (log)
-            {
-                return log.Exists(line => line.StartsWith(start));
-            }
-        }
-
-        void AKLoaderTL.IDemoFrame.LogMessage(string messageGroup, string s)
-        {
-            lock (log)
-            {
-                log.Add(s);
-            }
-        }
-
-        string AKLoaderTL.IDemoFrame.ExecuteExternalService(string serviceId, string arguments)
-        {
-            return drive.Execute(arguments);
         }
     }
 }

@@ -1,18 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Xml;
-using AKLoaderTechnoLayer;
 using ArchitectureLayer.Architecture;
 using CommonDomain.HelpManager.Architecture;
 using ParametersManager.Architecture;
+using Tests.O;
 using Xunit;
 
 namespace Tests.L
 {
     [Collection("Protocols")]
-    public class Ath2xxPrintAndHelpTests : AKLoaderTL.IDemoFrame, IDisposable
+    public class Ath2xxPrintAndHelpTests : IDisposable
     {
         /// <summary>A help manager beside the ATH2xx architecture, with the parameters manager it loads the help model into.</summary>
         private const string HelpModule =
@@ -20,8 +19,7 @@ namespace Tests.L
             "<Brick id='HelpModule.HelpManager' type='CommonDomain.HelpManager.Architecture.HelpManagerBrick'>" +
             "<Connect consumedPort='HelpBrickPm' element='HelpModule#HelpModule.PM' providedPort='ParametersManagerPort'/></Brick></Module></StaticTopology>";
 
-        private readonly AKLoaderTL loader = new AKLoaderTL();
-        private readonly List<string> log = new List<string>();
+        private readonly ShippedDomain ath2xx;
         private readonly IKernel kernel;
 
         /// <summary>
@@ -29,11 +27,12 @@ namespace Tests.L
         /// </summary>
         public Ath2xxPrintAndHelpTests()
         {
-            string folder = Tests.B.StartTests.ShippedArchitecture("ATH2xx");
-            string config = Path.Combine(folder, "kernel.config");
-            File.WriteAllText(config, File.ReadAllText(config).Replace("</StaticTopology>", HelpModule));
-            Assert.True(loader.StartArchi(this, folder, null), string.Join(Environment.NewLine, log));
-            kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
+            ath2xx = new ShippedDomain("ATH2xx", folder =>
+            {
+                string config = Path.Combine(folder, "kernel.config");
+                File.WriteAllText(config, File.ReadAllText(config).Replace("</StaticTopology>", HelpModule));
+            });
+            kernel = ath2xx.Kernel;
         }
 
         [Fact]
@@ -43,7 +42,7 @@ namespace Tests.L
             device.parameterManagerPort.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#LSP|ATB#Value").ChangeFromString(this, "150");
 
             XmlDocument table = new XmlDocument();
-            table.LoadXml(loader.ExecuteInternalService("GetParameterTableToPrint", "MDL#DeviceParameters|GRP#ParametersListDataSources.TVMenu.MWParameters"));
+            table.LoadXml(ath2xx.Loader.ExecuteInternalService("GetParameterTableToPrint", "MDL#DeviceParameters|GRP#ParametersListDataSources.TVMenu.MWParameters"));
 
             Assert.Equal("ActiveConfValue", ((XmlElement)table.SelectSingleNode("//FdtMapping[@fdtId='CurrentValue']")).GetAttribute("id"));
             List<string> lsp = new List<string>();
@@ -72,23 +71,13 @@ namespace Tests.L
             Assert.Null(help.GetHelpData("Drive::Topic::1033"));
             File.Delete(file);
 
-            Assert.Contains(log, line => line.Contains("The help file does not exist."));
-            Assert.Contains(log, line => line.Contains("The help file is not valid."));
-        }
-
-        void AKLoaderTL.IDemoFrame.LogMessage(string messageGroup, string s)
-        {
-            log.Add(messageGroup + ": " + s);
-        }
-
-        string AKLoaderTL.IDemoFrame.ExecuteExternalService(string serviceId, string arguments)
-        {
-            return string.Empty;
+            Assert.Contains(ath2xx.Log, line => line.Contains("The help file does not exist."));
+            Assert.Contains(ath2xx.Log, line => line.Contains("The help file is not valid."));
         }
 
         public void Dispose()
         {
-            loader.StopArchi();
+            ath2xx.Dispose();
         }
     }
 }

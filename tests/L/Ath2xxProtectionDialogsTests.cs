@@ -1,12 +1,9 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using AKLoaderTechnoLayer;
-using ArchitectureLayer.Architecture;
 using ATH2xxProtection;
 using RENLAVO.SysDev.Architecture;
+using Tests.O;
 using Xunit;
 
 namespace Tests.L
@@ -14,24 +11,6 @@ namespace Tests.L
     [Collection("Protocols")]
     public class Ath2xxProtectionDialogsTests
     {
-        private sealed class Frame : AKLoaderTL.IDemoFrame
-        {
-            public readonly List<string> Log = new List<string>();
-
-            public void LogMessage(string messageGroup, string s)
-            {
-                lock (Log)
-                {
-                    Log.Add(s);
-                }
-            }
-
-            public string ExecuteExternalService(string serviceId, string arguments)
-            {
-                return string.Empty;
-            }
-        }
-
         /// <summary>
         /// The user at the protection dialogs, which run on the function's thread: 1234 is the new password in the
         /// password definition, then changed into 5678; the transfer rights store "always"; OK closes each dialog
@@ -75,15 +54,15 @@ namespace Tests.L
         }
 
         /// <summary>Runs a function of the drive and answers its dialogs until it tells its result.</summary>
-        private static string RunFunction(AKLoaderTL loader, Frame frame, string serviceId)
+        private static string RunFunction(ShippedDomain archi, string serviceId)
         {
-            Assert.Equal("True", loader.ExecuteAsynchronousService(serviceId, ""));
-            string prefix = "Asynchronous service " + serviceId + " finished with result : ";
+            Assert.Equal("True", archi.Loader.ExecuteAsynchronousService(serviceId, ""));
+            string prefix = "Service: Asynchronous service " + serviceId + " finished with result : ";
             for (int wait = 0; wait < 300; wait++)
             {
-                lock (frame.Log)
+                lock (archi.Log)
                 {
-                    string line = frame.Log.Find(l => l.StartsWith(prefix));
+                    string line = archi.Log.Find(l => l.StartsWith(prefix));
                     if (line != null)
                     {
                         return line.Substring(prefix.Length);
@@ -104,18 +83,15 @@ namespace Tests.L
         [Fact]
         public void OfflineThePasswordIsDefinedThenChangedAndTheTransferRightsSetThroughTheProtectionDialogs()
         {
-            Frame frame = new Frame();
-            AKLoaderTL loader = new AKLoaderTL();
-            Assert.True(loader.StartArchi(frame, Tests.B.StartTests.ShippedArchitecture("ATH2xx"), null));
-            IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
-            DeviceBrick device = kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
+            ShippedDomain ath2xx = new ShippedDomain("ATH2xx");
+            DeviceBrick device = ath2xx.Kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
             ATH2xxProtectionManager protection = new ATH2xxProtectionManager(device);
             string level = "None";
             try
             {
-                Assert.Equal("[True]", RunFunction(loader, frame, "CreatePasswordService"));
-                Assert.Equal("[True]", RunFunction(loader, frame, "ChangePasswordService"));
-                Assert.Equal("[True]", RunFunction(loader, frame, "TransferRightService"));
+                Assert.Equal("[True]", RunFunction(ath2xx, "CreatePasswordService"));
+                Assert.Equal("[True]", RunFunction(ath2xx, "ChangePasswordService"));
+                Assert.Equal("[True]", RunFunction(ath2xx, "TransferRightService"));
 
                 Assert.Equal(5678, protection.ReadPassword(ref level));
                 Assert.Equal("DLR3", device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#DLR|ATB#Value").AsString());
@@ -123,7 +99,7 @@ namespace Tests.L
             finally
             {
                 protection.WritePassword("0", "None");
-                loader.StopArchi();
+                ath2xx.Dispose();
             }
         }
     }

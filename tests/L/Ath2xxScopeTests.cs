@@ -1,22 +1,16 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using AKLoaderTechnoLayer;
-using ArchitectureLayer.Architecture;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Scope.ScopeInterface;
+using Tests.O;
 using Xunit;
 
 namespace Tests.L
 {
     [Collection("Protocols")]
-    public class Ath2xxScopeTests : AKLoaderTL.IDemoFrame, IDisposable
+    public class Ath2xxScopeTests : IDisposable
     {
         private const string LcrPath = "MDL#DeviceParameters|CFG#RAM|PRM#LCR";
-        private readonly AKLoaderTL loader = new AKLoaderTL();
-        private readonly DriveStandIn.Drive drive = new DriveStandIn.Drive();
-        private readonly List<string> log = new List<string>();
+        private readonly ShippedDomain ath2xx = new ShippedDomain("ATH2xx");
         private readonly DeviceBrick device;
         private readonly SystemDeviceBrick system;
 
@@ -26,11 +20,8 @@ namespace Tests.L
         /// </summary>
         public Ath2xxScopeTests()
         {
-            drive.Load(Path.Combine(Ath2xxTransferTests.RepositoryFolder(), "stubs", "Drive", "stores", "ATH2xx.xml"));
-            Assert.True(loader.StartArchi(this, Tests.B.StartTests.ShippedArchitecture("ATH2xx"), null), string.Join(Environment.NewLine, log));
-            IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
-            device = kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
-            system = kernel.ElementsProvider.GetElement<SystemDeviceBrick>("ATH2xx#SystemDeviceModule#SystemDeviceModule.DD.SystemDevice");
+            device = ath2xx.Kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
+            system = ath2xx.Kernel.ElementsProvider.GetElement<SystemDeviceBrick>("ATH2xx#SystemDeviceModule#SystemDeviceModule.DD.SystemDevice");
             Assert.True((bool)device.ProtocolsManager.Connect()[0]);
             system.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value").ChangeFromString(this, "YES");
         }
@@ -57,7 +48,7 @@ namespace Tests.L
 
             Assert.Equal(new object[] { true, string.Empty }, Run("DeviceConfigureScope", scope));
             Assert.Equal(new object[] { true, string.Empty }, Run("DeviceStartAcquisition", scope));
-            Assert.Equal(3204, drive.Objects[14002]);
+            Assert.Equal(3204, ath2xx.Drive.Objects[14002]);
             Assert.Equal(new object[] { true, string.Empty }, Run("DeviceGetScopeData", scope));
 
             string trace = null;
@@ -71,22 +62,12 @@ namespace Tests.L
             Assert.DoesNotContain(trace.Split('§'), point => !point.TrimEnd('}').EndsWith(";42)"));
 
             Assert.Equal(new object[] { true, string.Empty }, Run("DeviceStopAcquisition", scope));
-            Assert.Equal(0, drive.Objects[14000]);
-        }
-
-        void AKLoaderTL.IDemoFrame.LogMessage(string messageGroup, string s)
-        {
-            log.Add(messageGroup + ": " + s);
-        }
-
-        string AKLoaderTL.IDemoFrame.ExecuteExternalService(string serviceId, string arguments)
-        {
-            return drive.Execute(arguments);
+            Assert.Equal(0, ath2xx.Drive.Objects[14000]);
         }
 
         public void Dispose()
         {
-            loader.StopArchi();
+            ath2xx.Dispose();
         }
     }
 }

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using AKLoaderTechnoLayer;
-using ArchitectureLayer.Architecture;
 using RENLAVO.SysDev.Architecture;
+using Tests.O;
 using Xunit;
 
 namespace Tests.N
@@ -13,20 +9,6 @@ namespace Tests.N
     [Collection("Protocols")]
     public class CalDialogsTests
     {
-        private sealed class Frame : AKLoaderTL.IDemoFrame
-        {
-            public readonly DriveStandIn.Drive Drive = new DriveStandIn.Drive();
-
-            public void LogMessage(string messageGroup, string s)
-            {
-            }
-
-            public string ExecuteExternalService(string serviceId, string arguments)
-            {
-                return Drive.Execute(arguments);
-            }
-        }
-
         /// <summary>
         /// The user at the dialogs the connection opens: the login dialog gets admin and the next of the passwords
         /// (the error it shows is kept), the password dialog the new password; the default-password warning and the
@@ -73,43 +55,28 @@ namespace Tests.N
         [Fact]
         public void AtConnectionTheLoginDialogLogsInAndTheDefaultPasswordIsChangedThroughThePasswordDialog()
         {
-            Frame frame = new Frame();
-            frame.Drive.Load(Path.Combine(RepositoryFolder(), "stubs", "Drive", "stores", "ATH2xx.xml"));
-            frame.Drive.SecurityUser = "admin";
-            frame.Drive.SecurityPassword = "Start123";
-            frame.Drive.SecurityLoginRequired = true;
-            frame.Drive.SecurityUserPolicy = new byte[] { 2, 0, 1, 1, 1, 8, 0, 1 };
             User user = new User();
             user.Passwords.Enqueue("wrong");
             user.Passwords.Enqueue("Start123");
-            AKLoaderTL loader = new AKLoaderTL();
-            Assert.True(loader.StartArchi(frame, Tests.B.StartTests.ShippedArchitecture("ATH2xx"), null));
+            ShippedDomain ath2xx = new ShippedDomain("ATH2xx");
+            ath2xx.Drive.SecurityUser = "admin";
+            ath2xx.Drive.SecurityPassword = "Start123";
+            ath2xx.Drive.SecurityLoginRequired = true;
+            ath2xx.Drive.SecurityUserPolicy = new byte[] { 2, 0, 1, 1, 1, 8, 0, 1 };
             using (Timer timer = new Timer { Interval = 200 })
+            using (ath2xx)
             {
-                try
-                {
-                    IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
-                    IDeviceBrick device = kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
-                    timer.Tick += user.Answer;
-                    timer.Start();
+                IDeviceBrick device = ath2xx.Kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
+                timer.Tick += user.Answer;
+                timer.Start();
 
-                    Assert.True(device.InitSynchronousDeviceService("UploadDevice"));
-                    Assert.Equal(new object[] { true }, device.ExecuteSynchronousDeviceService("UploadDevice"));
-                }
-                finally
-                {
-                    loader.StopArchi();
-                }
+                Assert.True(device.InitSynchronousDeviceService("UploadDevice"));
+                Assert.Equal(new object[] { true }, device.ExecuteSynchronousDeviceService("UploadDevice"));
             }
 
             Assert.Equal(new[] { "", "Invalid user name or password." }, user.Errors);
-            Assert.Equal("New#Pass9", frame.Drive.SecurityPassword);
-            Assert.Null(frame.Drive.SecurityLoggedUser);
-        }
-
-        private static string RepositoryFolder([CallerFilePath] string path = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
+            Assert.Equal("New#Pass9", ath2xx.Drive.SecurityPassword);
+            Assert.Null(ath2xx.Drive.SecurityLoggedUser);
         }
     }
 }

@@ -185,7 +185,7 @@ namespace Tests.O
         /// <summary>
         /// The model data of a module in the saved data (the changed values only).
         /// </summary>
-        private static string SavedModel(string saved, string module)
+        internal static string SavedModel(string saved, string module)
         {
             Match data = Regex.Match(saved, "<Module id=\"" + Regex.Escape(module) + "\">.*?<ZippedModelData modelId=\"DeviceParameters\">([^<]+)<");
             using (GZipStream zip = new GZipStream(new MemoryStream(Convert.FromBase64String(data.Groups[1].Value)), CompressionMode.Decompress))

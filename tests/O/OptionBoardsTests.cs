@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -16,11 +15,9 @@ namespace Tests.O
     /// AKLoaderTL as the frame starts it (once the given preparation of the folder is done); communication requests
     /// go to the drive stand-in.
     /// </summary>
-    internal sealed class ShippedDomain : AKLoaderTL.IDemoFrame, IDisposable
+    internal sealed class ShippedDomain : Tests.B.StartTests.TestFrame, IDisposable
     {
         public readonly AKLoaderTL Loader = new AKLoaderTL();
-        public readonly DriveStandIn.Drive Drive = new DriveStandIn.Drive();
-        public readonly List<string> Log = new List<string>();
 
         public ShippedDomain(string domain) : this(domain, folder => { })
         {
@@ -31,6 +28,7 @@ namespace Tests.O
             string repository = RepositoryFolder();
             string folder = Tests.B.StartTests.ShippedArchitecture(domain);
             prepare(folder);
+            Drive = new DriveStandIn.Drive();
             Drive.Load(Path.Combine(repository, "stubs", "Drive", "stores", domain + ".xml"));
             Assert.True(Loader.StartArchi(this, folder, null), string.Join(Environment.NewLine, Log));
         }
@@ -43,19 +41,6 @@ namespace Tests.O
         private static string RepositoryFolder([CallerFilePath] string path = "")
         {
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
-        }
-
-        public void LogMessage(string messageGroup, string s)
-        {
-            lock (Log)
-            {
-                Log.Add(messageGroup + ": " + s);
-            }
-        }
-
-        public string ExecuteExternalService(string serviceId, string arguments)
-        {
-            return Drive.Execute(arguments);
         }
 
         public void Dispose()
