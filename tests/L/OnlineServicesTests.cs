@@ -166,6 +166,7 @@ namespace Tests.L
                 "ResultFromFactorySettingsId", "ATV320FactorySettings.ResultFromFactorySettingsScreen"))
             {
                 archi.Drive.Objects[11800] = 5;
+                Assert.True((bool)archi.Device().ProtocolsManager.Connect()[0]);
 
                 Assert.Equal(new object[] { true }, archi.RunFunction("ExecuteATH2xxFactorySettingsService"));
 
