@@ -1,7 +1,8 @@
 using System;
-using System.Globalization;
 
 using ArchitectureLayer.Architecture;
+
+using ATH2xxDriveV1DeviceServices.Common;
 
 using RENLAVO.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
@@ -9,9 +10,9 @@ using RENLAVO.SysDev.Architecture;
 namespace ATV320FactorySettings
 {
     /// <summary>
-    /// The factory-settings commands sent to the drive: each one writes (or reads) a register of
-    /// the drive (CommunicationUtilities gives their addresses and values), on a connection opened
-    /// for the command at the address of the device.
+    /// The factory-settings commands sent to the drive: each one writes (or reads) an object of
+    /// the drive (CommunicationUtilities gives their addresses and values), on an IOC connection
+    /// opened for the command.
     /// </summary>
     public class FactorySettingsOnline
     {
@@ -33,11 +34,12 @@ namespace ATV320FactorySettings
 
         #region Constants
 
-        private const string MODBUS_SL_ID = "59629a40-285f-11db-a98b-0800200c9a66";
-        private const byte POINT_TO_POINT_ADDRESS = 248;
-        private const int TIME_OUT = 30000;
-        private const string READ_PARAMETER_SERVICE_ID = "READ_PARAMETER";
-        private const string WRITE_PARAMETER_SERVICE_ID = "WRITE_PARAMETER";
+        private const string DRIVE_DEVICE_ID = "Drive";
+        private const string READ_OBJECT_REQUEST_ID = "IocReadObject";
+        private const string WRITE_OBJECT_REQUEST_ID = "IocWriteObject";
+        private const string FACTORY_SETTINGS_ACTION_ID = "FactorySettings";
+        private const byte SYSTEM_DEVICE_ADDRESS = 1;
+        private const byte PORT_ID = 0;
 
         /// <summary>
         /// Value of CMI that copies the current configuration into the EEPROM.
@@ -48,28 +50,26 @@ namespace ATV320FactorySettings
 
         #region Fields
 
-        private readonly IKernel kernel;
+        private readonly IDeviceBrick drive;
         private readonly IProtocolsManagerPort protocolsManager;
 
         #endregion
 
         public FactorySettingsOnline(IKernel kernel, IDeviceBrick systemDevice)
         {
-            this.kernel = kernel;
-            this.protocolsManager = systemDevice.ProtocolsManager;
+            drive = systemDevice.SubDevices[DRIVE_DEVICE_ID];
+            protocolsManager = drive.ProtocolsManager;
         }
 
         /// <summary>
-        /// True when the drive answers at the address of the device.
+        /// True when the drive answers an IOC connection.
         /// </summary>
         public bool IsOnline()
         {
-            string connectionId = Connect();
-            if (connectionId != null)
-            {
-                protocolsManager.Disconnect(connectionId, TIME_OUT);
-            }
-            return connectionId != null;
+            IOCConnection connection = new IOCConnection(drive, protocolsManager);
+            bool online = connection.Connect();
+            connection.Disconnect();
+            return online;
         }
 
         /// <summary>
@@ -104,12 +104,13 @@ namespace ATV320FactorySettings
         private object[] WriteRegister(UInt32 address, UInt16 value)
         {
             object[] result = new object[] { false };
-            string connectionId = Connect();
-            if (connectionId != null)
+            IOCConnection connection = new IOCConnection(drive, protocolsManager);
+            if (connection.Connect())
             {
-                object[] written = protocolsManager.ExecuteCommunicationService(WRITE_PARAMETER_SERVICE_ID, connectionId, (ushort)address, value.ToString("X4"), TIME_OUT);
-                result[0] = written != null && written.Length != 0;
-                protocolsManager.Disconnect(connectionId, TIME_OUT);
+                byte[] data = new byte[] { CommunicationUtilities.GetMostSignificantByte(value), CommunicationUtilities.GetLeastSignificantByte(value) };
+                object[] written = protocolsManager.ExecuteCommunicationService(WRITE_OBJECT_REQUEST_ID, address, (byte)1, data, SYSTEM_DEVICE_ADDRESS, PORT_ID, FACTORY_SETTINGS_ACTION_ID);
+                result[0] = written != null && written.Length != 0 && (bool)written[0];
+                connection.Disconnect();
             }
             return result;
         }
@@ -117,33 +118,17 @@ namespace ATV320FactorySettings
         private object[] ReadRegister(UInt32 address)
         {
             object[] result = new object[] { false };
-            string connectionId = Connect();
-            if (connectionId != null)
+            IOCConnection connection = new IOCConnection(drive, protocolsManager);
+            if (connection.Connect())
             {
-                object[] read = protocolsManager.ExecuteCommunicationService(READ_PARAMETER_SERVICE_ID, connectionId, (ushort)address, (ushort)1, TIME_OUT);
-                if (read != null && read.Length > 1)
+                object[] read = protocolsManager.ExecuteCommunicationService(READ_OBJECT_REQUEST_ID, address, (byte)1, (byte)2, SYSTEM_DEVICE_ADDRESS, PORT_ID, FACTORY_SETTINGS_ACTION_ID);
+                if (read != null && read.Length == 2 && (bool)read[0] && read[1] != null)
                 {
-                    UInt16 value = UInt16.Parse((string)read[1], NumberStyles.HexNumber);
-                    result = new object[] { true, new byte[] { CommunicationUtilities.GetMostSignificantByte(value), CommunicationUtilities.GetLeastSignificantByte(value) } };
+                    result = new object[] { true, read[1] };
                 }
-                protocolsManager.Disconnect(connectionId, TIME_OUT);
+                connection.Disconnect();
             }
             return result;
-        }
-
-        /// <summary>
-        /// Connects at the address of the device (on the Modbus serial line, the one the user gave;
-        /// otherwise the point to point address); null when the drive does not answer.
-        /// </summary>
-        private string Connect()
-        {
-            byte address = POINT_TO_POINT_ADDRESS;
-            if (protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID)
-            {
-                address = (byte)protocolsManager.GetUserConnectionInfoAsObjects()[0];
-            }
-            object[] connection = protocolsManager.Connect(address, TIME_OUT);
-            return connection != null && connection.Length != 0 ? connection[0] as string : null;
         }
 
         #endregion
