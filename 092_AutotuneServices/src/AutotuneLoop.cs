@@ -478,6 +478,7 @@ namespace AutotuneServices
 
             // If the upload returns null or the value does not parse, the previous state is kept
             // and the next step repeats the read.
+            TUS_parameter = (ParametersManager.Valorizations.Parameters.IParameter)m_DeviceBrick.ParametersManager.GetElement(PARAMETER_PATH_TUS);
             string strValueTUS = serviceTools.UploadParameterValueAsString(this.TUS_parameter);
             ushort conversionResult;
             if (strValueTUS != null)
@@ -496,8 +497,7 @@ namespace AutotuneServices
         /// <returns>TRUE if there is no exception</returns>
         private bool sendAutotuneCommand(ushort command)
         {
-            // TUN_parameter is not assigned in this class, so the write depends on it being set
-            // elsewhere.
+            TUN_parameter = (ParametersManager.Valorizations.Parameters.IParameter)m_DeviceBrick.ParametersManager.GetElement(PARAMETER_PATH_TUN);
             bool returnCode = serviceTools.WriteFunction(TUN_parameter, command);
             return returnCode;
         }

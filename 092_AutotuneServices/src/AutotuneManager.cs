@@ -14,6 +14,7 @@ namespace AutotuneServices
     /// <summary>
     /// SynchronousService for manage the autotune services
     /// </summary>
+    [ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
     internal class AutotuneManager : SynchronousService, IAsynchronousServiceLauncher
     {
 
