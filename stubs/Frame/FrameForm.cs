@@ -177,17 +177,18 @@ namespace Frame
 
         /// <summary>
         /// Runs a service as listed (synchronous or asynchronous); an asynchronous one that started is waited for,
-        /// up to a minute, until the architecture tells that it finished.
+        /// up to a minute, until the architecture tells that it finished. The frame's window is not pumped meanwhile:
+        /// under Mono, a dialog that the service shows on its own thread waits for X events of its windows (a tree
+        /// that expands scrolls and waits for its exposure), which the frame's pump could take first.
         /// </summary>
         public void RunServiceToEnd(string serviceId, string serviceArguments)
         {
             bool asynchronous = asynchronousServices.Items.Contains(serviceId);
             finished.Reset();
             RunService(serviceId, serviceArguments, asynchronous);
-            DateTime end = DateTime.Now.AddMinutes(1);
-            while (asynchronous && result.Text == bool.TrueString && !finished.WaitOne(100) && DateTime.Now < end)
+            if (asynchronous && result.Text == bool.TrueString)
             {
-                Application.DoEvents();
+                finished.WaitOne(TimeSpan.FromMinutes(1));
             }
         }
 
