@@ -29,6 +29,8 @@ namespace Frame
         private bool started;
         /// <summary>The system device whose communication the frame connected when it brought the device online.</summary>
         private IDeviceBrick onlineDevice;
+        /// <summary>What the connection returned (a Modbus chain's connection id), handed back to disconnect.</summary>
+        private object[] connected;
         /// <summary>Set when the architecture tells that an asynchronous service finished.</summary>
         private readonly System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
 
@@ -130,7 +132,8 @@ namespace Frame
             IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
             string systemDevice = kernel.DomainId + "#SystemDeviceModule#SystemDeviceModule.";
             onlineDevice = kernel.ElementsProvider.GetElement<IDeviceBrick>(systemDevice + "DD.SystemDevice");
-            object[] connected = onlineDevice.ProtocolsManager.Connect();
+            // Connected with the user's connection information, as the program's services connect (a Modbus chain takes its address).
+            connected = onlineDevice.ProtocolsManager.Connect(onlineDevice.ProtocolsManager.GetUserConnectionInfoAsObjects());
             string states = systemDevice + "CD.ExtraData.ParameterModel|MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#";
             ElementPath.GetAttribute(states + "ConnexionStatus|ATB#value", kernel).ChangeFromString(this, "ONLINE");
             ElementPath.GetAttribute(states + "Synchronized|ATB#value", kernel).ChangeFromString(this, "YES");
@@ -223,7 +226,7 @@ namespace Frame
                 }
                 if (onlineDevice != null)
                 {
-                    onlineDevice.ProtocolsManager.Disconnect();
+                    onlineDevice.ProtocolsManager.Disconnect(connected);
                 }
                 LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
                 started = false;

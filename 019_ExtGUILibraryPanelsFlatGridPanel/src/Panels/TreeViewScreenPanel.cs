@@ -211,7 +211,8 @@ namespace ExtGUILibrary.Panels
                 TreeNodeAdv node = new TreeNodeAdv(GetLabel(group));
                 node.Tag = group.Id;
                 IExtendedAttribute panelId = group.GetAttribute(_PANEL_ID_ATTRIBUTE);
-                panelsByNode[node] = (panelId != null) ? panelsListClientOwners[ownerId].Find(p => p is PanelContainer && ((PanelContainer)p).PanelId == panelId.AsString()) : null;
+                // The owner gives a panel per node, in the tree's order: nodes showing the same panel id each take their own.
+                panelsByNode[node] = (panelId != null) ? panelsListClientOwners[ownerId].Find(p => p is PanelContainer && ((PanelContainer)p).PanelId == panelId.AsString() && !panelsByNode.ContainsValue(p)) : null;
                 ownersByNode[node] = ownerId;
                 nodes.Add(node);
                 AddNodes(ownerId, group, node.Nodes);
