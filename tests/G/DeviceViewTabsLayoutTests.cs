@@ -1,0 +1,69 @@
+using System.Linq;
+using System.Windows.Forms;
+using ArchitectureLayer.Services;
+using DeviceView.TabsPanel.MonitoringPanel;
+using DeviceView.TabsPanel.MonitoringPanel.SubPanels;
+using KernelInterfaces.Architecture;
+using Xunit;
+
+namespace Tests.G
+{
+    /// <summary>
+    /// The device view's tabs as the user sees them: each tree node shows its own panel, the Operate tab's settings
+    /// show their values.
+    /// </summary>
+    [Collection("Protocols")]
+    public class DeviceViewTabsLayoutTests
+    {
+        private static Control Show(Tests.O.ShippedDomain domain, string viewId, Form form)
+        {
+            GraphicalService view = domain.Kernel.ServicesManager.GetRegisterGraphicalService(viewId);
+            Assert.True(view.CreateScreen());
+            Control screen = (Control)view.LastScreen;
+            form.ClientSize = screen.Size;
+            screen.Dock = DockStyle.Fill;
+            form.Controls.Add(screen);
+            form.Show();
+            ((IScreen)screen).Display(null, "");
+            Application.DoEvents();
+            return screen;
+        }
+
+        [Fact]
+        public void MonitoringNodesOfOnePanelIdEachShowTheirOwnParameter()
+        {
+            using (Tests.O.ShippedDomain atv320 = new Tests.O.ShippedDomain("ATV320"))
+            using (Form form = new Form())
+            {
+                MonitoringPanel screen = (MonitoringPanel)Show(atv320, "DeviceView.TabsPanel.MonitoringView", form).Controls[0];
+                var tree = screen.TreeViewList.Single();
+                tree.SelectNode(tree.NodeList.First(node => node.Text == "Output frequency"));
+                object outputFrequency = screen.CurrentSelectedPanel;
+                tree.SelectNode(tree.NodeList.First(node => node.Text == "Motor current"));
+
+                Assert.NotSame(outputFrequency, screen.CurrentSelectedPanel);
+                Assert.Equal("LCR", ((MonitoringDynamicPanelChild)((MonitoringDynamicPanel)screen.CurrentSelectedPanel).CurrentCachedChild).CurrentParameter.Id);
+            }
+        }
+
+        [Fact]
+        public void OperateSettingsShowWithinTheirGroupAtTheDesignedSplit()
+        {
+            using (Tests.O.ShippedDomain ath2xx = new Tests.O.ShippedDomain("ATH2xx"))
+            using (Form form = new Form())
+            {
+                Control screen = Show(ath2xx, "DeviceView.TabsPanel.OperateView", form);
+                Control settings = screen.Controls.Find("grpSettings", true).Single();
+                Control[] acc = new Control[0];
+                for (int wait = 0; wait < 200 && acc.Length == 0; wait++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                    acc = screen.Controls.Find("Setting_ACC", true);
+                }
+
+                Assert.True(settings.ClientRectangle.Contains(settings.RectangleToClient(acc.Single().RectangleToScreen(acc.Single().ClientRectangle))));
+            }
+        }
+    }
+}
