@@ -29,7 +29,7 @@ namespace Frame
         private bool started;
         /// <summary>The system device whose communication the frame connected when it brought the device online.</summary>
         private IDeviceBrick onlineDevice;
-        /// <summary>What the connection returned (a Modbus chain's connection id), handed back to disconnect.</summary>
+        /// <summary>What the connection returned (a Modbus chain's connection id), handed back with the time-out to disconnect.</summary>
         private object[] connected;
         /// <summary>Set when the architecture tells that an asynchronous service finished.</summary>
         private readonly System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
@@ -226,7 +226,7 @@ namespace Frame
                 }
                 if (onlineDevice != null)
                 {
-                    onlineDevice.ProtocolsManager.Disconnect(connected);
+                    onlineDevice.ProtocolsManager.Disconnect(connected[0], onlineDevice.ProtocolsManager.GetUserConnectionInfoAsObjects()[1]);
                 }
                 LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
                 started = false;

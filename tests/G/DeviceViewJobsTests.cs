@@ -31,7 +31,7 @@ namespace Tests.G
         private bool releaseRequested;
 
         /// <summary>A view's screen in a shown form, displayed with this test as its container.</summary>
-        private Control Show(Tests.O.ShippedDomain domain, string viewId, Form form)
+        internal Control Show(Tests.O.ShippedDomain domain, string viewId, Form form)
         {
             GraphicalService view = domain.Kernel.ServicesManager.GetRegisterGraphicalService(viewId);
             Assert.True(view.CreateScreen());

@@ -1,9 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
-using ArchitectureLayer.Services;
 using DeviceView.TabsPanel.MonitoringPanel;
 using DeviceView.TabsPanel.MonitoringPanel.SubPanels;
-using KernelInterfaces.Architecture;
 using Xunit;
 
 namespace Tests.G
@@ -15,27 +13,13 @@ namespace Tests.G
     [Collection("Protocols")]
     public class DeviceViewTabsLayoutTests
     {
-        private static Control Show(Tests.O.ShippedDomain domain, string viewId, Form form)
-        {
-            GraphicalService view = domain.Kernel.ServicesManager.GetRegisterGraphicalService(viewId);
-            Assert.True(view.CreateScreen());
-            Control screen = (Control)view.LastScreen;
-            form.ClientSize = screen.Size;
-            screen.Dock = DockStyle.Fill;
-            form.Controls.Add(screen);
-            form.Show();
-            ((IScreen)screen).Display(null, "");
-            Application.DoEvents();
-            return screen;
-        }
-
         [Fact]
         public void MonitoringNodesOfOnePanelIdEachShowTheirOwnParameter()
         {
             using (Tests.O.ShippedDomain atv320 = new Tests.O.ShippedDomain("ATV320"))
             using (Form form = new Form())
             {
-                MonitoringPanel screen = (MonitoringPanel)Show(atv320, "DeviceView.TabsPanel.MonitoringView", form).Controls[0];
+                MonitoringPanel screen = (MonitoringPanel)new DeviceViewJobsTests().Show(atv320, "DeviceView.TabsPanel.MonitoringView", form).Controls[0];
                 var tree = screen.TreeViewList.Single();
                 tree.SelectNode(tree.NodeList.First(node => node.Text == "Output frequency"));
                 object outputFrequency = screen.CurrentSelectedPanel;
@@ -52,7 +36,7 @@ namespace Tests.G
             using (Tests.O.ShippedDomain ath2xx = new Tests.O.ShippedDomain("ATH2xx"))
             using (Form form = new Form())
             {
-                Control screen = Show(ath2xx, "DeviceView.TabsPanel.OperateView", form);
+                Control screen = new DeviceViewJobsTests().Show(ath2xx, "DeviceView.TabsPanel.OperateView", form);
                 Control settings = screen.Controls.Find("grpSettings", true).Single();
                 Control[] acc = new Control[0];
                 for (int wait = 0; wait < 200 && acc.Length == 0; wait++)
