@@ -29,6 +29,8 @@ namespace Frame
         private bool started;
         /// <summary>The system device whose communication the frame connected when it brought the device online.</summary>
         private IDeviceBrick onlineDevice;
+        /// <summary>The arguments that disconnect what the frame connected (a physical protocol alone: the connection id and time-out).</summary>
+        private object[] onlineConnection;
         /// <summary>Set when the architecture tells that an asynchronous service finished.</summary>
         private readonly System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
 
@@ -130,7 +132,12 @@ namespace Frame
             IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
             string systemDevice = kernel.DomainId + "#SystemDeviceModule#SystemDeviceModule.";
             onlineDevice = kernel.ElementsProvider.GetElement<IDeviceBrick>(systemDevice + "DD.SystemDevice");
-            object[] connected = onlineDevice.ProtocolsManager.Connect();
+            // A chain that is its physical protocol alone (ATV71's Modbus) connects at the user connection's address and
+            // disconnects its connection by id, as the program's Modbus services do; a system protocol over it finds both itself.
+            RENLAVO.ProtMgr.Architecture.IProtocolsManagerPort protocols = onlineDevice.ProtocolsManager;
+            object[] connection = protocols.GetActiveProtocol() == protocols.GetWorkingPhysicalProtocol() ? protocols.GetUserConnectionInfoAsObjects() : new object[0];
+            object[] connected = protocols.Connect(connection);
+            onlineConnection = connection.Length != 0 && connected != null ? new object[] { connected[0], connection[1] } : new object[0];
             string states = systemDevice + "CD.ExtraData.ParameterModel|MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#";
             ElementPath.GetAttribute(states + "ConnexionStatus|ATB#value", kernel).ChangeFromString(this, "ONLINE");
             ElementPath.GetAttribute(states + "Synchronized|ATB#value", kernel).ChangeFromString(this, "YES");
@@ -223,7 +230,7 @@ namespace Frame
                 }
                 if (onlineDevice != null)
                 {
-                    onlineDevice.ProtocolsManager.Disconnect();
+                    onlineDevice.ProtocolsManager.Disconnect(onlineConnection);
                 }
                 LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
                 started = false;
