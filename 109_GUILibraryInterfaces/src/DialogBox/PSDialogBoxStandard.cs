@@ -42,6 +42,16 @@ namespace GUILibraryInterfaces.DialogBox
         }
 
         /// <summary>
+        /// Shows them again once the dialog is hosted (by its screen, then by its window): a dialog whose scaling
+        /// created its handle in the base constructors had the default style (Ok) then, not the one it sets after.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            commandBar.ShowButtons(DialogBoxStyle);
+            base.OnParentChanged(e);
+        }
+
+        /// <summary>
         /// Numbers of the standard buttons, as OnButtonClicked takes them (those of DialogBoxResult).
         /// </summary>
         public enum ButtonResultNumber
