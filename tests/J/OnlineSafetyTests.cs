@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.J
 {
     [Collection("Protocols")]
-    public class OnlineSafetyTests : IDisposable
+    public partial class OnlineSafetyTests : IDisposable
     {
         private const string States = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#";
         private readonly AKLoaderTL loader = new AKLoaderTL();
