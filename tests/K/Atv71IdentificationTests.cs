@@ -13,7 +13,8 @@ namespace Tests.K
         [Fact]
         public void TheDriveAnsweringIsCheckedAgainstTheLogicalTopology()
         {
-            using (ShippedDomain archi = OnlineArchitecture.Start("ATV71"))
+            using (ShippedDomain archi = OnlineArchitecture.Start("ATV71",
+                "WarningForIdentificationParameters", "ATV71SystemCommonServices.src.CommonIdentification.WarningForIdentificationParametersDialog"))
             {
                 IServicesManager services = archi.Kernel.ServicesManager;
 
@@ -26,9 +27,11 @@ namespace Tests.K
                 archi.Drive.Registers[6002] = 1;
                 Assert.Equal(new object[] { true }, services.ExecuteInternalService("CheckPhysicalTopology"));
 
-                // A drive of another reference is not the topology's.
+                // A drive of another reference is not the topology's, unless the user has its identification fixed.
                 archi.Drive.ProductReference = "ATV32HU15M2";
+                PressingWarningForIdentificationParametersDialog.Yes = false;
                 Assert.Equal(new object[] { false }, services.ExecuteInternalService("CheckPhysicalReference"));
+                Assert.Equal(0, archi.Drive.Registers[1500]);
             }
         }
     }
