@@ -107,6 +107,9 @@ namespace GUIManager.PanelsShapeService
 		{
 			PSDialogBoxGeneric dialogBox = (PSDialogBoxGeneric)panel;
 			Controls.Remove(dialogBox);
+			// The screen owns the dialog it shows, as it owns the panel it displays (a dialog that asks
+			// its owner to unload it ends).
+			dialogBox.PanelContainerOwner = this;
 			dialogBox.BuildLayout(null);
 			dialogBox.ShowDialogBox(null);
 			hmiPresenter.SetInfo("DialogResult", dialogBox.Result);

@@ -68,10 +68,10 @@ namespace DeviceDomain.DeviceView.TabsPanel.IdentificationPanel.Screen
             // The button's enabled state follows the "enabled" attribute of the EditTopologyDialog
             // function status.
             this.editTopologyButton.PSEnabled.AttributeName = enabledStateOfModifyButtonAttributePath;
-            // Visibility is bound to the "hidden" attribute, which is why the comparison is
-            // NOT_EQUAL.
+            // Visibility is bound to the "hidden" attribute, which is why the value is inverted
+            // (Clear).
             this.editTopologyButton.PSVisible.AttributeName = visibleStateOfModifyButtonAttributePath;
-            this.editTopologyButton.PSVisible.Operation = OperationValue.NOT_EQUAL;
+            this.editTopologyButton.PSVisible.Operation = OperationValue.Clear;
             this.editTopologyButton.Click += editTopologyButton_Click;
 
             // Created empty here so BuildLayout's HasChild check and DestroyLayout can use it

@@ -84,6 +84,23 @@ namespace GUILibraryInterfaces.DialogBox
         }
 
         /// <summary>
+        /// A dialog that asks its owner to unload it (the topology step's OK and Cancel, once owned) ends
+        /// when it is shown in its window.
+        /// </summary>
+        protected override void RequestToUnload()
+        {
+            Form form = FindForm();
+            if (form != null && form.Modal)
+            {
+                CloseDialogBox();
+            }
+            else
+            {
+                base.RequestToUnload();
+            }
+        }
+
+        /// <summary>
         /// Shows the dialog in a modal window sized to the panel and returns once it is closed.
         /// </summary>
         public virtual void ShowDialogBox(IWin32Window owner)
