@@ -164,7 +164,7 @@ namespace DriveStandIn
                 ushort value = (ushort)Word(frame, IOC_HEADER_SIZE + 7 + 2 * i);
                 if (Objects.ContainsKey(address + (uint)i))
                 {
-                    Objects[address + (uint)i] = value;
+                    Objects[address + (uint)i] = ProtectedValue(address + (uint)i, value);
                 }
                 else
                 {

@@ -106,8 +106,12 @@ namespace DriveStandIn
                     case "Scope":
                         LoadScope(element);
                         break;
+                    case "Protection":
+                        LoadProtection(element);
+                        break;
                 }
             }
+            LockProtectionCodes();
             romObjects = new Dictionary<uint, ushort>(Objects);
         }
 
