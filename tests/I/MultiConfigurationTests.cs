@@ -36,7 +36,7 @@ namespace Tests.I
                 IParametersManagerPort drive = atv320.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATV320#DEV#Drive#DeviceModule.CD.ParameterModel").parameterManagerPort;
 
                 Assert.True("[True]" == atv320.RunToEnd(atv320.Loader, "ATV320MultiConfIdFunction"), string.Join(Environment.NewLine, atv320.Log));
-                Assert.Equal("1", drive.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#CNF1|ATB#Value").AsString());
+                Assert.Equal("LI1", drive.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#CNF1|ATB#Value").AsString());
             }
         }
     }

@@ -17,6 +17,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
     /// re-enables the three configuration buttons when the result is a multi mode. It always
     /// returns a single true element.
     /// </summary>
+    [ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
     public class UpdateConfModeAfterImport:SynchronousService
     {
         private const string SERVICE_ID = "UpdateConfModeAfterImportService";

@@ -17,6 +17,7 @@ using ATV320SystemServices.DeviceConversion;
 namespace ATH2xxSystemServices.Loader
 {
     //LoaderSetTopology
+    [ArchitectureLayer.Architecture.Attributes.DefaultService(true)]
     public class LoaderSetTopology : SynchronousService
     {
         #region Constant attribute for topology compatibility Data

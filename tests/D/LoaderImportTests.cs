@@ -1,0 +1,88 @@
+using System;
+using System.Linq;
+using ATH2xxSystemServices.src.Loader;
+using ATV320SystemServices.Loader;
+using ParametersManager.Architecture;
+using RENLAVO.SysDev.Architecture;
+using Tests.L;
+using Tests.O;
+using Xunit;
+
+namespace Tests.D
+{
+    /// <summary>The book or compact choice of the imported topology, confirmed as shown.</summary>
+    public class PressingSetTopoBookOrCompact : SetTopoBookOrCompact
+    {
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            OnlineArchitecture.Press(this, () => CommandBar.buttonOK.PerformClick());
+        }
+    }
+
+    /// <summary>The question on a loader file of a newer drive version, answered Yes; what it shows is kept.</summary>
+    public class PressingForwardCompatLoaderFileDialog : ForwardCompatLoaderFileDialog
+    {
+        public static string Shown;
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Shown = Controls.Find("lblMessage", true)[0].Text;
+            OnlineArchitecture.Press(this, () => CommandBar.buttonYes.PerformClick());
+        }
+    }
+
+    [Collection("Protocols")]
+    public class LoaderImportTests
+    {
+        private const string Ram = "MDL#DeviceParameters|CFG#RAM|PRM#";
+
+        /// <summary>
+        /// The ATH2xx loader data exported from a project with a switching input (CNF1) is imported back: the
+        /// topology step runs, the drive's configuration file is restored and CONFMODE follows CNF1 (MULTI).
+        /// </summary>
+        [Fact]
+        public void Ath2xxExportedLoaderDataImportsBackAndItsConfigurationModeFollows()
+        {
+            using (ShippedDomain ath2xx = OnlineArchitecture.Start("ATH2xx", "SetTopoBookOrCompact", "ATH2xxSystemServices.src.Loader.SetTopoBookOrCompact"))
+            {
+                IParametersManagerPort model = ath2xx.Device().ParametersManager;
+                model.GetAttribute(Ram + "LSP|ATB#Value").ChangeFromString(this, "25");
+                model.GetAttribute(Ram + "CNF1|ATB#Value").ChangeFromString(this, "LI1");
+                object[] exported = ath2xx.SystemDevice().ExecuteSynchronousDeviceService("ExportLoaderData");
+                Assert.True((bool)exported[0], string.Join(Environment.NewLine, ath2xx.Log));
+                model.GetAttribute(Ram + "LSP|ATB#Value").ChangeFromString(this, "0");
+                model.GetAttribute(Ram + "CNF1|ATB#Value").ChangeFromString(this, "NO");
+
+                object[] imported = ath2xx.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", exported[1]);
+
+                Assert.True((bool)imported[0], string.Join(Environment.NewLine, ath2xx.Log));
+                Assert.Equal("25", model.GetAttribute(Ram + "LSP|ATB#Value").AsString());
+                Assert.Equal("LI1", model.GetAttribute(Ram + "CNF1|ATB#Value").AsString());
+                Assert.Equal("MULTI", model.GetAttribute("MDL#DeviceParameters|CFG#ConfModeInfo|PRM#CONFMODE|ATB#Value").AsString());
+            }
+        }
+
+        /// <summary>
+        /// An ATV320 loader file of a drive version (VGP 12) newer than the supported ones (9): the import asks
+        /// whether to go on with the highest supported version; Yes imports the topology with VGP 9.
+        /// </summary>
+        [Fact]
+        public void Atv320LoaderFileOfANewerDriveVersionIsImportedWithTheSupportedOneOnceTheUserAgrees()
+        {
+            using (ShippedDomain atv320 = OnlineArchitecture.Start("ATV320", "ForwardCompatLoaderFileId", "ATV320SystemServices.Loader.ForwardCompatLoaderFileDialog"))
+            {
+                PressingForwardCompatLoaderFileDialog.Shown = null;
+                string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + "000C" + string.Concat(Enumerable.Repeat("0000", 6));
+                string loaderFile = "<LoaderConfigFile version=\"1\"><CompatibilityData>" + compatibilityData + "</CompatibilityData></LoaderConfigFile>";
+
+                object[] imported = atv320.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", loaderFile);
+
+                Assert.True((bool)imported[0], string.Join(Environment.NewLine, atv320.Log));
+                Assert.Contains("(VGP 9)", PressingForwardCompatLoaderFileDialog.Shown);
+                Assert.Equal("9", atv320.SystemDevice().ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_VGP").AsString());
+            }
+        }
+    }
+}
