@@ -56,6 +56,7 @@ namespace DriveStandIn
                         return FileAnswer(subCode, Word(FilePacketSize));
                     }
                     OnFileAsked(id);
+                    ReadFileWords(id);
                     if (!Files.TryGetValue(id, out file))
                     {
                         return FileFailure(subCode, EXCEPTION_ILLEGAL_DATA_ADDRESS);
@@ -93,6 +94,7 @@ namespace DriveStandIn
                     if (transfer.Received != null)
                     {
                         Files[transfer.Id] = transfer.Received.ToArray();
+                        WriteFileWords(transfer.Id);
                     }
                     transfers.Remove(socket);
                     return FileAnswer(subCode, Slice(data, 2, 2));

@@ -141,7 +141,7 @@ namespace DriveStandIn
         /// <summary>
         /// Writes count words at the 32-bit address (an object, or the register of that address):
         /// data 0, count, 0, address, words. The answer is the status word: 0 when written, 2 when
-        /// an address is not in the store.
+        /// an address is not in the store; a value the drive doesn't take is refused with no status.
         /// </summary>
         private byte[] WriteObjects(byte[] frame)
         {
@@ -157,6 +157,10 @@ namespace DriveStandIn
                 if (!TryGetObject(address + (uint)i, out value))
                 {
                     return new byte[] { 0x00, EXCEPTION_ILLEGAL_DATA_ADDRESS };
+                }
+                if (!Takes(address + (uint)i, (ushort)Word(frame, IOC_HEADER_SIZE + 7 + 2 * i)))
+                {
+                    return new byte[0];
                 }
             }
             for (int i = 0; i < count; i++)

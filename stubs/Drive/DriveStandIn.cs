@@ -67,7 +67,8 @@ namespace DriveStandIn
         /// Fills the store from an XML file:
         /// &lt;Drive vendorName productReference firmwareVersion hardwareVersion compatibilityData&gt; with &lt;Register address value/&gt;,
         /// &lt;Object address value/&gt;, &lt;FamilyParameter object parameter value/&gt;, &lt;File id data/&gt; and
-        /// &lt;CanObject index subIndex data/&gt; elements (numbers in decimal or 0x hex, data in hex).
+        /// &lt;CanObject index subIndex data/&gt; elements (numbers in decimal or 0x hex, data in hex); a register or object may
+        /// give the values it takes (min, max) and the file word it is (file, offset).
         /// </summary>
         public void Load(string storeFile)
         {
@@ -87,9 +88,11 @@ namespace DriveStandIn
                 {
                     case "Register":
                         Registers[(ushort)Number(element, "address")] = (ushort)Number(element, "value");
+                        LoadParameter(element);
                         break;
                     case "Object":
                         Objects[Number(element, "address")] = (ushort)Number(element, "value");
+                        LoadParameter(element);
                         break;
                     case "FamilyParameter":
                         FamilyParameters[(Number(element, "object") << 16) | Number(element, "parameter")] = (ushort)Number(element, "value");
@@ -342,6 +345,10 @@ namespace DriveStandIn
                     {
                         return Exception(function, EXCEPTION_ILLEGAL_DATA_ADDRESS);
                     }
+                    if (!Takes((uint)Word(pdu, 1), (ushort)Word(pdu, 3)))
+                    {
+                        return Exception(function, EXCEPTION_ILLEGAL_DATA_VALUE);
+                    }
                     Registers[(ushort)Word(pdu, 1)] = (ushort)Word(pdu, 3);
                     return Slice(pdu, 0, 5);
                 case 0x10:
@@ -357,6 +364,10 @@ namespace DriveStandIn
                             if (!Registers.ContainsKey((ushort)(start + i)))
                             {
                                 return Exception(function, EXCEPTION_ILLEGAL_DATA_ADDRESS);
+                            }
+                            if (!Takes((uint)(start + i), (ushort)Word(pdu, 6 + 2 * i)))
+                            {
+                                return Exception(function, EXCEPTION_ILLEGAL_DATA_VALUE);
                             }
                         }
                         for (int i = 0; i < quantity; i++)
@@ -493,6 +504,7 @@ namespace DriveStandIn
                 if (block == 0)
                 {
                     OnFileAsked(id);
+                    ReadFileWords(id);
                 }
                 if (!Files.TryGetValue(id, out file) || blockSize == 0 || block * blockSize > file.Length)
                 {
@@ -512,6 +524,7 @@ namespace DriveStandIn
                 previous = new byte[0];
             }
             Files[id] = Pdu(previous, Slice(pdu, 13, pdu[12]));
+            WriteFileWords(id);
             return new byte[] { 0x5A, 0xFE };
         }
 

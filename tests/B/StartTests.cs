@@ -167,8 +167,8 @@ namespace Tests.B
             user.Join();
             loader.StopArchi();
 
-            // The configuration file holds CGTY (10) and FRY (1), 16-bit words low byte first.
-            Assert.Equal(new byte[] { 10, 0, 1, 0 }, frame.Drive.Files["0.0.1.0"]);
+            // The configuration file holds CGTY (10), FRY (1) and LSP (0), 16-bit words low byte first.
+            Assert.Equal(new byte[] { 10, 0, 1, 0, 0, 0 }, frame.Drive.Files["0.0.1.0"]);
         }
 
         [Fact]
