@@ -161,12 +161,17 @@ namespace ATH2xxOperateModel
         }
 
         /// <summary>
-        /// Writes the entered value when it is in range and answers the value the parameter then holds.
+        /// Writes the entered value when it is in range, a validated one (Enter) into the drive too (the
+        /// device's write, while synchronized), and answers the value the parameter then holds.
         /// </summary>
         public object WriteEditModeValue(SettingParamControlInfo controlInfo, bool isEnterKey)
         {
             IAttribute value = ValueAttribute(controlInfo.Code);
-            if (value != null && controlInfo.ValueControlType == ValueControlType.Combobox)
+            if (value != null && isEnterKey)
+            {
+                kernel.ServicesManager.ExecuteInternalService(ParametersManagerServicesId, new object[] { PMServicesType.ComparisonAgainstDevice, value, controlInfo.Value, this });
+            }
+            else if (value != null && controlInfo.ValueControlType == ValueControlType.Combobox)
             {
                 ((IExtendedAttribute)value).ChangeFromDisplayedString(this, controlInfo.Value);
             }

@@ -151,7 +151,7 @@ namespace Operate.Model
                 case MessageIds.PerformAction.GetDecrementedEditModeValue:
                     return PMService(PMServicesType.GetEditModeDecrementedValue, ValueAttribute(controlInfo.Code), controlInfo.Value);
                 case MessageIds.PerformAction.WriteEditModeValue:
-                    return Write((SettingParamControlInfo)writeArguments[0]);
+                    return Write((SettingParamControlInfo)writeArguments[0], writeArguments.Length > 1 && (bool)writeArguments[1]);
                 case MessageIds.PerformAction.Unlink.MonitoringParameterNotifications:
                     Unlink(controlInfo.Id, MonitoringCurrentGroup);
                     break;
@@ -171,20 +171,27 @@ namespace Operate.Model
         #region Model
 
         /// <summary>
-        /// Writes the entered value into the model (refused out of range) and answers the value the
-        /// parameter then holds.
+        /// Writes the entered value into the model (refused out of range), a validated one (Enter) into
+        /// the drive too (the device's write, while synchronized), and answers the value the parameter
+        /// then holds.
         /// </summary>
-        private object Write(SettingParamControlInfo controlInfo)
+        private object Write(SettingParamControlInfo controlInfo, bool validate)
         {
             IAttribute value = ValueAttribute(controlInfo.Code);
             notValidatedCodes.Remove(controlInfo.Code);
-            if (controlInfo.ValueControlType == ValueControlType.Combobox)
+            if (validate)
+            {
+                kernel.ServicesManager.ExecuteInternalService(ParametersManagerServicesId, new object[] { PMServicesType.ComparisonAgainstDevice, value, controlInfo.Value, this });
+            }
+            else if (controlInfo.ValueControlType == ValueControlType.Combobox)
             {
                 ((IExtendedAttribute)value).ChangeFromDisplayedString(this, controlInfo.Value);
-                return PMService(PMServicesType.ReadValue, value, null);
             }
-            kernel.ServicesManager.ExecuteInternalService(ParametersManagerServicesId, new object[] { PMServicesType.CheckAndChangeFromAttribute, value, controlInfo.Value, this });
-            return PMService(PMServicesType.GetEditModeValueOfAttribute, value, null);
+            else
+            {
+                kernel.ServicesManager.ExecuteInternalService(ParametersManagerServicesId, new object[] { PMServicesType.CheckAndChangeFromAttribute, value, controlInfo.Value, this });
+            }
+            return PMService(controlInfo.ValueControlType == ValueControlType.Combobox ? PMServicesType.ReadValue : PMServicesType.GetEditModeValueOfAttribute, value, null);
         }
 
         private object PMService(PMServicesType type, IAttribute attribute, string value)
