@@ -1,3 +1,4 @@
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using ATH2xxDriveV1DeviceServices.Common;
 using ATH2xxDriveV1DeviceServices.Upload;
@@ -12,6 +13,7 @@ namespace ATV320FactorySettings.online
     /// Download service that transfers customised configuration files to the drive and reports
     /// progress on the status bar.
     /// </summary>
+    [DefaultService(true)]
     internal class CustiomizeATV320FactorySettingsDownload : DownloadConfService
     {
         private const string DEVICE_SERVICE_ID = "CustomizeFCSDownload";
