@@ -21,16 +21,17 @@ namespace DD.FM.Architecture
             CANCELONLY
         }
 
+        // The default (OK) offers OK and Cancel, as its callers read a Cancel; eOk and ACCEPTED offer OK alone.
         public enum ePopupButtonType
         {
-            OK = 0,
-            eOk = OK,
-            ACCEPTED = OK,
-            eOkCancel,
+            eOkCancel = 0,
+            OK = eOkCancel,
             OkCancel = eOkCancel,
             OK_CANCEL = eOkCancel,
             SAFEYTY_POPUP_OK_CANCEL = eOkCancel,
             TYPE_OKCANCEL = eOkCancel,
+            eOk,
+            ACCEPTED = eOk,
             eCancelAltF,
             eStandardGEButton,
             SAFEYTY,
