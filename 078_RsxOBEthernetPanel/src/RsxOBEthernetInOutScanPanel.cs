@@ -464,13 +464,14 @@ namespace RsxOBEthernetPanel
         }
 
         /// <summary>
-        /// args[0] must be the parameter map and args[1] the current value string. Returns null
-        /// when nothing is chosen or the chosen entry is empty.
+        /// args[0] must be the parameter map and args[1] the caption of the channel's button, which
+        /// the dialog's add button takes; no parameter is shown as in use. Returns null when nothing
+        /// is chosen or the chosen entry is empty.
         /// </summary>
         private string ShowParameterSelectionDialog(params object[] args)
         {
             object[] selectedParam;
-            selectedParam = functionManager.DisplayComplexDialogBox("ParamSelectParameterDialog", (args[0] as IDictionary<string, RsxOBFunctionalPanel.ParamInfo>), (args[1] as string));
+            selectedParam = functionManager.DisplayComplexDialogBox("ParamSelectParameterDialog", (args[0] as IDictionary<string, RsxOBFunctionalPanel.ParamInfo>), new List<string>(), (args[1] as string));
             if (selectedParam.Length > 0)
             {
                 // The dialog result is expected as an array whose first element is itself an array
