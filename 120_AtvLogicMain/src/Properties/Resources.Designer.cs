@@ -795,5 +795,86 @@ namespace AtvLogicMain.Properties {
                 return ResourceManager.GetString("VirtualPortIdInvalid", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Application password
+        /// </summary>
+        internal static string PasswordConfigureTitle {
+            get {
+                return ResourceManager.GetString("PasswordConfigureTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Confirm password :
+        /// </summary>
+        internal static string PasswordConfirmLabel {
+            get {
+                return ResourceManager.GetString("PasswordConfirmLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Password
+        /// </summary>
+        internal static string PasswordEnterTitle {
+            get {
+                return ResourceManager.GetString("PasswordEnterTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Incorrect password.
+        /// </summary>
+        internal static string PasswordIncorrect {
+            get {
+                return ResourceManager.GetString("PasswordIncorrect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à The password is not a number from 1 to 65535.
+        /// </summary>
+        internal static string PasswordInvalid {
+            get {
+                return ResourceManager.GetString("PasswordInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Password :
+        /// </summary>
+        internal static string PasswordLabel {
+            get {
+                return ResourceManager.GetString("PasswordLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à The two passwords are different.
+        /// </summary>
+        internal static string PasswordMismatch {
+            get {
+                return ResourceManager.GetString("PasswordMismatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à The application is protected by a password.
+        /// </summary>
+        internal static string PasswordProtectedMessage {
+            get {
+                return ResourceManager.GetString("PasswordProtectedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à A number from 1 to 65535 (empty: no password).
+        /// </summary>
+        internal static string PasswordRange {
+            get {
+                return ResourceManager.GetString("PasswordRange", resourceCulture);
+            }
+        }
     }
 }
