@@ -149,7 +149,7 @@ namespace AtvLogicSyncFusionHmi
 
         private void EO_button_plus_Click(object sender, EventArgs e)
         {
-            ListBox.SelectedIndexCollection collection = new ListBox.SelectedIndexCollection(EO_listBox);
+            ListBox.SelectedIndexCollection collection = EO_listBox.SelectedIndices;
             List<int> modIndex = new List<int>(collection.Count);
 
             // Selected indices are handled lowest first, so a block moving up into a slot just
@@ -193,7 +193,7 @@ namespace AtvLogicSyncFusionHmi
 
         private void EO_button_minus_Click(object sender, EventArgs e)
         {
-            ListBox.SelectedIndexCollection collection = new ListBox.SelectedIndexCollection(EO_listBox);
+            ListBox.SelectedIndexCollection collection = EO_listBox.SelectedIndices;
             List<int> modIndex = new List<int>(collection.Count);
 
             while (collection.Count > 0)

@@ -563,11 +563,11 @@ namespace GUILibrary.Dialogs
 
             // Appends the selected filter's extension when the path's extension differs. For
             // example, with *.txt, C:\Docs\report becomes C:\Docs\report.txt. The comparison is
-            // case-sensitive.
+            // case-sensitive. All files (*.*) keeps the path's own extension.
             if (FilterItem.ParseFilterString(fileDialogSettings.Filter).Length > filterCombo.SelectedIndex)
             {
                 string currentFilter = Path.GetExtension(FilterItem.ParseFilterString(fileDialogSettings.Filter)[filterCombo.SelectedIndex].Filter);
-                if (!Path.GetExtension(path).Equals(currentFilter))
+                if (!Path.GetExtension(path).Equals(currentFilter) && currentFilter != ".*")
                 {
                     path += Path.GetExtension(FilterItem.ParseFilterString(fileDialogSettings.Filter)[filterCombo.SelectedIndex].Filter);
                 }
