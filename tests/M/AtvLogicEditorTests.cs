@@ -45,9 +45,9 @@ namespace Tests.M
         /// The editor's view on a project as the frame's saved data gives it (a project never saved has no version, which
         /// the editor refuses with a message).
         /// </summary>
-        private void OpenEditor(string domainId = "ATH2xx")
+        private void OpenEditor(string domainId = "ATH2xx", string saved = null)
         {
-            kernel = Start(domainId);
+            kernel = Start(domainId, saved);
             manager = (AtvLogicComFmkManager)kernel.ElementsProvider.GetElement<AtvLogicComFmkBrick>(domainId + "#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick").ComFmkManager;
             manager.AtvLogicKernel.DoLoad(manager.AtvLogicKernel.DoSave());
             GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService("ATVLogic");
@@ -62,9 +62,9 @@ namespace Tests.M
             diagram = panel.CurrentDiagram;
         }
 
-        private IKernel Start(string domainId)
+        private IKernel Start(string domainId, string saved = null)
         {
-            Assert.True(loader.StartArchi(this, Tests.B.StartTests.ShippedArchitecture(domainId), null), string.Join(Environment.NewLine, log));
+            Assert.True(loader.StartArchi(this, Tests.B.StartTests.ShippedArchitecture(domainId), saved), string.Join(Environment.NewLine, log));
             return (IKernel)typeof(AKLoaderTL).GetField("archiLayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader);
         }
 
