@@ -10,8 +10,9 @@ namespace HMIDeviceLibrary.TopologyPanel.TopologyControl
 {
 	/// <summary>
 	/// Shows the devices of the edited topology (System_Temp of the system device's Topology model) with
-	/// their settings: each identification attribute whose "SupportedValues" property lists the choices of
-	/// the domain gets a combo box of them, and the choice is written into the edited topology. The
+	/// their settings: each device's reference whose "SupportedValues" property lists the choices of the
+	/// domain gets a combo box of them (the other identification attributes' supported values, as the
+	/// drive's VGP, are no choice of the user), and the choice is written into the edited topology. The
 	/// topology can be applied once every setting has a value.
 	/// </summary>
 	public class TopologyControl : UserControl, ITopologyControl
@@ -84,7 +85,7 @@ namespace HMIDeviceLibrary.TopologyPanel.TopologyControl
 				foreach (IExtendedAttribute attribute in parameter.GetAttributes().Values)
 				{
 					IAttribute supportedValues = attribute.GetProperty(_SupportedValuesProperty);
-					if (supportedValues != null)
+					if (supportedValues != null && attribute.Id.EndsWith("_Reference"))
 					{
 						ComboBox comboBox = new ComboBox();
 						comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
