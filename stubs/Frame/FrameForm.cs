@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using AKLoaderTechnoLayer;
 using ArchitectureLayer.Architecture;
 using ParametersManager.Valorizations;
+using ParametersManager.Valorizations.Attributes;
 using RENLAVO.SysDev.Architecture;
 using KernelInterfaces.Architecture;
 using KernelInterfaces.Techno;
@@ -124,7 +125,8 @@ namespace Frame
 
         /// <summary>
         /// Brings the device online as a host does when the user goes online: the system device's communication
-        /// (its protocol chain) is connected, and the Environment's connection and synchronization states are set.
+        /// (its protocol chain) is connected, the Environment's connection and synchronization states are set, the
+        /// command of the device is granted to the user and the system device's loops of the synchronized mode are started.
         /// The techno layer gives a host no entry for it, so the frame reaches the kernel as the tests do.
         /// </summary>
         public void GoOnline()
@@ -138,6 +140,20 @@ namespace Frame
             ElementPath.GetAttribute(states + "ConnexionStatus|ATB#value", kernel).ChangeFromString(this, "ONLINE");
             ElementPath.GetAttribute(states + "Synchronized|ATB#value", kernel).ChangeFromString(this, "YES");
             LogMessage("Frame", "Online: connect returned " + (connected != null && connected.Length != 0 ? connected[0] : null));
+            // What the host grants: the user may take the command of the device (the command panel's Connect).
+            IAttribute activeCommandAllowed = ElementPath.GetAttribute(systemDevice + "CD.ExtraData.ParameterModel|MDL#Environment|CFG#ATVCommandState|PRM#State_ActiveCommandAllowed|ATB#command.state", kernel);
+            if (activeCommandAllowed != null)
+            {
+                activeCommandAllowed.ChangeFromString(this, bool.TrueString);
+            }
+            // The system device's loops of the synchronized mode, started through the techno layer.
+            foreach (string loop in new string[] { "ParametersSynchro", "StatesSynchro" })
+            {
+                if (onlineDevice.AsynchronousServiceExists(loop))
+                {
+                    LogMessage("Frame", "Online: " + loop + " started " + loader.ExecuteAsynchronousService(loop, string.Empty));
+                }
+            }
         }
 
         private void FillList(ListBox list, string kind, List<string> services)

@@ -1,11 +1,14 @@
 using ArchitectureLayer.Services;
+using RENLAVO.SysDev.Architecture;
 using log4net;
 
 namespace ATV71Dtm.Drive.DeviceServices.Common.SynchronizationMode
 {
     /// <summary>
     /// Base of the loops of the synchronized mode. Its result is { success }, which the derived
-    /// service updates when it ends.
+    /// service updates when it ends. The synchronous service of the loop's id on each device under
+    /// the owner is prepared (its BeforeExecute) before the first step, as the derived loops end it
+    /// when they stop.
     /// </summary>
     public abstract class SynchronizedModeAsynchronousServiceLoopBase : AsynchronousServiceLoop
     {
@@ -23,6 +26,29 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.SynchronizationMode
         protected ILog SynchronizedModeDebugLogger
         {
             get { return synchronizedModeDebugLogger; }
+        }
+
+        public override bool BeforeRun(params object[] arguments)
+        {
+            return InitDevicesServices(Owner as IDeviceBrick);
+        }
+
+        /// <summary>
+        /// Prepares the service of the loop's id on the devices under this one, depth first; false
+        /// when one of them refuses.
+        /// </summary>
+        private bool InitDevicesServices(IDeviceBrick parentDevice)
+        {
+            bool success = true;
+            foreach (IDeviceBrick device in parentDevice.SubDevices.Values)
+            {
+                if (device.SynchronousServiceExists(Id))
+                {
+                    success = device.InitSynchronousDeviceService(Id) && success;
+                }
+                success = InitDevicesServices(device) && success;
+            }
+            return success;
         }
 
         public override object[] AfterRun(bool interupted, params object[] arguments)
