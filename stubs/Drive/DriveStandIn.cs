@@ -106,6 +106,9 @@ namespace DriveStandIn
                     case "Scope":
                         LoadScope(element);
                         break;
+                    case "Status":
+                        LoadStatus(element);
+                        break;
                 }
             }
             romObjects = new Dictionary<uint, ushort>(Objects);

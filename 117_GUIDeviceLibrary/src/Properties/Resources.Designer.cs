@@ -81,6 +81,42 @@ namespace GUIDeviceLibrary.Properties
         }
         
         /// <summary>
+        ///   Recherche une chaîne localisée semblable à The drive is in forced local mode...
+        /// </summary>
+        internal static string LocalForcing_WarningDialogBody {
+            get {
+                return ResourceManager.GetString("LocalForcing_WarningDialogBody", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à LOCAL FORCING ACTIVE
+        /// </summary>
+        internal static string LocalForcing_WarningDialogHeader {
+            get {
+                return ResourceManager.GetString("LocalForcing_WarningDialogHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à A stop was requested at the drive...
+        /// </summary>
+        internal static string LocalStop_WarningDialogBody {
+            get {
+                return ResourceManager.GetString("LocalStop_WarningDialogBody", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à LOCAL STOP ACTIVE
+        /// </summary>
+        internal static string LocalStop_WarningDialogHeader {
+            get {
+                return ResourceManager.GetString("LocalStop_WarningDialogHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à  The device is performing the following operation. 
         ///Please wait until the device has finished the operation..
         /// </summary>

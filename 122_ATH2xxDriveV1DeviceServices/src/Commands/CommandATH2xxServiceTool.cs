@@ -23,7 +23,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
         protected const string _ErrorMsgCommunicationServiceReturnBadDataType = "{0}-{1} : the communication service has returned an unexpected data type.";
         private IProtocolsManagerPort protocolManager = null;
 
-        private const string ATH2xxDeviceBrickId = "ATH2xx#DEV#Drive#DeviceModule.DD.Device";
+        private const string ATH2xxDeviceBrickId = "{0}#DEV#Drive#DeviceModule.DD.Device";
         private const string ATH2xxExtraDataPM = "ATH2xx#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
 
         private const string COMMAND_LOCKID = "MDL#Environment|CFG#ATVCommandState|PRM#Command_LockId|ATB#command.value";
@@ -57,9 +57,11 @@ namespace ATH2xxDriveV1DeviceServices.Commands
         /// </summary>
         public IProtocolsManagerPort GetProtocolsManager(IKernel kernel)
         {
-            if (protocolManager == null && kernel.ElementsProvider.ContainsElement(ATH2xxDeviceBrickId))
+            // The drive brick of the kernel's domain (ATH2xx or ATV320).
+            string deviceBrickId = string.Format(CultureInfo.InvariantCulture, ATH2xxDeviceBrickId, kernel.DomainId);
+            if (protocolManager == null && kernel.ElementsProvider.ContainsElement(deviceBrickId))
             {
-                DeviceBrick protocol = kernel.ElementsProvider.GetElement<DeviceBrick>(ATH2xxDeviceBrickId);
+                DeviceBrick protocol = kernel.ElementsProvider.GetElement<DeviceBrick>(deviceBrickId);
                 protocolManager = protocol.ProtocolsManager;
             }
             return protocolManager;
