@@ -112,6 +112,9 @@ namespace DriveStandIn
                     case "Protection":
                         LoadProtection(element);
                         break;
+                    case "Status":
+                        LoadStatus(element);
+                        break;
                 }
             }
             LockProtectionCodes();
