@@ -10,7 +10,7 @@ namespace GUIDeviceLibrary.SafetyPopup
     public class LocalForcingWarningScreen : GenericSafetyDialogBox
     {
         public LocalForcingWarningScreen()
-            : base(eSafetyType.WARNING, Resources.Message_WarningTitle, ePopupButtonType.OK)
+            : base(eSafetyType.WARNING, Resources.Message_WarningTitle, ePopupButtonType.eOk)
         {
             // A single space instead of an empty string; the visible heading comes from the base
             // safety title.
