@@ -311,6 +311,33 @@ namespace AutotuneServices
 
         #region Overrides
         /// <summary>
+        /// Before the loop: connects to the drive and starts the autotune (TUN). When either fails,
+        /// the launch error is left in the panel action, which the manager reads, and the loop
+        /// does not run.
+        /// </summary>
+        public override bool BeforeRun(params object[] arguments)
+        {
+            m_Timer = 0;
+            m_CurrentAutotuneState = eAutotuneStates.TUS_AUTOTUNE_TAB;
+            m_MessageResult = AutotuneDialogBoxes.ResultDialogBox.eAutotuneMessageError.msgSuccess;
+            eAutotuneAction launchError = eAutotuneAction.noAction;
+            if (!serviceTools.Connect())
+            {
+                launchError = eAutotuneAction.msgInitCommError;
+            }
+            else if (!StartAutotune())
+            {
+                launchError = eAutotuneAction.msgAutotuneStartError;
+                serviceTools.Disconnect();
+            }
+            if (launchError != eAutotuneAction.noAction)
+            {
+                parameterPanelActionAttribute.ChangeFrom(this, launchError);
+            }
+            return launchError == eAutotuneAction.noAction;
+        }
+
+        /// <summary>
         /// After execution if the process is interrupted during the <code>AsynchronousServiceLoop.Run(…)</code> method
         /// </summary>
         public override object[] AfterRun(bool interupted, params object[] arguments)

@@ -128,9 +128,12 @@ namespace AutotuneServices
                     this.parameterStopAttribute.ChangeFrom(this, AutotuneLoop.eAutotuneAction.noAction);
                     bool commandResult = device.ExecuteAsynchronousDeviceService("AutotuneLoop", this);
                     // This dialog blocks until the loop's completion callback sets
-                    // askCloseWaitingDialog.
-                    functionManager.DisplayComplexDialogBoxNoBorder("AutotuneWaitServiceId");
-                    if (!commandResult)
+                    // askCloseWaitingDialog, so it is shown only when the loop started.
+                    if (commandResult)
+                    {
+                        functionManager.DisplayComplexDialogBoxNoBorder("AutotuneWaitServiceId");
+                    }
+                    else
                     {
                         // If the launch fails, the error codes that the loop wrote to the panel
                         // attribute (10 and above) are mapped onto result messages through the

@@ -12,7 +12,9 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
     /// <summary>
     /// Service tools that read and write the drive's registers over Modbus: a parameter is found
     /// at the register of its "mbAddress" attribute, and takes two registers when it is a 32 bits
-    /// integer, one otherwise.
+    /// integer, one otherwise. On a chain whose protocol is the system protocol over Modbus (IOC),
+    /// the registers are the drive's objects at those addresses, read and written as that chain's
+    /// services do (IocReadObject, IocWriteObject).
     /// </summary>
     public abstract class ServiceToolsModbus : ServiceTools
     {
@@ -24,6 +26,11 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
         private const string _ModbusAddressAttributeId = "mbAddress";
         private const string _ValueAttributeId = "Value";
         private const int _ReadResultValueIndex = 1;
+        private const string _SystemProtocolId = "IOC";
+        private const string _ReadObjectServiceId = "IocReadObject";
+        private const string _WriteObjectServiceId = "IocWriteObject";
+        private const byte _SystemDestinationAddress = 1;
+        private const byte _SystemPortId = 0;
 
         #endregion Constants
 
@@ -36,6 +43,14 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
         protected ServiceToolsModbus(string serviceName, IDeviceBrick device)
             : base(serviceName, device)
         {
+        }
+
+        /// <summary>
+        /// True when the device's chain is the system protocol over Modbus (IOC).
+        /// </summary>
+        protected bool OnSystemProtocol
+        {
+            get { return Device.ProtocolsManager.GetActiveProtocol() == _SystemProtocolId; }
         }
 
         #region Lock
@@ -75,7 +90,14 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
         {
             if (IsConnected)
             {
-                Device.ProtocolsManager.Disconnect(ConnectionId, TIME_OUT);
+                if (OnSystemProtocol)
+                {
+                    Device.ProtocolsManager.Disconnect((byte)0);
+                }
+                else
+                {
+                    Device.ProtocolsManager.Disconnect(ConnectionId, TIME_OUT);
+                }
                 NotifyConnectionChanged(false);
                 ConnectionId = null;
             }
@@ -119,6 +141,17 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
             hexValue = hexValue.Substring(hexValue.Length - 4 * registersNumber);
             ushort address = GetAddress(parameter);
             bool result = IsConnected;
+            if (result && OnSystemProtocol)
+            {
+                byte[] data = new byte[2 * registersNumber];
+                for (int i = 0; i < data.Length; i++)
+                {
+                    data[i] = Convert.ToByte(hexValue.Substring(2 * i, 2), 16);
+                }
+                object[] writeResult = Device.ProtocolsManager.ExecuteCommunicationService(_WriteObjectServiceId,
+                    (uint)address, (byte)registersNumber, data, _SystemDestinationAddress, _SystemPortId, ServiceName);
+                return writeResult != null && writeResult.Length == 2 && true.Equals(writeResult[0]);
+            }
             for (int i = 0; result && i < registersNumber; i++)
             {
                 object[] writeResult = Device.ProtocolsManager.ExecuteCommunicationService(_WriteParameterServiceId,
@@ -171,7 +204,16 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
         private string ReadRegisters(ushort address, ushort registersNumber)
         {
             string hexValue = null;
-            if (IsConnected)
+            if (IsConnected && OnSystemProtocol)
+            {
+                object[] readResult = Device.ProtocolsManager.ExecuteCommunicationService(_ReadObjectServiceId,
+                    (uint)address, (byte)registersNumber, (byte)(2 * registersNumber), _SystemDestinationAddress, _SystemPortId, ServiceName);
+                if (readResult != null && readResult.Length > _ReadResultValueIndex && true.Equals(readResult[0]) && readResult[_ReadResultValueIndex] is byte[])
+                {
+                    hexValue = BitConverter.ToString((byte[])readResult[_ReadResultValueIndex]).Replace("-", string.Empty);
+                }
+            }
+            else if (IsConnected)
             {
                 object[] readResult = Device.ProtocolsManager.ExecuteCommunicationService(_ReadParameterServiceId,
                     ConnectionId, address, registersNumber, TIME_OUT);
@@ -220,7 +262,8 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
 
     /// <summary>
     /// Modbus service tools of the ATV71: on the Modbus serial line the drive is reached at the
-    /// address the user gave, otherwise at the address 248.
+    /// address the user gave, otherwise at the address 248; over the system protocol, as its
+    /// services connect (the connection's id is then the tool's system address).
     /// </summary>
     public class ServiceToolsModbusATV71 : ServiceToolsModbus
     {
@@ -237,13 +280,21 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
             if (!IsConnected)
             {
                 IProtocolsManagerPort protocolsManager = Device.ProtocolsManager;
-                byte slaveAddress = _DefaultSlaveAddress;
-                if (protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID)
+                if (OnSystemProtocol)
                 {
-                    slaveAddress = (byte)protocolsManager.GetUserConnectionInfoAsObjects()[0];
+                    object[] connection = protocolsManager.Connect();
+                    ConnectionId = connection != null && connection.Length > 1 && true.Equals(connection[0]) ? Convert.ToString(connection[1], CultureInfo.InvariantCulture) : null;
                 }
-                object[] result = protocolsManager.Connect(slaveAddress, TIME_OUT);
-                ConnectionId = result != null && result.Length != 0 ? (string)result[0] : null;
+                else
+                {
+                    byte slaveAddress = _DefaultSlaveAddress;
+                    if (protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID)
+                    {
+                        slaveAddress = (byte)protocolsManager.GetUserConnectionInfoAsObjects()[0];
+                    }
+                    object[] result = protocolsManager.Connect(slaveAddress, TIME_OUT);
+                    ConnectionId = result != null && result.Length != 0 ? (string)result[0] : null;
+                }
                 if (IsConnected)
                 {
                     NotifyConnectionChanged(true);
