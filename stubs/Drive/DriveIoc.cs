@@ -172,6 +172,7 @@ namespace DriveStandIn
                 }
             }
             OnObjectsWritten(address, count);
+            OnSafetyWritten(address, count);
             return new byte[] { 0x00, 0x00 };
         }
 

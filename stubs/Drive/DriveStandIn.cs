@@ -106,6 +106,9 @@ namespace DriveStandIn
                     case "Scope":
                         LoadScope(element);
                         break;
+                    case "Safety":
+                        LoadSafety(element);
+                        break;
                 }
             }
             romObjects = new Dictionary<uint, ushort>(Objects);

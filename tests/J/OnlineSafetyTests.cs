@@ -22,6 +22,8 @@ namespace Tests.J
         private readonly IKernel kernel;
         private readonly StatesManager states;
         private readonly List<string> shown = new List<string>();
+        /// <summary>What the user types in the password boxes, by box, in the order the windows ask for it.</summary>
+        private readonly Dictionary<string, Queue<string>> typed = new Dictionary<string, Queue<string>>();
         private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sfty");
 
         /// <summary>
@@ -63,9 +65,18 @@ namespace Tests.J
                 {
                     password.Text = form.Text.Contains("PC to DEVICE") ? "49157" : "1234";
                 }
-                Button ok = Descendants(form).OfType<Button>().FirstOrDefault(b => b.Visible && (b.Name == "btnOk" || b.Name == "buttonOk" || b.Name == "okButton"))
+                foreach (KeyValuePair<string, Queue<string>> field in typed)
+                {
+                    foreach (Control box in form.Controls.Find(field.Key, true).Where(c => c.Visible && field.Value.Count > 0))
+                    {
+                        box.Text = field.Value.Dequeue();
+                    }
+                }
+                Button ok = Descendants(form).OfType<Button>().FirstOrDefault(b => b.Visible && (b.Name == "btnOk" || b.Name == "btnOK" || b.Name == "buttonOk" || b.Name == "okButton"))
                     ?? Descendants(form).OfType<Button>().FirstOrDefault(b => b.Visible);
-                ok.PerformClick();
+                // Clicked once this tick has ended: a click that opens a message box (a confirmation) waits in it, and
+                // under Mono the timer does not tick again while its tick runs.
+                form.BeginInvoke((MethodInvoker)ok.PerformClick);
             };
             answer.Start();
             try
