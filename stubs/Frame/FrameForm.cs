@@ -182,7 +182,9 @@ namespace Frame
         /// Runs a service as listed (synchronous or asynchronous); an asynchronous one that started is waited for,
         /// up to a minute, until the architecture tells that it finished. The frame's window is not pumped meanwhile:
         /// under Mono, a dialog that the service shows on its own thread waits for X events of its windows (a tree
-        /// that expands scrolls and waits for its exposure), which the frame's pump could take first.
+        /// that expands scrolls and waits for its exposure), which the frame's pump could take first. The wait goes on
+        /// while a dialog of the service waits for the user (the login at connection): under Mono the frame stays
+        /// disabled while that dialog is shown and ignores a close asked meanwhile (--close).
         /// </summary>
         public void RunServiceToEnd(string serviceId, string serviceArguments)
         {
@@ -191,8 +193,22 @@ namespace Frame
             RunService(serviceId, serviceArguments, asynchronous);
             if (asynchronous && result.Text == bool.TrueString)
             {
-                finished.WaitOne(TimeSpan.FromMinutes(1));
+                while (!finished.WaitOne(TimeSpan.FromMinutes(1)) && DialogShown())
+                {
+                }
             }
+        }
+
+        private static bool DialogShown()
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.Modal)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public void ShowScreen(string serviceId)
