@@ -115,6 +115,9 @@ namespace DriveStandIn
                     case "Status":
                         LoadStatus(element);
                         break;
+                    case "Safety":
+                        LoadSafety(element);
+                        break;
                 }
             }
             LockProtectionCodes();
