@@ -71,7 +71,8 @@ namespace Tests.D
         [Fact]
         public void Atv320LoaderFileOfANewerDriveVersionIsImportedWithTheSupportedOneOnceTheUserAgrees()
         {
-            using (ShippedDomain atv320 = OnlineArchitecture.Start("ATV320", "ForwardCompatLoaderFileId", "ATV320SystemServices.Loader.ForwardCompatLoaderFileDialog"))
+            using (ShippedDomain atv320 = OnlineArchitecture.Start("ATV320", "ForwardCompatLoaderFileId", "ATV320SystemServices.Loader.ForwardCompatLoaderFileDialog",
+                "SetTopoBookOrCompact", "ATV320SystemServices.Loader.BookOrCompactSelectionDialog"))
             {
                 PressingForwardCompatLoaderFileDialog.Shown = null;
                 string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + "000C" + string.Concat(Enumerable.Repeat("0000", 6));
