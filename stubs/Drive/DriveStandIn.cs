@@ -118,6 +118,9 @@ namespace DriveStandIn
                     case "Safety":
                         LoadSafety(element);
                         break;
+                    case "Diagnostics":
+                        LoadDiagnostics(element);
+                        break;
                 }
             }
             LockProtectionCodes();
@@ -360,6 +363,7 @@ namespace DriveStandIn
                         return Exception(function, EXCEPTION_ILLEGAL_DATA_VALUE);
                     }
                     Registers[(ushort)Word(pdu, 1)] = (ushort)Word(pdu, 3);
+                    OnDiagnosticsWritten(Word(pdu, 1), 1);
                     return Slice(pdu, 0, 5);
                 case 0x10:
                     {
@@ -384,6 +388,7 @@ namespace DriveStandIn
                         {
                             Registers[(ushort)(start + i)] = (ushort)Word(pdu, 6 + 2 * i);
                         }
+                        OnDiagnosticsWritten(start, quantity);
                         return Slice(pdu, 0, 5);
                     }
                 case 0x08:

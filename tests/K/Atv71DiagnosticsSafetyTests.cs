@@ -32,6 +32,7 @@ namespace Tests.K
                 string hazard = null;
                 bool cancelShown = false;
                 string afterCancel = null;
+                int driveResultAfterCancel = -1;
                 string afterOk = null;
                 int step = 0;
                 int ticks = 0;
@@ -61,6 +62,7 @@ namespace Tests.K
                         else if ((step == 1 || step == 3) && Find<Button>(diagnostics, "btnLaunch").Enabled)
                         {
                             afterCancel = step == 3 ? Find<Label>(diagnostics, "lblTestStatus").Text : null;
+                            driveResultAfterCancel = step == 3 ? atv71.Drive.Registers[7141] : -1;
                             step++;
                             diagnostics.BeginInvoke((MethodInvoker)(() => Find<Button>(diagnostics, "btnLaunch").PerformClick()));
                         }
@@ -85,6 +87,8 @@ namespace Tests.K
                 Assert.Equal("T-PEC-DANGER001A. 8.1.", hazard);
                 Assert.True(cancelShown);
                 Assert.Equal("NotLaunched", afterCancel);
+                // Cancel sent no test to the drive (a test's command gives its result in DIAG).
+                Assert.Equal(0, driveResultAfterCancel);
                 Assert.NotEqual("NotLaunched", afterOk);
             }
         }
