@@ -31,7 +31,8 @@ namespace GUILibraryInterfaces.DialogBox
 
         /// <summary>
         /// Shows the buttons the style names (OkCancelHelp: OK, Cancel and Help; YesNo: Yes, and Cancel as No).
-        /// A window style (Standard, Resizable, ...) names none: OK, Cancel and Help show, no Cancel for NoCancel.
+        /// A window style (Standard, Resizable, ...) names none: OK, Cancel and Help show (NoCancel takes away the
+        /// window's close box, not the bar's Cancel, which its dialogs order and handle).
         /// </summary>
         public void ShowButtons(DialogBoxStyle style)
         {
@@ -40,7 +41,7 @@ namespace GUILibraryInterfaces.DialogBox
             buttonOK.Visible = style <= DialogBoxStyle.OkCancel || windowStyle;
             buttonYes.Visible = yesNo || style == DialogBoxStyle.Yes;
             buttonCancel.Visible = style == DialogBoxStyle.OkCancelHelp || style == DialogBoxStyle.OkCancel || yesNo
-                || style == DialogBoxStyle.SaveContinueCancelHelp || (windowStyle && style != DialogBoxStyle.NoCancel);
+                || style == DialogBoxStyle.SaveContinueCancelHelp || windowStyle;
             buttonHelp.Visible = style == DialogBoxStyle.OkHelp || style == DialogBoxStyle.OkCancelHelp || style == DialogBoxStyle.YesNoHelp
                 || style == DialogBoxStyle.SaveContinueCancelHelp || windowStyle;
             buttonSave.Visible = buttonContinue.Visible = style == DialogBoxStyle.SaveContinueCancelHelp;
