@@ -3,6 +3,7 @@ using System.Resources;
 using System.Collections;
 using System.Collections.Generic;
 
+using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
@@ -20,6 +21,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
   /// Polls the RAM parameters in groups of at most 24 addresses, one group per execution, in
   /// round-robin order.
   /// </summary>
+  [DefaultServiceAttribute(true)]
   public class SynchronizeParametersDriveV1 : SynchronousService
   {
     #region Fields
