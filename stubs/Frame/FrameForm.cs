@@ -32,6 +32,8 @@ namespace Frame
         private IDeviceBrick onlineDevice;
         /// <summary>What the connection returned (a Modbus chain's connection id), handed back with the time-out to disconnect.</summary>
         private object[] connected;
+        /// <summary>The wait time (ms) between the steps of the synchronized mode's loops, as the states loop fixes its own.</summary>
+        private const int SynchroWaitTime = 500;
         /// <summary>Set when the architecture tells that an asynchronous service finished.</summary>
         private readonly System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
 
@@ -146,12 +148,13 @@ namespace Frame
             {
                 activeCommandAllowed.ChangeFromString(this, bool.TrueString);
             }
-            // The system device's loops of the synchronized mode, started through the techno layer.
+            // The system device's loops of the synchronized mode, started with the wait time between their steps
+            // (the techno layer hands a service its arguments as a string, and the loops take an int).
             foreach (string loop in new string[] { "ParametersSynchro", "StatesSynchro" })
             {
                 if (onlineDevice.AsynchronousServiceExists(loop))
                 {
-                    LogMessage("Frame", "Online: " + loop + " started " + loader.ExecuteAsynchronousService(loop, string.Empty));
+                    LogMessage("Frame", "Online: " + loop + " started " + onlineDevice.ExecuteAsynchronousDeviceService(loop, null, SynchroWaitTime));
                 }
             }
         }
