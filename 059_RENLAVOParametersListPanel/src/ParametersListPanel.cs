@@ -477,6 +477,8 @@ namespace RENLAVO.ParametersList.Panel
 				}
 				// set panel colors			
 				UpdatePanelColors(parentPanel);
+				// and its synchronized state, which a panel registered since the last change hasn't had
+				UpdatePanelProperty(parentPanel, _SYNCHRONIZED_STATE, isSynchronized);
 			}
 
 			collapsingPanel.CollapsingExpandingEnabled(expandSupported);

@@ -121,6 +121,48 @@ namespace Tests.G
             }
         }
 
+        /// <summary>Online as the frame brings the drive online; the drive takes the first value and refuses the second.</summary>
+        [Theory]
+        [InlineData("ATV320", "LSP", 3105, "12", "600")]
+        [InlineData("ATV71", "ACC", 9001, "45", "4000")]
+        public void ParametersListEditWhileSynchronizedGoesIntoTheDriveWhoseRefusalIsReportedByTheErrorMessage(string domainId, string code, int address, string taken, string refused)
+        {
+            using (Tests.O.ShippedDomain domain = new Tests.O.ShippedDomain(domainId))
+            using (Form form = new Form())
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                IDeviceBrick system = domain.Kernel.ElementsProvider.GetElement<IDeviceBrick>(domainId + "#SystemDeviceModule#SystemDeviceModule.DD.SystemDevice");
+                Assert.NotEmpty(system.ProtocolsManager.Connect(system.ProtocolsManager.GetUserConnectionInfoAsObjects()));
+                ElementPath.GetAttribute(string.Format(Synchronized, domainId), domain.Kernel).ChangeFromString(this, "YES");
+                ParametersListPanel screen = (ParametersListPanel)Show(domain, "DeviceView.TabsPanel.ParametersListView", form).Controls[0];
+                var tree = screen.TreeViewList.Single();
+                tree.SelectNode(tree.NodeList.First(node => node.Text == "All parameters"));
+                DataGridView grid = ((GridPanel)screen.CurrentSelectedPanel).Grid;
+                string shown = null;
+                answer.Tick += delegate
+                {
+                    Form message = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (message != null)
+                    {
+                        shown = string.Join(" ", message.Controls.Find("errorMessageMain", true).Select(c => c.Text));
+                        message.Close();
+                    }
+                };
+                answer.Start();
+
+                foreach (string entered in new[] { taken, refused })
+                {
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(row => (string)row.Cells[0].Value == code).Cells["Value"];
+                    grid.BeginEdit(false);
+                    grid.EditingControl.Text = entered;
+                    grid.EndEdit();
+                }
+
+                Assert.Equal(int.Parse(taken), domain.Drive.Registers[(ushort)address]);
+                Assert.Contains("did not take the value", shown);
+            }
+        }
+
         [Fact]
         public void MonitoringShowsTheDriveValueOfTheSelectedNodeWhileOperateMonitoringServiceRuns()
         {

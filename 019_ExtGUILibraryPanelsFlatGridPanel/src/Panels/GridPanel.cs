@@ -11,13 +11,15 @@ namespace ExtGUILibrary.Panels
     /// <summary>
     /// Panel holding a parameters grid. Its configuration names the parameters manager and the model
     /// whose "Columns" configuration gives the columns; the HMI sets the data source
-    /// (DATA_SOURCE_PMPORT_MODELID, a port and model id) and the data set shown (DATA_SOURCE_DATASET).
+    /// (DATA_SOURCE_PMPORT_MODELID, a port and model id), the data set shown (DATA_SOURCE_DATASET) and whether the
+    /// device is synchronized (SYNCHRONIZED_STATE: an edit then goes into the drive too).
     /// </summary>
     public class GridPanel : PanelContainer
     {
         private const string _DATA_SOURCE_PMPORT_MODELID = "DATA_SOURCE_PMPORT_MODELID";
         private const string _DATA_SOURCE_DATASET = "DATA_SOURCE_DATASET";
         private const string _KERNEL = "KERNEL";
+        private const string _SYNCHRONIZED_STATE = "SYNCHRONIZED_STATE";
 
         protected ExtPSGridGrouping psGrid1;
 
@@ -101,6 +103,11 @@ namespace ExtGUILibrary.Panels
             if (propertyName == _DATA_SOURCE_DATASET)
             {
                 psGrid1.SelectDisplayedData((string)propertyValue);
+                return true;
+            }
+            if (propertyName == _SYNCHRONIZED_STATE)
+            {
+                psGrid1.Synchronized = (bool)propertyValue;
                 return true;
             }
             return false;

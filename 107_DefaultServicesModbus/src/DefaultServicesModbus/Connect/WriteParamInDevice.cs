@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ArchitectureLayer;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
+using DD.FM.Architecture;
 using ProtMgrArchitecture = RENLAVO.ProtMgr.Architecture;
 using ParametersManager.Valorizations;
 using SysDevArchitecture = RENLAVO.SysDev.Architecture;
@@ -47,6 +48,11 @@ namespace DefaultServicesModbus.Connect
         /// Id du protocole physique ModbusSL.
         /// </summary>
         private const string MODBUS_SL_ID = "59629a40-285f-11db-a98b-0800200c9a66";
+
+        /// <summary>
+        /// Gestionnaire de fonctions du domaine, qui affiche le message d'une valeur refusée par le drive.
+        /// </summary>
+        private const string FUNCTION_MANAGER_PATH = "{0}#FunctionModule#FunctionModule.DD.UserFunctions";
         #endregion
         #region Constructors
         /// <summary>
@@ -112,6 +118,11 @@ namespace DefaultServicesModbus.Connect
                     writeResult = WriteOneAttribute(protocolManager, toWriteInDevice, startAdd, connectionId);
 
                     Disconnect();
+                    // Une valeur que le drive refuse est signalée par le message du programme (Error1010).
+                    if (!writeResult && !protocolManager.IsInTimeout())
+                    {
+                        kernel.ElementsProvider.GetElement<FunctionsManagerBrick>(string.Format(FUNCTION_MANAGER_PATH, kernel.DomainId)).DisplayComplexDialogBoxNoBorder("ErrorMessageDisplayPanel", new object[] { "Error1010" });
+                    }
                 }
             }
 
