@@ -163,6 +163,36 @@ namespace Tests.G
             }
         }
 
+        /// <summary>ATV71's parameters loop reads the list's LCR; the shown list repaints with the value it brings.</summary>
+        [Fact]
+        public void ParametersListRepaintsWithTheValueTheParametersLoopReadsFromTheDrive()
+        {
+            using (Tests.O.ShippedDomain domain = new Tests.O.ShippedDomain("ATV71"))
+            using (Form form = new Form())
+            {
+                IDeviceBrick system = domain.Kernel.ElementsProvider.GetElement<IDeviceBrick>("ATV71#SystemDeviceModule#SystemDeviceModule.DD.SystemDevice");
+                ParametersListPanel screen = (ParametersListPanel)Show(domain, "DeviceView.TabsPanel.ParametersListView", form).Controls[0];
+                var tree = screen.TreeViewList.Single();
+                tree.SelectNode(tree.NodeList.First(node => node.Text == "All parameters"));
+                DataGridView grid = ((GridPanel)screen.CurrentSelectedPanel).Grid;
+                int paints = 0;
+                grid.Paint += delegate { paints++; };
+                Application.DoEvents();
+                paints = 0;
+                domain.Drive.Registers[3204] = 4321;
+
+                Assert.True(system.ExecuteAsynchronousDeviceService("ParametersSynchro", null, 100));
+                for (int wait = 0; wait < 100 && (paints == 0 || ElementPath.GetAttribute(string.Format(Drive, "ATV71", "LCR"), domain.Kernel).AsString() != "4321"); wait++)
+                {
+                    Thread.Sleep(100);
+                    Application.DoEvents();
+                }
+
+                Assert.Equal("4321", ElementPath.GetAttribute(string.Format(Drive, "ATV71", "LCR"), domain.Kernel).AsString());
+                Assert.NotEqual(0, paints);
+            }
+        }
+
         [Fact]
         public void MonitoringShowsTheDriveValueOfTheSelectedNodeWhileOperateMonitoringServiceRuns()
         {
