@@ -78,7 +78,8 @@ namespace Tests.G
                 connect.PerformClick();
 
                 Assert.True(WaitFor(() => atv320.Drive.CommandLockId != 0), string.Join(System.Environment.NewLine, atv320.Log));
-                Assert.Equal("True", ElementPath.GetAttribute("ATV320" + Environment + "CFG#ATVCommandState|PRM#State_IsConnected|ATB#command.state", atv320.Kernel).AsString());
+                // The panel's loop takes the state from the connect's result, after the drive gave its lock.
+                Assert.True(WaitFor(() => ElementPath.GetAttribute("ATV320" + Environment + "CFG#ATVCommandState|PRM#State_IsConnected|ATB#command.state", atv320.Kernel).AsString() == "True"));
                 Assert.Empty(PressingFirstActivationDangerScreen.Answers);
             }
         }

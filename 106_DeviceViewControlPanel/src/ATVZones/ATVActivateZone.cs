@@ -102,8 +102,9 @@ namespace DeviceView.ControlPanel.ATVZones
         /// </summary>
         public override void Initialize()
         {
-            //Force disconnect product if product still connected
-            if (this.isConnected.value == Boolean.TrueString)
+            //Force disconnect product if product still connected (the model's state: the value the command manager's
+            // loop hands the zone comes later in the same pass when the panel's states changed with it)
+            if (this.isConnected.attribute.AsString() == Boolean.TrueString)
             {
                 // Writing Disconnect and clearing State_IsConnected together keeps the module
                 // state in line with the drive, so a reopened screen never shows a stale active
