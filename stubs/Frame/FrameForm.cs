@@ -264,6 +264,11 @@ namespace Frame
                 LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
                 started = false;
             }
+            else
+            {
+                // A start that failed leaves the kernel created (its message executor's thread runs): it is stopped too.
+                LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
+            }
             base.OnFormClosing(e);
         }
 

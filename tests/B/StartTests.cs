@@ -222,8 +222,10 @@ namespace Tests.B
         {
             string folder = NewArchitecture("<StaticTopology name='TEST'><Module id='M'><Brick id='B' type='No.Such.Brick'/></Module></StaticTopology>");
             TestFrame frame = new TestFrame();
+            AKLoaderTL loader = new AKLoaderTL();
 
-            Assert.False(new AKLoaderTL().StartArchi(frame, folder, null));
+            Assert.False(loader.StartArchi(frame, folder, null));
+            loader.StopArchi();
             Assert.Contains(frame.Log, line => line.StartsWith("Error: Error level 3"));
         }
 

@@ -156,6 +156,13 @@ namespace ArchitectureLayer.Architecture
 
                     LoadPredefinedTopology();
                 }
+                else
+                {
+                    // A kernel whose saved data did not load can't be released (PrepareToRelease isn't allowed while
+                    // its initialization is requested): its message executor's thread stops here, or it would keep the
+                    // host's process alive.
+                    this.kernelMessagesExecutor.Stop();
+                }
             }
 
             return result;
