@@ -264,14 +264,10 @@ namespace Frame
                 {
                     onlineDevice.ProtocolsManager.Disconnect(connected[0], onlineDevice.ProtocolsManager.GetUserConnectionInfoAsObjects()[1]);
                 }
-                LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
                 started = false;
             }
-            else
-            {
-                // A start that failed leaves the kernel created (its message executor's thread runs): it is stopped too.
-                LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
-            }
+            // Also after a start that failed: it leaves the kernel created (its message executor's thread runs).
+            LogMessage("Frame", "StopArchi returned " + loader.StopArchi());
             base.OnFormClosing(e);
         }
 
