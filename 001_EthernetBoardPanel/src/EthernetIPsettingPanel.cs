@@ -550,7 +550,8 @@ namespace EthernetBoardPanel
                 }
             }
 
-            this.UpdateShortLabels();
+            if (this.pmBrick != null)
+                this.UpdateShortLabels();
         }
 
         private void UpdateShortLabels()
