@@ -58,9 +58,9 @@ namespace EthernetBoardPanel
             {
                 supportedParameters = userData[0] as IDictionary<string, ParamInfo>;
                 currentParameters = userData[1] as ICollection<string>;
-                // The length check only guarantees two items, so a two-item array throws here
-                // before the tree is filled.
-                btnAdd.Text = userData[2].ToString();
+                // The Add button caption is optional; a two-item array keeps the default caption.
+                if (userData.Length > 2)
+                    btnAdd.Text = userData[2].ToString();
                 PopulateTreeViewNodes();
             }
         }
@@ -135,6 +135,7 @@ namespace EthernetBoardPanel
                             // The text is remembered only when something matched, so a failed
                             // search is run again on the next press.
                             lastSearchedItem = txtSearchBox.Text;
+                            panel1.Visible = false;
                             treeView.SelectedNode = searchItems[0];
                             treeView.ActiveNode = searchItems[0];
                             treeView.ActiveNode.TreeView.EnsureVisible(treeView.ActiveNode);
