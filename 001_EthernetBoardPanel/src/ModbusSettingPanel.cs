@@ -117,8 +117,7 @@ namespace EthernetBoardPanel
 
             if (ethmAttribute != null)
             {
-                // The handler is attached here but never detached in DestroyLayout, so each
-                // BuildLayout call adds another subscription on the same attribute.
+                // The handler is attached here and detached again in DestroyLayout.
                 ethmAttribute.ValueChanged += ETHMAttribute_ValueChanged;
                 ToggleControlEnabledState(ethmAttribute);
             }
@@ -310,10 +309,16 @@ namespace EthernetBoardPanel
 	    /// </summary>
 	    public override void DestroyLayout()
 		{
-		    // Only the user-control subscription is removed here; the panel must not be reused
-		    // after this without calling BuildLayout again.
+		    // The user-control and Ethernet mode subscriptions are removed here; the panel must
+		    // not be reused after this without calling BuildLayout again.
 		    if (controlParametersAttribute != null)
                 controlParametersAttribute.ValueChanged -= controlParametersAttribute_ValueChanged;
+            if (pmBrick != null)
+            {
+                var ethmAttribute = pmBrick.GetElement(ETHM_ATTRIBUTE_PATH) as IAttribute;
+                if (ethmAttribute != null)
+                    ethmAttribute.ValueChanged -= ETHMAttribute_ValueChanged;
+            }
 		}
 		#endregion
 	}
