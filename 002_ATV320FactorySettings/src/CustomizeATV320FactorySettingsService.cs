@@ -150,10 +150,15 @@ namespace ATV320FactorySettings
                         }
 
                         // Runs between opening and closing the wait dialog. An exception here
-                        // skips the close and goes to the outer catch.
-                        this.Customize();
-
-                        pleaseDialog.CloseWaitDialogBox();
+                        // still closes the dialog and then goes to the outer catch.
+                        try
+                        {
+                            this.Customize();
+                        }
+                        finally
+                        {
+                            pleaseDialog.CloseWaitDialogBox();
+                        }
                         // Errors go to the borderless error panel by message id. Success goes to
                         // the result screen.
                         if (this.messageType.Equals(DialogMessageType.Error))
@@ -475,12 +480,16 @@ namespace ATV320FactorySettings
                                 // Restore Original RAM values from Dictionary and Files.
                                 ((ISystemDevice)systemDevice).ApplyFactorySettings(XMLFactorySettings._GetFactorySettingXML(XMLFactorySettings.FactorySettingsCopyMode.RestoreRamFromRamTmp));
 
-                                // If the download fails, tagArray still holds the backup result,
-                                // so the line below can still report success.
+                                // If the download fails, tagArray is cleared so the line below
+                                // reports failure.
                                 bOk = this.LaunchDownload(systemDevice);
                                 if (bOk)
                                 {
                                     tagArray = this.factorySettingsOnline.ExecuteFactorySettingsService(FactorySettingsOnline.FactorySettingsOnlineMode.CopyCurrentConfigurationToEEPROMCurrentConfiguration);
+                                }
+                                else
+                                {
+                                    tagArray = null;
                                 }
                             }
                         }
