@@ -429,8 +429,8 @@ namespace ATV320MultiConfiguration
             }
             
 
-            // The collected success flag is ignored; callers always receive true.
-            return true;
+            // The collected success flag is returned to the caller.
+            return success;
         }
 
         /// <summary>
@@ -727,7 +727,7 @@ namespace ATV320MultiConfiguration
                         if (prm != null)
                         {
                             // Only spaces are trimmed, so "  Pump " is stored as "Pump".
-                            prm.GetAttribute(configurationName[index]).ChangeFrom(this, configurationsNames[index].Trim(' '));
+                            status &= prm.GetAttribute(configurationName[index]).ChangeFrom(this, configurationsNames[index].Trim(' '));
                         }
                     }
                 }
