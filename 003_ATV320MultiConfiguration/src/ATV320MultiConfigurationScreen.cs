@@ -451,9 +451,10 @@ namespace ATV320MultiConfiguration
                 // is checked. A rejected assignment still leaves these changes in place while the
                 // dialog stays open.
                 ReferenceKeeperMultiConfOption.EctConfigurationType = ATV320MultiConfigurationOption.eConfigurationType.eSingle;
-                // Mono mode only updates the function states. CONFMODE is written only for the
+                // Mono mode updates the function states and writes CONFMODE as 0, like the
                 // multi-configuration (1) and multi-motor (2) modes.
                 setEnabledStatus(0);
+                SetConfMode(0);
             }
             if (rbMultiConfigurations.Checked == true)
             {
