@@ -164,6 +164,9 @@ namespace ParameterSetSwitching
                 ParamSetSwitchControl paramSetControl;
                 if ((paramSetControl = control as ParamSetSwitchControl) != null)
                 {
+                    paramSetControl.GotFocus -= OnParamSetControl_GotFocus;
+                    paramSetControl.Enter -= OnParamSetControl_Enter;
+                    paramSetControl.Validated -= OnParamSetControl_Validated;
                     paramSetControl.GotFocus += OnParamSetControl_GotFocus;
                     paramSetControl.Enter += OnParamSetControl_Enter;
                     paramSetControl.Validated += OnParamSetControl_Validated;
@@ -171,6 +174,9 @@ namespace ParameterSetSwitching
                     // types use just focus, enter and validated.
                     if (paramSetControl.ValueControlType == ValueControlType.Numeric)
                     {
+                        paramSetControl.NumericIncremented -= OnParamSetControl_NumericIncremented;
+                        paramSetControl.NumericDecremented -= OnParamSetControl_NumericDecremented;
+                        paramSetControl.ControlNotValidatedChanged -= OnParamSetControl_ControlNotValidatedChanged;
                         paramSetControl.NumericIncremented += OnParamSetControl_NumericIncremented;
                         paramSetControl.NumericDecremented += OnParamSetControl_NumericDecremented;
                         paramSetControl.ControlNotValidatedChanged += OnParamSetControl_ControlNotValidatedChanged;
@@ -350,11 +356,12 @@ namespace ParameterSetSwitching
             if (controlInfo != null)
             {
                 // Calls from a non-UI thread are re-posted to the UI thread and return at once.
-                // The branching on the id below then runs on the calling thread too, and the
+                // The branching on the id below then runs only on the UI thread, and the
                 // helpers it calls marshal again themselves.
                 if (this.InvokeRequired)
                 {
                     this.BeginInvoke(this.setControlValueDelegate, controlInfo);
+                    return;
                 }
                 else
                 {
@@ -606,6 +613,7 @@ namespace ParameterSetSwitching
 
                 // CHA1 value must not be "no" as long as CHA2 != "No"  
                 controlInfo.ValueControlEnabled = !string.Equals(cha1Code, CHAxEnumCodes.NO) && controlInfo.ValueControlEnabled;
+                this.cha2SwitchControl.ValueControlEnabled = controlInfo.ValueControlEnabled;
 
                 if ((controlInfo.EnumItems != null) && (controlInfo.EnumItems.Count == 1)
                     && string.Equals(this.GetCodeOfEnumeration(controlInfo.ParameterCode, controlInfo.EnumItems[0]), CHAxEnumCodes.NO))
