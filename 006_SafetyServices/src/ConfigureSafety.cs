@@ -125,8 +125,7 @@ namespace SafetyServices
             IAttribute motorRunningAttribute = statesManager.ExtraDataParameterManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#MotorRunning|ATB#value");
 
             // Each of these four state attributes may be null. The pre-check before the dialog
-            // tolerates null, but the checks after the dialog dereference motorRunningAttribute
-            // and currentInjectionAttribute directly.
+            // and the checks after the dialog both treat a null attribute as not set.
             IAttribute currentInjectionAttribute = statesManager.ExtraDataParameterManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#CurrentInjection|ATB#value");
 
             IAttribute localModeForcedAttribute = statesManager.ExtraDataParameterManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#LocalModeForced|ATB#value");
@@ -258,8 +257,8 @@ namespace SafetyServices
 
 
                         // Unlike the pre-check, only motor running and current injection are
-                        // checked here, and these attributes are not null-checked.
-                        if (motorRunningAttribute.AsBoolean() || currentInjectionAttribute.AsBoolean())
+                        // checked here. A null attribute counts as not set.
+                        if ((motorRunningAttribute != null && motorRunningAttribute.AsBoolean()) || (currentInjectionAttribute != null && currentInjectionAttribute.AsBoolean()))
                         {
                             ShowSafetyCannotBeConfiguredDueToFBlockOrMotorRunning();
                             returnValue[0] = writeStatus;
@@ -353,7 +352,7 @@ namespace SafetyServices
                                 }
                             }
 
-                            if (motorRunningAttribute.AsBoolean() || currentInjectionAttribute.AsBoolean())
+                            if ((motorRunningAttribute != null && motorRunningAttribute.AsBoolean()) || (currentInjectionAttribute != null && currentInjectionAttribute.AsBoolean()))
                             {
                                 ShowSafetyCannotBeConfiguredDueToFBlockOrMotorRunning();
                                 returnValue[0] = writeStatus;
@@ -523,10 +522,15 @@ namespace SafetyServices
                 {
                     // The write uses the password saved in settings, so that password must have
                     // been accepted earlier in this run.
-                    writeStatus = safetyParametersManager.WriteSafetyParametersOnlineVersionBased(Settings.Default.SPWD);
-                    // The lock is released here only on the normal path. If the write throws,
-                    // control goes to the catch block without releasing it.
-                    safetyParametersManager.ReleaseProtocolLock();
+                    try
+                    {
+                        writeStatus = safetyParametersManager.WriteSafetyParametersOnlineVersionBased(Settings.Default.SPWD);
+                    }
+                    finally
+                    {
+                        // The lock is released whether the write completes or throws.
+                        safetyParametersManager.ReleaseProtocolLock();
+                    }
 
                     safetyParametersManager.SaveToEEPROM();
                 }
