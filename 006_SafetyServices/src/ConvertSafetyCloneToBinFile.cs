@@ -584,6 +584,8 @@ namespace SafetyServices
             {
                 if (safetyParametersManager.LockProtocol())
                 {
+                    try
+                    {
                     res = safetyParametersManager.WriteSafetyParametersOnlineVersionBased(Settings.Default.SPWD);
                     if (res)
                     {
@@ -598,12 +600,17 @@ namespace SafetyServices
                         }
                     }
                     //Mandatory to call safety function to Update the SFTY Parameter in EEPROM
-                    res = safetyParametersManager.ReadSafetyParameter(safetyParametersManager.SFTYAddress, "ReadSFTY", ref checksumValue);
-                    if (res)
+                    bool sftyRead = safetyParametersManager.ReadSafetyParameter(safetyParametersManager.SFTYAddress, "ReadSFTY", ref checksumValue);
+                    if (sftyRead)
                     {
                         safetyParametersManager.SFTYValAttr.ChangeFrom(this, checksumValue);
                     }
-                    safetyParametersManager.ReleaseProtocolLock();
+                    res = res && sftyRead;
+                    }
+                    finally
+                    {
+                        safetyParametersManager.ReleaseProtocolLock();
+                    }
                     safetyParametersManager.SaveToEEPROM();
                 }
             }
