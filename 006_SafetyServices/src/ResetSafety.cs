@@ -277,6 +277,7 @@ namespace SafetyServices
             {
                 // launch WAIT DIALOB BOX - download on going
                 plsWaitDialogBoxManager.LaunchWaitDialogBox();
+                bool isProtocolLocked = true;
 
                 try
                 {
@@ -292,12 +293,17 @@ namespace SafetyServices
 
                     //Released Protocol lock as all DDT read/write completed  
                     safetyParametersManager.ReleaseProtocolLock();
+                    isProtocolLocked = false;
 
                     safetyParametersManager.SaveToEEPROM();
                 }
                 catch (Exception exc)
                 {
                     updateParameterInRAMStatus = false;
+                    if (isProtocolLocked)
+                    {
+                        safetyParametersManager.ReleaseProtocolLock();
+                    }
                 }
             }
             // In both branches the wait dialog is closed before the message box, so the two
