@@ -214,7 +214,7 @@ namespace SafetyServices
                                 {
                                     if (safetyParam.TemplateId.StartsWith("enum")) //check whether parameter is enum type
                                     {
-                                        attrValue.ChangeFromHexString(this, dictionaryItem.Value.ToString());
+                                        attrValue.ChangeFromHexString(this, dictionaryItem.Value.ToString("X"));
                                         bResult = true;
                                     }
                                     else
@@ -241,9 +241,9 @@ namespace SafetyServices
 
             foreach (var dictionaryItem in safetyParamNames)
             {
-                safetyParametersManager.WriteSafetyParameterOnline(dictionaryItem.Key, dictionaryItem.Value, "write" + dictionaryItem.Key.ToString());
+                bSafeStatus &= safetyParametersManager.WriteSafetyParameterOnline(dictionaryItem.Key, dictionaryItem.Value, "write" + dictionaryItem.Key.ToString());
             }
-            safetyParametersManager.WriteSafetyParameterOnline(cmiAddress, 2, "writeCMI");
+            bSafeStatus &= safetyParametersManager.WriteSafetyParameterOnline(cmiAddress, 2, "writeCMI");
 
             return bSafeStatus;
         }
@@ -311,6 +311,10 @@ namespace SafetyServices
                     {
                         linkParamId = key;
                         linkParamValue = value;
+                        if (dictionary.ContainsKey(0x3C14) && !dictionary.ContainsKey(key))
+                        {
+                            dictionary.Add(key, value);
+                        }
                     }
 
                     if (!dictionary.ContainsKey(key) && key != 0x3C17)
@@ -319,7 +323,10 @@ namespace SafetyServices
                         {
 
                             dictionary.Add(key, value);
-                            dictionary.Add(linkParamId, linkParamValue);
+                            if (linkParamId != 0)
+                            {
+                                dictionary.Add(linkParamId, linkParamValue);
+                            }
                         }
                         else
                         {
