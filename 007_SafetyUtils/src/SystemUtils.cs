@@ -230,14 +230,18 @@ namespace SafetyUtils
                 if (connectionAtt.AsString() == "OFFLINE")
                 {
                     ConnectionStatus = false;
+                    DisConnectingStatus = false;
+                    ConnectingStatus = false;
                 }
                 else if (connectionAtt.AsString() == "ONLINE")
                 {
                     ConnectionStatus = true;
+                    DisConnectingStatus = false;
+                    ConnectingStatus = false;
                 }
                 else if (connectionAtt.AsString() == "DISCONNECTING") {
-                    // This method sets DisConnectingStatus and ConnectingStatus to true but never
-                    // back to false, so both stay true after later states.
+                    // This method sets DisConnectingStatus and ConnectingStatus to true; ONLINE and
+                    // OFFLINE set both back to false.
                     DisConnectingStatus = true;
                 }
                 else if (connectionAtt.AsString() == "CONNECTING") {
