@@ -420,9 +420,9 @@ using Syncfusion.Windows.Forms.Chart;
         private void BindLinkedParameterNames(Collection<SketchviewUserControl> controls)
         {
             // Only controls without a LinkedParameterName reach the body. The text before the
-            // identifier, upper-cased, becomes the code: "pcq1SketchViewUserControl" gives "PCQ1".
+            // identifier, upper-cased, becomes the code: "pcq1SketchviewUserControl" gives "PCQ1".
             // The search is ordinal, so the identifier's case must match.
-            string parameterIdentifier = "SketchViewUserControl";
+            string parameterIdentifier = "SketchviewUserControl";
             foreach (SketchviewUserControl control in controls)
             {
                 SketchviewUserControl linkedParameterControl = control;
@@ -1121,7 +1121,7 @@ using Syncfusion.Windows.Forms.Chart;
             this.m_MonitoringchartPoints[pointName].Y = this.GetDouble(Utilities.GetValueWithoutUnit(GetCurrentValue(ControlInfo.LinkedParameterName)));
             m_MonitoringDataModel.AddPointAt(this.m_MonitoringchartPoints[pointName].X, this.m_MonitoringchartPoints[pointName].Y);
             this.controlsInfo[ControlInfo.Name].Value = ControlInfo.Value;
-            this.controlsInfo[ControlInfo.Name].RawValue = this.GetDouble(Utilities.GetValueWithoutUnit(ControlInfo.Value.ToString())).ToString();
+            this.controlsInfo[ControlInfo.Name].RawValue = this.GetDouble(Utilities.GetValueWithoutUnit(ControlInfo.Value.ToString())).ToString(CultureInfo.InvariantCulture);
         }
 
         private void SetControlSpeed(SketchViewSetControlInfo controlInfo)
@@ -1400,8 +1400,8 @@ using Syncfusion.Windows.Forms.Chart;
             {
                 messages.AppendLine(Resources.PumpCurvePoints_Message_PCQx_data);
             }
-            // Power is checked only when FEM's displayed text is exactly "PQ".
-            if ((FEMSketchviewUserControl.Value).ToString() == PumpMode.PQ.ToString())
+            // Power is checked only when FEM's enumeration code is exactly "PQ".
+            if (GetCodeOfEnumeration(FEMSketchviewUserControl.LinkedParameterName, (FEMSketchviewUserControl.Value).ToString()) == PumpMode.PQ.ToString())
 			{	
 				if (!ValidatePowerValues()) 
 				{
