@@ -414,9 +414,10 @@ namespace ATV320SolarAntiJamHMI.AntiJam
 
                 // An empty value is filled from the device's current value, and an empty string
                 // comes back when the presenter returns null.
-                if (string.IsNullOrEmpty(controlInfo.Value.ToString()))
+                if (controlInfo.Value == null || string.IsNullOrEmpty(controlInfo.Value.ToString()))
                 {
                     controlInfo.Value = GetCurrentValue(controlInfo.ParameterCode);
+                    sketchviewUserControl.Value = controlInfo.Value;
                 }
 
                 if (IsHandleCreated && controlInfo.Value != null)
