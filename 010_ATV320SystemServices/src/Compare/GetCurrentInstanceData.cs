@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Services;
@@ -28,9 +29,9 @@ namespace ATV320SystemServices.Compare {
          
          var returnedValues = new Object[1];
          if (ReferenceEquals(systemDevice, null) == false && ReferenceEquals(systemDevice.SubDevices, null) == false) {
-            String subDevicesInstanceData = String.Empty;
+            var subDevicesInstanceData = new List<String>();
             foreach (var subDevice in systemDevice.SubDevices.Values) {
-               subDevicesInstanceData = GetInstanceData(subDevice);
+               subDevicesInstanceData.Add(GetInstanceData(subDevice));
             }
 
             var document = new XmlDocument();
@@ -41,9 +42,10 @@ namespace ATV320SystemServices.Compare {
             document.AppendChild(rootNode);
             
             // An empty export adds no device element, leaving only the DTM root.
-            if(String.IsNullOrEmpty(subDevicesInstanceData) == false) {
+            foreach (var instanceData in subDevicesInstanceData)
+            if(String.IsNullOrEmpty(instanceData) == false) {
                 var subDevicesDocument = new XmlDocument();
-                subDevicesDocument.LoadXml(subDevicesInstanceData);
+                subDevicesDocument.LoadXml(instanceData);
                 var subDevicesNode = document.ImportNode(subDevicesDocument.DocumentElement, true);
                 rootNode.AppendChild(subDevicesNode);
             }
