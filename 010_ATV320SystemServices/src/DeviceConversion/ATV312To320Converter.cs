@@ -49,6 +49,7 @@ namespace ATV320SystemServices.DeviceConversion
             // target value set by an earlier one; for example, DCF is copied again under Stop.
             ExecuteFunction_WireControl();                        // Wire Control
             ExecuteFunction_Reverse();
+            ExecuteFunction_ReverseInhibition();
             ExecuteFunction_RampAutoAdaptation();
             ExecuteFunction_SecondCurrentLimitation();
             ExecuteFunction_Jog();                                // Jog
