@@ -101,9 +101,9 @@ namespace ATV320SystemServices.DeviceConversion
         private bool ValidateAtv312Device(DeviceSavedPMStructure pmStructure, ref string errorMessage)
         {
             bool result = false;   
-            if (pmStructure == null)
+            if (pmStructure == null || pmStructure.Model == null)
             {
-                // This inner test is always true when reached, so a null structure returns false.
+                // This inner test is always true when reached, so a null structure or model returns false.
                 if (pmStructure?.Model == null)
                 {
                     return false;
