@@ -169,11 +169,25 @@ namespace ATV320SystemServices.DeviceConversion
         /// <param name="e">Event object</param>
         private void SaveLog_Click(object sender, EventArgs e)
         {
-            // Blocks closing while the file dialog is open; reset afterwards, so it stays false if
-            // saving throws.
+            // Blocks closing while the file dialog is open; reset afterwards, also if saving
+            // throws.
             this.CanBeClosed = false;
-            this.SaveConversionLimitations();
-            this.CanBeClosed = true;
+            try
+            {
+                this.SaveConversionLimitations();
+            }
+            catch (IOException ex)
+            {
+                MessageBox.Show(ex.Message, Properties.Resources.SaveResults, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                MessageBox.Show(ex.Message, Properties.Resources.SaveResults, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                this.CanBeClosed = true;
+            }
         }
 
         /// <summary>
@@ -196,8 +210,8 @@ namespace ATV320SystemServices.DeviceConversion
         /// <param name="e">Event object</param>
         private void ButtonContinue_Click(object sender, System.EventArgs e)
         {
-            // Blocks closing while the warning is shown; CloseDialogBox inside the handler then
-            // runs with CanBeClosed still false.
+            // Blocks closing while the warning is shown; closing is allowed again before
+            // CloseDialogBox runs inside the handler.
             this.CanBeClosed = false;
             this.ShowWarningDialog();
             this.CanBeClosed = true;
@@ -227,6 +241,7 @@ namespace ATV320SystemServices.DeviceConversion
                         object[] resultObj = this.Result as object[];
                         resultObj[0] = bool.TrueString;
 
+                        this.CanBeClosed = true;
                         this.CloseDialogBox();
                     }
                     else
