@@ -37,7 +37,7 @@ namespace ATV320SystemServices.DeviceConversion
             this.StatementOfConsequence = WarningDlgConstant.Message_WarningDialogFailure;
             // Starts with focus on Cancel, so pressing Enter does not confirm the hazard by
             // mistake.
-            this.safetyPopupControl.buttonCancel.Focus();
+            this.ActiveControl = this.safetyPopupControl.buttonCancel;
 
             this.safetyPopupControl.buttonOk.Click += new EventHandler(this.ButtonOk_Click);
         }
