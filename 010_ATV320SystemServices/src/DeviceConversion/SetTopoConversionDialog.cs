@@ -367,12 +367,12 @@ namespace ATV320SystemServices.DeviceConversion
         {
             object selectedVal = null;
 
-            // Anything other than Book, including the compact case, reads the compact combo.
+            // Book reads the book combo and Compact reads the compact combo; any other choice gives no selection.
             if(rdAtv320Book.Checked)
             {
                 selectedVal = this.cmbBookReferences.SelectedItem;
             }
-            else 
+            else if (rdAtv320Compact.Checked)
             {
                 selectedVal = this.cmbCompactReferences.SelectedItem;
             }
