@@ -52,8 +52,8 @@ namespace ATV320SystemServices.Export
         }
 
         /// <summary>
-        /// Recurses into sub-devices first. Because result starts true, the |= keeps it true
-        /// whatever the sub-devices return. The device's own service result, when that service
+        /// Recurses into sub-devices first. The &= makes any sub-device refusal a refusal
+        /// of this device. The device's own service result, when that service
         /// exists, decides the outcome.
         /// </summary>
         private bool CanExportDevice(IDeviceBrick deviceBrick, object[] arguments)
@@ -62,7 +62,7 @@ namespace ATV320SystemServices.Export
             object[] returnValue = null;
             foreach (IDeviceBrick subDevice in deviceBrick.SubDevices.Values)
             {
-                result |= CanExportDevice(subDevice, arguments);
+                result &= CanExportDevice(subDevice, arguments);
             }
             if (result && deviceBrick.SynchronousServiceExists(DEVICE_CAN_EXPORT_SERVICE_ID))
             {
@@ -88,8 +88,8 @@ namespace ATV320SystemServices.Export
         }
 
         /// <summary>
-        /// Applies the after-export service to one device. Its sub-devices are checked with the
-        /// can-export check.
+        /// Applies the after-export service to one device. Its sub-devices get their
+        /// after-export step first.
         /// </summary>
         private bool AfterExportDevice(IDeviceBrick deviceBrick, object[] arguments)
         {
@@ -97,7 +97,7 @@ namespace ATV320SystemServices.Export
             object[] returnValue = null;
             foreach (IDeviceBrick subDevice in deviceBrick.SubDevices.Values)
             {
-                result |= CanExportDevice(subDevice, arguments);
+                result &= AfterExportDevice(subDevice, arguments);
             }
             if (result && deviceBrick.SynchronousServiceExists(DEVICE_AFTER_EXPORT_SERVICE_ID))
             {
