@@ -108,8 +108,8 @@ namespace ATV320SystemServices.Import
         }
 
         /// <summary>
-        /// Sub-device results are combined with |= from true, so they never refuse on their own.
-        /// Only the device's own service result can make this false.
+        /// Sub-device results are combined with &amp;= from true, so any sub-device can refuse.
+        /// The device's own service result can also make this false.
         /// </summary>
         private bool CanImportDevice(IDeviceBrick deviceBrick, object[] arguments)
         {
@@ -117,7 +117,7 @@ namespace ATV320SystemServices.Import
             object[] returnValue = null;
             foreach (IDeviceBrick subDevice in deviceBrick.SubDevices.Values)
             {
-                result |= CanImportDevice(subDevice, arguments);
+                result &= CanImportDevice(subDevice, arguments);
             }
             if (result && deviceBrick.SynchronousServiceExists(DEVICE_CAN_IMPORT_SERVICE_ID))
             {
@@ -142,8 +142,8 @@ namespace ATV320SystemServices.Import
         }
 
         /// <summary>
-        /// Runs a device's after-import service. Its sub-devices are checked with the can-import
-        /// check.
+        /// Runs a device's after-import service. Its sub-devices run their after-import service
+        /// first.
         /// </summary>
         private bool AfterImportDevice(IDeviceBrick deviceBrick, object[] arguments)
         {
@@ -151,7 +151,7 @@ namespace ATV320SystemServices.Import
             object[] returnValue = null;
             foreach (IDeviceBrick subDevice in deviceBrick.SubDevices.Values)
             {
-                result |= CanImportDevice(subDevice, arguments);
+                result &= AfterImportDevice(subDevice, arguments);
             }
             if (result && deviceBrick.SynchronousServiceExists(DEVICE_AFTER_IMPORT_SERVICE_ID))
             {
