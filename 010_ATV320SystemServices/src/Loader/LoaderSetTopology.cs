@@ -130,7 +130,7 @@ namespace ATV320SystemServices.Loader
                         }
                     }
 
-                    if (okToExecute)
+                    if (okToExecute && minVGPValueSupportedByDtm <= dataAfterParse[13])
                     {
                         // The accepted import uses the highest supported VGP in place of the
                         // drive's value. Example: the drive reports 12, the supported list is {9,
