@@ -49,10 +49,9 @@ namespace DeviceView.TabsPanel.MonitoringPanel
 		{
 			if (this.InvokeRequired)
 			{
-				// When called off the UI thread, only the base setter is marshalled and the method
-				// returns, so the KERNEL, REGISTER_CLIENT and UPDATE_CURRENT_SELECTED_PANEL
-				// handling below is skipped for that call.
-				this.Invoke((MethodInvoker)(() => base.SetPropertyValue(propertyName, propertyValue)));
+				// When called off the UI thread, the whole call is marshalled to the UI thread
+				// and the method returns.
+				this.Invoke((MethodInvoker)(() => this.SetPropertyValue(propertyName, propertyValue)));
 				return;
 			}
 			base.SetPropertyValue(propertyName, propertyValue);
