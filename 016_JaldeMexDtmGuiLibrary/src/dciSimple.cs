@@ -283,6 +283,7 @@ namespace JaldeMex.DtmGuiLibrary
       {
          if (controlState == ControlState.CS_OK)
          {
+            lastDscControlState = ControlState.CS_OK;
             if (dscControlState != null)
             {
                dscControlState.Remove(dsc);
@@ -306,6 +307,7 @@ namespace JaldeMex.DtmGuiLibrary
 
          if (errorItem == null)
          {
+            lastDscErrorItem = null;
             if (dscErrorItem != null)
             {
                dscErrorItem.Remove(dsc);
@@ -405,6 +407,8 @@ namespace JaldeMex.DtmGuiLibrary
                pdValueState.Keys.CopyTo(tmpPD, 0);
                lastPdValueState = tmpValueState[0];
                lastPd = tmpPD[0];
+               if (tmpPD[0].StatesOverride != null)
+                  lastPdValueState = tmpPD[0].StatesOverride.ValueStateOverride;
 
                ParameterData valueChangedPD = null;
                for (int j = 1; j < pdValueState.Count; ++j)
@@ -479,7 +483,7 @@ namespace JaldeMex.DtmGuiLibrary
          // first connected one is shown.
          GetResultingValueState();
          ParameterData pd = lastPd;
-         if (pd == null && parameterData != null)
+         if (pd == null && parameterData != null && parameterData.Length > 0)
             pd = parameterData[0];
 
          if (pd != null && parentFormControl != null)
