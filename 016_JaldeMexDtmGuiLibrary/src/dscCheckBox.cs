@@ -31,7 +31,7 @@ namespace JaldeMex.DtmGuiLibrary
       /// </summary>
       private IParameterData iParameterData
       {
-         set { _iParameterData = value; }
+         set { _iParameterData = value; _iBoolValue = null; }
          get { return _iParameterData; }
       }
 
@@ -151,10 +151,10 @@ namespace JaldeMex.DtmGuiLibrary
       /// </summary>
       public void Reset()
       {
-         // Checked is cleared while the parameter is still set, so a change here goes through
-         // CheckedChanged to the bool interface.
-         this.Checked = false;
+         // The parameter is released before Checked is cleared, so a change here does not reach
+         // the bool interface through CheckedChanged.
          this.iParameterData = null;
+         this.Checked = false;
       }
 
       private void dscCheckBox_CheckedChanged(object sender, EventArgs e)
