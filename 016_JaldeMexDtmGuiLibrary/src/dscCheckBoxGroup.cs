@@ -285,12 +285,13 @@ namespace JaldeMex.DtmGuiLibrary
             List<Control> controls = new List<Control>();
             foreach (Control c in this.Controls)
             {
-                if (c is CheckBox)
+                if (c is CheckBox || c is dscLabelComboBox)
                     controls.Add(c);
             }
             foreach (Control c in controls)
             {
                 this.Controls.Remove(c);
+                c.Dispose();
             }
         }
         #endregion
