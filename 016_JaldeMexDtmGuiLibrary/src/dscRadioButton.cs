@@ -103,9 +103,9 @@ namespace JaldeMex.DtmGuiLibrary
       /// </summary>
       public  bool DisableIfNecessary()
       {
-         // Disables the control and reports true in every case, whatever the parameter's access.
-         this.Enabled = false;
-          return true;
+         // Enables the control according to the parameter's access and reports whether it is disabled.
+         this.Enabled = dc.CalculateEnableForAccess(iParameterData);
+          return !this.Enabled;
       }
       /// <summary>
       /// Rebuilds the buttons only when the number of labels changed; otherwise it just relabels
@@ -239,6 +239,7 @@ namespace JaldeMex.DtmGuiLibrary
        public void Reset()
       {
          RemoveRadioButtons();
+         radioButtons = null;
          iParameterData = null;
       }
 
