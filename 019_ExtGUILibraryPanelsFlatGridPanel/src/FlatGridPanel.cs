@@ -295,9 +295,8 @@ namespace ExtGUILibrary.Panels.FlatGridPanel
                 bool isParsed = e.Value != null && Boolean.TryParse(e.Value.ToString(), out parsedValue);
                 if (e.Value != null & isParsed)
                 {
-                    // Boolean.ToString gives "False", so a false value takes this branch. A parsed
-                    // string such as "false" goes to the true-image branch instead.
-                    if (e.Value.ToString() == "False")
+                    // Any value that parses as false takes this branch, whatever its letter case.
+                    if (!parsedValue)
                     {
                         if (!string.IsNullOrEmpty(settings.StatusFalseImgPath) && System.IO.File.Exists(settings.StatusFalseImgPath))
                             e.Value = Image.FromFile(settings.StatusFalseImgPath);
@@ -327,8 +326,8 @@ namespace ExtGUILibrary.Panels.FlatGridPanel
         public void SelectFirstRow()
         {
             // The first row is selected only when someone listens for selection, and the listener
-            // is notified directly. With no rows, indexing row 0 throws.
-            if (OnRowSelected != null)
+            // is notified directly. With no rows, nothing is selected.
+            if (OnRowSelected != null && this.dataGridView1.Rows.Count > 0)
             {
                 this.dataGridView1.Focus();
                 this.dataGridView1.Rows[0].Selected = true;
@@ -661,7 +660,10 @@ namespace ExtGUILibrary.Panels.FlatGridPanel
 
                 // The drop point is given in screen coordinates and is converted to grid
                 // coordinates before the hit test.
-                DataGridViewRow row = dataGridView1.Rows[this.dataGridView1.HitTest(client_point.X, client_point.Y).RowIndex];
+                int rowIndex = this.dataGridView1.HitTest(client_point.X, client_point.Y).RowIndex;
+                if (rowIndex < 0)
+                    return;
+                DataGridViewRow row = dataGridView1.Rows[rowIndex];
 
                 DragDrop(sender, e, row);
             }
