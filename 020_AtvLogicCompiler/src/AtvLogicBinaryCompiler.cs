@@ -37,8 +37,8 @@ namespace AtvLogicCompiler
             public int workspaceId;
             public byte functionBlockId;
             /// <summary>
-            /// Index in the signal table of the source signal, which is the entry added just before
-            /// the PSA/PSL entry.
+            /// Index in the signal table of the source signal, which is the IN port or constant
+            /// entry feeding the PSA/PSL entry.
             /// </summary>
             public byte inputSignal;
             /// <summary>
@@ -762,10 +762,9 @@ namespace AtvLogicCompiler
 
                                 LinkFB linkFb = default(LinkFB);
                                 linkFb.workspaceId = workspaceCount;
-                                // The source is the entry just before this PSA/PSL entry. When the
-                                // IN port entry was reused above, that is the previous entry in
-                                // the table, not the reused one.
-                                linkFb.inputSignal = (byte)(signalCount - 1);
+                                // The source is the IN port entry, whether it was added or reused
+                                // above.
+                                linkFb.inputSignal = (byte)this.signalIndex[port];
                                 linkFb.outputSignal = (byte)signalCount;
                                 if (isPSA)
                                 {
@@ -1462,20 +1461,23 @@ namespace AtvLogicCompiler
             if (!isLoadedFromDevice || (isLoadedFromDevice && coordinatesBuffer[1] == (byte)BinaryVersion_2)) 
             {
                 //Insert io fbs in coordinates buffer
-                int endIndex = (2 + blocksNumberInbuffer * 2) - 1;
+                int endIndex = (2 + Math.Min(blocksNumberInbuffer, (CoordinateBufferSize - CoordinateBufferHeaderSize) / 2) * 2) - 1;
                 int initialIndex = endIndex;
-                int endIndex2 = (2 + blocksNumberInbuffer * 2 + ioCoordinates.Count) - 1;
+                int endIndex2 = endIndex + ioCoordinates.Count;
 
                 // The copy runs from the end backward, so the source bytes are not overwritten
                 // before they are moved.
                 while (initialIndex >= 2)
                 {
-                    coordinatesBuffer[endIndex2] = coordinatesBuffer[initialIndex];
+                    if (endIndex2 < CoordinateBufferSize)
+                    {
+                        coordinatesBuffer[endIndex2] = coordinatesBuffer[initialIndex];
+                    }
                     initialIndex--;
                     endIndex2--;
                 }
 
-                for (int i = 0; i < ioCoordinates.Count; i++) 
+                for (int i = 0; i < ioCoordinates.Count && i + 2 < CoordinateBufferSize; i++) 
                 {
                     coordinatesBuffer[i + 2] = ioCoordinates[i];
                 }
