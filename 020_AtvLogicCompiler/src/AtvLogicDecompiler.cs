@@ -892,7 +892,7 @@ namespace AtvLogicCompiler
                                         FunctionBlock fb = new FunctionBlock(nameToFunctionBlock[_BLOCK_CONST_S16]);
                                         fb.HmiParameters.Name = string.Format(CultureInfo.InvariantCulture, "{0}{1:00}", _BLOCK_PREFIX, fbId);
                                         fbId++;
-                                        int value = BitConverter.ToInt16(new Byte[] { buffer[num_sig_in_i_par_blkinout + 3], buffer[num_sig_in_i_par_blkinout + 2] }, 0);
+                                        Int16 value = BitConverter.ToInt16(new Byte[] { buffer[num_sig_in_i_par_blkinout + 3], buffer[num_sig_in_i_par_blkinout + 2] }, 0);
                                         fb.ParametersList[1].InitialValue = "0x" + value.ToString("X");
                                         fb.GenerateHmiPortNames();
 
@@ -1105,7 +1105,7 @@ namespace AtvLogicCompiler
                                 }
                                 else if (String.Equals(fbList[fbNB].ParametersList[param_size].Type, _S16_TYPE))
                                 {
-                                    int value = BitConverter.ToInt16(new Byte[] { buffer[bufferPosition + 1], buffer[bufferPosition] }, 0);
+                                    Int16 value = BitConverter.ToInt16(new Byte[] { buffer[bufferPosition + 1], buffer[bufferPosition] }, 0);
                                     fbList[fbNB].ParametersList[param_size].InitialValue = "0x" + value.ToString("X");
                                     bufferPosition++;
                                 }
