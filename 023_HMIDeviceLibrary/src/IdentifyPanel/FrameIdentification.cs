@@ -51,7 +51,10 @@ namespace HMIDeviceLibrary.IdentifyPanel
             Image image = ImageFromFile(filename);
             if (image != null)
             {
+                Image previous = imageDevice;
                 imageDevice = CreateThumbnailImage(image, deviceSize, deviceSize);
+                image.Dispose();
+                if (previous != null) previous.Dispose();
                 Refresh();
             }
         }
@@ -82,6 +85,7 @@ namespace HMIDeviceLibrary.IdentifyPanel
         {
             // The frame is composed off-screen at the current size, then copied to the screen in
             // one call.
+            if (background != null) background.Dispose();
             background = new Bitmap(this.Width, this.Height, Properties.Resources.Frame.PixelFormat);
             Graphics g = Graphics.FromImage(background);
             g.SmoothingMode = SmoothingMode.AntiAlias;
@@ -109,6 +113,7 @@ namespace HMIDeviceLibrary.IdentifyPanel
             g.DrawImage(imageBottom3, this.Width - borderSize - 100, this.Height - imageBottom3.Height, 37, paperclipHeight);
             g.DrawImage(imageBottom2, this.Width - borderSize - 100 + 37, this.Height - borderSize, 63, borderSize);
             g.DrawImage(imageBottom4, this.Width - borderSize, this.Height - borderSize);
+            g.Dispose();
             e.Graphics.DrawImage(background, 0, 0, this.Width, this.Height);
             base.OnPaint(e);
         }
