@@ -258,7 +258,7 @@ namespace HMIDeviceLibrary.TopologyPanel
                 {
                     ClickingButtonCancel();
                 }
-                else if (tag == psButtonHelp.Tag.ToString())
+                else if (tag == psButtonHelp.Tag.ToString() && this.PanelContainerOwner == null)
                 {
                     OnButtonHelpClick();
                 }
