@@ -463,14 +463,17 @@ namespace HMIDeviceLibrary.Wizard
                 }
             }
 
-            if (oldPage != null)
+            if (oldPage != null && oldPage != _activePage)
             {
                 oldPage.Visible = false;
             }
 
-            lblTitle.Text = _activePage.Title;
-            lblDescription.Text = _activePage.Description;
-            pictureBox.Image = _activePage.Image;
+            if (_activePage != null)
+            {
+                lblTitle.Text = _activePage.Title;
+                lblDescription.Text = _activePage.Description;
+                pictureBox.Image = _activePage.Image;
+            }
                 
             ResumeLayout();
         }
