@@ -84,8 +84,8 @@ namespace ActiveConfigurationSelection
             // parameters manager exists still finds it later.
             parametersManager = m_DeviceBrick.ParametersManager as ATV320ParametersManagerPort;
 
-            // Only this lookup is guarded; setActiveConfiguration reads the field without a check,
-            // so a null port fails there instead.
+            // setActiveConfiguration reads the field without its own check, so it is called
+            // only when the port was found.
             if (null != parametersManager)
             {
                 // The result is held in a local and discarded, so this lookup has no effect on
@@ -93,8 +93,11 @@ namespace ActiveConfigurationSelection
                 IParameter activeConfiguration = parametersManager.GetElement(_ConfParametersManagerPath) as IParameter;
             }
 
-            // Runs whether or not the port was found.
-            setActiveConfiguration();
+            // Runs only when the port was found.
+            if (null != parametersManager)
+            {
+                setActiveConfiguration();
+            }
 
         }
 
