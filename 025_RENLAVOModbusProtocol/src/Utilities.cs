@@ -244,9 +244,9 @@ namespace RENLAVO.ModbusProtocol
         /// </summary>
         public static int _GetWord(ushort firstUShort, ushort secondUShort)
         {
-            // The first value is shifted by only 8 bits, so the two inputs overlap when the second
-            // exceeds 0xFF. Example: (1, 2) gives 0x102.
-            return (firstUShort << 8) | secondUShort;
+            // The first value is shifted by 16 bits, so the two inputs never overlap.
+            // Example: (1, 2) gives 0x10002.
+            return (firstUShort << 16) | secondUShort;
         }
 
         /// <summary>
@@ -260,13 +260,13 @@ namespace RENLAVO.ModbusProtocol
         {
             char[] tmpResult;
 
-            // Allocates d1max - d1min + 1 chars but copies only d1max - d1min. Example: (2, 4)
-            // gives length 3 with the last char left as '\0'. When d1max < d1min the result is
+            // Allocates and copies d1max - d1min + 1 chars. Example: (2, 4)
+            // gives length 3 holding the chars at indexes 2, 3 and 4. When d1max < d1min the result is
             // null.
             if ((d1max - d1min + 1) > 0)
             {
                 tmpResult = new char[d1max - d1min + 1];
-                for (int i = 0; i < (d1max - d1min); i++)
+                for (int i = 0; i <= (d1max - d1min); i++)
                 {
                     tmpResult[i] = charArray[d1min + i];
                 }
