@@ -427,6 +427,10 @@ namespace RENLAVO.ProtMgr.Architecture
                 {
                     ok = true;
                 }
+                else
+                {
+                    return false;
+                }
                 // Switching protocols clears any pending release request so that LockProtocol
                 // succeeds again.
                 protocolReleaseRequest = false;
@@ -688,9 +692,9 @@ namespace RENLAVO.ProtMgr.Architecture
                         // Substring keeps only the part after SAVE_PREFIX: with the 9-character
                         // prefix, "protocol_serial" becomes "serial", which must match the
                         // lowercase key in protocols for the data to be applied.
-                        saveKey = saveKey.Substring(prefixLength, saveKey.Length - prefixLength);
-                        // Saved entries whose protocol is no longer loaded, or whose stored name
-                        // differs in case from the lowercase key, are skipped without error.
+                        saveKey = saveKey.Substring(prefixLength, saveKey.Length - prefixLength).ToLower();
+                        // Saved entries whose protocol is no longer loaded are skipped without
+                        // error.
                         if(protocols.ContainsKey(saveKey))
                         {
                             protocols[saveKey].LoadSavedData(oneElmt.InnerText);
