@@ -211,22 +211,28 @@ namespace ATV71SystemCommonServices.src.CommonIdentification
                                                     {
                                                         // Each four-hex-character chunk is one register,
                                                         // written at increasing addresses from startAddress.
+                                                        ushort registerAddress = startAddress;
+                                                        bool blockWritten = true;
                                                         for (int i = 0; i < identificationParameters.Length; i++)
                                                         {
                                                             result = protocolsManager.ExecuteCommunicationService(WRITE_PARAMETER_SERVICE,
                                                                                                       new Object[]{IdentificationParameterCorrectingDeviceSupport,
-                                                                                                               startAddress,
+                                                                                                               registerAddress,
                                                                                                                         identificationParameters[i],
                                                                                                                30000
                                                                                                                                       });
 
-                                                            Trace.WriteLine("Address Written : " + startAddress + "Value written : " + identificationParameters[i] + " Write Result = " + result);
+                                                            Trace.WriteLine("Address Written : " + registerAddress + "Value written : " + identificationParameters[i] + " Write Result = " + result);
+                                                            if (result == null)
+                                                            {
+                                                                blockWritten = false;
+                                                                break;
+                                                            }
                                                             // A 100 ms pause between register writes.
                                                             System.Threading.Thread.Sleep(100);
-                                                            // startAddress is a field and is never reset, so a
-                                                            // second run on the same instance writes at shifted
-                                                            // addresses.
-                                                            startAddress++;
+                                                            // A local counter is used, so every run starts
+                                                            // at startAddress.
+                                                            registerAddress++;
                                                         }
 
                                                         //3. Update the TP Point to RP Point
@@ -235,7 +241,7 @@ namespace ATV71SystemCommonServices.src.CommonIdentification
                                                                                                                 modeAddress,
                                                                                                                     RPValue,
                                                                                                                     30000});
-                                                        if (result != null)
+                                                        if (result != null && blockWritten)
                                                         {
                                                             // The wait dialog is closed before the result dialog
                                                             // is shown.
@@ -510,10 +516,10 @@ namespace ATV71SystemCommonServices.src.CommonIdentification
             }
 
             // Shorter values are padded with '0' to the length read from the drive; longer ones
-            // are not cut.
+            // are cut to that length.
             if (constructedValue.Length != PCNValue.Length)
             {
-                constructedValue = constructedValue.PadRight(PCNValue.Length, '0');
+                constructedValue = constructedValue.PadRight(PCNValue.Length, '0').Substring(0, PCNValue.Length);
             }
             // Each element is four hex digits, one 16-bit register; a trailing remainder of fewer
             // than four digits is dropped.
