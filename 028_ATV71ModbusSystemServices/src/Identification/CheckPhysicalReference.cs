@@ -183,10 +183,10 @@ namespace ATV71ModbusSystemServices.Identification
                                                                                                         });
 
                         string driveStateInTermsOfHMIS = string.Empty;
-                        if (driveStateResultForHMIS != null && driveStateResultForHMIS.Length > 0)
+                        if (driveStateResultForHMIS != null && driveStateResultForHMIS.Length > 1)
                         {
-                            // Index 1 of the reply is taken as the register value, so a reply of
-                            // length 1 throws here.
+                            // Index 1 of the reply is taken as the register value; a shorter
+                            // reply is treated as a failed read.
                             ushort data = Convert.ToUInt16(driveStateResultForHMIS[1]);
                             
                             // Only 2 (RDY) and 3 (NST) allow a correction; any other code is
