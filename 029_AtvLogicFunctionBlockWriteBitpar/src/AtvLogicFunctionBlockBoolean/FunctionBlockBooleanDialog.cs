@@ -229,7 +229,7 @@ namespace AtvLogicFunctionBlockBoolean
                             string bits = string.Empty;
                             for (int boolVal = 0; boolVal < truthTable.RowCount; boolVal++)
                             {
-                                bits = bits.Insert(bits.Length, (string)truthTable[output.Name, truthTable.RowCount - boolVal - 1].Value);
+                                bits = bits.Insert(bits.Length, (string)truthTable[output.Name, truthTable.RowCount - boolVal - 1].Value ?? "0");
                             }
 
                             int value = 0;
