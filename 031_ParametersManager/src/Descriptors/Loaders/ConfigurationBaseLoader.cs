@@ -318,11 +318,14 @@ namespace ParametersManager.Descriptors.Loaders
                             case "ParameterReference":
                                 {
                                     string itemId = parameterReferenceLoader.ReadItemId(xmlReader);
+                                    bool isParameterLoaded = false;
                                     if (itemId != null && !string.IsNullOrEmpty(itemId))
                                     {
                                         ParametersManager.Descriptors.Parameters.ParameterDescriptor paramaterDescriptor = (ParametersManager.Descriptors.Parameters.ParameterDescriptor)Context.ModelDescriptor.GetParameterDescriptor(itemId);
                                         if (paramaterDescriptor != null)
                                         {
+                                            isParameterLoaded = true;
+
                                             // Set to inform the loader that this parameter managed the attribute descriptors
                                             Context.ParameterDescriptor = paramaterDescriptor;
 
@@ -342,6 +345,12 @@ namespace ParametersManager.Descriptors.Loaders
 
                                             Context.ParameterDescriptor = null; // cleaning up
                                         }
+                                    }
+                                    if (!isParameterLoaded)
+                                    {
+                                        // Move past the children of a parameter that is not loaded.
+                                        XmlReader skippedSubReader = xmlReader.ReadSubtree();
+                                        skippedSubReader.Close();
                                     }
                                     break;
                                 }
