@@ -364,12 +364,12 @@ namespace ParametersManager.Services
                     returnValue = OnAfterApplyActionRequest();
                     returnValue = true;
                 }
-                // This is skipped when an exception is thrown, which leaves applyInProgress set
-                // and blocks every later apply and cancel.
+                // When an exception is thrown, the catch below clears applyInProgress instead.
                 applyInProgress = false;
             }
             catch (Exception)
             {
+                applyInProgress = false;
             }
             return returnValue;
         }
@@ -463,6 +463,7 @@ namespace ParametersManager.Services
             }
             catch (Exception)
             {
+                cancelInProgress = false;
             }
             return returnValue;
         }
@@ -822,11 +823,11 @@ namespace ParametersManager.Services
                 listOfModifiedAttributes.Clear();
                 listOfModifiedParameters.Clear();
                 // The error is raised only when attributes remain modified; parameters left over
-                // alone are dropped from the lists without error.
+                // alone stay pending without error.
+                listOfModifiedParameters.AddRange(modifiedParameters);
                 if (modifiedAttributes.Count > 0)
                 {
                     listOfModifiedAttributes.AddRange(modifiedAttributes);
-                    listOfModifiedParameters.AddRange(modifiedParameters);
 
                     ShowErrorMessageWhenApplyChangesOnAttributesFailed();
                     allParametersHaveBeenWritten = false;
