@@ -91,8 +91,11 @@ namespace ParametersManager.Tools
                 string destinationElementName = GetDestinationElementName(sourceProperty.Id);
                 IAttribute destinationProperty = destinationAttribute.GetProperty(destinationElementName);
                 // The destination property is looked up by the renamed id; if it is absent, the
-                // lookup result is passed on unchecked.
-                CopyProperty(sourceProperty, destinationProperty);
+                // property is skipped.
+                if (destinationProperty != null)
+                {
+                    CopyProperty(sourceProperty, destinationProperty);
+                }
             }
         }
 
@@ -142,17 +145,22 @@ namespace ParametersManager.Tools
             {
                 destinationElementName = GetDestinationElementName(sourceParameter.Id);
                 IParameter destinationParameter = destinationConfiguration.GetParameter(destinationElementName);
-                // The destination parameter is not checked for null before being used as the copy
-                // target.
-                CopyParameter(sourceParameter, destinationParameter);
+                // A missing destination parameter is skipped.
+                if (destinationParameter != null)
+                {
+                    CopyParameter(sourceParameter, destinationParameter);
+                }
             }
 
             foreach (IConfiguration sourceSubConfiguration in sourceConfiguration.GetSubConfigurations())
             {
                 destinationElementName = GetDestinationElementName(sourceSubConfiguration.Id);
                 IConfiguration destinationSubConfiguration = destinationConfiguration.GetSubConfiguration(destinationElementName);
-                // A missing destination sub-configuration is passed to the recursive call as is.
-                CopyConfiguration(sourceSubConfiguration, destinationSubConfiguration);
+                // A missing destination sub-configuration is skipped.
+                if (destinationSubConfiguration != null)
+                {
+                    CopyConfiguration(sourceSubConfiguration, destinationSubConfiguration);
+                }
             }
         }
     }
