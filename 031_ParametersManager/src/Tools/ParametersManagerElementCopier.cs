@@ -52,11 +52,14 @@ namespace ParametersManager.Tools
                 {
                     IExtendedAttribute sourceAttribute = sourceParameter.GetAttribute(attributeEntry.Key);
                     // Source attributes missing from this parameter are skipped silently; the
-                    // target is not checked the same way.
+                    // target is checked the same way.
                     if (sourceAttribute != null)
                     {
                         IExtendedAttribute targetAttribute = targetParameter.GetAttribute(attributeEntry.Value);
-                        CopyAttribute(sourceAttribute, targetAttribute);
+                        if (targetAttribute != null)
+                        {
+                            CopyAttribute(sourceAttribute, targetAttribute);
+                        }
                     }
                 }
             }
