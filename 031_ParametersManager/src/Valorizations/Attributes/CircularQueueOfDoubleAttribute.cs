@@ -65,10 +65,11 @@ namespace ParametersManager.Valorizations.Attributes
                 ConvertStringToItemResult result = new ConvertStringToItemResult();
                 double itemRef;
 
-                // This parse uses the current culture, while items are written with invariant
-                // culture. A text written by this class may fail to parse back under a culture
-                // that uses ',' as the decimal mark.
-                result.IsValid = double.TryParse(itemValue, out itemRef);
+                // This parse uses invariant culture, as items are written with invariant
+                // culture. A text written by this class parses back under any current culture,
+                // including one that uses ',' as the decimal mark.
+                result.IsValid = double.TryParse(itemValue, NumberStyles.Float | NumberStyles.AllowThousands,
+                                                 CultureInfo.InvariantCulture, out itemRef);
                 if (result.IsValid)
                 {
                     result.Item = itemRef;
