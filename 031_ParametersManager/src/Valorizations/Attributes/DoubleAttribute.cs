@@ -83,9 +83,9 @@ namespace ParametersManager.Valorizations.Attributes
 
         public override string AsHexString()
         {
-            // The "x" format is meant for integers, so formatting a double with it throws
-            // FormatException.
-            return string.Format(CultureInfo.InvariantCulture, DoubleAttributeConstants.StringHexadecimalFormat, InternalValue);
+            // The "x" format is meant for integers, so the whole-number part of the value is
+            // formatted.
+            return string.Format(CultureInfo.InvariantCulture, DoubleAttributeConstants.StringHexadecimalFormat, (long)InternalValue);
         }
 
         public override string AsString()
@@ -128,8 +128,8 @@ namespace ParametersManager.Valorizations.Attributes
         {
             try
             {
-                // The text is read as a decimal number in the current culture, not as hexadecimal.
-                double intValue = Convert.ToDouble(value);
+                // The text is read as a hexadecimal whole number.
+                double intValue = long.Parse(value, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
                 ChangeValue(sender, (double) intValue);
                 return true;
             }
