@@ -102,8 +102,9 @@ namespace ParametersManager.Valorizations.Attributes
 
             try
             {
-                // Converted as Int32 and then narrowed by the cast. Example: 70000 becomes 4464.
-                short tmp1 = (short)Convert.ToInt32(value, CultureInfo.InvariantCulture);
+                // Converted as Int16. A value outside the short range throws, which returns false;
+                // a 16-bit word read from the device (a ushort) keeps its signed value: 65535 is -1.
+                short tmp1 = (value is ushort) ? (short)(ushort)value : Convert.ToInt16(value, CultureInfo.InvariantCulture);
 
                 if (this.RangeCheckRequired && this.Range != null && this.Range.CheckRangeEnabled)
                 {
