@@ -102,8 +102,8 @@ namespace ParametersManager.Valorizations.Attributes
 
             try
             {
-                // Converted as Int64 and then narrowed by the cast.
-                int tmp1 = (int)Convert.ToInt64(value, CultureInfo.InvariantCulture);
+                // Converted as Int64 and then narrowed by a checked cast.
+                int tmp1 = checked((int)Convert.ToInt64(value, CultureInfo.InvariantCulture));
                 
                 if (this.RangeCheckRequired && this.Range != null && this.Range.CheckRangeEnabled)
                 {
