@@ -398,7 +398,7 @@ namespace ParametersManager.Valorizations.Attributes.Mixed
 				newCode = enumAttribute.AsString();
 				// When an enum value is chosen, its numeric equivalent is also stored, so the
 				// old-value comparison and numeric stepping stay consistent.
-				changed = numericAttribute.ChangeFrom(sender, enumAttribute.AsObject());
+				numericAttribute.ChangeFrom(sender, enumAttribute.AsObject());
 			}
 			if (changed)
 			{
