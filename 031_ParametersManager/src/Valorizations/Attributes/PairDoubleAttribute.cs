@@ -326,10 +326,10 @@ namespace ParametersManager.Valorizations.Attributes
 
             int startStrPairIndex = string.Compare(data.PairStartFormat, 0, cleanValueStr, startFormatPos, data.PairStartFormat.Length);
             // startFormat is "("
-            result = cleanValueStr.EndsWith(data.PairEndFormat);
+            result = (startStrPairIndex == 0) && cleanValueStr.EndsWith(data.PairEndFormat);
 
-            // If the start marker is missing, result keeps the EndsWith outcome. For example,
-            // "1;2)" returns true with a pair at (0;0).
+            // If the start marker is missing, result is false. For example,
+            // "1;2)" returns false with a pair at (0;0).
             if (startStrPairIndex == 0)
             {
                 // find startFormat
