@@ -82,9 +82,8 @@ namespace ParametersManager.Valorizations.Attributes.Ranges
       IComparable retVal;
       try
       {
-        // Double.Epsilon is the smallest positive double, so for any ordinary value this
-        // subtraction leaves it unchanged.
-        retVal = (Double)value - Double.Epsilon;
+        // Steps down to the adjacent representable double.
+        retVal = StepDouble((Double)value, false);
       }
       catch
       {
@@ -103,14 +102,29 @@ namespace ParametersManager.Valorizations.Attributes.Ranges
       IComparable retVal;
       try
       {
-        // Like the previous value, adding Epsilon leaves ordinary values unchanged.
-        retVal = (Double)value + Double.Epsilon;
+        // Steps up to the adjacent representable double.
+        retVal = StepDouble((Double)value, true);
       }
       catch
       {
         retVal = (Double)0;
       }
       return retVal;
+    }
+
+    private static Double StepDouble(Double value, bool up)
+    {
+      if (Double.IsNaN(value) || Double.IsInfinity(value))
+      {
+        return value;
+      }
+      if (value == 0)
+      {
+        return up ? Double.Epsilon : -Double.Epsilon;
+      }
+      long bits = BitConverter.DoubleToInt64Bits(value);
+      bits += ((value > 0) == up) ? 1 : -1;
+      return BitConverter.Int64BitsToDouble(bits);
     }
   }
 }
