@@ -127,6 +127,7 @@ namespace ParametersManager.Valorizations.Attributes.Ranges
 		{
 			IValueRange[] res;
 
+			value = ConvertToRangeType(value);
 			if (MINValue.CompareTo(value) == 0)
 			{
 				IComparable newMIN = GetNextValue(MINValue);
