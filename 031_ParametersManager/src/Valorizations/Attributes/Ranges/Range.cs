@@ -19,6 +19,11 @@ namespace ParametersManager.Valorizations.Attributes.Ranges
 		private RangeConstants.RangeState state;
 
 		/// <summary>
+		/// Ranges still shared with a default static range after it was cloned.
+		/// </summary>
+		private readonly List<IValueRange> sharedSetRanges = new List<IValueRange>();
+
+		/// <summary>
 		/// Range checking starts enabled, so an empty range rejects every value until something is
 		/// allowed.
 		/// </summary>
@@ -226,6 +231,12 @@ namespace ParametersManager.Valorizations.Attributes.Ranges
 				if (typeof(SetRange).IsInstanceOfType(valueRangeToRemove))
 				{
 					SetRange valueSetToRemove = (SetRange)valueRangeToRemove;
+					if (sharedSetRanges.Contains(valueSetToRemove))
+					{
+						// A set still shared with a default range is changed on a copy.
+						valueSetToRemove = new SetRange(valueSetToRemove.Values.ToArray());
+						values[values.IndexOf(valueRangeToRemove)] = valueSetToRemove;
+					}
 					valueSetToRemove.RemoveValue(value);
 					if (valueSetToRemove.Count == 0)
 					{
@@ -242,8 +253,9 @@ namespace ParametersManager.Valorizations.Attributes.Ranges
 		}
 
 		/// <summary>
-		/// All loose values go into the first set range in the list, and one is created only when
-		/// none exists. A value already covered by any range is not added again.
+		/// All loose values go into the first set range in the list not shared with a default
+		/// range, and one is created only when none exists. A value already covered by any range
+		/// is not added again.
 		/// </summary>
 		private void AddToValues(ICollection<IValueRange> values, object value)
 		{
@@ -251,7 +263,7 @@ namespace ParametersManager.Valorizations.Attributes.Ranges
 			SetRange rangeToUse = null;
 			foreach (IValueRange otherValueRange in values)
 			{
-				if (typeof(ISetRange).IsInstanceOfType(otherValueRange))
+				if (typeof(ISetRange).IsInstanceOfType(otherValueRange) && !sharedSetRanges.Contains(otherValueRange))
 				{
 					rangeToUse = (SetRange)otherValueRange;
 					break;
@@ -299,6 +311,8 @@ namespace ParametersManager.Valorizations.Attributes.Ranges
 				{
 					// clone the default static range because changes are about to be made
 					internalRange = internalRange.Clone();
+					sharedSetRanges.AddRange(internalRange.AllowedValues);
+					sharedSetRanges.AddRange(internalRange.ForbiddenValues);
 
 					// remove the DefaultStaticRange flag from the state
 					state &= ~RangeConstants.RangeState.DefaultStaticRange;
