@@ -245,7 +245,7 @@ namespace ParametersManager.Valorizations.Attributes
         {
             // The size comes from the register width, 16 or 32 bits. A register position at or
             // past that size makes the indexer throw.
-            BitArray bitArray = new BitArray(this.Value.AsBytes().Length * 8);
+            BitArray bitArray = new BitArray(GetInternalValueInByteArray());
 
             // on récupère, pour tous les bits contenus,
             // la valeur du flag positionné dans la BitArray créée tout à l'heure
@@ -256,8 +256,7 @@ namespace ParametersManager.Valorizations.Attributes
                 int registerPosition = bitAttr._registerPosition;
                 bool bitState = bitAttr._boolAttribute.Value;
                 
-                // Bits with no attribute stay false, so setting one bit clears every unnamed bit
-                // in the register.
+                // Bits with no attribute keep their current value from the register.
                 bitArray[registerPosition] = bitState;
             }
 
