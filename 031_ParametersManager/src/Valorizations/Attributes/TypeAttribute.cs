@@ -75,7 +75,8 @@ namespace ParametersManager.Valorizations.Attributes
 
         public override string AsString()
         {
-            return EmbeddedType.Id;
+            IDataType current = EmbeddedType;
+            return current != null ? current.Id : InitialValue;
         }
 
         public override object AsObject()
