@@ -148,9 +148,9 @@ namespace ParametersManager.Valorizations.Attributes
       bool retVal = true;
       try
       {
-        // The value is converted to 32 bits and then cast to 16 without a checked context, so for
-        // example 65536 silently becomes 0 rather than failing.
-        ushort newValue = (ushort)Convert.ToUInt32(value, CultureInfo.InvariantCulture);
+        // The value is converted to 32 bits and then cast to 16 in a checked context, so for
+        // example 65536 fails rather than wrapping.
+        ushort newValue = checked((ushort)Convert.ToUInt32(value, CultureInfo.InvariantCulture));
 
         // The range is checked only when checking is required, a range exists and the range has
         // checking enabled; otherwise any ushort is accepted.
