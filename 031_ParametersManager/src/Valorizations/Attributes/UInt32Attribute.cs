@@ -152,9 +152,9 @@ namespace ParametersManager.Valorizations.Attributes
       bool retVal = true;
       try
       {
-        // Converted to 64 bits and cast unchecked to 32, so for example 4294967296 becomes 0
-        // rather than failing.
-        uint newValue = (uint)Convert.ToUInt64(value, CultureInfo.InvariantCulture);
+        // Converted to 32 bits; values above 4294967295 throw and are caught as false
+        // rather than wrapping.
+        uint newValue = Convert.ToUInt32(value, CultureInfo.InvariantCulture);
 
         // The range is checked only when required, present and enabled.
         if (RangeCheckRequired && Range != null && Range.CheckRangeEnabled)
