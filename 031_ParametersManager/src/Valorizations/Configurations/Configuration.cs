@@ -189,7 +189,7 @@ namespace ParametersManager.Valorizations.Configurations
 
         /// <summary>
         /// Returns a new dictionary, so callers may change it freely. Null means neither own nor
-        /// linked attributes exist. A linked id equal to an own id makes Add throw.
+        /// linked attributes exist. A linked id equal to an own id keeps the own attribute.
         /// </summary>
         public override Dictionary<string, IExtendedAttribute> GetAttributes()
         {
@@ -211,7 +211,10 @@ namespace ParametersManager.Valorizations.Configurations
 
                     foreach (KeyValuePair<string, IExtendedAttribute> keyValuePair in linkedAttributes)
                     {
-                        results.Add(keyValuePair.Key, keyValuePair.Value);
+                        if (!results.ContainsKey(keyValuePair.Key))
+                        {
+                            results.Add(keyValuePair.Key, keyValuePair.Value);
+                        }
                     }
                 }
             }
