@@ -98,14 +98,15 @@ namespace ParametersManager.Valorizations.Parameters
 
             if (linkedAttributes != null)
             {
-                // Add throws if a linked id duplicates an own attribute id.
+                // Own attributes win over linked ones with the same id.
                 lock (linkedAttributes)
                 {
                     // Result stays null only when neither own nor linked attributes exist.
                     if (attributes == null)
                         allAttributes = new Dictionary<string, IExtendedAttribute>();
                     foreach (KeyValuePair<string, IExtendedAttribute> entry in linkedAttributes)
-                        allAttributes.Add(entry.Key, entry.Value);
+                        if (!allAttributes.ContainsKey(entry.Key))
+                            allAttributes.Add(entry.Key, entry.Value);
                 }
             }
             return allAttributes;
