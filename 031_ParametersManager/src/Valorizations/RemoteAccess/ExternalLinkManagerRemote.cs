@@ -366,7 +366,7 @@ namespace ParametersManager.Valorizations.RemoteAccess
         /// <param name="eventArguments">Change details</param>
         private void DomainChangeDelegate(object sender, DomainChangedBaseEventArgs eventArguments)
         {
-            // Runs on the provider's thread without taking the lock used by Build and Release.
+            // Runs on the provider's thread and takes the lock used by Build and Release.
             if (eventArguments == null)
             {
                 return;
@@ -374,6 +374,11 @@ namespace ParametersManager.Valorizations.RemoteAccess
 
             // Events for other domains are dropped; a null DomainId in the event throws here.
             if (!eventArguments.DomainId.Equals(this.linkData.DomainId)) { return; }
+
+            lock (this)
+            {
+            // Events that arrive once Release has run are ignored.
+            if (!this.isBuild) { return; }
 
             switch (eventArguments.Type)
             {
@@ -399,6 +404,7 @@ namespace ParametersManager.Valorizations.RemoteAccess
                 case DomainChangedBaseEventArgs.ChangeType.DomainAdded: // nothing to do when a new domain is added, the requested information could already be here...
                 default: // Nothing to do
                     break;
+            }
             }
         }
     }
