@@ -43,7 +43,18 @@ namespace AtvLogicSyncFusionHmi
 
         protected AtvLogicConnexionPoint(SerializationInfo info, StreamingContext context)
             : base(info, context)
-        { }
+        {
+            foreach (SerializationEntry entry in info)
+            {
+                switch (entry.Name)
+                {
+                    case "AtvLogicConnexionPoint.Pos": m_pos = (int)entry.Value; break;
+                    case "AtvLogicConnexionPoint.IsInput": IsInput = (bool)entry.Value; break;
+                    case "AtvLogicConnexionPoint.Type": Type = (ConnexionType)entry.Value; break;
+                    case "AtvLogicConnexionPoint.HmiName": HmiName = (string)entry.Value; break;
+                }
+            }
+        }
 
         /// <summary>
         /// Returns a 6x6 square centred on the central port in diagram coordinates, e.g. port
@@ -96,6 +107,10 @@ namespace AtvLogicSyncFusionHmi
         protected override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("AtvLogicConnexionPoint.Pos", m_pos);
+            info.AddValue("AtvLogicConnexionPoint.IsInput", IsInput);
+            info.AddValue("AtvLogicConnexionPoint.Type", Type);
+            info.AddValue("AtvLogicConnexionPoint.HmiName", HmiName);
         }
 
         #endregion
