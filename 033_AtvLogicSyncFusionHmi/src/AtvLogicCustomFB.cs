@@ -548,7 +548,7 @@ namespace AtvLogicSyncFusionHmi
             // links already routed on that side are restored, so the new link sees their layout.
             while ((indexFrom < linkIOList.Count && heightFrom <= heightTo) || (indexTo >= 0 && heightTo < heightFrom))
             {
-                if (heightFrom < heightTo)
+                if (indexTo < 0 || heightFrom < heightTo)
                 {
                     for (int i = 0; i < linkIOList.Count; i++)
                     {
@@ -1075,8 +1075,8 @@ namespace AtvLogicSyncFusionHmi
                         }
 
                         // For a single segment, the segment loop does nothing, so the rectangle
-                        // spanned by the two ends is used. The head end is its origin only when it
-                        // lies both left of and above the tail end.
+                        // spanned by the two ends is used. Its origin is the smaller X and the
+                        // smaller Y of the two ends.
                         if (connecteur.LineSegments.Count == 1)
                         {
                             PointF tpt = PointF.Empty;
@@ -1086,7 +1086,7 @@ namespace AtvLogicSyncFusionHmi
                             }
                             else
                             {
-                                tpt = connecteur.TailEndPoint.Location;
+                                tpt = new PointF(Math.Min(connecteur.HeadEndPoint.Location.X, connecteur.TailEndPoint.Location.X), Math.Min(connecteur.HeadEndPoint.Location.Y, connecteur.TailEndPoint.Location.Y));
                             }
 
                             RectangleF rectLigne = new RectangleF(tpt.X - 1, tpt.Y - 1, Math.Abs(connecteur.HeadEndPoint.Location.X - connecteur.TailEndPoint.Location.X) + 2, Math.Abs(connecteur.HeadEndPoint.Location.Y - connecteur.TailEndPoint.Location.Y) + 2);
