@@ -149,6 +149,7 @@ namespace AtvLogicSyncFusionHmi
                                     iCustomFb.PinPoint = oldPoint;
                                     iCustomFb.UndoHmiPos();
                                     this.Controller.Model.EndUpdate();
+                                    atvLogic.StopMultipleActions();
                                     PanelSyncFusion.SetLinkSelectionState(this.Controller.SelectionList, true);
                                     return returnTool;
                                 }
@@ -157,6 +158,7 @@ namespace AtvLogicSyncFusionHmi
                             {
                                 iCustomFb.UndoHmiPos();
                                 this.Controller.Model.EndUpdate();
+                                atvLogic.StopMultipleActions();
                                 PanelSyncFusion.SetLinkSelectionState(this.Controller.SelectionList, true);
                                 return returnTool;
                             }
@@ -174,6 +176,7 @@ namespace AtvLogicSyncFusionHmi
                                     iCustomFb.PinPoint = oldPoint;
                                     iCustomFb.UndoHmiPos();
                                     this.Controller.Model.EndUpdate();
+                                    atvLogic.StopMultipleActions();
                                     PanelSyncFusion.SetLinkSelectionState(this.Controller.SelectionList, true);
                                     return returnTool;
                                 }
@@ -182,6 +185,7 @@ namespace AtvLogicSyncFusionHmi
                             {
                                 iCustomFb.UndoHmiPos();
                                 this.Controller.Model.EndUpdate();
+                                atvLogic.StopMultipleActions();
                                 PanelSyncFusion.SetLinkSelectionState(this.Controller.SelectionList, true);
                                 return returnTool;
                             }
