@@ -523,10 +523,9 @@ namespace AtvLogicSyncFusionHmi
                                     {
                                         if (connector.startConnector == startConnector)
                                         {
-                                            // The difference is written into Width, the same field
-                                            // used by the snap above, even though it is measured
-                                            // along Y.
-                                            szOffset.Width = segment2.Point1.Y - point.Y;
+                                            // The difference is measured along Y, so it is written
+                                            // into Height.
+                                            szOffset.Height = segment2.Point1.Y - point.Y;
                                             polyLineConnector = new PolyLineConnector(base.MoveSegment(lineSegmentIndex, szOffset));
                                         }
                                         else
