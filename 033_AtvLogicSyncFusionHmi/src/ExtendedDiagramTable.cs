@@ -274,7 +274,7 @@ namespace AtvLogicSyncFusionHmi {
 						// The step cost is the weight of the cell being entered, added to the
 						// distance of the pivot state.
 						result = lastDistance + this.CalculateCellWeight (newpt.X, newpt.Y);
-						if ((this.diagramTable [pt.Y, pt.X] & this.MALUS_WIRE_FOLLOW) == 0) {
+						if ((this.diagramTable [pt.Y, pt.X] & this.allDirFollow) == 0) {
 							if (this.yfin > newpt.Y) {
 								result += this.MALUS_WRONG_DIRECTION;
 							}
@@ -304,7 +304,7 @@ namespace AtvLogicSyncFusionHmi {
 					}
 					if (!newpt.DownPivot) {
 						result = lastDistance + this.CalculateCellWeight (newpt.X, newpt.Y);
-						if ((this.diagramTable [pt.Y, pt.X] & this.MALUS_WIRE_FOLLOW) == 0) {
+						if ((this.diagramTable [pt.Y, pt.X] & this.allDirFollow) == 0) {
 							if (this.yfin < newpt.Y) {
 								result += this.MALUS_WRONG_DIRECTION;
 							}
@@ -333,7 +333,7 @@ namespace AtvLogicSyncFusionHmi {
 					}
 					if (!newpt.RightPivot) {
 						result = lastDistance + this.CalculateCellWeight (newpt.X, newpt.Y);
-						if ((this.diagramTable [pt.Y, pt.X] & this.MALUS_WIRE_FOLLOW) == 0) {
+						if ((this.diagramTable [pt.Y, pt.X] & this.allDirFollow) == 0) {
 							if (this.xfin < newpt.X) {
 								result += this.MALUS_WRONG_DIRECTION;
 							}
@@ -360,7 +360,7 @@ namespace AtvLogicSyncFusionHmi {
 					}
 					if (!newpt.LeftPivot) {
 						result = lastDistance + this.CalculateCellWeight (newpt.X, newpt.Y);
-						if ((this.diagramTable [pt.Y, pt.X] & this.MALUS_WIRE_FOLLOW) == 0) {
+						if ((this.diagramTable [pt.Y, pt.X] & this.allDirFollow) == 0) {
 							if (this.xfin > newpt.X) {
 								result += this.MALUS_WRONG_DIRECTION;
 							}
@@ -980,7 +980,7 @@ namespace AtvLogicSyncFusionHmi {
 			StringBuilder str = new StringBuilder();
 			for (int i = 0; i < this.Height; i++) {
 				for (int j = 0; j < this.Width; j++) {
-					str.Append(dictionary[this.diagramTable[i,j]]);
+					str.Append(this.diagramTable[i,j] < dictionary.Length ? dictionary[this.diagramTable[i,j]] : ' ');
 				}
 				str.AppendLine();
 			}
