@@ -153,6 +153,7 @@ namespace AtvLogicSyncFusionHmi
                     page = diagAux.Model.DocumentSize;
                     page.SetSize(sz.Width, sz.Height, page.HeightMeasureUnit);
                     SetDecoration(diagAux);
+                    tabAux.Enabled = true;
                     if (isDoEventsEnabled)
                     {
                         Application.DoEvents();
@@ -239,6 +240,7 @@ namespace AtvLogicSyncFusionHmi
                         page = diagAux.Model.DocumentSize;
                         page.SetSize(sz.Width, sz.Height, page.HeightMeasureUnit);
                         SetDecoration(diagAux);
+                        tabAux.Enabled = true;
                         if (isDoEventsEnabled)
                         {
                             Application.DoEvents();
@@ -344,9 +346,9 @@ namespace AtvLogicSyncFusionHmi
                     object[] firstDialogBoxMsg = (object[])returnValue[0];
                     attempts = firstDialogBoxMsg[0];
                     confirmed = firstDialogBoxMsg[1];
-                    // A third element that is missing raises IndexOutOfRangeException, which
-                    // resets attempts and confirmed as well, even when the first two were read.
-                    if (firstDialogBoxMsg[2] is bool)
+                    // A third element that is missing leaves isNewProjectCreation false and keeps
+                    // the attempts and confirmed values that were read.
+                    if (firstDialogBoxMsg.Length > 2 && firstDialogBoxMsg[2] is bool)
                     {
                         isNewProjectCreation = (bool)firstDialogBoxMsg[2];
                     }
