@@ -754,6 +754,12 @@ namespace AtvLogicSyncFusionHmi
                     catch (FormatException)
                     {                ///invalid parameter value
                     }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                    }
+                    catch (OverflowException)
+                    {
+                    }
 
                 }
                 else if (stringValue.StartsWith("2#")&& display == 2)
@@ -766,6 +772,12 @@ namespace AtvLogicSyncFusionHmi
                     catch (FormatException)
                     {
                         ///invalid parameter value
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                    }
+                    catch (OverflowException)
+                    {
                     }
 
                 }
