@@ -163,7 +163,7 @@ namespace AtvLogicSyncFusionHmi
                 {
                     // If the item above is itself selected and was blocked, this one keeps its
                     // index instead of overtaking it.
-                    if (!EO_listBox.SelectedIndices.Contains(i - 1))
+                    if (!modIndex.Contains(i - 1))
                     {
                         String item = EO_listBox.Items[i - 1].ToString();
                         EO_listBox.Items[i - 1] = EO_listBox.Items[i];
@@ -205,7 +205,7 @@ namespace AtvLogicSyncFusionHmi
                 {
                     // If the item below is selected and could not move, this one stays put to keep
                     // the group's order.
-                    if (!EO_listBox.SelectedIndices.Contains(i + 1))
+                    if (!modIndex.Contains(i + 1))
                     {
                         String item = EO_listBox.Items[i].ToString();
                         EO_listBox.Items[i] = EO_listBox.Items[i + 1];
