@@ -556,6 +556,10 @@ namespace SafetyPanel
 		{
 			// The clicked button is kept in a field because the worker thread reads it when it
 			// passes the button to the service and when it applies the follow-up.
+			if (!(sender is Button))
+			{
+				return;
+			}
 			button = (Button)sender;
 			// Only the clicked button and the configure, password and reset-safety buttons are
 			// disabled. Create, duplicate and import stay as they were unless they were the one
@@ -605,11 +609,13 @@ namespace SafetyPanel
 				}
 				catch (System.InvalidCastException)
 				{
-					InitializeButtonStates();
+					this.Invoke((MethodInvoker)InitializeButtonStates);
 					return;
 				}
 				// The normal button rules are applied first, and the per-button overrides below
 				// are applied on top of them.
+				this.Invoke((MethodInvoker)delegate
+				{
 				InitializeButtonStates();
 				// A successful password reset leaves this button disabled. A failed one enables it
 				// again whatever InitializeButtonStates decided.
@@ -636,6 +642,7 @@ namespace SafetyPanel
 				{
 					button.Enabled = true;
 				}
+				});
 			}
 		}
 
