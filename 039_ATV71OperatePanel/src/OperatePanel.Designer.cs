@@ -553,6 +553,8 @@ namespace ATV71OperatePanel
                     if (settingParameterCntrl != null)
                     {
                         string paramCode = settingParameterCntrl.SettingCodeLabel.Text;
+                        if (cmb.SelectedItem == null)
+                            return;
                         string newValue = cmb.SelectedItem.ToString();
 
                         object[] retInfo =
