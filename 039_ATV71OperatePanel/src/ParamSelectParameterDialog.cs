@@ -438,6 +438,7 @@ namespace ATV71OperatePanel
             }
 
             btnAddOrSelect.Enabled = false;
+            tVParameter.Nodes.Clear();
            
             // Runs even when userData is null-free but not of length 2; in that case
             // supportedParameters and currentParameters keep whatever they held before, and a null
