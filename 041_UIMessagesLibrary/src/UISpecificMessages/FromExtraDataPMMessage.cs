@@ -98,6 +98,7 @@ namespace UIMessagesLibrary.UISpecificMessages
         {
             // Packed under "AttributeValue". The read in UnbuildSerializedSpecificData uses the
             // same key.
+            info.AddValue("AttributeFullPath", AttributeFullPath);
             info.AddValue("AttributeValue", AttributeValue);
         }
 
@@ -109,6 +110,7 @@ namespace UIMessagesLibrary.UISpecificMessages
         protected override void UnbuildSerializedSpecificData(SerializationInfo info, StreamingContext context)
         {
             // Comes back as object. The receiver casts it to the type it expects.
+            AttributeFullPath = info.GetString("AttributeFullPath");
             AttributeValue = info.GetValue("AttributeValue", typeof(object));
         }
     }
