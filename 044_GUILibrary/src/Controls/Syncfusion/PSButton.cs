@@ -89,7 +89,7 @@ namespace GUILibrary.Controls.Syncfusion
             // that were actually set are applied, so designer defaults stay in place otherwise.
             if (textUpdated)
             {
-                Text = _Text;
+                base.Text = _Text;
             }
 
             if (_Visible.HasValue)
@@ -211,7 +211,7 @@ namespace GUILibrary.Controls.Syncfusion
                     switch (propertyName)
                     {
                         case _PSLABEL_PROPERTY_NAME:
-                            Text = (string)propertyValue;
+                            base.Text = (string)propertyValue;
                             break;
                         case _PSTOOLTIP_PROPERTY_NAME:
                             toolTip.SetToolTip(this, (string)propertyValue);
