@@ -49,6 +49,8 @@ namespace GUILibrary.Controls.WindowsForms
                 {
                     StringBuilder validStr = new StringBuilder();
                     String currentText = tb.Text;
+                    int caret = tb.SelectionStart;
+                    int newCaret = caret;
                     for (int i = 0; i < currentText.Length; i++)
                     {
                         char currentChar = currentText[i];
@@ -56,10 +58,19 @@ namespace GUILibrary.Controls.WindowsForms
                         {
                             validStr.Append(currentChar);
                         }
+                        else if (i < caret)
+                        {
+                            newCaret--;
+                        }
                     }
                     // Assigning Text raises TextChanged again. The second pass finds nothing to
                     // remove.
                     tb.Text = validStr.ToString();  // Hack: pq n achou nenhum equivalente ao Scintilla.
+                    // Only a removal moves the caret; otherwise the selection the user made stays.
+                    if (validStr.Length != currentText.Length)
+                    {
+                        tb.SelectionStart = newCaret;
+                    }
                 }                
             }
             catch (Exception)
