@@ -27,6 +27,8 @@ namespace GUILibrary.Controls.WindowsForms
             // a number to read before the user types anything.
             this.Text = "0";
             numericType = Common.NumericDataTypes.Int16;
+            minValue = (decimal)short.MinValue;
+            maxValue = (decimal)short.MaxValue;
             this.Refresh();
         }
 
@@ -122,8 +124,8 @@ namespace GUILibrary.Controls.WindowsForms
                         break;
 
                     case Common.NumericDataTypes.Double:
-                        // The Double range is stored as decimal limits, but OnValidating's double
-                        // branch checks against the double limits instead.
+                        // The Double range is stored as decimal limits, and OnValidating's double
+                        // branch clamps to them.
                         minValue = decimal.MinValue;
                         maxValue = decimal.MaxValue;
                         AllowDecimalSeparator = true; AllowNegativeSign = true;
@@ -179,7 +181,7 @@ namespace GUILibrary.Controls.WindowsForms
                 result = decimal.TryParse(Text, out val);
                 if (result)
                 {
-                    value = val;
+                    value = numericType == Common.NumericDataTypes.Decimal ? val : decimal.Truncate(val);
 
                     // Out-of-range input is clamped, not rejected. For example, under Int16
                     // "40000" becomes 32767.
@@ -199,10 +201,10 @@ namespace GUILibrary.Controls.WindowsForms
                     {
                         value = val;
 
-                        if (val < double.MinValue)
+                        if (val < (double)minValue)
                             value = minValue;
 
-                        if (val > double.MaxValue)
+                        if (val > (double)maxValue)
                             value = maxValue;
                     }
                 }
@@ -247,7 +249,7 @@ namespace GUILibrary.Controls.WindowsForms
                         value = uint.Parse(Text);
                         break;
                     case Common.NumericDataTypes.Double:
-                        value = decimal.Parse(Text);
+                        value = decimal.Parse(Text, NumberStyles.Float | NumberStyles.AllowThousands);
                         break;
                 }
             }
