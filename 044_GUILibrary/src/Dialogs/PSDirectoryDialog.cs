@@ -63,7 +63,10 @@ namespace GUILibrary.Dialogs
                         cancelButton_Click(this, EventArgs.Empty);
                         return true;
                     case Keys.Enter:
-                        okButton_Click(this, EventArgs.Empty);
+                        if (okButton.Enabled)
+                        {
+                            okButton_Click(this, EventArgs.Empty);
+                        }
                         return true;
                 }
             }
@@ -145,7 +148,14 @@ namespace GUILibrary.Dialogs
 
             // Collapse first so that only the path to the initial folder ends up expanded.
             this.shellTreeView1.TreeView.CollapseAll();
-            this.shellTreeView1.SelectedFolder = new ShellItem(this.InitialDirectory);
+            try
+            {
+                this.shellTreeView1.SelectedFolder = new ShellItem(this.InitialDirectory);
+            }
+            catch (Exception)
+            {
+                this.shellTreeView1.SelectedFolder = new ShellItem(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+            }
 
             if (this.shellTreeView1.TreeView.SelectedNode != null)
             {
