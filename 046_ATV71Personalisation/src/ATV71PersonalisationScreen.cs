@@ -2199,7 +2199,7 @@ namespace ATV71Personalisation
                                     txtOffsetCoefficient.Text = detOfPersParams.Offset.ToString();
                                     txtResultParameter.Text = detOfPersParams.ParamResultValue.ToString();
                                 }
-                                detOfPersParams.IsValidated = true;
+                                detOfPersParams.IsValidated = false;
                                 break;
                             }
                         }
