@@ -95,8 +95,8 @@ namespace HmiConfigurationsNameVarEncoder
                 while (i < content.Count && indexOfData < fileData.Length)
                 {
                     var element = content[i].GetAttribute();
-                    // Elements without an attribute consume no record, so later records map onto
-                    // the next element that has one.
+                    // Elements without an attribute skip their zero record, so later records stay
+                    // on their own elements.
                     if (element != null)
                     {
                         var idElement = element.Parent.Id;
@@ -115,6 +115,10 @@ namespace HmiConfigurationsNameVarEncoder
                             indexOfData++;
                         }
                         UpdateBytesOfAttribute(element, data);
+                    }
+                    else
+                    {
+                        indexOfData += nbBytesEncoded;
                     }
                     i++;
                 }
