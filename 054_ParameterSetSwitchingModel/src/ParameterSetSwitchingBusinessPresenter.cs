@@ -375,6 +375,11 @@ namespace ParameterSetSwitchingModel
                         parameterSwitchingBusinessModel.UnlinkLIAssignableParameters();
                         break;
                 }
+
+                if (null != rsp.Result)
+                {
+                    rsp.Success = true;
+                }
             }
 
             return rsp;
