@@ -1274,11 +1274,11 @@ namespace ParameterSetSwitchingModel
                 this.forcedLocalAttribute.ValueChanged -= this.OnForcedLocalAttributeValueChanged;
             }
 
-            // The three collections are cleared, not nulled, so they must have been created first
-            // or this throws.
-            this.userAddedADxxParameterIds.Clear();
-            this.switchingParmetersADxxMapping.Clear();
-            this.switchingParameters.Clear();
+            // The three collections are cleared, not nulled; any that were never created are
+            // skipped.
+            this.userAddedADxxParameterIds?.Clear();
+            this.switchingParmetersADxxMapping?.Clear();
+            this.switchingParameters?.Clear();
         }
 
         /// <summary>
@@ -2090,7 +2090,7 @@ namespace ParameterSetSwitchingModel
         {
             int setNum;
             // The active set must parse as an integer; otherwise no highlight is sent.
-            if (int.TryParse(this.activeParameterSetAttribute.AsObject().ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out setNum))
+            if (this.activeParameterSetAttribute != null && int.TryParse(this.activeParameterSetAttribute.AsObject().ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out setNum))
             {
                 ParameterSet parameterSet = (ParameterSet)setNum;
                 this.SendInfoToHMI("HighlightActiveParameterSet", parameterSet);
@@ -2453,9 +2453,11 @@ namespace ParameterSetSwitchingModel
                 ParamSetControlInfo messageControlInfo = new ParamSetControlInfo { ParameterCode = control.ParameterCode, ValueControlEnabled = control.ValueControlEnabled };
                 messageControlInfo.Id = string.Format("{0}{1}", control.Id, AttributeSuffix.ReadOnly);
                 this.SendInfoToHMI("SetControlValue", messageControlInfo);
-                // Sends the stored state, then the forced one: enabled only while online and not
-                // forced local.
-                messageControlInfo.ValueControlEnabled = this.Online && !disable;
+                // Sends the stored state, then the forced one: enabled unless read-only or, while
+                // online, forced local.
+                IAttribute valueAttribute = this.GetAttributeOfParameterFromRAM(control.ParameterCode, AttributeNames.Value);
+                var param = valueAttribute != null ? valueAttribute.Parent as IParameter : null;
+                messageControlInfo.ValueControlEnabled = (param != null ? !param.GetAttribute(AttributeNames.Value).GetProperty("ReadOnly").AsBoolean() : control.ValueControlEnabled) && !(this.Online && disable);
                 this.SendInfoToHMI("SetControlValue", messageControlInfo);
             }
         }
