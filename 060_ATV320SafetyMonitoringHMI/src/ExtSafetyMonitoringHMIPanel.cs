@@ -113,9 +113,11 @@ namespace ATV320SafetyMonitoringHMI
             this.splitContainer2.Panel2.Controls.Add(this.registerBitsGridPanel);
             this.ResumeLayout(performLayout: true);
             _initializing = false;
-            // This runs after _initializing is cleared. It also assumes the bits panel was found;
-            // if it was not, this call fails.
-            registerBitsGridPanel.SelectFirstRow();
+            // This runs after _initializing is cleared, so the selection loads and highlights the bits.
+            if (registerParameterGridPanel != null && registerBitsGridPanel != null)
+            {
+                registerParameterGridPanel.SelectFirstRow();
+            }
         }
 
         /// <summary>
