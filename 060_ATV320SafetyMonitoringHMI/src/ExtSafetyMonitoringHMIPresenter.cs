@@ -46,7 +46,7 @@ namespace ATV320SafetyMonitoringHMI
             bool isObrMode = false;
             // This is a synchronous round trip to the data bridge on every call.
             GetInfoRsp getInfoRsp = SendGetInfoRequest(_IS_OBSERVER_MODE);
-            if (getInfoRsp != null)
+            if (getInfoRsp != null && getInfoRsp.Value != null)
             {
                 // An unparsable or missing value leaves the result false, so any failure is
                 // treated as not being in observer mode.
