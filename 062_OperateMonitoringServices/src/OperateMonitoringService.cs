@@ -127,15 +127,16 @@ namespace Operate.MonitoringServices
         /// </summary>
         protected virtual IList<IParameter> GetUploadParameters()
         { 
-            // Requires both groups to have been resolved at construction. The current group is
+            // A group not resolved at construction contributes no parameters. The current group is
             // read again on every call.
-            var arrayCurrentMonitoring = currentMonitoringGroup.GetParameters();
+            var arrayCurrentMonitoring = currentMonitoringGroup != null ? currentMonitoringGroup.GetParameters() : new List<IParameter>();
+            IList<IParameter> ioParameters = ioMonitoredParameters ?? new List<IParameter>();
 
             // Capacity is the sum of both counts; for example, 3 IO and 5 current parameters give
             // 8.
-            var array = new List<IParameter>(arrayCurrentMonitoring.Count + ioMonitoredParameters.Count);
+            var array = new List<IParameter>(arrayCurrentMonitoring.Count + ioParameters.Count);
             // IO parameters come first, then the current-monitoring ones. Duplicates are kept.
-            array.AddRange(ioMonitoredParameters);
+            array.AddRange(ioParameters);
             array.AddRange(arrayCurrentMonitoring);
 
             return array;
