@@ -119,11 +119,11 @@ namespace ATV320EtherNetServices
                             }
                             else if (address == 0) // if Not Assigned
                             {
-                                // The key here is the channel number, not an address, and the
+                                // The key here is 0, which no mapped address uses, and the
                                 // channel's slot in inadd is set to 0. The lookup at the output
-                                // stage therefore misses for this channel, and the "Not Assigned"
+                                // stage skips slot 0 for this channel, and the "Not Assigned"
                                 // branch writes it.
-                                inputaddresses.Add((UInt16)i, "Not Assigned");
+                                inputaddresses[0] = "Not Assigned";
                                 inadd[i - 1] = address;
                             }
                         }
@@ -162,7 +162,7 @@ namespace ATV320EtherNetServices
                             }
                             else if (address == 0) // if Not Assigned
                             {
-                                outputaddresses.Add((UInt16)i, "Not Assigned");
+                                outputaddresses[0] = "Not Assigned";
                                 outadd[i - 1] = address;
                             }
 
@@ -196,7 +196,7 @@ namespace ATV320EtherNetServices
                 // attribute. For example, input channel 3 mapped to 8501 gets address="3".
                 for (ushort i = 1; i <= inadd.Length; i++)
                 {
-                    if (inputaddresses.ContainsKey(inadd[i - 1]))
+                    if (inadd[i - 1] != 0 && inputaddresses.ContainsKey(inadd[i - 1]))
                     {
                         code = inputaddresses[inadd[i - 1]];
                         channelAddress = i;
@@ -216,7 +216,7 @@ namespace ATV320EtherNetServices
 
                 for (ushort i = 1; i <= outadd.Length; i++)
                 {
-                    if (outputaddresses.ContainsKey(outadd[i - 1]))
+                    if (outadd[i - 1] != 0 && outputaddresses.ContainsKey(outadd[i - 1]))
                     {
                         code = outputaddresses[outadd[i - 1]];
                         channelAddress = i;
