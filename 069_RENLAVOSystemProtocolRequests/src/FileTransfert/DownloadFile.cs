@@ -202,7 +202,7 @@ namespace RENLAVO.SystemProtocol.Requests.FileTransfert
                     {
                         result = false;
                     }
-                } while (!finished && result);
+                } while ((!finished || !keepOneOn) && result);
 
                 object[] dataEndTransfert = null;
                 if (result)
