@@ -64,8 +64,8 @@ namespace RENLAVO.SystemProtocol.Requests.Messaging
                             retval.Success = true;
                         }
 
-                        // Success is set even when the length check fails, leaving Objects null.
-                        retval.Success = true;
+                        // Success is set only when the length check passed and Objects was filled.
+                        retval.Success = retval.Objects != null;
                     }
                 }
                 else
