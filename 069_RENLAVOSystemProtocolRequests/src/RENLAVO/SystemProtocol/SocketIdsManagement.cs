@@ -153,9 +153,8 @@ namespace RENLAVO.SystemProtocol
         {
             DateTime lastUsage;
             byte result = byte.MaxValue;
-            // The loop stops at the first occupied slot, expired or not, so only the lowest
-            // occupied id can be reclaimed; a younger socket there blocks reclaiming older ones
-            // above it.
+            // The loop skips occupied slots that are still recent and stops at the first expired
+            // one, so the lowest expired id is reclaimed.
             for (byte i = 0; i < MAX_OPENED_SOCKETS; i++)
             {
                 if (openedSockets[i] != null)
@@ -175,7 +174,7 @@ namespace RENLAVO.SystemProtocol
                     }
                     else 
                     {
-                        break;
+                        continue;
                     }
                 }
             }
