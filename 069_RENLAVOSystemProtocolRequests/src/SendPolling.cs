@@ -71,7 +71,10 @@ namespace RENLAVO.SystemProtocol.Requests
                 }
             } else
             {
-                pendingTransaction.NotifyOnError();
+                if (pendingTransaction != null)
+                {
+                    pendingTransaction.NotifyOnError();
+                }
                 this.systemProtocol.OnTimeoutChange(true);
                 this.systemProtocol.OnDisconnected();
                 Stop();
