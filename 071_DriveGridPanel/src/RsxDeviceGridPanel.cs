@@ -186,8 +186,8 @@ namespace DriveGridPanel
         string mnemo = ATV71Dtm.Drive.DeviceServices.Common.Tools.ParametersManager.ParametersManagerTools._GetParameterMnemo(parameter);
         ATV71Dtm.Drive.DeviceServices.Common.ParametersManagerTools.ParameterSafetyType safeType = (ATV71Dtm.Drive.DeviceServices.Common.ParametersManagerTools.ParameterSafetyType)pm.GetSafetyType(mnemo);
         // A parameter goes to the read-only-while-running list if it is a safety parameter or is
-        // named in readonlyAttributesInRunningMode; anything else goes to the writable list, so
-        // every RAM parameter lands in exactly one of the two groups.
+        // named in readonlyAttributesInRunningMode; anything else not in the always-read-only list
+        // goes to the writable list, so every RAM parameter lands in at most one of the two groups.
         if (safeType == ATV71Dtm.Drive.DeviceServices.Common.ParametersManagerTools.ParameterSafetyType.SafetyParameter || this.readonlyAttributesInRunningMode.Contains(mnemo))
         {
           // Parameters in the always-read-only list are left out of both groups, so the
@@ -198,7 +198,7 @@ namespace DriveGridPanel
             this.RunningList_RO_Parameters.Add(parameter);
           }
         }
-        else
+        else if (!_AlwaysReadOnly_Parameters.Contains(mnemo))
         {
           this.RunningList_Not_RO.Add(mnemo);
           this.RunningList_Not_RO_Parameters.Add(parameter);
