@@ -458,6 +458,11 @@ namespace RsxOBEthernetPanel
                 base.LabelToBeUpdatedBasedOnControlParameterEvent -= new UpdateIPAdressSettingsDelegate(this.RsxOBEthernetIPConfPanel_LabelToBeUpdatedBasedOnControlParameterEvent);
             }
 
+            if (this.syncParameterAttribute != null)
+            {
+                this.syncParameterAttribute.ValueChanged -= new IAttributeValueChangedHandler(this.syncParameterAttribute_ValueChanged);
+            }
+
             // Clearing this flag makes late sync notifications do nothing.
             inThePanel = false;
         }
@@ -994,8 +999,8 @@ namespace RsxOBEthernetPanel
         private void iacIpAddress_EnabledChanged(object sender, EventArgs e)
         {
             // A non-zero IP address forces dynamic addressing off and the static fields on, unless
-            // the guard is set.
-            if (!this.iacIpAddress.Text.Equals("0.0.0.0"))
+            // the guard is set or a supervising controller is present.
+            if (!this.iacIpAddress.Text.Equals("0.0.0.0") && (this.controlParametersAttribute == null || string.IsNullOrEmpty(controlParametersAttribute.AsString())))
             {
                 UpdateDynamicAddressingState(true);
             }
