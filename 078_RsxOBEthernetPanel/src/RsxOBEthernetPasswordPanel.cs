@@ -159,6 +159,16 @@ namespace RsxOBEthernetPanel
             return  sb.ToString();
         }
 
+        private static bool IsEncodable(string data)
+        {
+            if (data == null || data.Length > MAX_STRING_LENGTH)
+                return false;
+            foreach (var c in data)
+                if (c == 0 || c > 255)
+                    return false;
+            return true;
+        }
+
         private byte[] EncodeString(string data)
         {
             byte[] dataArray = null;
@@ -226,6 +236,8 @@ namespace RsxOBEthernetPanel
         /// <returns>true if success</returns>
         private bool SetSecurityInfo(SecurityInfo securityInfo)
         {
+            if (!IsEncodable(securityInfo.login) || !IsEncodable(securityInfo.write_password))
+                return false;
             var content = EncodeUmas(securityInfo);
             return content != null && ServiceTools.DownloadUmasFile(UMAS_FILE_NAME, content);
         }
