@@ -167,6 +167,8 @@ namespace RsxOBATV_IMCParametersManager
                     InhibateUpdate = false;
                 }
             }
+            else
+                bRVal = false;
             return bRVal;
         }
 
