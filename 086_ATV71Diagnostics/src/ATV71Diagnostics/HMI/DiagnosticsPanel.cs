@@ -848,8 +848,8 @@ namespace ATV71Diagnostics.HMI
                     continue;
                 }
 
-                // The report is generated only once; after a failed save, the already generated document is reused.
-                if (!exportFailed)
+                // The report is generated again when no document is held, such as after a failed save closed it.
+                if (!exportFailed || pdfDocument == null)
                 {
                     // The wait cursor covers PrepareForExportOrPrint, which may create and display
                     // every test control before the report is built.
@@ -910,12 +910,12 @@ namespace ATV71Diagnostics.HMI
                         msg
                     };
                     functionManager.DisplayMessageDialogBox(messageInfo, messagesToDisplay);
-                    // Close(true) releases the document after a failed save. exportFailed then
-                    // prevents the report from being regenerated on the next pass through the
-                    // loop.
+                    // Close(true) releases the document after a failed save. The report is then
+                    // regenerated on the next pass through the loop.
                     if (pdfDocument != null)
                     {
                         pdfDocument.Close(true);
+                        pdfDocument = null;
                     }
 
                     // Once set, exportFailed stays set for the rest of this click. The success
