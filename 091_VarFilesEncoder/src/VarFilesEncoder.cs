@@ -47,7 +47,7 @@ namespace VarFilesEncoder
 
         public byte[] GetByteArray(IFileContent fileToEncode)
         {
-            var bytes = fileToEncode.GetContent()[0].GetAttribute().AsBytes();
+            var bytes = System.Text.Encoding.GetEncoding(28591).GetBytes(fileToEncode.GetContent()[0].GetAttribute().AsString());
             // If the stored image has a different length, a zero-filled image of the expected size
             // is used instead, so the image written out is always TotalBytesSize long.
             if (totalBytesSize != bytes.Length)
@@ -60,9 +60,8 @@ namespace VarFilesEncoder
 
         public string GetString(byte[] byteArray)
         {   
-            // ASCII turns bytes above 127 into '?', so WriteInFile can store a text that does not
-            // give back the same bytes.
-            return System.Text.Encoding.ASCII.GetString(byteArray);
+            // Latin-1 maps every byte to one character, so bytes above 127 are kept as they are.
+            return System.Text.Encoding.GetEncoding(28591).GetString(byteArray);
         }
 
         public override byte[] EncodeContent(IFileContent fileToEncode)
