@@ -161,7 +161,7 @@ namespace Ps2OBInterpreter
             // passed in is not read by this method.
             gpFilePath = gpFolderPath + @"\libexpat.dll";
 
-            string fullGPDllPath = kernel.GetFullAbsoluteDataPath(null, gpDllPath);
+            string fullGPDllPath = kernel != null ? kernel.GetFullAbsoluteDataPath(null, gpDllPath) : gpDllPath;
 
             // zipped data
             if (kernel != null && kernel.FilesManager.DataFolderZipped)
@@ -673,9 +673,9 @@ namespace Ps2OBInterpreter
             switch (GetParameterType(parameterAddress))
             {
                 case Parameter.enumType.NUMERICAL_TYPE:
-                    // The default is 16 bits wide and is zero-extended here without applying the
-                    // parameter's sign, so 0xFFFF is displayed as 65535.
-                    DefaultValue = GetNumericalParameterDefaultValue(parameterAddress);
+                    // The default is 16 bits wide and is widened here according to the
+                    // parameter's sign, so 0xFFFF is displayed as -1 for a signed parameter.
+                    DefaultValue = unformat16(GetNumericalParameterDefaultValue(parameterAddress), IsSigned(parameterAddress));
 
                     // transform with the numofdecimal and then displays it
                     displayedDefaultValue = TransformRealValueToDisplayedValue(parameterAddress, DefaultValue);
@@ -683,7 +683,7 @@ namespace Ps2OBInterpreter
                     break;
 
                 case Parameter.enumType.MIXED_TYPE:
-                    DefaultValue = GetNumericalParameterDefaultValue(parameterAddress);
+                    DefaultValue = unformat16(GetNumericalParameterDefaultValue(parameterAddress), IsSigned(parameterAddress));
                     {
                         string sEnumDicoName = string.Empty;
                         displayedDefaultValue = GetEnumMnemonic(DefaultValue, parameterAddress, ref sEnumDicoName);
@@ -697,7 +697,7 @@ namespace Ps2OBInterpreter
 
                 case Parameter.enumType.LIST_TYPE:
                 case Parameter.enumType.MULTIPLE_LIST_TYPE:
-                    DefaultValue = GetNumericalParameterDefaultValue(parameterAddress);
+                    DefaultValue = unformat16(GetNumericalParameterDefaultValue(parameterAddress), IsSigned(parameterAddress));
                     {
                         string sEnumDicoName = string.Empty;
                         displayedDefaultValue = GetEnumMnemonic(DefaultValue, parameterAddress, ref sEnumDicoName);
