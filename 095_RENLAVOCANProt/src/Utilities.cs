@@ -223,9 +223,9 @@ namespace RENLAVO.CANProt {
     /// <param name="secondUShort">The second byte.</param>
     /// <returns>Returns the concatenation of 2 unit as a int</returns>
     public static int _GetWord(ushort firstUShort, ushort secondUShort) {
-      // Shifts by only 8 bits, so the two values overlap when the second exceeds 0xFF. For
-      // example, 0x0001 and 0x0203 give 0x0303.
-      return firstUShort << 8 | secondUShort;
+      // The first value is the high word. For
+      // example, 0x0001 and 0x0203 give 0x00010203.
+      return firstUShort << 16 | secondUShort;
     }
 
     /// <summary>
