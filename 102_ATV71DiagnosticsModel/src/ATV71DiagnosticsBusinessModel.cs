@@ -351,8 +351,8 @@ namespace ATV71Diagnostics.Model
 
             deviceModel = parametersManagerBrick.GetModel("DeviceParameters");
 
-            // The RAM configuration is fetched before deviceModel is null-checked.
-            ramConfiguration = deviceModel.GetConfiguration("RAM");
+            // The RAM configuration is fetched only when a device model exists.
+            ramConfiguration = deviceModel != null ? deviceModel.GetConfiguration("RAM") : null;
 
             if (deviceModel != null)
             {
@@ -398,7 +398,7 @@ namespace ATV71Diagnostics.Model
 
                 currentInjectionAttribute = diagnosticsParametersManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#CurrentInjection|ATB#value");
 
-                forcedLocalAttribute = diagnosticsParametersManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#DeviceStates|PRM#ForcedLocal|ATB#value")
+                forcedLocalAttribute = diagnosticsParametersManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#ForcedLocal|ATB#value")
                                             as BooleanAttribute;
 
                 if (forcedLocalAttribute != null)
@@ -755,15 +755,19 @@ namespace ATV71Diagnostics.Model
                 if (isLocked)
                 {
                     diagnosticInfo = WriteDiagnosticCommand(diagnosticInfo);
+                    bool commandSent = diagnosticInfo.State != DiagnosticTestState.Error;
                     // A timeout or unreadable DIAC marks the run as Error. ReadDiagnosticResult
                     // still runs afterwards and replaces State whenever DIAG reads back as a
                     // ushort.
-                    if (!CheckDiagnosticsCompletion())
+                    if (commandSent && !CheckDiagnosticsCompletion())
                     {
                         diagnosticInfo.State = DiagnosticTestState.Error;
                     }
 
-                    diagnosticInfo = ReadDiagnosticResult(diagnosticInfo);
+                    if (commandSent)
+                    {
+                        diagnosticInfo = ReadDiagnosticResult(diagnosticInfo);
+                    }
                 }
                 else
                 {
@@ -881,11 +885,11 @@ namespace ATV71Diagnostics.Model
                 attribute);
             if (result != null && result.Length > 0 && result[0] != null)
             {
-                // The stored value goes through TransformRawValueToDisplayedValue before it is
+                // The stored value goes through TransformDisplayedValueToRaw before it is
                 // returned. The callers compare the result with the raw form of the entry.
                 result = businessPresenter.Kernel.ServicesManager.ExecuteInternalService(
                     ServiceIds.ParametersManager,
-                    PMServicesType.TransformRawValueToDisplayedValue,
+                    PMServicesType.TransformDisplayedValueToRaw,
                     attribute,
                     Convert.ToString(result[0], CultureInfo.InvariantCulture));
                 if (result != null && result.Length > 0 && result[0] != null)
@@ -977,13 +981,13 @@ namespace ATV71Diagnostics.Model
                 }
 
                 bool success = serviceTools.WriteFunction(diaParameter, (ushort)diagInfo.TestType);
-                // Any exception from the read or the write is swallowed here. The incoming State
-                // is then returned unchanged, or left as InProgress if the read had already set
-                // it.
+                // Any exception from the read or the write is caught below, and State is then
+                // set to Error.
                 diagInfo.State = success ? DiagnosticTestState.Completed : DiagnosticTestState.Error;
             }
             catch (Exception)
             {
+                diagInfo.State = DiagnosticTestState.Error;
             }
 
             return diagInfo;
@@ -1110,9 +1114,8 @@ namespace ATV71Diagnostics.Model
         /// <returns><c>true</c> if all the updated controls got a value</returns>
         private bool UpdateReadDiagnosticResultParameterValue(string parameterId)
         {
-            // Returns true when the parameter is missing, when no control shows it, or when every
-            // upload comes back null, because an unset flag is never cleared. It is only cleared
-            // when a stored value comes back null.
+            // Returns true when the parameter is missing or when no control shows it. The flag is
+            // cleared when an upload comes back null.
             bool allValuesRead = true;
             IParameter parameter = this.GetParameterFromActiveConf(parameterId);
             if (parameter != null)
@@ -1140,6 +1143,10 @@ namespace ATV71Diagnostics.Model
                             SendInfoToHMI("SetControlValue", controlInfo);
                             allValuesRead = allValuesRead && controlInfo.Value != null;
                         }
+                    }
+                    else
+                    {
+                        allValuesRead = false;
                     }
                 }
             }
@@ -1437,8 +1444,8 @@ namespace ATV71Diagnostics.Model
             bool commandFromHmiActive = false;
             // Compares FR1 by code rather than displayed text, so the check does not depend on how
             // the displayed text is worded.
-            string fr1Code = fr1Attribute.GetCodeValueFromDisplayedValue(
-                fr1Attribute.AsString());
+            string fr1Code = fr1Attribute != null ? fr1Attribute.GetCodeValueFromDisplayedValue(
+                fr1Attribute.AsString()) : null;
 
             if (string.Equals(fr1Code, "LCC"))
             {
