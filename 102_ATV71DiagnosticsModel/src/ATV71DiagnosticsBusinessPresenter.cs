@@ -150,14 +150,17 @@ namespace ATV71Diagnostics.Model
 					switch (actionId)
 				    	{
 				    		case "LaunchDiagnosticTest":
-				    			// Diagnostic test results are returned without touching Success,
-				    			// so these responses always report failure whatever the result
-				    			// holds.
+				    			// Diagnostic actions count as successful only when the model
+				    			// returned a non-null result.
 				    			response.Result = businessModel.LaunchDiagnosticTest(diagnosticsInfo); 
 				    			break;
 				    		case "GetDiagnosticTestStatus":
 				    			response.Result = businessModel.GetDiagnosticTestStatus(diagnosticsInfo);
 				    			break;
+				      	}
+				      	if (response.Result != null)
+				      	{
+				      		response.Success = true;
 				      	}
 				      	break;
 				default:
