@@ -68,7 +68,7 @@ namespace ATV320SafetyMonitoringBusiness
                 ParametersManagerBrick pmb = _kernel.ElementsProvider.GetElement<ParametersManagerBrick>(_deviceId + "#" + _PARAMETER_MANAGER_BRICK_PATH);
                 // pmb is dereferenced without a null check, so this throws if the parameter
                 // manager brick is not found for the domain.
-                _deviceModel = pmb.GetModel(_DEVICE_BRICK_PATH);
+                _deviceModel = pmb.GetModel(_DEVICE_PARAMETERS);
 
                 // Check the user level == observer
                 _userLevelInfoValuePath = _deviceId + "#" + _EXTRADATA_PATH + "|" + _USER_LEVEL_ATTRIBUTE_PATH;
@@ -80,13 +80,13 @@ namespace ATV320SafetyMonitoringBusiness
                    IsObserver = true;
                 }
 
+                _modelInitialized = true;
             }
             else
             {
                 _modelInitialized = false;
             }
-            // _modelInitialized is never set to true in this method, so the return value is always
-            // false.
+            // _modelInitialized is true only when a kernel was available to resolve the model.
             return _modelInitialized;
         }
 
