@@ -145,8 +145,8 @@ namespace FaultContextEncoder.src
 
 			if (content.Count > 0)
             {
-                // The loop stops at the end of fileData even if elements remain. A two-byte read
-                // that starts on the last byte reads past the end of the array.
+                // The loop stops at the end of fileData even if elements remain. It also stops
+                // when a two-byte read would start on the last byte.
                 for(int i=0; i< content.Count && index < fileData.Length; i++)
                 {
 					// Positions 0, 30, 60 up to 240 are skipped. This only matches when index
@@ -177,6 +177,10 @@ namespace FaultContextEncoder.src
 								// Two-byte values are stored high byte first; they are swapped
 								// into little-endian order so BitConverter.ToUInt16 reads them
 								// correctly. For example, file bytes 0x01 0x2C give 300.
+								if (index + 1 >= fileData.Length)
+								{
+									break;
+								}
 								bytes[1] = fileData[index++];
 								bytes[0] = fileData[index++];
 							}
