@@ -201,7 +201,8 @@ namespace Oscilloscope.Graph.Components
                 return;
             ChartRegion hitTipRegion = ChartRegions.HitTest(base.PointToClient(Control.MousePosition));
             if (hitTipRegion != null && Control.MouseButtons == MouseButtons.None &&
-                hitTipRegion.Type == ChartRegionType.ChartArea)
+                hitTipRegion.Type == ChartRegionType.ChartArea &&
+                hitTipRegion.SeriesIndex != INVALID_REGION_INDEX)
             {
                 ChartPoint value = ChartArea.GetValueByPoint(base.PointToClient(Control.MousePosition));
                 Point screenPoint = ChartArea.GetPointByValue(value);
