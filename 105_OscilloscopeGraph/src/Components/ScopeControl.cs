@@ -168,6 +168,7 @@ namespace Oscilloscope.Graph.Components
                 SetGraphControlProperties(newGraphControl.GraphControl);
                 graphControlsList.Add(channelInfo.Id, newGraphControl);
                 graphHolder.Controls.Add(newGraphControl);
+                BindChannelInfoToGraph(newGraphControl.GraphControl, channelInfo);
 
                 // Each stacked graph shows its own channel, so every channel in multi view counts
                 // as selected.
@@ -2762,6 +2763,11 @@ namespace Oscilloscope.Graph.Components
                                     newValue = defaultGraph.GraphControl.PrimaryXAxis.ScrollBar.Maximum - defaultGraph.GraphControl.PrimaryXAxis.ScrollBar.LargeChange;
                                 }
 
+                                if (newValue < NUMBER_ZERO)
+                                {
+                                    newValue = NUMBER_ZERO;
+                                }
+
                                 defaultGraph.GraphControl.PrimaryXAxis.ScrollBar.Value = newValue;
                             }
                         }
@@ -2803,7 +2809,7 @@ namespace Oscilloscope.Graph.Components
                         }
                     }
 
-                    defaultGraph.SuspendLayout();
+                    defaultGraph.ResumeLayout();
                 }
             }
             else
