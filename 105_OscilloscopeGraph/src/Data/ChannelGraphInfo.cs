@@ -475,11 +475,10 @@ namespace Oscilloscope.Graph.Data
             double maxX, minX, maxY, minY;
             var yTab = new double[_Data.Keys.Count];
             var xTab = new double[_Data.Keys.Count];
-            // The min and max seeds come from freshly zeroed arrays, so they start at 0. The range
-            // therefore always includes 0 on both axes; for example, all x values in 10..20 give
-            // minX = 0.
-            minX = maxX = yTab[0];
-            minY = maxY = xTab[0];
+            // The min and max seeds start at the extreme double values, so the range follows the
+            // data only; for example, all x values in 10..20 give minX = 10.
+            minX = minY = double.MaxValue;
+            maxX = maxY = double.MinValue;
             foreach (var data in _Data)
             {
                 if (data.Key > maxX)
