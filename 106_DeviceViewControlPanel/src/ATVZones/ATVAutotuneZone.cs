@@ -83,15 +83,14 @@ namespace DeviceView.ControlPanel.ATVZones
         public override void DestroyLayout()
         {
             // Unsubscribe to the event when state "Connected" value changed
-            this.isConnected.stateChanged -= this.NotifyConnectedStateChanged;
-            // Handlers are removed in step with StatesPathToRegister; a null field makes this
-            // throw.
-            this.isInFault.stateChanged -= this.NotifyIsInFaultStateChanged;
+            if (this.isConnected != null) this.isConnected.stateChanged -= this.NotifyConnectedStateChanged;
+            // Handlers are removed in step with StatesPathToRegister; a null field is skipped.
+            if (this.isInFault != null) this.isInFault.stateChanged -= this.NotifyIsInFaultStateChanged;
 
             // Unsubscribe to the event when "Autotune" command write return
-            this.autotune.commandChanged -= this.NotifyWriteAutotuneCommandSuccess;
+            if (this.autotune != null) this.autotune.commandChanged -= this.NotifyWriteAutotuneCommandSuccess;
 
-            this.autotuneAllowed.stateChanged -= this.NotifyAllowedStateChanged;
+            if (this.autotuneAllowed != null) this.autotuneAllowed.stateChanged -= this.NotifyAllowedStateChanged;
 
             base.DestroyLayout();
         }
