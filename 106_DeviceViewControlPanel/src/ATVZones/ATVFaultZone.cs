@@ -50,12 +50,18 @@ namespace DeviceView.ControlPanel.ATVZones
 
         public override void DestroyLayout()
         {
-            this.faultLabel.stateChanged -= NotifyCurrentFaultStateChanged;
+            if (this.faultLabel != null)
+            {
+                this.faultLabel.stateChanged -= NotifyCurrentFaultStateChanged;
+            }
             if (this.mainFaultLabel != null)
             {
                 this.mainFaultLabel.stateChanged -= NotifyCurrentFaultStateChanged;
             }
-            this.isInFault.stateChanged -= NotifyIsInFaultStateChanged;
+            if (this.isInFault != null)
+            {
+                this.isInFault.stateChanged -= NotifyIsInFaultStateChanged;
+            }
         }
 
         /// <summary>
@@ -118,7 +124,7 @@ namespace DeviceView.ControlPanel.ATVZones
 
             // This runs for either label, so the whole text is rebuilt from both current values,
             // as "main : current".
-            this.textLabel.Text = this.mainFaultLabel.value + " : " +this.faultLabel.value;
+            this.textLabel.Text = (this.mainFaultLabel != null ? this.mainFaultLabel.value : null) + " : " + (this.faultLabel != null ? this.faultLabel.value : null);
         }
 
         public void NotifyIsInFaultStateChanged(object sender)
