@@ -22,15 +22,15 @@ namespace DeviceView.ControlPanel.ATVZones
             EnabledZone(false);
         }
         /// <summary>
-        /// Unsubscribes every handler attached during registration; each field is dereferenced, so
-        /// this assumes all states and the command were found.
+        /// Unsubscribes every handler attached during registration; fields whose path did not
+        /// resolve are skipped.
         /// </summary>
         public override void DestroyLayout()
         {
-            this.isConnected.stateChanged -= NotifyConnectedStateChanged;
-            this.isInFault.stateChanged -= NotifyIsInFaultStateChanged;
-            this.reset.commandChanged -= this.NotifyWriteResetCommandSuccess;
-            this.resetAllowed.stateChanged -= this.NotifyAllowedStateChanged;
+            if (this.isConnected != null) this.isConnected.stateChanged -= NotifyConnectedStateChanged;
+            if (this.isInFault != null) this.isInFault.stateChanged -= NotifyIsInFaultStateChanged;
+            if (this.reset != null) this.reset.commandChanged -= this.NotifyWriteResetCommandSuccess;
+            if (this.resetAllowed != null) this.resetAllowed.stateChanged -= this.NotifyAllowedStateChanged;
             base.DestroyLayout();
         }
 
