@@ -118,14 +118,14 @@ namespace DeviceView.ControlPanel.ATVZones
 
         public override void DestroyLayout()
         {
-            this.isRuning.stateChanged -= NotifyRuningStateChanged;
-            this.isConnected.stateChanged -= NotifyConnectedStateChanged;
-            this.Run.commandChanged -= this.NotifyWriteRunCommandSuccess;
-            this.Stop.commandChanged -= this.NotifyWriteStopCommandSuccess;
-            this.runCommandEnabled.stateChanged -= this.NotifyRunEnabledRuningStateChanged;
-            this.runAllowed.stateChanged -= NotifyRunAllowedStateChanged;
-            this.isInFault.stateChanged -= NotifyIsInFaultStateChanged;
-            this.localStopped.stateChanged -= NotifyLocalStoppedChanged;
+            if (this.isRuning != null) this.isRuning.stateChanged -= NotifyRuningStateChanged;
+            if (this.isConnected != null) this.isConnected.stateChanged -= NotifyConnectedStateChanged;
+            if (this.Run != null) this.Run.commandChanged -= this.NotifyWriteRunCommandSuccess;
+            if (this.Stop != null) this.Stop.commandChanged -= this.NotifyWriteStopCommandSuccess;
+            if (this.runCommandEnabled != null) this.runCommandEnabled.stateChanged -= this.NotifyRunEnabledRuningStateChanged;
+            if (this.runAllowed != null) this.runAllowed.stateChanged -= NotifyRunAllowedStateChanged;
+            if (this.isInFault != null) this.isInFault.stateChanged -= NotifyIsInFaultStateChanged;
+            if (this.localStopped != null) this.localStopped.stateChanged -= NotifyLocalStoppedChanged;
         }
         /// <summary>
         /// Puts the drive into a stopped state: writes the stop command and clears the running
@@ -250,6 +250,7 @@ namespace DeviceView.ControlPanel.ATVZones
         public void NotifyRuningStateChanged(object sender)
         {
             UpdateZoneButtonsVisible(isRuning.value == bool.TrueString);
+            UpdateZoneButtonsEnable(isRuning.value == bool.TrueString);
         }
 
         /// <summary>
