@@ -30,7 +30,7 @@ namespace DeviceView.ControlPanel.Architecture
 		private SystemDeviceBrick systemDevice;
 
         /// <summary>
-        /// Holds every zone id resolved by GetPanel, including null entries when no panel is found;
+        /// Holds every zone panel found by GetPanel; ids with no panel are skipped;
         /// it is not cleared on unload, so each reload appends again.
         /// </summary>
         private List<ZoneBase> zones = new List<ZoneBase>();
@@ -130,7 +130,7 @@ namespace DeviceView.ControlPanel.Architecture
 						
 							ZoneBase panel = this.GetPanel(zoneId) as ZoneBase;
 							//On enregistre la zone
-                            this.zones.Add(panel);
+                            if(panel != null) this.zones.Add(panel);
 							
 							if(panel != null)
 							{
@@ -299,7 +299,7 @@ namespace DeviceView.ControlPanel.Architecture
 		/// </summary>
 		public void NotifyStopAllCommandPanel(object sender)
 		{
-			if(this.isInLocalForcing.value == Boolean.TrueString)
+			if(this.isInLocalForcing != null && this.isInLocalForcing.value == Boolean.TrueString)
             {
 				DisplaySafetyDialogBox safetyDialogBox = new DisplaySafetyDialogBox();
                 safetyDialogBox.DisplayLocalForcingScreen(this.kernel);
@@ -307,7 +307,7 @@ namespace DeviceView.ControlPanel.Architecture
 			
 			// "NO" and "YES" are compared as exact strings, so any other value of the sync state
 			// neither locks nor unlocks the panel.
-			if(this.isSynchronized.value == "NO" || this.isInLocalForcing.value == Boolean.TrueString)
+			if((this.isSynchronized != null && this.isSynchronized.value == "NO") || (this.isInLocalForcing != null && this.isInLocalForcing.value == Boolean.TrueString))
 			{
 				this.Enabled = false;
 
@@ -316,7 +316,7 @@ namespace DeviceView.ControlPanel.Architecture
                     zone.Initialize();
 				}
 			}
-			else if(this.isSynchronized.value == "YES" && this.kernel.UserLevel != UserLevel.Operator)
+			else if(this.isSynchronized != null && this.isSynchronized.value == "YES" && this.kernel.UserLevel != UserLevel.Operator)
 			{	
 				this.Enabled = true;
 			}
