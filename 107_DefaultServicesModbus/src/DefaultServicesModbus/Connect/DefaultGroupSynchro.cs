@@ -240,6 +240,7 @@ namespace DefaultServicesModbus.Connect
         {
             // Groups are cleared so a later BeforeRun does not add them a second time.
             updateGroups.Clear();
+            currentGroupIndex = 0;
 
             if (connectionId != null)
             {
@@ -357,12 +358,11 @@ namespace DefaultServicesModbus.Connect
         /// <exception cref="System.NullReferenceException">Exeptionlevée quand l'enumerateur est null.</exception>
         public bool UpdateNextParameter(string connectionId)
         {
-            // Returns false only on the call that finishes the last enumerator, so the caller
-            // knows a full pass is done.
-            bool result = true;
+            // Returns false on the call that finishes the last enumerator, so the caller knows a
+            // full pass is done.
+            bool result = currentEnumerator != null;
 
-            // A group with no parameters always returns true, so DoOneStep never moves past it and
-            // later groups are never polled.
+            // A group with no parameters always returns false, so DoOneStep moves past it at once.
             if (currentEnumerator != null)
             {
                 Valorizations.Parameters.IParameter param = currentEnumerator.Current;
