@@ -129,9 +129,9 @@ namespace RENLAVO.DefaultServicesModbus.Common
         private bool WriteOneAttribute(ProtMgrArchitecture.IProtocolsManagerPort protocolManager, AttributePm.IAttribute toWriteInDevice, ushort address, string connectionId, TransferConfig config)
         {
             DataTypePm.IDataType dataType = toWriteInDevice.DataType;
-            // The value must print as a decimal that fits in an int; a UInt32 above 2147483647
-            // makes int.Parse throw.
-            int writeValue = int.Parse(toWriteInDevice.AsObject().ToString());
+            // The value is parsed as a long and keeps its low 32 bits, so a UInt32 above
+            // 2147483647 keeps its bit pattern.
+            int writeValue = unchecked((int)long.Parse(toWriteInDevice.AsObject().ToString()));
 
             string valueHexa = null;
             if (dataType.GetType() == typeof(DataTypePm.UInt32Type)
@@ -142,9 +142,9 @@ namespace RENLAVO.DefaultServicesModbus.Common
             }
             else
             {
-                // Other types give 4 hex digits (one register); X4 is only a minimum width, so a
-                // negative or larger value prints 8 digits, e.g. -1 gives "FFFFFFFF".
-                valueHexa = writeValue.ToString("X4");
+                // Other types give 4 hex digits (one register); the value is cut to its low
+                // 16 bits, e.g. -1 gives "FFFF".
+                valueHexa = unchecked((ushort)writeValue).ToString("X4");
             }
 
             string toTransfer = null;
@@ -171,7 +171,8 @@ namespace RENLAVO.DefaultServicesModbus.Common
         private string FromBigToLittleEndian(string bigHexValue, ushort blockByteSize)
         {
             // Each byte is two hex characters, e.g. a 2-byte block is 4 characters.
-            int charBlockSize = blockByteSize * 2;
+            // A value shorter than one block is kept whole as a single block.
+            int charBlockSize = System.Math.Min(blockByteSize * 2, bigHexValue.Length);
             StringBuilder converted = new StringBuilder(bigHexValue.Length);
             // Blocks are copied from last to first: "11223344" with 2-byte blocks gives
             // "33441122". Leading characters that do not fill a whole block are dropped.
@@ -282,9 +283,9 @@ namespace RENLAVO.DefaultServicesModbus.Common
                     int index = 0;
                     int charBlockLength = atomicBytesLength * 2;
                     // Blocks read in order are filled from the end of the array, so the block
-                    // order is reversed: "11223344" becomes "33441122". A reply longer than the
-                    // expected block count runs past the array.
-                    for (int i = (byteArray.Length - 1); index < readed.Length; i--)
+                    // order is reversed: "11223344" becomes "33441122". Characters beyond the
+                    // expected block count are ignored.
+                    for (int i = (byteArray.Length - 1); index < readed.Length && i >= 0; i--)
                     {
                         byteArray[i] = readed.Substring(index, charBlockLength);
                         index += charBlockLength;
