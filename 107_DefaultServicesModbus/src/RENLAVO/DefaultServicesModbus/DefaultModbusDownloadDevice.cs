@@ -96,8 +96,7 @@ namespace RENLAVO.DefaultServicesModbus
              // reports success.
              bool downloadResult = true; //lancé en défaut à success
 
-             // If the connection fails, nothing is downloaded and the result stays true, so a
-             // failed connection is not reported as a failure.
+             // If the connection fails, nothing is downloaded and the result is set to false.
              Connect();
              if (connectionId != null)
              {
@@ -116,6 +115,10 @@ namespace RENLAVO.DefaultServicesModbus
                  // Disconnect is called only when a connection was opened; an exception during the
                  // download skips it.
                  Disconnect();
+             }
+             else
+             {
+                 downloadResult = false;
              }
             return new object[] { (object)downloadResult };
         }
