@@ -88,7 +88,7 @@ namespace RENLAVO.DefaultServicesModbus
             // reports success.
             bool uploadResult = true; //lancé en défaut à success
 
-            // If the connection fails, nothing is read and the result stays true.
+            // If the connection fails, nothing is read and the result is false.
             Connect();
             if (connectionId != null)
             {
@@ -104,6 +104,10 @@ namespace RENLAVO.DefaultServicesModbus
                     }
                 }
                 Disconnect();
+            }
+            else
+            {
+                uploadResult = false;
             }
             return new object[] { (object)uploadResult };
         }
