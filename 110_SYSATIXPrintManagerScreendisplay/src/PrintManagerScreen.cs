@@ -180,8 +180,24 @@ namespace SYSATIX.PrintManagerScreen.display
 		// suppression du treeView contenant les printableDatas ...
 		protected void ReleasePrintableDatasTreeView()
 		{
+			// détacher les callbacks des printableDataElements ...
+			_ReleasePrintableDatasTreeViewNodes( printableDatasTreeView.Nodes );
+			
 			// supprimer les éléments de niveaux 1 ...
 			printableDatasTreeView.Nodes.Clear();
+		}
+		
+		
+		// détachement des callbacks associés aux enveloppes ...
+		private static void _ReleasePrintableDatasTreeViewNodes( TreeNodeCollection treeNodes )
+		{
+			foreach( TreeNode myTreeNode in treeNodes )
+			{
+				PrintableDatasTreeViewNodeData	myTag = myTreeNode.Tag as PrintableDatasTreeViewNodeData;
+				if( myTag != null )
+					myTag.MyPrintableDataElement.selectedStateChangedEvent -= new PrintableDataElement.SelectedStateChangedHandler( myTag.UpdateTreeNodeFromPrintableDataElementSelectedState );
+				_ReleasePrintableDatasTreeViewNodes( myTreeNode.Nodes );
+			}
 		}
 		
 		
@@ -232,8 +248,7 @@ namespace SYSATIX.PrintManagerScreen.display
 				// intialiser l'état persistant générique de l'enveloppe ... 
 				returnedValue.Checked = printableDataElement.IsSelected;
 				// Subscribing here keeps the checkbox in step when the selection changes
-				// elsewhere. Nodes are only cleared on release and this handler is never removed,
-				// so each build adds one more subscription per element.
+				// elsewhere. The handler is removed when the nodes are released.
 				printableDataElement.selectedStateChangedEvent += new PrintableDataElement.SelectedStateChangedHandler( myTag.UpdateTreeNodeFromPrintableDataElementSelectedState );
 								
 				// récupérer les enveloppes children ...
