@@ -156,6 +156,7 @@ namespace AutotuneDialogBoxes
             if (stop.Value==2)
             {
                 base.CanBeClosed = true; 
+                waitBeforeClose.Set();
                 CloseDialogBox();
             }
         }
@@ -175,6 +176,7 @@ namespace AutotuneDialogBoxes
             if (stop.Value==2)
             {
                 base.CanBeClosed = true;
+                waitBeforeClose.Set();
                 CloseDialogBox();
             }
         }
