@@ -1459,8 +1459,8 @@ namespace SafetyFunctions
 
         /// <summary>
         /// For TYP4, TYP5 and TYP6, SLSP is kept at least 0.1 below SLTT and capped there. With
-        /// SLTT 10.0 and SLSP 10.0, SLSP becomes 9.9 with a maximum of 9.9. When both are 0, SLTT
-        /// is raised to 0.1 first, so SLSP ends at 0.0.
+        /// SLTT 10.0 and SLSP 10.0, SLSP becomes 9.9 with a maximum of 9.9. When SLTT is 0 and SLSP
+        /// is not below it, SLTT is raised to 0.1 first, so SLSP ends at 0.0.
         /// </summary>
         private void UpdateOnSLTTorSLSPValueChanged()
         {
@@ -1470,7 +1470,7 @@ namespace SafetyFunctions
             {
                 if (SLTTNumericUpDown.Value == 0)
                 {
-                    if (SLSPNumericUpAndDown.Value == 0)
+                    if (SLSPNumericUpAndDown.Value >= SLTTNumericUpDown.Value)
                     {
                         SLTTNumericUpDown.Value = (decimal)0.1;
                     }
