@@ -98,6 +98,7 @@ namespace SafetyFunctions
                 // at least four.
                 if (userData.Length < 3)
                 {
+                    pnlParamCRC1Value.Visible = false;
                     ClearFields();
                     CommandBar.buttonOK.Enabled = false;
                 }
@@ -263,8 +264,6 @@ namespace SafetyFunctions
 
         private void EnterSafetyPasswordDialogBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-
-            base.OnKeyPress(e);
 
             // Only digits and backspace (char 8) pass. Char.IsDigit also accepts non-ASCII decimal
             // digits.
