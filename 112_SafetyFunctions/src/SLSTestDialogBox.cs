@@ -111,12 +111,14 @@ namespace SafetyFunctions
             resources.ApplyResources(this.checkBoxThirdTestInSLS, "checkBoxThirdTestInSLS");
             this.checkBoxThirdTestInSLS.Name = "checkBoxThirdTestInSLS";
             this.checkBoxThirdTestInSLS.UseVisualStyleBackColor = true;
+            this.checkBoxThirdTestInSLS.CheckStateChanged += new System.EventHandler(TestCheckStateChanged);
             // 
             // checkBoxSecondTestInSLS
             // 
             resources.ApplyResources(this.checkBoxSecondTestInSLS, "checkBoxSecondTestInSLS");
             this.checkBoxSecondTestInSLS.Name = "checkBoxSecondTestInSLS";
             this.checkBoxSecondTestInSLS.UseVisualStyleBackColor = true;
+            this.checkBoxSecondTestInSLS.CheckStateChanged += new System.EventHandler(TestCheckStateChanged);
             // 
             // checkBoxFirstTestInSLS
             // 
