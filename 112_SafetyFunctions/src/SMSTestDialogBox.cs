@@ -109,12 +109,14 @@ namespace SafetyFunctions
             resources.ApplyResources(this.checkBoxThirdTestInSMS, "checkBoxThirdTestInSMS");
             this.checkBoxThirdTestInSMS.Name = "checkBoxThirdTestInSMS";
             this.checkBoxThirdTestInSMS.UseVisualStyleBackColor = true;
+            this.checkBoxThirdTestInSMS.CheckStateChanged += new System.EventHandler(TestCheckStateChanged);
             // 
             // checkBoxSecondTestInSMS
             // 
             resources.ApplyResources(this.checkBoxSecondTestInSMS, "checkBoxSecondTestInSMS");
             this.checkBoxSecondTestInSMS.Name = "checkBoxSecondTestInSMS";
             this.checkBoxSecondTestInSMS.UseVisualStyleBackColor = true;
+            this.checkBoxSecondTestInSMS.CheckStateChanged += new System.EventHandler(TestCheckStateChanged);
             // 
             // checkBoxFirstTestInSMS
             // 
