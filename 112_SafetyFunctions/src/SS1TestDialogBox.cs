@@ -119,12 +119,14 @@ namespace SafetyFunctions
             resources.ApplyResources(this.checkBoxSecondTestInSS1, "checkBoxSecondTestInSS1");
             this.checkBoxSecondTestInSS1.Name = "checkBoxSecondTestInSS1";
             this.checkBoxSecondTestInSS1.UseVisualStyleBackColor = true;
+            this.checkBoxSecondTestInSS1.CheckStateChanged += new System.EventHandler(TestCheckStateChanged);
             // 
             // checkBoxFirstTestInSS1
             // 
             resources.ApplyResources(this.checkBoxFirstTestInSS1, "checkBoxFirstTestInSS1");
             this.checkBoxFirstTestInSS1.Name = "checkBoxFirstTestInSS1";
             this.checkBoxFirstTestInSS1.UseVisualStyleBackColor = true;
+            this.checkBoxFirstTestInSS1.CheckStateChanged += new System.EventHandler(TestCheckStateChanged);
             // 
             // lblThirdTestDescInSS1
             // 
