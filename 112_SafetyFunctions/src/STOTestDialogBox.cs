@@ -117,12 +117,14 @@ namespace SafetyFunctions
             resources.ApplyResources(this.checkBoxSecondTestInSTO, "checkBoxSecondTestInSTO");
             this.checkBoxSecondTestInSTO.Name = "checkBoxSecondTestInSTO";
             this.checkBoxSecondTestInSTO.UseVisualStyleBackColor = true;
+            this.checkBoxSecondTestInSTO.CheckStateChanged += new System.EventHandler(TestCheckStateChanged);
             // 
             // checkBoxFirstTestInSTO
             // 
             resources.ApplyResources(this.checkBoxFirstTestInSTO, "checkBoxFirstTestInSTO");
             this.checkBoxFirstTestInSTO.Name = "checkBoxFirstTestInSTO";
             this.checkBoxFirstTestInSTO.UseVisualStyleBackColor = true;
+            this.checkBoxFirstTestInSTO.CheckStateChanged += new System.EventHandler(TestCheckStateChanged);
             // 
             // lblThirdTestDescInSTO
             // 
