@@ -20,6 +20,11 @@ namespace SafetyFunctions.src
         /// Operation id that selects the import body text; any other id selects the export text.
         /// </summary>
         private const string IMPORTID = "TransferSafetyToDevice";
+
+        /// <summary>
+        /// True when the current operation id selects the import body text.
+        /// </summary>
+        private bool isImportOperation;
         #endregion
 
         /// <summary>
@@ -42,7 +47,8 @@ namespace SafetyFunctions.src
         {
             // Needs at least one element with a non-null first item, else indexing or ToString
             // throws. The comparison is ordinal and case-sensitive.
-            if (userData[0].ToString().Equals(IMPORTID))
+            isImportOperation = userData[0].ToString().Equals(IMPORTID);
+            if (isImportOperation)
             {
                 StatementOfAvoidance = ResourceFile.Message_WarningDialogBody_IMPORT;
             }
@@ -63,7 +69,7 @@ namespace SafetyFunctions.src
             // newCulture is not read; the strings are fetched again through ResourceFile, which
             // uses its Culture property or else the thread's UI culture.
             StatementOfHazard = ResourceFile.Message_WarningDialogHeader;
-            StatementOfAvoidance = ResourceFile.Message_WarningDialogBody_EXPORT;
+            StatementOfAvoidance = isImportOperation ? ResourceFile.Message_WarningDialogBody_IMPORT : ResourceFile.Message_WarningDialogBody_EXPORT;
             StatementOfConsequence = ResourceFile.Message_WarningDialogFailure;
         }
         #endregion
