@@ -79,22 +79,23 @@ namespace ArchitectureLayer.HMI
 
         protected void DecreaseLocks()
         {
-            // The deferred release runs on the call made when the count is already zero, not on
-            // the call that brings it to zero. Each IncreaseLocks therefore needs one extra
-            // DecreaseLocks to trigger it.
+            // The deferred release runs on the call that brings the count to zero, and only once
+            // per request.
             if (locksCount > 0)
             {
                 locksCount--;
             }
-            else
+            if (locksCount == 0)
             {
                 if (releaseIsRequired)
                 {
+                    releaseIsRequired = false;
+                    IScreenContainer container = screenContainer;
                     Release();
 
-                    if (screenContainer != null)
+                    if (container != null)
                     {
-                        screenContainer.OnReadyToRelease();
+                        container.OnReadyToRelease();
                     }
                 }
             }
