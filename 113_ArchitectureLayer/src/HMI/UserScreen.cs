@@ -58,17 +58,19 @@ namespace ArchitectureLayer.HMI
             {
                 locksCount--;
             }
-            else
+            if (locksCount == 0)
             {
                 if (releaseIsRequired)
                 {
                     // The result is ignored. If the screen vetoes closing, the container is still
                     // told it is ready to release.
+                    releaseIsRequired = false;
+                    IScreenContainer container = screenContainer;
                     Release();
 
-                    if (screenContainer != null)
+                    if (container != null)
                     {
-                        screenContainer.OnReadyToRelease();
+                        container.OnReadyToRelease();
                     }
                 }
             }
