@@ -45,8 +45,7 @@ namespace ArchitectureLayer.Informations
         private const string _INFORMATION_INFORMATIONID_ATTRIBUTE_NAME = "id";
 
         /// <summary>
-        /// Only GetInformationList locks this object. Every other member locks on this, so the two
-        /// do not exclude each other.
+        /// No member locks this object. Every member locks on this.
         /// </summary>
         object syncObject = new object();
 
@@ -294,12 +293,15 @@ namespace ArchitectureLayer.Informations
 
         /// <summary>
         /// Handler attached to every registered Information. It runs on whatever thread raises the
-        /// event and does not take the lock itself.
+        /// event and takes the lock on this.
         /// </summary>
         protected void DomainInformation_InformationChanged(string infoId, string newValue)
         {
-            NotifyDomainInformationChanged(kernel.DomainId, infoId, newValue);
-            NotifyPublicInformationChanged(infoId, newValue);
+            lock (this)
+            {
+                NotifyDomainInformationChanged(kernel.DomainId, infoId, newValue);
+                NotifyPublicInformationChanged(infoId, newValue);
+            }
         }
 
         #region IInformationsManager members
@@ -325,7 +327,7 @@ namespace ArchitectureLayer.Informations
         {
             string result = null;
 
-            lock (syncObject)
+            lock (this)
             {
                 // Returns null before Initialize and after Release.
                 if (currentTKData != null)
@@ -451,9 +453,9 @@ namespace ArchitectureLayer.Informations
         }
 
         /// <summary>
-        /// False opens a nesting level and switches readers to a fresh snapshot. True closes a
-        /// level, and once no levels remain it notifies every difference between the working data
-        /// and the snapshot.
+        /// False opens a nesting level, and the outermost one switches readers to a fresh snapshot.
+        /// True closes a level, and once no levels remain it notifies every difference between the
+        /// working data and the snapshot.
         /// </summary>
         public void AllowNotifications(bool allow)
         {
@@ -523,9 +525,12 @@ namespace ArchitectureLayer.Informations
                     notificationBlocksCount++;
                     notificationsAreBlocked = true;
 
-                    // Every nested false call retakes the snapshot. The comparison is therefore
-                    // against the state at the innermost block, not the outermost.
-                    BackupData();
+                    // Only the outermost false call takes the snapshot. The comparison is therefore
+                    // against the state at the outermost block.
+                    if (notificationBlocksCount == 1)
+                    {
+                        BackupData();
+                    }
 
                     currentTKData = backupData;
                 }
