@@ -92,7 +92,10 @@ namespace ArchitectureLayer.Messages
             var asyncResultObject = (CustomAsyncResult)asyncResult;
             // Indexing throws KeyNotFoundException if the result was already ended or came from
             // another executor.
-            asyncResultObject = asyncResults[asyncResultObject.Id];
+            lock (lockerAsyncResults)
+            {
+                asyncResultObject = asyncResults[asyncResultObject.Id];
+            }
             if (asyncResultObject != null)
             {
                 // Blocks until the message has run; a failed run yields a null result here.
@@ -240,8 +243,14 @@ namespace ArchitectureLayer.Messages
                     }
 
                     // Runs outside the lock so callers can keep queueing while a message executes;
-                    // an exception here ends the loop without CleanUp.
-                    currentMessage.Execute();
+                    // an exception here is dropped so the loop keeps running.
+                    try
+                    {
+                        currentMessage.Execute();
+                    }
+                    catch (Exception)
+                    {
+                    }
                     if (autoResetEventFinish != null)
                     {
                         autoResetEventFinish.Set();
