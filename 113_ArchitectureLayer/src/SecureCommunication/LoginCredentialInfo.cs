@@ -102,13 +102,13 @@ namespace ArchitectureLayer.SecureCommunication
             return !string.IsNullOrEmpty(LoginId) && Password != null;
         }
         /// <summary>
-        /// Disposes the current password and promotes NewPassword; both properties then reference
-        /// the same instance, so a later SetNewPassword disposes the applied password.
+        /// Disposes the current password and promotes a copy of NewPassword; the two properties
+        /// hold separate instances, so a later SetNewPassword leaves the applied password intact.
         /// </summary>
         public void ApplyPassword()
         {
             Password?.Dispose();
-            Password = NewPassword;
+            Password = NewPassword?.Copy();
         }
         public void ResetPassword()
         {
