@@ -93,11 +93,22 @@ namespace ArchitectureLayer.Services
         {
             lock (this)
             {
-                foreach (AsynchronousServiceThread tmp in runningAsynchronousServices.Values)
+                List<AsynchronousServiceThread> threads = new List<AsynchronousServiceThread>();
+                lock (runningAsynchronousServices)
+                {
+                    foreach (AsynchronousServiceThread tmp in runningAsynchronousServices.Values)
+                    {
+                        threads.Add(tmp);
+                    }
+                }
+                foreach (AsynchronousServiceThread tmp in threads)
                 {
                     tmp.Stop();
                 }
-                runningAsynchronousServices.Clear();
+                lock (runningAsynchronousServices)
+                {
+                    runningAsynchronousServices.Clear();
+                }
                 kernel = null;
                 remoteServicesProvider = null;
             }
@@ -670,7 +681,8 @@ namespace ArchitectureLayer.Services
             AsynchronousService serviceToLaunch = null;
             lock (runningAsynchronousServices)
             {
-                if (!runningAsynchronousServices.ContainsKeys(serviceId, owner))
+                if (!runningAsynchronousServices.ContainsKeys(serviceId, owner)
+                   && registeredAsynchronousServices.ContainsKeys(serviceId, owner))
                 {
                     serviceToLaunch = registeredAsynchronousServices[serviceId, owner];
                     serviceContainer = new AsynchronousServiceThread(launcher, serviceToLaunch, this, kernel);
