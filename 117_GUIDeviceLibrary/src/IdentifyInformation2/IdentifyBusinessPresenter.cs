@@ -31,6 +31,7 @@ namespace GUIDeviceLibrary.IdentifyInformation2
 
         public override bool ReleasePresenter()
         {
+            LinkIdentifyInterface(false);
             kernel = null;
             return true; 
         }
