@@ -180,6 +180,8 @@ namespace GUIDeviceLibrary.SafetyPopup
                 buttonCancel.Left = pos;
                 buttonOk.Enabled = false;
                 buttonOk.Visible = false;
+                buttonCancel.Enabled = true;
+                buttonCancel.Visible = true;
                 labelUserAction.Visible = true;
             }
             else if (ButtonType == ePopupButtonType.eOkCancel)
@@ -188,6 +190,8 @@ namespace GUIDeviceLibrary.SafetyPopup
                 buttonOk.Left = delta;
                 buttonCancel.Left = buttonOk.Right + delta;
                 buttonOk.Enabled = true;
+                buttonCancel.Enabled = true;
+                buttonCancel.Visible = true;
                 buttonOk.Visible = true;
                 labelUserAction.Visible = false;
             }
