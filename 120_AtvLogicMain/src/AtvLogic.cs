@@ -2209,9 +2209,10 @@ namespace AtvLogicMain
 
                         // Update hmi fb
                         PointF updatePoint = this.hmi.AddNewFB(GetWorkspaceTypeFromId(workspaceId), point, this.FunctionBlockToHmi(fb), true);
-                        if (this.hmi.IsFunctionBlockAtPointLegal(updatePoint, GetWorkspaceTypeFromId(workspaceId)))
+                        if (!this.hmi.IsFunctionBlockAtPointLegal(updatePoint, GetWorkspaceTypeFromId(workspaceId)))
                         {
                             this.dataproject.RemoveFB(fb.HmiParameters.Name, workspaceId);
+                            this.undoRedo.StopRegistersingleAction();
                             return;
                         }
 
@@ -2678,7 +2679,27 @@ namespace AtvLogicMain
                     this.hmi.DeleteAllFunctionBlocks();
                     // Import order: load the diagram, then push port parameter values and logical
                     // addresses to the drive config, then rebuild the panel.
-                    this.DoLoad(loadedData);
+                    try
+                    {
+                        this.DoLoad(loadedData);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // A content that does not deserialise leaves no project.
+                        this.dataproject = null;
+                    }
+
+                    if (this.dataproject == null)
+                    {
+                        this.LoadOldDataproject();
+                        this.hmi.InitializePanelOnAtvLogicImport();
+                        this.hmi.ToggleDiagramsEnabled(true);
+                        this.oldSerializedDataproject = string.Empty;
+                        MsgConf failedTitle = new MsgConf(MsgIco.Failure, MsgStyle.Title_Message, MsgBt.OK, Properties.Resources.AtvLogicImportFailedTitle);
+                        this.comFmk.DisplayMessageDialogBox(failedTitle, new List<string> { Properties.Resources.AtvLogicFileCorruptedMessage });
+                        return true;
+                    }
+
                     this.UpdateParameterValuesOnImport();
                     this.UpdateLogicalAddressOnImport();
                     this.hmi.InitializePanelOnAtvLogicImport();
