@@ -177,9 +177,9 @@ namespace AtvLogicMain.Hmi.Config
 				confdata.PostTask = intValue;
 			if (System.Int32.TryParse(AUXCPUTimeTextBox.Text, System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out intValue))
 				confdata.AuxTask = intValue;
-			// MemoryTextBox is filled as "{0}%", so unless the user deletes the percent sign this
-			// parse fails and MemoryUsed keeps its previous value.
-			if (System.Int32.TryParse(MemoryTextBox.Text, System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out intValue))
+			// MemoryTextBox is filled as "{0}%", so the trailing percent sign is removed before
+			// parsing.
+			if (System.Int32.TryParse(MemoryTextBox.Text.Trim().TrimEnd('%'), System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out intValue))
 				confdata.MemoryUsed = intValue;
 
 			confdata.MonitoringAutoRefreshEnabled = this.chkAutoRefresh.Checked;
