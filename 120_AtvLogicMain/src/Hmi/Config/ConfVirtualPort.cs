@@ -194,9 +194,8 @@ namespace AtvLogicMain.Hmi.Config
 
                 this.functionManager = this.kernel.ElementsProvider.GetElements<FunctionsManagerBrick>()[0];
 
-                // This assumes indexwork is a valid row. With indexwork at -1 (edit all rows)
-                // Rows[-1] throws, so that mode has to reach this point in some other way.
-                this.dataGrid.CurrentCell = this.dataGrid.Rows[indexwork].Cells[1];
+                // With indexwork at -1 (edit all rows) the first row is made current.
+                this.dataGrid.CurrentCell = this.dataGrid.Rows[indexwork == -1 ? 0 : indexwork].Cells[1];
                 this.selectedDataType = this.dataGrid.CurrentCell.Value.ToString();
 
                 this.UpdateNextPossibleAnalogAndDescretePortNumbers(this.confport);
@@ -391,6 +390,9 @@ namespace AtvLogicMain.Hmi.Config
             IParameter analogInput01 = this.ramConfiguration.GetParameter("IA01");
             this.analogInputParameterValues = GetPossibleValuesOfEditionAttribute(analogInput01.GetAttribute("Value"));
 
+            this.discreteOutputParametersValues = null;
+            this.analogOutputParametersValues = null;
+
             foreach (IParameter p in this.ramConfiguration.GetParameters())
             {
                 List<string> allowedValues = GetPossibleValuesOfEditionAttribute(p.GetAttribute("Value"));
@@ -407,14 +409,14 @@ namespace AtvLogicMain.Hmi.Config
                     }
 
                     // A parameter is an output target if "OL01" or "OA01" is among its allowed
-                    // values. The Contains(p.Id) test compares against labels of the form "Id :
-                    // Label", so it only filters entries that have no short label.
-                    if (allowedValues.Contains("OL01") && !this.discreteOutputParametersValues.Contains(p.Id))
+                    // values. The Contains test compares against the displayed "Id : Label" form,
+                    // so each parameter is listed once.
+                    if (allowedValues.Contains("OL01") && !this.discreteOutputParametersValues.Contains(GetParameterShortLabelString(p)))
                     {
                         this.discreteOutputParametersValues.Add(GetParameterShortLabelString(p));
                     }
 
-                    if (allowedValues.Contains("OA01") && !this.analogOutputParametersValues.Contains(p.Id))
+                    if (allowedValues.Contains("OA01") && !this.analogOutputParametersValues.Contains(GetParameterShortLabelString(p)))
                     {
                         this.analogOutputParametersValues.Add(GetParameterShortLabelString(p));
                     }
@@ -793,9 +795,12 @@ namespace AtvLogicMain.Hmi.Config
                         }
                     }
 
-                    // The last chosen value is put back into the cell before the tree is rebuilt,
-                    // so the matching nodes can be selected again.
-                    senderDataGrid.CurrentCell.Value = this.currentParameterValue;
+                    // When the row keeps its original type, the last chosen value is put back into
+                    // the cell before the tree is rebuilt, so the matching nodes can be selected again.
+                    if (string.Equals(type, this.selectedDataType))
+                    {
+                        senderDataGrid.CurrentCell.Value = this.currentParameterValue;
+                    }
                     this.MarkUsedOutputParameters();
                     this.SetCurrentParameterValue();
 
@@ -939,6 +944,11 @@ namespace AtvLogicMain.Hmi.Config
             {
                 DataGridViewCell cell = this.dataGrid.CurrentRow.Cells["Parameter"];
                 cell.Value = null;
+                if (!this.dataGrid.CurrentRow.ReadOnly)
+                {
+                    this.currentParameterValue = null;
+                }
+
                 this.ToggleParameterSelectionTree(false);
             }
         }
@@ -954,6 +964,7 @@ namespace AtvLogicMain.Hmi.Config
             {
                 DataGridViewCell cell = this.dataGrid.CurrentRow.Cells["Parameter"];
                 cell.Value = null;
+                this.currentParameterValue = null;
                 this.ToggleParameterSelectionTree(false);
             }
             else if (e.KeyData == Keys.Return)
@@ -972,6 +983,7 @@ namespace AtvLogicMain.Hmi.Config
                 }
 
                 this.dataGrid.CurrentRow.Cells["Parameter"].Value = returnValue;
+                this.currentParameterValue = returnValue;
                 this.ToggleParameterSelectionTree(false);
             }
         }
