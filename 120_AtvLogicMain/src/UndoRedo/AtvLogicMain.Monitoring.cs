@@ -351,7 +351,8 @@ namespace AtvLogicMain.UndoRedo
             // If a grouped action is still open, the counter is dropped to 0 and the open slot
             // itself is undone without stepping back. Otherwise Previous moves to the last
             // completed group.
-            if (this.singleActionStarted > 0)
+            bool groupOpen = this.singleActionStarted > 0;
+            if (groupOpen)
             {
                 this.singleActionStarted = 0;
             }
@@ -399,6 +400,11 @@ namespace AtvLogicMain.UndoRedo
             catch (System.IndexOutOfRangeException)
             {
                 this.hmi.EnableMultipleSelection(false);
+            }
+
+            if (groupOpen)
+            {
+                this.undoBuffer[this.tablePosition].Clear();
             }
 
             this.CheckAndToggleUndoUI();
