@@ -176,11 +176,14 @@ namespace ATH2xxAutotuneServices
                 configFilePath = extractedFile[0];
             }
 
+            try
+            {
             if (!File.Exists(configFilePath))
             {
                 kernel.ServicesManager.NotifyError(ErrorLevel.Handled, string.Format(CultureInfo.CurrentCulture, Properties.Resources.MotorReferenceMappingConfigMissing, configFilePath));
             }
            
+            else
             using (StreamReader sr = new StreamReader(configFilePath, Encoding.UTF8))
             {
                 XmlReaderSettings settings = new XmlReaderSettings();
@@ -196,9 +199,9 @@ namespace ATH2xxAutotuneServices
                     XmlNamespaceManager bibNamespaceManager = new XmlNamespaceManager(nav.NameTable);
                     bibNamespaceManager.AddNamespace("sch", Properties.Settings.Default.DefaultSchemaNamespace);
 
-                    // The MPTS string goes into the predicate as it stands. When no MotorReference
+                    // The MPTS string goes into the predicate as a quoted literal. When no MotorReference
                     // matches, phsnode is null and PHS is neither changed nor written.
-                    XPathNavigator phsnode = nav.SelectSingleNode("/sch:DriveReferenceList/sch:DriveReference/sch:MotorReference[@MPTSValue=" + motor + "]/sch:Parameter[@mnemo='PHS']/@value", bibNamespaceManager);
+                    XPathNavigator phsnode = nav.SelectSingleNode("/sch:DriveReferenceList/sch:DriveReference/sch:MotorReference[@MPTSValue='" + motor + "']/sch:Parameter[@mnemo='PHS']/@value", bibNamespaceManager);
                     
                     if (phsnode != null)
                     {
@@ -214,8 +217,12 @@ namespace ATH2xxAutotuneServices
                 }
             }
 
-            // This release pairs with the LockProtocol taken in BeforeRun.
-            systemDevice.ProtocolsManager.ReleaseProtocolLock();
+            }
+            finally
+            {
+                // This release pairs with the LockProtocol taken in BeforeRun.
+                systemDevice.ProtocolsManager.ReleaseProtocolLock();
+            }
             _status = (byte)(m_CurrentAutotuneState);
             // Index 1 carries the final state as a byte. The manager treats only TUS_AUTOTUNE_DONE
             // (4) as success, and AUTOTUNE_TIMEOUT (100) fits in a byte.
