@@ -71,7 +71,7 @@ namespace ATH2xxAutotuneServices
         protected override object[] DoExecute(params object[] arguments)
         {
             pmBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(ModelPath);
-            // Disabled here and enabled again on cancel below or in
+            // Disabled here and enabled again below whenever no loop is started, or in
             // NotifyAsynchronousServiceExecutionFinished.
             systemDevice.functionManager.DisableFunctions("ATH2xxAutotune");
             object[] result = { true };
@@ -92,6 +92,7 @@ namespace ATH2xxAutotuneServices
                     if (ctt.AsString() == _SynchronousMotor && aut.AsString() == _ONE && tus.AsString() == "PEND")
                     {
                         systemDevice.FunctionManager.DisplayComplexDialogBoxNoBorder("RunMotorMessageId");
+                        systemDevice.functionManager.EnableFunctions("ATH2xxAutotune");
                     }
                     else
                     {
@@ -105,7 +106,15 @@ namespace ATH2xxAutotuneServices
                             }
                             pleaseDialogBoxManager.LaunchWaitDialogBox();
                         }
+                        else
+                        {
+                            systemDevice.functionManager.EnableFunctions("ATH2xxAutotune");
+                        }
                     }
+                }
+                else
+                {
+                    systemDevice.functionManager.EnableFunctions("ATH2xxAutotune");
                 }
             }
             else
