@@ -69,7 +69,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                 ushort iocTargetValue = ServiceTool.GetIocTarget((SystemDeviceBrick)DeviceBrick.ParentDevice);
                 // A zero target falls back to the displayed command value. If parsing fails,
                 // TryParse leaves the target at 0.
-                if (iocTargetValue == 0)
+                if (iocTargetValue == 0 && commandValue != null)
                 {
                     ushort target = 0;
                     ushort.TryParse(commandValue.AsDisplayedValue(), out target);
