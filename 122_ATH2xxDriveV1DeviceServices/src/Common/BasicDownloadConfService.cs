@@ -434,6 +434,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             // The SCS value is captured before the system is opened so it can be written back
             // after the files and extra groups; a missing parameter or a non-short value gives 0.
+            this.scsParam = deviceModel?.GetConfiguration("RAM")?.GetParameter("SCS");
             short val = (this.scsParam?.GetAttribute("Value")?.AsObject() as short?).GetValueOrDefault();
             uint total = (uint)fileIds.Count;
 
@@ -506,6 +507,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                 // Non-short-circuit AND: both flags are already computed, so the result is the
                 // same as with &&, and nothing after this runs unless every file transferred and
                 // the reopen succeeded.
+                result_l &= openok_l;
                 if (result_l & (openok_l))
                 {
                     NotifyProgress(message_l, 100, 80);
