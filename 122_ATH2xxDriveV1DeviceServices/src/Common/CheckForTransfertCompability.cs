@@ -210,12 +210,13 @@ namespace ATH2xxDriveV1DeviceServices.Common
                     stopwatch.Start();
                     object[] objArray1 = this.protocolsManager.ExecuteCommunicationService("CheckDeviceCompatibility", new object[] { this.deviceAddress, (byte)0, "CheckAction", compatibilityDatas });
                     stopwatch.Stop();
-                    // The reply is cast without checks. A null reply, or one whose second element
-                    // is not an object array holding a byte array at index 1, throws. The finally
+                    // A null reply, or one whose second element is not an object array holding a
+                    // byte array at index 1, leaves the result at { 1, null }. The finally
                     // block still releases the lock.
-                    if ((bool)objArray1[0])
+                    object[] objArray2 = ((objArray1 != null) && (objArray1.Length > 1) && (objArray1[0] is bool) && ((bool)objArray1[0])) ? (objArray1[1] as object[]) : null;
+                    if ((objArray2 != null) && (objArray2.Length > 1))
                     {
-                        byte[] b = (byte[])(((object[])(objArray1[1]))[1]);
+                        byte[] b = objArray2[1] as byte[];
                         // The result becomes 0 only when the drive echoes back the same length and
                         // every byte matches. Any mismatch, a null echo or a length difference
                         // leaves num at 1. With an empty buffer the loop never runs, so num also
