@@ -80,9 +80,12 @@ namespace ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes
         private void OnWaitDialog()
         {
             modalParam.CloseDialogBox.WaitOne();
-            acquitementButton.Visible = true;
-            waitProgress.Visible = false;
-            progressLabel.Visible = false;
+            BeginInvoke((MethodInvoker)delegate
+            {
+                acquitementButton.Visible = true;
+                waitProgress.Visible = false;
+                progressLabel.Visible = false;
+            });
         }
         protected void OnButtonClicked( object sender, int result )
         {
