@@ -554,6 +554,21 @@ namespace EthernetBoardPanel
                 this.UpdateShortLabels();
         }
 
+        /// <summary>
+        /// Detaches the ETHM handler that BuildLayout attached, so a rebuilt layout does not add
+        /// a second subscription and the attribute does not keep this panel alive.
+        /// </summary>
+        public override void DestroyLayout()
+        {
+            if (this.pmBrick != null)
+            {
+                var ethmAttribute = this.pmBrick.GetElement(ETHM_ATTRIBUTE_PATH) as IAttribute;
+                if (ethmAttribute != null)
+                    ethmAttribute.ValueChanged -= this.ETHMAttribute_ValueChanged;
+            }
+            base.DestroyLayout();
+        }
+
         private void UpdateShortLabels()
         {
             if (this.InvokeRequired)
