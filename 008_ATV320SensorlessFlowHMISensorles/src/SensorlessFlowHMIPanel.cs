@@ -331,6 +331,7 @@ using Syncfusion.Windows.Forms.Chart;
                 if (string.IsNullOrEmpty(controlInfo.Value.ToString()))
                 {
                     controlInfo.Value = this.GetCurrentValue(controlInfo.ParameterCode);
+                    sketchviewUserControl.Value = controlInfo.Value;
                 }
             }
 
