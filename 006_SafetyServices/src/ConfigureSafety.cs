@@ -612,6 +612,8 @@ namespace SafetyServices
             // keep their earlier values.
             if (safetyParam.LockProtocol())
             {
+                try
+                {
                 readSuccess = safetyParam.ReadSafetyParameter(safetyParam.STOSAddress, "ReadSTOS", ref dataValue);
                 if (readSuccess)
                 {
@@ -637,7 +639,11 @@ namespace SafetyServices
                 // safety status attribute is updated.
                 readSuccess = safetyParam.ReadSafetyParameter(safetyParam.SFTYAddress, "ReadSFTY", ref dataValue);
 
-                safetyParam.ReleaseProtocolLock();
+                }
+                finally
+                {
+                    safetyParam.ReleaseProtocolLock();
+                }
             }
 
             // The displayed states come from settings, which hold either the values just read or
