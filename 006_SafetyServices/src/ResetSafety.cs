@@ -477,6 +477,8 @@ namespace SafetyServices
             // the previously saved setting, which is still applied below.
             if (safetyParam.LockProtocol())
             {
+                try
+                {
                 // paramValue is shared between reads, so after a failed read it still holds the
                 // previous read's value. This is why SFTY below is applied only if its own read
                 // succeeded.
@@ -520,8 +522,12 @@ namespace SafetyServices
                 // and paramValue below refer to it alone.
                 readSafetyParameterStatus = safetyParam.ReadSafetyParameter(safetyParam.SFTYAddress, "ReadSFTY", ref paramValue);
 
-                //Released Protocol lock as all DDT read completed  
-                safetyParam.ReleaseProtocolLock();
+                }
+                finally
+                {
+                    //Released Protocol lock as all DDT read completed  
+                    safetyParam.ReleaseProtocolLock();
+                }
             }
             safetyParam.STOSValAttr.ChangeFrom(this, Settings.Default.STOS);
             safetyParam.SLSSValAttr.ChangeFrom(this, Settings.Default.SLSS);
