@@ -144,8 +144,8 @@ namespace ATH2xxSystemServices.Import
 
             foreach (IDeviceBrick subDeviceBrick in deviceBrick.SubDevices.Values)
             {
-                // The loop starts at true and uses OR, so children never block their parent here.
-                result = result | CanImportDevice(subDeviceBrick, arguments);
+                // Non-short-circuit & asks every child, and any refusing child blocks its parent.
+                result = result & CanImportDevice(subDeviceBrick, arguments);
             }
 
             if (result)
@@ -186,9 +186,8 @@ namespace ATH2xxSystemServices.Import
 
             foreach (IDeviceBrick subDeviceBrick in deviceBrick.SubDevices.Values)
             {
-                // Children run the can-import check, not the after-import hook, so only top-level
-                // sub-devices run DEVICE_AFTER_IMPORT_SERVICE_ID.
-                result = result | CanImportDevice(subDeviceBrick, arguments);
+                // Children run their own after-import hook first.
+                result = result & AfterImportDevice(subDeviceBrick, arguments);
             }
 
             if (result)
