@@ -72,9 +72,8 @@ namespace ATH2xxSystemServices.Export
 
             foreach (IDeviceBrick subDeviceBrick in deviceBrick.SubDevices.Values)
             {
-                // OR means a single accepting child is enough; the loop starts at true, so the
-                // child results cannot make it false.
-                result = result | CanExportDevice(subDeviceBrick, arguments);
+                // Non-short-circuit & asks every child, and any refusing child blocks its parent.
+                result = result & CanExportDevice(subDeviceBrick, arguments);
             }
 
             if (result)
@@ -116,9 +115,8 @@ namespace ATH2xxSystemServices.Export
 
             foreach (IDeviceBrick subDeviceBrick in deviceBrick.SubDevices.Values)
             {
-                // Children are passed through the can-export check, not the after-export hook, so
-                // only top-level sub-devices run DEVICE_AFTER_EXPORT_SERVICE_ID.
-                result = result | CanExportDevice(subDeviceBrick, arguments);
+                // Children run their own after-export hook first.
+                result = result & AfterExportDevice(subDeviceBrick, arguments);
             }
 
             if (result)
