@@ -160,8 +160,7 @@ namespace ATH2xxSystemServices.Loader
 
                 if (!isTopologyContainsVGPSupp)
                 {
-                    // A VGP below the minimum of 9 counts as acceptable here and is then replaced
-                    // by the maximum supported value.
+                    // A VGP below the minimum of 9 counts as acceptable here and is kept.
                     if (minVGPValueSupportedByDtm > driveCompatData[13])
                     {
                         isTopologyContainsVGPSupp = true;
@@ -202,7 +201,7 @@ namespace ATH2xxSystemServices.Loader
 
                     // Writing the maximum here means the attribute loop below stores the replaced
                     // VGP instead of the loader value.
-                    if (isTopologyContainsVGPSupp)
+                    if (isTopologyContainsVGPSupp && minVGPValueSupportedByDtm <= driveCompatData[13])
                     {
                         // replace the VGP with the maximum supported value
                         driveCompatData[13] = maxValueVGPSupported;
