@@ -85,5 +85,43 @@ namespace Tests.D
                 Assert.Equal("9", atv320.SystemDevice().ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_VGP").AsString());
             }
         }
+
+        /// <summary>
+        /// An ATV320 loader file of a drive version (VGP 8) older than the supported ones: it is imported without
+        /// the question, and its topology keeps the drive's VGP 8.
+        /// </summary>
+        [Fact]
+        public void Atv320LoaderFileOfAnOlderDriveVersionKeepsItsVersion()
+        {
+            using (ShippedDomain atv320 = OnlineArchitecture.Start("ATV320", "ForwardCompatLoaderFileId", "ATV320SystemServices.Loader.ForwardCompatLoaderFileDialog",
+                "SetTopoBookOrCompact", "ATV320SystemServices.Loader.BookOrCompactSelectionDialog"))
+            {
+                PressingForwardCompatLoaderFileDialog.Shown = null;
+                string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + "0008" + string.Concat(Enumerable.Repeat("0000", 6));
+                string loaderFile = "<LoaderConfigFile version=\"1\"><CompatibilityData>" + compatibilityData + "</CompatibilityData></LoaderConfigFile>";
+
+                object[] imported = atv320.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", loaderFile);
+
+                Assert.True((bool)imported[0], string.Join(Environment.NewLine, atv320.Log));
+                Assert.Null(PressingForwardCompatLoaderFileDialog.Shown);
+                Assert.Equal("8", atv320.SystemDevice().ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_VGP").AsString());
+            }
+        }
+
+        /// <summary>The same older loader file (VGP 8) on ATH2xx keeps its VGP 8 too.</summary>
+        [Fact]
+        public void Ath2xxLoaderFileOfAnOlderDriveVersionKeepsItsVersion()
+        {
+            using (ShippedDomain ath2xx = OnlineArchitecture.Start("ATH2xx", "SetTopoBookOrCompact", "ATH2xxSystemServices.src.Loader.SetTopoBookOrCompact"))
+            {
+                string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + "0008" + string.Concat(Enumerable.Repeat("0000", 6));
+                string loaderFile = "<LoaderConfigFile version=\"1\"><CompatibilityData>" + compatibilityData + "</CompatibilityData></LoaderConfigFile>";
+
+                object[] imported = ath2xx.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", loaderFile);
+
+                Assert.True((bool)imported[0], string.Join(Environment.NewLine, ath2xx.Log));
+                Assert.Equal("8", ath2xx.SystemDevice().ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_VGP").AsString());
+            }
+        }
     }
 }
