@@ -80,8 +80,8 @@ namespace ActiveConfigurationSelection
             // The port is fetched again on every run rather than once in the constructor.
             parametersManager = m_DeviceBrick.ParametersManager as ATV320ParametersManagerPort;
            
-            // Only this lookup is guarded; setActiveConfiguration reads the field without a check,
-            // so a null port fails there instead.
+            // setActiveConfiguration reads the field without its own check, so it is called
+            // only when the port was found.
             if (null != parametersManager)
             {
                // The result is held in a local and discarded, so this lookup has no effect on what
@@ -89,8 +89,8 @@ namespace ActiveConfigurationSelection
                IParameter activeConfiguration = parametersManager.GetElement(_ConfParametersManagerPath) as IParameter;
 
             }
-            // Runs whether or not the port was found.
-            setActiveConfiguration();
+            // Runs only when the port was found.
+            if (null != parametersManager) setActiveConfiguration();
         }
 
         /// <summary>
