@@ -72,7 +72,7 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new MethodInvoker(() => base.SetPropertyValue(propertyName, propertyValue)));
+                this.Invoke(new MethodInvoker(() => this.SetPropertyValue(propertyName, propertyValue)));
                 return;
             }
 
