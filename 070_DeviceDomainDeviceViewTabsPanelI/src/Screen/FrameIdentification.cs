@@ -70,7 +70,10 @@ namespace DeviceDomain.DeviceView.TabsPanel.IdentificationPanel.Screen
 			Image imageFileName = ImageFromFile(filename);
 			if (imageFileName != null)
 			{
+				Image previous = imageDevice;
 				imageDevice = CreateThumbnailImage(imageFileName, deviceSize, deviceSize);
+				imageFileName.Dispose();
+				if (previous != null) previous.Dispose();
 				Refresh();
 			}
 		}
