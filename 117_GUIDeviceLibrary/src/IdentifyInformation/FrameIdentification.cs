@@ -81,7 +81,10 @@ namespace GUIDeviceLibrary.IdentifyInformation
             Image img = this.ImageFromFile(filename);
             if (img != null)
             {
+                Image previous = this.imageDevice;
                 this.imageDevice = this.CreateThumbnailImage(img, this.deviceSize, this.deviceSize);
+                img.Dispose();
+                if (previous != null) previous.Dispose();
                 Refresh();
             }
         }
