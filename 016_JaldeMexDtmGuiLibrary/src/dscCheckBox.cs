@@ -101,9 +101,9 @@ namespace JaldeMex.DtmGuiLibrary
       /// </summary>
       public bool DisableIfNecessary()
       {
-          // Disables the control and reports true in every case, whatever the parameter's access.
-          this.Enabled = false;
-          return true;
+          // Enables the control according to the parameter's access and reports whether it is disabled.
+          this.Enabled = dc.CalculateEnableForAccess(iParameterData);
+          return !this.Enabled;
       }
 
       /// <summary>
