@@ -120,8 +120,8 @@ namespace JaldeMex.DtmGuiLibrary
         /// </returns>
         public bool DisableIfNecessary()
         {
-            this.Enabled = false;
-            return true;
+            this.Enabled = dc.CalculateEnableForAccess(this.iParameterData);
+            return !this.Enabled;
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace JaldeMex.DtmGuiLibrary
                     this.iDtmIconStatus.SetControlState(this, ControlState.InputError, error);
                 }
 
-                // Any error from this handler ends with the box disabled.
+                // Any error from this handler disables the box unless the parameter is writable.
                 if (error != null)
                 {
                     this.DisableIfNecessary();
