@@ -81,6 +81,32 @@ namespace Tests.M
         }
 
         [Fact]
+        public void TwoInputsOnTheSamePortEachWiredToAnOutputDecompileToTwoLinksFromTheInputs()
+        {
+            CatalogData catalog = new CatalogData();
+            catalog.Init(manager.GetParametersManager());
+            catalog.InitTarget(manager.GetParametersManager());
+            DataProject project = new DataProject();
+            project.Initialize(new SizeF(900, 900));
+            FunctionBlock first = AddBlock(project, catalog, "INPUT_DISCRETE", new PointF(20, 30), "1");
+            FunctionBlock second = AddBlock(project, catalog, "INPUT_DISCRETE", new PointF(20, 130), "1");
+            FunctionBlock output1 = AddBlock(project, catalog, "OUTPUT_DISCRETE", new PointF(300, 30), "1");
+            FunctionBlock output2 = AddBlock(project, catalog, "OUTPUT_DISCRETE", new PointF(300, 130), "2");
+            Assert.NotEmpty(project.AddLink(first.HmiParameters.Name, "o1", output1.HmiParameters.Name, "i1", 0));
+            Assert.NotEmpty(project.AddLink(second.HmiParameters.Name, "o1", output2.HmiParameters.Name, "i1", 0));
+            manager.AtvLogicKernel.DoLoad(project.Serialise());
+            IDeviceBrick device = kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
+            byte[] image = (byte[])Run(device, "AtvLogicGetCurrentProgramService")[0];
+
+            AtvLogicDecompiler decompiler = new AtvLogicDecompiler(catalog.FunctionBlockIDDictionary, catalog.FunctionBlockDictionnary, ((AtvLogic)manager.AtvLogicKernel).GenerateCompilationParameters());
+            decompiler.Initialize();
+            decompiler.LaunchDecompilation(image);
+            string input = decompiler.FBlistPre.Single(fb => fb.FunctionBlockParameter.Name == "INPUT_DISCRETE").HmiParameters.Name;
+            Assert.Equal(2, decompiler.LinkslistPre.Count);
+            Assert.All(decompiler.LinkslistPre, link => Assert.Equal(input, link.LinkParam.OriginFB));
+        }
+
+        [Fact]
         public void AnInputWithoutVirtualPortKeepsTheProgramFromTheDrive()
         {
             LoadProgram("0");
