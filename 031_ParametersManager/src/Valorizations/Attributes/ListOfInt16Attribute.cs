@@ -78,12 +78,18 @@ namespace ParametersManager.Valorizations.Attributes
         }
 
         /// <summary>
-        /// Validity-only parse: no items are stored, but a bad item still throws rather than
-        /// returning false.
+        /// Validity-only parse: no items are stored, and a bad item returns false.
         /// </summary>
         public static bool _CanParse(string value)
         {
-            return (_StringListConverter.ConvertStringToListData(value, true).IsValid);
+            try
+            {
+                return (_StringListConverter.ConvertStringToListData(value, true).IsValid);
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
     }
 }
