@@ -74,11 +74,18 @@ namespace ParametersManager.Valorizations.Attributes
         }
 
         /// <summary>
-        /// Validity-only parse; a malformed item still throws rather than returning false.
+        /// Validity-only parse; a malformed item returns false.
         /// </summary>
         public static bool _CanParse(string value)
         {
-            return (_StringListConverter.ConvertStringToListData(value, true).IsValid);
+            try
+            {
+                return (_StringListConverter.ConvertStringToListData(value, true).IsValid);
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
     }
 }
