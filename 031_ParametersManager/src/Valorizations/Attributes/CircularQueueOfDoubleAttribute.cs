@@ -76,8 +76,8 @@ namespace ParametersManager.Valorizations.Attributes
                 }
                 else
                 {
-                    // A bad item throws instead of returning IsValid false. A caller such as
-                    // _CanParse can therefore get an exception rather than false.
+                    // A bad item throws instead of returning IsValid false; _CanParse catches it
+                    // and returns false.
                     throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, _ErrorMsgBadValue,
                                                               itemValue));
                 }
@@ -102,7 +102,14 @@ namespace ParametersManager.Valorizations.Attributes
         /// </summary>
         public static bool _CanParse(string value)
         {
-            return _StringCircularQueueConverter.ConvertStringToCircularQueueData(value, true).IsValid;
+            try
+            {
+                return _StringCircularQueueConverter.ConvertStringToCircularQueueData(value, true).IsValid;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
     }
 }
