@@ -657,8 +657,11 @@ namespace ParametersManager.Valorizations.Groups
 
                     foreach (KeyValuePair<string, IExtendedAttribute> pair in this.linkedAttributes)
                     {
-                        // Add throws if a linked attribute shares an id with an own attribute.
-                        result.Add(pair.Key, pair.Value);
+                        // Own attributes win over linked ones with the same id.
+                        if (!result.ContainsKey(pair.Key))
+                        {
+                            result.Add(pair.Key, pair.Value);
+                        }
                     }
                 }
             }
