@@ -179,5 +179,16 @@ namespace Tests.C
                 Assert.Equal("5", pm.Attribute("MDL#DeviceParameters|CFG#RAM|PRM#AUBD|ATB#Value").AsString());
             }
         }
+
+        [Fact]
+        public void NumberBeyondSixteenBitsIsRefusedRatherThanWrappedIntoTheRange()
+        {
+            using (ParametersKernel pm = new ParametersKernel())
+            {
+                IAttribute acc = pm.Attribute(AccValue);
+                Assert.False(acc.ChangeFrom(this, 65537));
+                Assert.Equal("30", acc.AsString());
+            }
+        }
     }
 }
