@@ -54,7 +54,7 @@ namespace VarFilesEncoder
             // The first content element holds the whole image. If its length differs from the
             // expected size, it is replaced by a zero-filled array of that size, so the stored
             // bytes are dropped rather than padded or truncated.
-            byte[] byteArray = fileToEncode.GetContent()[0].GetAttribute().AsBytes();
+            byte[] byteArray = Encoding.GetEncoding(28591).GetBytes(fileToEncode.GetContent()[0].GetAttribute().AsString());
             if(totalBytesSize != byteArray.Length)
             {
                 byteArray = new byte[totalBytesSize];
@@ -63,7 +63,7 @@ namespace VarFilesEncoder
         }
         public string GetString(byte[] byteArray)
         {
-            return Encoding.ASCII.GetString(byteArray);
+            return Encoding.GetEncoding(28591).GetString(byteArray);
         }
         public override byte[] EncodeContent(IFileContent fileToEncode)
         {
@@ -144,8 +144,8 @@ namespace VarFilesEncoder
         {  
             var contents = fileToEncode.GetContent();
 
-            // The image is stored back as an ASCII string. Bytes above 0x7F become '?', so only
-            // 7-bit data round-trips unchanged.
+            // The image is stored back as a Latin-1 string, one character per byte, which
+            // GetByteArray reads back byte for byte.
             string myString = GetString(fileData);
             contents[0].GetAttribute().ChangeFrom(this, myString);
         }
