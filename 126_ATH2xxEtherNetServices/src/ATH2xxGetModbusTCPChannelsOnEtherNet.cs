@@ -169,7 +169,7 @@ namespace ATH2xxEtherNetServices
 						}
 						else if (inComingValue == 0)
 						{
-							inputChennelLookupTable.Add((ushort)index, "Not Assigned");
+							inputChennelLookupTable[0] = "Not Assigned";
 							inputModbusAddresses[index - 1] = inComingValue;
 						}
 					}
@@ -210,7 +210,7 @@ namespace ATH2xxEtherNetServices
 						}
 						else if (outComingValue == 0)
 						{
-							outputChennelLookupTable.Add((ushort)index, "Not Assigned");
+							outputChennelLookupTable[0] = "Not Assigned";
 							outputModbusAddresses[index - 1] = outComingValue;
 						}
 					}
@@ -246,7 +246,7 @@ namespace ATH2xxEtherNetServices
 				// First create attributes for Input Modbus TCP channels
 				for (ushort i = 1; i <= inputModbusAddresses.Length; i++)
 				{
-					if (inputChennelLookupTable.ContainsKey(inputModbusAddresses[i-1]))
+					if (inputModbusAddresses[i-1] != 0 && inputChennelLookupTable.ContainsKey(inputModbusAddresses[i-1]))
 					{
 						key = inputChennelLookupTable[inputModbusAddresses[i - 1]];
 						// If the key is not a RAM parameter id, or the parameter has no Value
@@ -279,7 +279,7 @@ namespace ATH2xxEtherNetServices
 				// Second create attributes for Output Modbus TCP channels
 				for (ushort i = 1; i <= outputModbusAddresses.Length; i++)
 				{
-					if (outputChennelLookupTable.ContainsKey(outputModbusAddresses[i-1]))
+					if (outputModbusAddresses[i-1] != 0 && outputChennelLookupTable.ContainsKey(outputModbusAddresses[i-1]))
 					{
 						key = outputChennelLookupTable[outputModbusAddresses[i-1]];
                         // Same fallback as for inputs when the key has no Value attribute in the
