@@ -2788,6 +2788,11 @@ namespace Oscilloscope.Graph.Components
                                         newValue = defaultGraph.GraphControl.PrimaryYAxis.ScrollBar.Maximum - defaultGraph.GraphControl.PrimaryYAxis.ScrollBar.LargeChange;
                                     }
 
+                                    if (newValue < NUMBER_ZERO)
+                                    {
+                                        newValue = NUMBER_ZERO;
+                                    }
+
                                     defaultGraph.GraphControl.PrimaryYAxis.ScrollBar.Value = newValue;
                                 }
                             }
