@@ -72,7 +72,7 @@ namespace ATH2xxSafetyMonitoringBusiness
             _deviceBrick = _kernel.ElementsProvider.GetElement<DeviceBrick>(_deviceId + "#" + _DEVICE_BRICK_PATH);
             ParametersManagerBrick paramManagerBrick = _kernel.ElementsProvider.GetElement<ParametersManagerBrick>(_deviceId + "#" + "DEV#Drive#DeviceModule.CD.ParameterModel");
             // paramManagerBrick must resolve; a null brick throws here.
-            _deviceModel = paramManagerBrick.GetModel(_DEVICE_BRICK_PATH);
+            _deviceModel = paramManagerBrick.GetModel(_DEVICE_PARAMETERS);
             // The path equals the extra-data brick path plus "|" plus the user-level attribute
             // path. For domain "D1" it is
             // "D1#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel|MDL#Environment|CFG#ProjectInformation|PRM#UserInformation|ATB#UserLevel".
@@ -90,6 +90,7 @@ namespace ATH2xxSafetyMonitoringBusiness
                 }
             }
 
+            _modelInitialized = true;
             return _modelInitialized;
         }
 
