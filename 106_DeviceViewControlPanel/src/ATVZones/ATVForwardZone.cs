@@ -63,11 +63,11 @@ namespace DeviceView.ControlPanel.ATVZones
 
         public override void DestroyLayout()
         {
-            this.isForwarding.stateChanged -= NotifyForwardingStateChanged;
-            this.isConnected.stateChanged -= NotifyConnectedStateChanged;
-            this.forward.commandChanged -= NotifyWriteForwardCommandSuccess;
-            this.reverse.commandChanged -= NotifyWriteReverseCommandSuccess;
-            this.forwardAllowed.stateChanged -= NotifyForwardAllowedStateChanged;
+            if (this.isForwarding != null) this.isForwarding.stateChanged -= NotifyForwardingStateChanged;
+            if (this.isConnected != null) this.isConnected.stateChanged -= NotifyConnectedStateChanged;
+            if (this.forward != null) this.forward.commandChanged -= NotifyWriteForwardCommandSuccess;
+            if (this.reverse != null) this.reverse.commandChanged -= NotifyWriteReverseCommandSuccess;
+            if (this.forwardAllowed != null) this.forwardAllowed.stateChanged -= NotifyForwardAllowedStateChanged;
         }
 
         protected override List<State> StatesPathToRegister()
