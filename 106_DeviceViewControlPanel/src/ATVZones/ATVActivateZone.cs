@@ -81,18 +81,17 @@ namespace DeviceView.ControlPanel.ATVZones
         public override void DestroyLayout()
         {
             // Unsubscribe to the event when state "Connected" value changed
-            this.isConnected.stateChanged -= this.NotifyConnectedStateChanged;
+            if (this.isConnected != null) this.isConnected.stateChanged -= this.NotifyConnectedStateChanged;
 
             // Unsubscribe to the event when Connect command write return
-            this.connect.commandChanged -= this.NotifyWriteConnectCommandSuccess;
+            if (this.connect != null) this.connect.commandChanged -= this.NotifyWriteConnectCommandSuccess;
             // Every handler subscribed in StatesPathToRegister and CommandsPathToRegister is
-            // removed here; a field left null because its path was not found makes these lines
-            // throw.
-            this.disconnect.commandChanged -= this.NotifyWriteDisonnectCommandSuccess;
+            // removed here; a field left null because its path was not found is skipped.
+            if (this.disconnect != null) this.disconnect.commandChanged -= this.NotifyWriteDisonnectCommandSuccess;
 
-            this.isRunning.stateChanged -= this.NotifyMotorRunningStateChanged;
+            if (this.isRunning != null) this.isRunning.stateChanged -= this.NotifyMotorRunningStateChanged;
 
-            this.activateIsAllowed.stateChanged -= this.NotifyActivateAllowedStateChanged;
+            if (this.activateIsAllowed != null) this.activateIsAllowed.stateChanged -= this.NotifyActivateAllowedStateChanged;
 
             base.DestroyLayout();
         }
