@@ -179,6 +179,24 @@ namespace Tests.F
                 Assert.Equal(7, archi.Drive.Registers[9002]);
             }
         }
+
+        /// <summary>A negative value of a 16-bit signed parameter is downloaded into its own register alone.</summary>
+        [Fact]
+        public void ANegativeSixteenBitValueIsDownloadedIntoItsOwnRegisterOnly()
+        {
+            using (ProtocolsKernel archi = new ProtocolsKernel("Signed", ProtocolsKernel.ModbusChain, ProtocolsKernel.Device.Replace("DeviceParameters.xml", "SignedParameters.xml")))
+            {
+                archi.Drive.Registers[9003] = 0;
+                archi.Drive.Registers[9004] = 7;
+                RENLAVO.SysDev.Architecture.IDeviceBrick device = archi.Get<RENLAVO.SysDev.Architecture.DeviceBrick>("DeviceModule.DD.Device");
+                Assert.True(ParametersManager.Valorizations.ElementPath.GetAttribute(
+                    "SignedTest#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#SPD|ATB#Value", archi.Kernel).ChangeFromString(this, "-2"));
+
+                Assert.Equal(new object[] { true }, device.ExecuteSynchronousDeviceService("DownloadDevice"));
+                Assert.Equal(0xFFFE, archi.Drive.Registers[9003]);
+                Assert.Equal(7, archi.Drive.Registers[9004]);
+            }
+        }
     
         [Fact]
         public void TheParametersSynchronisationLoopKeepsTheModelUpToDateWithTheDrive()
