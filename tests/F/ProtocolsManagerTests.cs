@@ -218,5 +218,27 @@ namespace Tests.F
                 Assert.Equal("6", acc.AsString());
             }
         }
+
+        /// <summary>A model whose synchronised group holds no parameter does not hold the loop back from the next model's.</summary>
+        [Fact]
+        public void TheParametersSynchronisationLoopGoesPastAGroupWithoutParameters()
+        {
+            using (ProtocolsKernel archi = new ProtocolsKernel("Synchro", ProtocolsKernel.ModbusChain,
+                ProtocolsKernel.SystemDevice.Replace("<Model file='DeviceParameters.xml'/>", "<Model file='Unsynchronized.xml'/><Model file='DeviceParameters.xml'/>")))
+            {
+                archi.Drive.Registers[9001] = 5;
+                ParametersManager.Valorizations.Attributes.IAttribute acc = ParametersManager.Valorizations.ElementPath.GetAttribute(
+                    "SynchroTest#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", archi.Kernel);
+
+                Assert.True(archi.Kernel.ServicesManager.Start("ParametersSynchro", archi, 10));
+                for (int wait = 0; wait < 100 && acc.AsString() != "5"; wait++)
+                {
+                    System.Threading.Thread.Sleep(20);
+                }
+                archi.Kernel.ServicesManager.Stop("ParametersSynchro");
+
+                Assert.Equal("5", acc.AsString());
+            }
+        }
     }
 }
