@@ -46,5 +46,31 @@ namespace Tests.J
                 Assert.Equal(155, safetyParametersManager.SLSPValue);
             }
         }
+
+        /// <summary>
+        /// SLS type 4, a time of 20 s and a speed of 15.5 Hz: the time set to 0 is raised to 0.1 s and the speed, which
+        /// stays under the time, is brought down to 0.
+        /// </summary>
+        [Fact]
+        public void ZeroTimeOfSlsTypeFourIsRaisedAndTheSpeedKeptUnderIt()
+        {
+            using (ShippedDomain atv320 = OnlineArchitecture.Start("ATV320"))
+            using (SafetyFunctions.ConfigureSafetyDialogue dialog = new SafetyFunctions.ConfigureSafetyDialogue())
+            {
+                StatesManager statesManager = new StatesManager(atv320.Kernel);
+                statesManager.ConnectionStatus = true;
+                dialog.SetUserData(statesManager, new SafetyParametersManager(statesManager), true);
+                NumericUpDown time = (NumericUpDown)dialog.Controls.Find("SLTTNumericUpDown", true)[0];
+                NumericUpDown speed = (NumericUpDown)dialog.Controls.Find("SLSPNumericUpAndDown", true)[0];
+                ((ComboBox)dialog.Controls.Find("SLTComboBox", true)[0]).Text = "TYP4";
+                time.Value = 20m;
+                speed.Value = 15.5m;
+
+                time.Value = 0m;
+
+                Assert.Equal(0.1m, time.Value);
+                Assert.Equal(0m, speed.Value);
+            }
+        }
     }
 }
