@@ -211,6 +211,24 @@ namespace Tests.M
         }
 
         /// <summary>
+        /// A file that holds no program is refused on import, and the project open before it stays.
+        /// </summary>
+        [Fact]
+        public void ImportOfAFileThatHoldsNoProgramKeepsTheOpenProject()
+        {
+            OpenEditor();
+            PlaceTwoLinkedBlocks();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atvLogic");
+            File.WriteAllText(file, "no program");
+
+            Assert.Equal(new object[] { true }, RunFunction("AtvLogicImportFunctionService", FileReply(file)));
+
+            Assert.Equal(new[] { "B00", "B01" }, Program.ListInternalFunctionBlock.Select(fb => fb.HmiParameters.Name));
+            Assert.Single(Program.ListInternalLinks);
+            Assert.Equal(2, Blocks.Length);
+        }
+
+        /// <summary>
         /// Answers the dialogs opened meanwhile, each on its own thread: a dialog box by the next reply for its type, a
         /// message box by closing it.
         /// </summary>
