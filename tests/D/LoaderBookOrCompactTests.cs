@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using ATV320SystemServices.Loader;
 using Tests.L;
@@ -35,8 +34,7 @@ namespace Tests.D
         {
             using (ShippedDomain atv320 = OnlineArchitecture.Start("ATV320", "SetTopoBookOrCompact", "ATV320SystemServices.Loader.BookOrCompactSelectionDialog"))
             {
-                string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + "0009" + string.Concat(Enumerable.Repeat("0000", 6));
-                string loaderFile = "<LoaderConfigFile version=\"1\"><CompatibilityData>" + compatibilityData + "</CompatibilityData></LoaderConfigFile>";
+                string loaderFile = LoaderImportTests.LoaderFileOfDriveVersion("0009");
 
                 object[] imported = atv320.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", loaderFile);
 

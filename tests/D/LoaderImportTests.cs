@@ -38,6 +38,13 @@ namespace Tests.D
     {
         private const string Ram = "MDL#DeviceParameters|CFG#RAM|PRM#";
 
+        /// <summary>A loader file whose compatibility data give the drive version (VGP, four hex digits) and zeros elsewhere.</summary>
+        internal static string LoaderFileOfDriveVersion(string vgp)
+        {
+            string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + vgp + string.Concat(Enumerable.Repeat("0000", 6));
+            return "<LoaderConfigFile version=\"1\"><CompatibilityData>" + compatibilityData + "</CompatibilityData></LoaderConfigFile>";
+        }
+
         /// <summary>
         /// The ATH2xx loader data exported from a project with a switching input (CNF1) is imported back: the
         /// topology step runs, the drive's configuration file is restored and CONFMODE follows CNF1 (MULTI).
@@ -75,8 +82,7 @@ namespace Tests.D
                 "SetTopoBookOrCompact", "ATV320SystemServices.Loader.BookOrCompactSelectionDialog"))
             {
                 PressingForwardCompatLoaderFileDialog.Shown = null;
-                string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + "000C" + string.Concat(Enumerable.Repeat("0000", 6));
-                string loaderFile = "<LoaderConfigFile version=\"1\"><CompatibilityData>" + compatibilityData + "</CompatibilityData></LoaderConfigFile>";
+                string loaderFile = LoaderImportTests.LoaderFileOfDriveVersion("000C");
 
                 object[] imported = atv320.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", loaderFile);
 
@@ -97,8 +103,7 @@ namespace Tests.D
                 "SetTopoBookOrCompact", "ATV320SystemServices.Loader.BookOrCompactSelectionDialog"))
             {
                 PressingForwardCompatLoaderFileDialog.Shown = null;
-                string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + "0008" + string.Concat(Enumerable.Repeat("0000", 6));
-                string loaderFile = "<LoaderConfigFile version=\"1\"><CompatibilityData>" + compatibilityData + "</CompatibilityData></LoaderConfigFile>";
+                string loaderFile = LoaderImportTests.LoaderFileOfDriveVersion("0008");
 
                 object[] imported = atv320.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", loaderFile);
 
@@ -114,8 +119,7 @@ namespace Tests.D
         {
             using (ShippedDomain ath2xx = OnlineArchitecture.Start("ATH2xx", "SetTopoBookOrCompact", "ATH2xxSystemServices.src.Loader.SetTopoBookOrCompact"))
             {
-                string compatibilityData = string.Concat(Enumerable.Repeat("0000", 13)) + "0008" + string.Concat(Enumerable.Repeat("0000", 6));
-                string loaderFile = "<LoaderConfigFile version=\"1\"><CompatibilityData>" + compatibilityData + "</CompatibilityData></LoaderConfigFile>";
+                string loaderFile = LoaderImportTests.LoaderFileOfDriveVersion("0008");
 
                 object[] imported = ath2xx.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", loaderFile);
 
