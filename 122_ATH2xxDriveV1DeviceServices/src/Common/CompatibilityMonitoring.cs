@@ -350,17 +350,17 @@ namespace ATH2xxDriveV1DeviceServices.Common
             // If either Get method returns false, the mode stays empty.
             if ((VFDCCardPresent != 0) && GetDriveCompatData(ref driverCardCompatData) && GetDeviceCompatData(ref deviceCardCompatData))
             {
-                // Both configured values are compared against the drive's first value. For
+                // Each configured value is compared against the matching drive value. For
                 // example, device {5,6} against drive {3,4} gives DEVICE_INCONSISTENT. Equal
                 // values, such as {3,4} against {3,4}, fall through both branches and give an
                 // empty mode.
                 if ((deviceCardCompatData[0] > driverCardCompatData[0] &&
-                      deviceCardCompatData[1] > driverCardCompatData[0]))
+                      deviceCardCompatData[1] > driverCardCompatData[1]))
                 {
                     InconsistentMode = _DEVICE_INCONSISTENT;
                 }
                 else if ((driverCardCompatData[0] > deviceCardCompatData[0] &&
-                          driverCardCompatData[1] > deviceCardCompatData[0])
+                          driverCardCompatData[1] > deviceCardCompatData[1])
                         )
                 {
                     InconsistentMode = _DRIVE_INCONSISTENT;
