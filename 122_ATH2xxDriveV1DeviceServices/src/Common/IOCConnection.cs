@@ -256,16 +256,13 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
                     if (returnValue == true)
                     {
-                        if (result.Length > 1)
+                        if (expectedResultSize != -1)
                         {
-                            if (result[1] is object[])
+                            ICollection results = (result.Length > 1) ? result[1] as object[] : null;
+                            if ((results == null) || (results.Count < expectedResultSize))
                             {
-                                ICollection results = result[1] as ICollection;
-                                if ((expectedResultSize != -1) && ((results == null) || (results.Count < expectedResultSize)))
-                                {
-                                    returnValue = false;
-                                    errorDetails = "bad result size";
-                                }
+                                returnValue = false;
+                                errorDetails = "bad result size";
                             }
                         }
                     }
