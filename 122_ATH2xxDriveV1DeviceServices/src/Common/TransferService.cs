@@ -379,10 +379,9 @@ namespace ATH2xxDriveV1DeviceServices.Common
                                 if (pair.Key.Equals("ScopeValue"))
                                 {
                                     valueString = ((IAttribute)pair.Value).AsString();
-                                    // Double.Parse uses the current culture, so the decimal
-                                    // separator in the model text must match the machine's
-                                    // culture.
-                                    value = Double.Parse(valueString);
+                                    // Double.Parse uses the invariant culture, so the model text
+                                    // uses a period as the decimal separator on every machine.
+                                    value = Double.Parse(valueString, CultureInfo.InvariantCulture);
                                 }
                                 if (pair.Key.Equals("ScopeRawValue"))
                                 {
@@ -430,7 +429,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                                 if (pair.Key.Equals("ScopeValue"))
                                 {
                                     valueString = ((IAttribute)pair.Value).AsString();
-                                    value = Double.Parse(valueString);
+                                    value = Double.Parse(valueString, CultureInfo.InvariantCulture);
                                 }
                                 if (pair.Key.Equals("ScopeRawValue"))
                                 {
@@ -915,9 +914,9 @@ namespace ATH2xxDriveV1DeviceServices.Common
             IDictionary<String, ushort> receivedValuesList = new Dictionary<String, ushort>();
 
             // Parameters are read in batches of READ_NON_CONSECUTIVE_NBER_PARAM_MAX. For 50
-            // parameters, k is 50 / 24 + 1 = 3, so batches start at offsets 0, 24 and 48 and hold
+            // parameters, k is (50 + 23) / 24 = 3, so batches start at offsets 0, 24 and 48 and hold
             // 24, 24 and 2 addresses.
-            for (int k = (paramsList.Count / READ_NON_CONSECUTIVE_NBER_PARAM_MAX) + 1, j = 0; j < k; j++)
+            for (int k = (paramsList.Count + READ_NON_CONSECUTIVE_NBER_PARAM_MAX - 1) / READ_NON_CONSECUTIVE_NBER_PARAM_MAX, j = 0; j < k; j++)
             {
                 int thisParameterIdxOffset = j * READ_NON_CONSECUTIVE_NBER_PARAM_MAX;
                 ushort[] mbAddress_list_to_send = GetMbAddressesList(paramsList, thisParameterIdxOffset);
@@ -982,7 +981,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
         {
             object[] resultRead = { true };
 
-            for (int k = (paramsList.Count / READ_NON_CONSECUTIVE_NBER_PARAM_MAX) + 1, j = 0; j < k; j++)
+            for (int k = (paramsList.Count + READ_NON_CONSECUTIVE_NBER_PARAM_MAX - 1) / READ_NON_CONSECUTIVE_NBER_PARAM_MAX, j = 0; j < k; j++)
             {
                 int thisParameterIdxOffset = j * READ_NON_CONSECUTIVE_NBER_PARAM_MAX;
                 ushort[] mbAddress_list_to_send = GetMbAddressesList(paramsList, thisParameterIdxOffset);
