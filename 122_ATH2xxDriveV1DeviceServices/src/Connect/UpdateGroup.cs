@@ -146,6 +146,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 			int index = 0;
 			lock (this)
 			{
+				dicoAddresses.Clear();
 				// Starts from Current, so the caller must already have called MoveNext once; the
 				// loop takes at most maxSize parameters.
 				do
