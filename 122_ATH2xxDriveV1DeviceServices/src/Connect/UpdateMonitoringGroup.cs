@@ -84,14 +84,14 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 			{
 				if (needConfigure)
 				{
-					// The configuration result is ignored, and the flag is cleared even if sending
-					// failed, so a failed configure is not retried until the group changes again.
-					this.Configure();
-					needConfigure = false;
+					// The flag is cleared only when the configuration was accepted, so a failed
+					// configure is retried on the next step.
+					if (this.Configure())
+						needConfigure = false;
 				}
 				// Runs under the group lock, so the parameter array cannot be rebuilt while
 				// replies are mapped onto it.
-				result = this.Refresh();
+				result = needConfigure ? RefreshResult.TimeOut : this.Refresh();
 			}
 			return result;
 		}
