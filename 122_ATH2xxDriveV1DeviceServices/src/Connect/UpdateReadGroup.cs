@@ -82,10 +82,11 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 					object[] rlt = this.protocolsManager.ExecuteCommunicationService("NonConsecutiveRead", SYSTEM_DEVICE_ADD, PORT_ID, ACTION_ID, addresses);
 					if (rlt != null)
 					{
-						// A reply that is not a failure is still Success even when it has the
-						// wrong shape, because result only changes in the success path.
+						// Only a reply that reports success is Success; entries of the wrong
+						// shape inside it are skipped.
 						if ((rlt.Length == 2) && (bool)rlt[0])
 						{
+							result = RefreshResult.Success;
 							object[] subRlt = (object[])rlt[1];
 							for (int i = 0; i < subRlt.Length; i++)
 							{
