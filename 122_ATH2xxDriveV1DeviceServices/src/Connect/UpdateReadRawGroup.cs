@@ -122,6 +122,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 			{
 				if ((rlt.Length == 2) && (bool)rlt[0])
 				{
+					result = RefreshResult.Success;
 					object[] subRlt = (object[])rlt[1];
 					for (int i = 0; i < subRlt.Length; i++)
 					{
