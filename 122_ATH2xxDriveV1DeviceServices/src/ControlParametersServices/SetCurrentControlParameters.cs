@@ -422,8 +422,8 @@ namespace ATH2xxDriveV1DeviceServices.ControlParametersServices
         if (userParam != null)
         {
           IAttribute mutableValueAttr = userParam.GetAttribute(MUTABLE_VALUE);
-          // Parameters that can't be written because of the drive state are skipped without adding
-          // a Parameter element to the report.
+          // Parameters that can't be written because of the drive state are skipped and reported
+          // as read-only in the report.
           if (mutableValueAttr != null && mutableValueAttr.AsString().Equals(GATING_OFF) && gattingOffPossibility)
           {
             userControlParameter.ParameterCode = paramEntry.Key;
@@ -438,11 +438,13 @@ namespace ATH2xxDriveV1DeviceServices.ControlParametersServices
             {
               userControlParameter.ParameterLockStatus = false;
             }
+            userControlParameterList = userControlParameterList + "<Parameter id= '" + userControlParameter.ParameterCode + "' value= '" + userControlParameter.ParameterValue + "' lastError= '" + userControlParameter.LastError +
+                                                              "' lastErrorMessage= '" + userControlParameter.LastErrorMessage + "' lockedForChanges = '" + userControlParameter.ParameterLockStatus + "'/>";
           }
           else
           {
             // The lock lookup uses the indexer. A parameter without its own lockedForChanges
-            // attribute is stored with a null lock, and that later throws at ToLowerInvariant.
+            // attribute is stored with a null lock, which is later treated as unlocked.
             updateStatus = UpdateEnumeratorParamValueToModel(userParam, paramEntry.Value, userControlParameterLockStatus[paramEntry.Key]);
           }
         }
@@ -1026,14 +1028,14 @@ namespace ATH2xxDriveV1DeviceServices.ControlParametersServices
           {    
             updateStatus = ((parameter.GetAttribute(VALUE_ATTRIBUTE)).ChangeFromString(this, paramValueToUpdate));
           }
+          // An empty or missing lock flag counts as unlocked.
+          if(string.IsNullOrEmpty(lockStatus)) 
+          {
+            lockStatus = "false";
+          }
           IExtendedAttribute readOnlyAttr = (parameter.GetAttribute(VALUE_ATTRIBUTE)).GetProperty("ReadOnly") as IExtendedAttribute;
           if (readOnlyAttr != null)
           {
-            // An empty lock flag counts as unlocked. A null one throws below.
-            if(lockStatus == string.Empty) 
-            {
-              lockStatus = "false";
-            }
             readOnlyAttr.ChangeFromString(this, lockStatus.ToLowerInvariant());
           }
           userControlParameter.ParameterCode = parameter.Id;
