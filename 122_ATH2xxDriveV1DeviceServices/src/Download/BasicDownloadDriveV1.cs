@@ -299,11 +299,11 @@ namespace ATH2xxDriveV1DeviceServices.Download
                 {
                     object[] finalCheckResult = ReadNonConsecutiveParameters(paramListToCheckBeforeDownload, "SafetyStatusCheck");
 
-                    bool finalSafetyStatusCheckResult = false;
+                    bool finalSafetyStatusCheckResult = true;
 
                     // The safety check runs only when reading the safety parameters succeeded. If
-                    // the read fails or returns null, the flow goes on to the protection rights
-                    // check.
+                    // the read fails or returns null, the store is refused as for an active
+                    // safety function.
                     if (finalCheckResult != null && (bool)finalCheckResult[0])
                     {
                         finalSafetyStatusCheckResult = CheckForSafetyStatus();
