@@ -51,9 +51,8 @@ namespace ATH2xxDriveV1DeviceServices.Download
         public static void DownloadFiles(byte[] arguments, IKernel kernel_m)
         {
             IDeviceBrick deviceBrick = null;
-            // kernel_m is dereferenced directly, so passing null throws here even though the
-            // parameter comment allows null.
-            DeviceBrick brick = kernel_m.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
+            // When kernel_m is null no brick is looked up and the call does nothing.
+            DeviceBrick brick = (kernel_m != null) ? kernel_m.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device") : null;
             deviceBrick = brick;
             // The service must exist and its initialisation must succeed before it runs; otherwise
             // the call does nothing and reports nothing.
@@ -147,9 +146,12 @@ namespace ATH2xxDriveV1DeviceServices.Download
                     }
                 }
 
-                // The system is closed only when opening succeeded. A failed open still returns
-                // true, because status was never changed.
+                // The system is closed only when opening succeeded. A failed open returns false.
                 this.CloseSystem(DOWNLOAD_ACTION);
+            }
+            else
+            {
+                status[0] = false;
             }
 
             return status;
