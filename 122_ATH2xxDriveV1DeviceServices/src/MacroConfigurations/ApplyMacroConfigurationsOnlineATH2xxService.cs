@@ -340,11 +340,11 @@ namespace ATH2xxDriveV1DeviceServices.MacroConfigurations
                 base.ReadRoot();
                 string myGroupIdentifier = GetAttributeValue(_NodeMacroConfigurationsIdAttributeName);
                 // The group is looked up before the selection check. A selected group whose id is
-                // not in the model makes group null, and GetParameter then throws.
+                // not in the model is skipped.
                 IGroup group = base.Context.MyParametersManagerModel.GetGroup(myGroupIdentifier);
                 // Only selected groups push values to the drive; unselected ones are still read
                 // for their children.
-                if (this.IsSelected == true)
+                if (this.IsSelected == true && group != null)
                 {
                     bool isConnected = false;
                     try
