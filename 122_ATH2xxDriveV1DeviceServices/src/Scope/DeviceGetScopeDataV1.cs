@@ -371,13 +371,16 @@ namespace ATH2xxDriveV1DeviceServices.Scope
         }
 
         /// <summary>
-        /// System.Timers.Timer raises Elapsed on a thread-pool thread, so this read and enqueue run
-        /// outside lockSlowScope and concurrently with the polling thread.
+        /// System.Timers.Timer raises Elapsed on a thread-pool thread, so this read and enqueue take
+        /// lockSlowScope to stay serialized with the polling thread.
         /// </summary>
         private void delayTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            ReadScopeDataForSlowScope(ParametersType.Channels);
-            ProcessDelayForSlowScope();
+            lock (lockSlowScope)
+            {
+                ReadScopeDataForSlowScope(ParametersType.Channels);
+                ProcessDelayForSlowScope();
+            }
         }
         private string GetSlowScopeData()
         {
@@ -1420,18 +1423,20 @@ namespace ATH2xxDriveV1DeviceServices.Scope
         /// <summary>
         /// Selected conditions are combined from left to right with the link stored on the previous
         /// selected condition, without precedence. A Or B And C is evaluated as (A or B) and C. Any
-        /// link text other than "And" or "Or" makes the result false. Keys are read as 0 to Count -
-        /// 1.
+        /// link text other than "And" or "Or" makes the result false. Keys are read in ascending
+        /// order.
         /// </summary>
         private bool CheckIfTriggerOccuredForAllTriggerParameters(Dictionary<int, TriggerConditionAttributes> triggersConditionsAttrsDic)
         {
             bool triggerOccured = true;
             String previousTriggerAssociation = null;
 
-            for (int i = 0; i < triggersConditionsAttrsDic.Count; i++)
+            List<int> conditionKeys = new List<int>(triggersConditionsAttrsDic.Keys);
+            conditionKeys.Sort();
+            foreach (int i in conditionKeys)
             {
-                // Keys are the positions in the condition array, so this expects conditions stored
-                // under 0 up to Count - 1.
+                // Keys are the positions in the condition array and may have gaps, so they are
+                // walked in ascending order.
                 TriggerConditionAttributes condAttrs = triggersConditionsAttrsDic[i];
                 if (condAttrs.SelectedAttr.Value == true)
                 {
@@ -1474,10 +1479,10 @@ namespace ATH2xxDriveV1DeviceServices.Scope
         {
             if (selectedDelay > 0)
             {
-                // The queue works as a ring of whole rows. When it is exactly full, one value per
+                // The queue works as a ring of whole rows. When it is full, one value per
                 // channel is dropped from the oldest end before the new row is added, so it always
                 // keeps the latest delay / rate lines.
-                if (queueOfSampledValues.Count == numberOfSamplesPossibleInDelayTime)
+                if (queueOfSampledValues.Count >= numberOfSamplesPossibleInDelayTime)
                 {
                     for (int q = 0; q < channelsParameters.Count; q++)
                     {
@@ -1780,6 +1785,9 @@ namespace ATH2xxDriveV1DeviceServices.Scope
             channelsParametersDecimals.Clear();
 
             scopeParametersToRead.ClearAllParams();
+            channelParametersToRead.ClearAllParams();
+            triggerParametersToRead.ClearAllParams();
+            capturedDataParametersToRead.ClearAllParams();
             stopTriggersVisitedDic.Clear();
             startTriggersVisitedDic.Clear();
 
@@ -1899,7 +1907,10 @@ namespace ATH2xxDriveV1DeviceServices.Scope
 
                                     trigParamIndex++;
 
-                                    channelsParametersDecimals.Add(param, nbOfDecimal);
+                                    if (!channelsParametersDecimals.ContainsKey(param))
+                                    {
+                                        channelsParametersDecimals.Add(param, nbOfDecimal);
+                                    }
 
                                     ushort rawAddress = ((UInt16Attribute)param.GetAttribute(MODBUS_ADRESS)).Value;
                                     channelParametersToRead.AddOneParam(param, rawAddress);
@@ -2180,8 +2191,9 @@ namespace ATH2xxDriveV1DeviceServices.Scope
             {
                 // The upload itself runs under lockFastScope. Parsing and trace building run on a
                 // separate thread, so DoExecute returns without waiting for them. That thread
-                // reads the fast channel dictionaries built by GetDeviceConcernedFastScopeData.
-                Thread updateScopeTracesThread = new Thread(new ParameterizedThreadStart(UpdateScopeData));
+                // takes lockFastScope too, so GetDeviceConcernedFastScopeData does not rebuild the
+                // fast channel dictionaries while it reads them.
+                Thread updateScopeTracesThread = new Thread(new ParameterizedThreadStart(UpdateScopeDataLocked));
                 updateScopeTracesThread.Start(readBuffer);
             }
             else
@@ -2298,6 +2310,14 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                 }
             }
             return data;
+        }
+
+        private void UpdateScopeDataLocked(object byteArr)
+        {
+            lock (lockFastScope)
+            {
+                UpdateScopeData(byteArr);
+            }
         }
 
         private void UpdateScopeData(object byteArr)
