@@ -390,7 +390,10 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                 }
                 // The launcher is marked succeeded only after every parameter has been written
                 // without error.
-                startAcquisitionServiceLauncher.ChangeFrom(this, ScopeServiceStates.ExecutionSucceeded);
+                if (startAcquisitionServiceLauncher != null)
+                {
+                    startAcquisitionServiceLauncher.ChangeFrom(this, ScopeServiceStates.ExecutionSucceeded);
+                }
 
                 if (isScopeTriggeredViaSoMoveAttr != null)
                 {
@@ -476,9 +479,9 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                             {
                                 captureDataPrms.Add(tmpCapDataParameter);
                             }
-
-                            iParamInd++;
                         }
+
+                        iParamInd++;
                     }
                 }
             }
