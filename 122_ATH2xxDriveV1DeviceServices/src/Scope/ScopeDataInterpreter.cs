@@ -114,9 +114,12 @@ namespace ATH2xxDriveV1DeviceServices.Scope
         public bool Interprete(byte[] bytearray)
         {
             this.ScopeFile = bytearray;
-            // This overload does not set the configured channel count, so the points per channel
-            // stay at their last value or zero.
-            System.IO.File.WriteAllText(@"E:\Scope.txt", bytearray.ToString());
+            // This overload takes the configured channel count from the frame's channel count byte.
+            if (bytearray != null && bytearray.Length > 0 && bytearray[0] > 0)
+            {
+                this.NumberOfChannelsConfigured = bytearray[0];
+                this.PointsPerChannel = TotalNumberOfPoints / this.NumberOfChannelsConfigured;
+            }
 
             return this.Interprete();
         }
