@@ -33,7 +33,7 @@ namespace ATH2xxDriveV1DeviceServices.Upload
             slotId = (byte)buffer[0];
             systemAddress = (byte)buffer[1];
             deviceIds = new byte[3];
-            ((byte[])buffer[2]).CopyTo(deviceIds, 0);
+            Array.Copy((byte[])buffer[2], deviceIds, 3);
         }
         public object[] ToBuffer()
         {
