@@ -127,10 +127,10 @@ namespace ATH2xxDtm.OB.Bacnet.CAL.Services.Print
 				// real table leaves this empty table as the result.
 				resultXml = GetXmlEmptyDataTable();
 
-				// At least five arguments are required although only the first four are read; with
+				// At least four arguments are required; with
 				// fewer, or with a data source other than "BacnetPrintData", the empty table
 				// prepared above is returned.
-				if (arguments != null && arguments.Length >= 5)
+				if (arguments != null && arguments.Length >= 4)
 				{
 					// Direct casts: a wrong argument type throws, and the catch below turns that
 					// into the empty table.
