@@ -629,6 +629,8 @@ namespace ATH2xxDtmOBBacnetPanel
                 if (controlParametersAttribute != null && !string.IsNullOrEmpty(controlParametersAttribute.AsString()))
                 {
                     UpdateControlEnableState();
+                    IPGipAddressControl.Visible = true;
+                    lbIPGate.Visible = true;
                 }
                 else
                 {
