@@ -302,8 +302,8 @@ namespace ATH2xxFactorySettings
                                 // Consistency must be handled to be able to calculate back all the consistency linked to nv memory
                                 ATH2xxParametersManagerBrick _pmBrick = (ATH2xxParametersManagerBrick)pmBrick;
                                 // The read-back runs only if consistency could be disabled, and
-                                // the finally block always re-enables it. From here on, the return
-                                // value is the read-back outcome alone.
+                                // the finally block always re-enables it. A failed read-back also
+                                // makes the return value false.
                                 if ( _pmBrick.DisableConsistency() )
                                 {
                                     try
@@ -311,7 +311,7 @@ namespace ATH2xxFactorySettings
                                         // Blocks the calling thread for 3 s while consistency is
                                         // disabled, before the drive values are read back.
                                         Thread.Sleep( 3000 );
-                                        m_bResult = UpdateInconsistentParameterValues();   // Needed for L-Shock motor control to be correct in inonline mode
+                                        m_bResult = UpdateInconsistentParameterValues() && m_bResult;   // Needed for L-Shock motor control to be correct in inonline mode
                                     }
                                     finally
                                     {
@@ -833,6 +833,7 @@ namespace ATH2xxFactorySettings
             WriteFRYParamOffline( FRYValue );
 
 			ATH2xxParametersManagerBrick ps3Brick = pmBrick as ATH2xxParametersManagerBrick;
+            bool resetOk = true;
             if ( ps3Brick != null)
             {
                 if ( ps3Brick.DisableConsistency() )
@@ -859,7 +860,7 @@ namespace ATH2xxFactorySettings
                             // Clear "Menu display configuration"
                             ResetPersonalizedParameters();
 
-                            ResetFactorySetting( ps3Brick );
+                            resetOk = ResetFactorySetting( ps3Brick );
 
                             // remove logic if any
                             if ( bATVLogicProgExists && !( (bool)( (object[])kernel.ServicesManager.ExecuteInternalService( "AtvLogicRemoveAll", new object[] { null } ) )[0] ) )
@@ -880,11 +881,14 @@ namespace ATH2xxFactorySettings
                         XMLFactorySettings.ApplyFactorySettings(systemDevice, XMLFactorySettings.FactorySettingsCopyMode.ONLY_MENU_SOFTWARE);
                         XMLFactorySettings.ApplyFactorySettings(systemDevice, XMLFactorySettings.FactorySettingsCopyMode.ONLY_PR_XV);
 
-                        m_ErrorMessage = Resources.ErrorNoError;
-                        // Reaching this line returns true whatever the FCS and KEY writes
-                        // returned. False comes only from a failed logic removal or from a brick
-                        // that is not an ATH2xxParametersManagerBrick.
-                        result = true;
+                        if ( resetOk )
+                        {
+                            m_ErrorMessage = Resources.ErrorNoError;
+                        }
+                        // Reaching this line, the result ignores what the FCS and KEY writes
+                        // returned. False comes only from a failed factory reset, a failed logic
+                        // removal or from a brick that is not an ATH2xxParametersManagerBrick.
+                        result = resetOk;
                     }
                     finally
                     {
@@ -915,6 +919,7 @@ namespace ATH2xxFactorySettings
             {
                 result = false;
                 m_ErrorMessage = Resources.ErrorZallanex;
+                messageType = DialogMessageType.Error;
             }
             return result;
         }
