@@ -20,7 +20,15 @@ namespace ATH2xxFunctionsTools
             // The dialog reads the ModalParam from index 1. Index 0 is passed through to the base
             // user data.
             object[] userData = new object[2] { false, param };
-            PleaseWaitDialogBox.ShowModal(rootDevice.Kernel, userData);
+            try
+            {
+                PleaseWaitDialogBox.ShowModal(rootDevice.Kernel, userData);
+            }
+            finally
+            {
+                // Releases LaunchWaitDialogBox even when the layout was never built.
+                ((PleaseWaitDialogBox.ModalParam)param).BeforeClosing.Set();
+            }
         }
 
         public bool LaunchWaitDialogBox()
@@ -29,8 +37,8 @@ namespace ATH2xxFunctionsTools
             // The dialog blocks its thread until closed, so it runs off the caller's thread.
             waitThread = new Thread(PleaseWaitDialogBoxLauncher);
             waitThread.Start(waitParam);
-            // Returns only once the dialog's layout is built, so CloseWaitDialogBox can be called
-            // right away.
+            // Returns only once the dialog's layout is built, or its display has failed, so
+            // CloseWaitDialogBox can be called right away.
             waitParam.BeforeClosing.WaitOne();
             return true;
         }
