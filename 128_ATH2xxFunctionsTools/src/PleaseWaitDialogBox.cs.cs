@@ -97,9 +97,12 @@ namespace ATH2xxFunctionsTools.src
         /// </summary>
         public override bool BeforeClosing()
         {            
-            // Blocks the calling thread until the manager signals close. Because the event is
-            // auto-reset, this competes with OnWaitDialog for a single Set.
-            modalParam.CloseDialogBox.WaitOne();
+            // Blocks the calling thread until the manager signals close, unless OnWaitDialog has
+            // already consumed that auto-reset signal and allowed the close.
+            if (!CanBeClosed)
+            {
+                modalParam.CloseDialogBox.WaitOne();
+            }
             CanBeClosed = true;
             return true;
         }
