@@ -285,7 +285,10 @@ namespace HmiParamUserMenuCustomVarEncoder.src
                     foreach (KeyValuePair<int, int> mypair in sortedHmi)
                     {
                         string code = GetCodeFromRank(mypair.Value);
-                        groupServiceNavigationIhmParam.AddParameter(ParameterTool.GetParameter(PersonalisationCte.GetConfigurationRAM(), code,this.kernel),code);
+                        if (groupServiceNavigationIhmParam != null)
+                        {
+                            groupServiceNavigationIhmParam.AddParameter(ParameterTool.GetParameter(PersonalisationCte.GetConfigurationRAM(), code,this.kernel),code);
+                        }
                     }
                 }
             }
@@ -333,12 +336,15 @@ namespace HmiParamUserMenuCustomVarEncoder.src
                         }
                         UInt16 val = BitConverter.ToUInt16(pByteValue, 0);
                         // The bytes are decoded in low-byte order, so the characters are appended
-                        // in reverse to bring back file order; a name cut short leaves NUL
-                        // characters in the string.
+                        // in reverse to bring back file order; NUL characters of a name cut
+                        // short are skipped.
                         string strAscii = Encoding.ASCII.GetString(pByteValue); //asicii LSB
                         for (int k = strAscii.Length - 1; k > -1; k--)
                         {
-                            strDevice.Append(strAscii[k]);
+                            if (strAscii[k] != '\0')
+                            {
+                                strDevice.Append(strAscii[k]);
+                            }
                         }
 
                         ((IAttribute)pInputParameter.GetAttribute("Value")).ChangeFrom(this, val);
