@@ -224,6 +224,7 @@ namespace ATH2xxInterpreter
                     {
                         LibraryManager.LibraryUnLoader(wrapperDllHandle);
                         wrapperDllHandle = IntPtr.Zero;
+                        _wrapperFuncExecutor = null;
                     }
                 }
 
@@ -1153,10 +1154,8 @@ namespace ATH2xxInterpreter
                                 if (ConsistencyDisabled)
                                     parametersList = new List<string>() { param.Mnemo };
                                 else
-                                {
                                     parametersList = GetParametersThatHaveBeenModified();
-                                    UpdateParametersProperties(false, parametersList);
-                                }
+                                UpdateParametersProperties(false, parametersList);
                                 bResult = true;
                             }
                         }
