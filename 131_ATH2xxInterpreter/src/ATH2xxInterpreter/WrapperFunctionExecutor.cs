@@ -108,7 +108,7 @@ namespace ATH2xxInterpreter
             IntPtr pDICO = IntPtr.Zero;
             try
             {
-                Wrapper.get_dictionary ReleaseDictionaryWr = GetDelegateInstance(typeof(Wrapper.release_dictionary)) as Wrapper.get_dictionary;
+                Wrapper.release_dictionary ReleaseDictionaryWr = GetDelegateInstance(typeof(Wrapper.release_dictionary)) as Wrapper.release_dictionary;
                 if (ReleaseDictionaryWr != null)
                 {
                     pDICO = ReleaseDictionaryWr(pamInstance);
