@@ -408,7 +408,7 @@ namespace ATH2xxOBFunctionalPanel
             #endregion
 
             // DriveStates_Events starts true in the constructor and is cleared below, so the
-            // drive-state handlers are attached once.
+            // drive-state handlers are attached once per load. Unload sets it again.
             if (this.DriveStates_Events)
             {
                 var Motorunning = ElementPath.GetAttribute(kernel?.DomainId + SYSTEM_EXTRA_PATH + MOTORRUNNING, kernel);
@@ -496,6 +496,7 @@ namespace ATH2xxOBFunctionalPanel
             // again.
             this.LinkInterface(false);
             this.linkerInitialized = false;
+            this.DriveStates_Events = true;
             var Motorunning = ElementPath.GetAttribute(kernel?.DomainId + SYSTEM_EXTRA_PATH + MOTORRUNNING, kernel);
             if (Motorunning != null)
 
@@ -1030,7 +1031,7 @@ namespace ATH2xxOBFunctionalPanel
             }
             else
             {
-                enumAttribute.ChangeFromDisplayedString(comboBox, (string)comboBox.SelectedItem);
+                enumAttribute.ChangeFromDisplayedString(comboBox, comboBox.SelectedItem is KeyValuePair<string, string> pair ? pair.Value : (string)comboBox.SelectedItem);
             }
         }
         protected void OnComboSelectedIndexChangedAdv(object sender, EventArgs e)
@@ -1046,7 +1047,7 @@ namespace ATH2xxOBFunctionalPanel
                 // SelectedIndexChanged also fires when nothing is selected, for instance while the
                 // data source is being bound. A null item is not written.
                 if (comboBox.SelectedItem != null)
-                    enumAttribute.ChangeFromDisplayedString(comboBox, (string)comboBox.SelectedItem);
+                    enumAttribute.ChangeFromDisplayedString(comboBox, comboBox.SelectedItem is KeyValuePair<string, string> pair ? pair.Value : (string)comboBox.SelectedItem);
             }
         }
 
@@ -2114,9 +2115,13 @@ namespace ATH2xxOBFunctionalPanel
 
                 byte[] bytes = new byte[length * 2];
                 int n;
-                for (n = 0; n < chars.Length; n++)
+                for (n = 0; n < chars.Length && n < bytes.Length; n++)
                 {
                     bytes[n] = (byte)chars[n];
+                }
+                for (n = 0; n < length; n++)
+                {
+                    paramDataArr[n] = (ushort)((bytes[2 * n] << 8) | bytes[2 * n + 1]);
                 }
             }
 
