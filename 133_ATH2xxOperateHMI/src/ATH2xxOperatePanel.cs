@@ -375,8 +375,8 @@ namespace ATH2xxOperateHMI
             {
                 IAttribute AttributeFMStatus = null;
                 // The FMS value is read from the RAM configuration of the device model, which is
-                // set only by UpdateControlsEnabledState; before the first Add in settings this
-                // field is null and a FORCE value throws.
+                // fetched here when UpdateControlsEnabledState has not yet set it.
+                this.deviceModel = this.deviceModel ?? this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel").GetModel("DeviceParameters");
                 AttributeFMStatus = this.deviceModel.GetConfiguration("RAM").GetParameter("FMS").GetAttribute("Value");
                 this.EnableAndDisableFMSGroup(AttributeFMStatus.AsString(), fmmAttributeValue);
             }
@@ -1423,9 +1423,8 @@ namespace ATH2xxOperateHMI
                     {
                         settingParameterControl.EnumItems = settingParamControlInfo.EnumItems;
                     }
-                    // Value is dereferenced here, so a control whose value is null throws on
-                    // update.
-                    if (settingParameterControl.Value.ToString() != settingParamControlInfo.Value)
+                    // A control whose value is null always takes the new value.
+                    if (settingParameterControl.Value == null || settingParameterControl.Value.ToString() != settingParamControlInfo.Value)
                     {
                         settingParameterControl.Value = settingParamControlInfo.Value;
                     }
