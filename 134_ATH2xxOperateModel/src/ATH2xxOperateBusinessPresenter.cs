@@ -278,7 +278,7 @@ namespace ATH2xxOperateModel
 
         /// <summary>
         /// Parameter notifications are unlinked first, then the AP25 and sync handlers are
-        /// detached. The handlers added for RPEN, FMM, DCOR, CFF1 and FMS are not detached here.
+        /// detached, followed by the handlers added for RPEN, FMM, DCOR, CFF1 and FMS.
         /// </summary>
         public override bool ReleasePresenter()
         {
@@ -291,6 +291,31 @@ namespace ATH2xxOperateModel
             if (this.synchronizedAttribute != null)
             {
                 this.synchronizedAttribute.ValueChanged -= SynchronizedAttribute_ValueChanged;
+            }
+
+            if (this.rpenAttribute != null)
+            {
+                this.rpenAttribute.ValueChanged -= this.RPENAttribute_ValueChanged;
+            }
+
+            if (this.fmmAttribute != null)
+            {
+                this.fmmAttribute.ValueChanged -= this.FMMAttribute_ValueChanged;
+            }
+
+            if (this.dcorAttribute != null)
+            {
+                this.dcorAttribute.ValueChanged -= this.DCORAttribute_ValueChanged;
+            }
+
+            if (this.cff1Attribute != null)
+            {
+                this.cff1Attribute.ValueChanged -= this.CFF1Attribute_ValueChanged;
+            }
+
+            if (this.FMSAttribute != null)
+            {
+                this.FMSAttribute.ValueChanged -= this.FMSAttribute_ValueChanged;
             }
 
             return true;
