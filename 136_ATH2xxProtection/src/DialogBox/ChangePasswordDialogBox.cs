@@ -177,9 +177,9 @@ namespace ATH2xxProtection.DialogBox
             ((object[])this.Result)[2] = this.txtCurrentPassword.Text;
             ((object[])this.Result)[3] = this.txtNewPassword.Text;
             ((object[])this.Result)[4] = this.txtConfirmNewPassword.Text;
-            ((object[])this.Result)[5] = this.comboBoxDefineLevel.SelectedItem.ToString();
+            ((object[])this.Result)[5] = this.comboBoxDefineLevel.SelectedItem?.ToString() ?? "Level1";
 
-            if (this.levelAttributeValue != null)
+            if (this.levelAttributeValue != null && this.comboBoxDefineLevel.SelectedItem != null)
             {
                 // The chosen level is also written to the level attribute itself, not only
                 // returned in Result.
