@@ -94,7 +94,7 @@ namespace ATH2xxProtection.DialogBox
 
                     ((object[])this.Result)[0] = ModalResult.mrOk;
                     ((object[])this.Result)[1] = this.txtNewPassword.Text;
-                    ((object[])this.Result)[2] = comboBoxDeifneLevel.SelectedItem.ToString();
+                    ((object[])this.Result)[2] = comboBoxDeifneLevel.SelectedItem?.ToString() ?? "Level1";
                 }
                 else
                 {
