@@ -52,7 +52,14 @@ namespace ATH2xxSafetyMonitoringBusiness
             {
                 // Removes the ValueChanged handlers added on the first grid load. The list is the
                 // one from the last successful group lookup.
-                _parameters.ForEach(p => p.GetAttribute(_VALUE_COL_NAME).ValueChanged -= HVACfunctionParamtersBusinessPresenter_ValueChanged);
+                _parameters.ForEach(p =>
+                {
+                    IExtendedAttribute dataValue = p?.GetAttribute(_VALUE_COL_NAME);
+                    if (dataValue != null)
+                    {
+                        dataValue.ValueChanged -= HVACfunctionParamtersBusinessPresenter_ValueChanged;
+                    }
+                });
             }
             return true;
         }
