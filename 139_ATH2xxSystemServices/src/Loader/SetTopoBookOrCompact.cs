@@ -72,6 +72,10 @@ namespace ATH2xxSystemServices.src.Loader
                         var data = list1;
                         lblSupplyVoltageValue.Text = data.Value.Voltage;
                         lblNominalPowerValue.Text = data.Value.Power;
+                        if (data.Value.IP != null)
+                        {
+                            this.ipVersionValue = data.Value.IP.ToString();
+                        }
 
                         // Check for the reference availability in the selected reference list and add them, if not available
                         if (!this.selectedReference.ContainsKey(data.Key))
@@ -96,7 +100,7 @@ namespace ATH2xxSystemServices.src.Loader
             // version text.
             this.Result[0] = true;
             this.Result[1] = defaultBaudrate;
-            // This stays "IP2x" unless the operator commits a selection whose IP is not null.
+            // This stays "IP2x" unless the selected reference has an IP that is not null.
             this.Result[2] = ipVersionValue;
 
             return base.ValidateDialog();
@@ -108,13 +112,19 @@ namespace ATH2xxSystemServices.src.Loader
         private void cmbReference_SelectionChangeCommitted(object sender, EventArgs e)
         {
             // SelectionChangeCommitted fires only on a change made by the operator, so the
-            // reference selected at binding time never updates the IP version here.
+            // reference selected at binding time is taken in SetUserData.
             var item = cmbReference.SelectedItem as
                                    KeyValuePair<string, ReferenceInfo>?;
             if (item != null)
             {
                 var list1 = (KeyValuePair<string, ReferenceInfo>)item;
                 var data = list1;
+                lblSupplyVoltageValue.Text = data.Value.Voltage;
+                lblNominalPowerValue.Text = data.Value.Power;
+                if (!this.selectedReference.ContainsKey(data.Key))
+                {
+                    this.selectedReference.Add(data.Key, data.Value);
+                }
                 if (data.Value.IP != null)
                 {
                     this.ipVersionValue = data.Value.IP.ToString();
