@@ -43,6 +43,10 @@ namespace VarFilesEncoder
                 for(int i = 1; i < contents.Count; i++)
                 {
                     IAttribute attribute = contents[i].GetAttribute();
+                    if(attribute == null)
+                    {
+                        continue;
+                    }
                     string name = attribute.Parent.Id;
                     // Enum.Parse throws ArgumentException if the Id is not a member name. The cast
                     // to Int32 needs enums whose underlying type is int.
