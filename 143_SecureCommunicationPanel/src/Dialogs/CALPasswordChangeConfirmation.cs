@@ -36,9 +36,9 @@ namespace SecureCommunicationPanel.Dialogs
         {
             base.BuildLayout(context);
             lblPasswordSuccessManage.Text = Properties.Resources.PasswordUpdatedMsg;
-            // Unboxed without a check, so a null or non-bool reply throws here; the presenter must
+            // A null or non-bool reply counts as false; the presenter must
             // be created first.
-            bool performClose = (bool)_hmiPresenter.SendGetInfoRequest("IsPS3FDT");
+            bool performClose = (_hmiPresenter.SendGetInfoRequest("IsPS3FDT") as bool?) ?? false;
             btnClose.Visible = performClose;
         }
 
