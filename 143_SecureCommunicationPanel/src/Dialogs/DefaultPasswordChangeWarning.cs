@@ -42,9 +42,9 @@ namespace SecureCommunicationPanel.Dialogs
                 var changePasswordMsg=string.Format(Resources.ChangePasswordMsg,userName);
                 SetPasswordMsgAndFormat(changePasswordMsg,userName);
             }
-            // The direct cast assumes a boolean reply; a null reply from the presenter would throw
-            // here.
-            bool virtualKeyBoardResult = (bool)_hmiPresenter.SendGetInfoRequest("IsPS3FDT");
+            // A missing or non-boolean reply from the presenter is treated as false.
+            var virtualKeyBoardReply = _hmiPresenter.SendGetInfoRequest("IsPS3FDT");
+            bool virtualKeyBoardResult = virtualKeyBoardReply is bool && (bool)virtualKeyBoardReply;
             // The title bar close button shows only when the host reports this flag as true.
             btnClose.Visible = virtualKeyBoardResult;
         }
