@@ -135,5 +135,31 @@ namespace Tests.L
                 device.ProtocolsManager.Disconnect((byte)0);
             }
         }
+
+        /// <summary>
+        /// Online, a drive whose VGP (5) is newer but whose VFD (4) is older than the configuration's (3, 6): each
+        /// value is compared with its own, neither side is newer in both, so no compatibility warning is shown.
+        /// </summary>
+        [Fact]
+        public void OnlineADriveNewerInOneCompatibilityValueOnlyGetsNoCompatibilityWarning()
+        {
+            using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx", "CompatConfirmationId", "ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes.CompatConfirmDialogBox"))
+            {
+                DeviceBrick device = archi.Device();
+                device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#VGP|ATB#Value").ChangeFromString(this, "3");
+                device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#VFD|ATB#Value").ChangeFromString(this, "6");
+                device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#VFD|ATB#mbAddress").ChangeFromString(this, "1");
+                archi.Drive.Objects[0] = 5;
+                archi.Drive.Objects[1] = 4;
+                PressingCompatConfirmDialogBox.Shown = null;
+                Assert.True((bool)device.ProtocolsManager.Connect()[0]);
+
+                Assert.True(device.InitSynchronousDeviceService("StatesSynchro"));
+                Assert.Equal(new object[] { true }, device.ExecuteSynchronousDeviceService("StatesSynchro"));
+
+                Assert.Null(PressingCompatConfirmDialogBox.Shown);
+                device.ProtocolsManager.Disconnect((byte)0);
+            }
+        }
     }
 }
