@@ -599,7 +599,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
         /// <summary>
         /// Reads in batches of at most 24 addresses, each under its own protocol lock. For example,
-        /// 50 parameters give 50 / 24 + 1 = 3 batches at offsets 0, 24 and 48, of sizes 24, 24 and
+        /// 50 parameters give (50 + 23) / 24 = 3 batches at offsets 0, 24 and 48, of sizes 24, 24 and
         /// 2. Returns {true, dictionary} keyed by parameter Id, or {false} when a request returns
         /// null.
         /// </summary>
@@ -607,7 +607,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
         {
             object[] readSucceeded = new object[]{true, null};
             IDictionary<string, ushort> paramsIdAndValue = new Dictionary<string,ushort>();
-            int iterCount = paramsList.Count / READ_NON_CONSECUTIVE_NBER_PARAM_MAX + 1;
+            int iterCount = (paramsList.Count + READ_NON_CONSECUTIVE_NBER_PARAM_MAX - 1) / READ_NON_CONSECUTIVE_NBER_PARAM_MAX;
             for(int i=0;i<iterCount;i++)
             {
                int parameterIdxOffset = i * READ_NON_CONSECUTIVE_NBER_PARAM_MAX;
@@ -664,7 +664,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
         protected object[] ReadNonConsecutiveParameters(IList<IParameter> paramsList, string actionId)
         {
             object[] readSucceeded = new object[]{true};
-            int iterCount = paramsList.Count / READ_NON_CONSECUTIVE_NBER_PARAM_MAX + 1;
+            int iterCount = (paramsList.Count + READ_NON_CONSECUTIVE_NBER_PARAM_MAX - 1) / READ_NON_CONSECUTIVE_NBER_PARAM_MAX;
             for(int i=0;i<iterCount;i++)
             {
                int parameterIdxOffset = i * READ_NON_CONSECUTIVE_NBER_PARAM_MAX;
