@@ -65,6 +65,25 @@ namespace Tests.L
             Assert.Equal(0, ath2xx.Drive.Objects[14000]);
         }
 
+        [Fact]
+        public void CapturedDataOfTheDriveListedAfterAnotherDevicesEntryIsItsOwnParameter()
+        {
+            ScopeInterfaceAttributes scope = new ScopeInterfaceAttributes(system.ExtraDataParametersManager.GetModel("Scope"));
+            ScopeSubConfigAttributes fastScope = scope.ScopeConfig.ScopeSubConfigDic["FastScope"];
+            fastScope.ChannelsConfig.ChannelsArray[0].ParameterDeviceName.ChangeFromString(this, "Drive");
+            fastScope.ChannelsConfig.ChannelsArray[0].ParameterPath.ChangeFromString(this, LcrPath);
+            TriggerConditionAttributes start = fastScope.TriggersConfig.TriggersSubConfigDic["Trigger"].ScopeTriggersArray[0].TriggerConditionsArray[0];
+            start.ParameterDeviceName.ChangeFromString(this, "Drive");
+            start.ParameterPath.ChangeFromString(this, LcrPath);
+            start.SelectedAttr.Value = true;
+            fastScope.CaptureDataEnabledAttr.Value = true;
+            fastScope.CaptureDataDeviceNamesAttr.ChangeFromString(this, "{Other§Drive}");
+            fastScope.CaptureDataPathsAttr.ChangeFromString(this, "{MDL#DeviceParameters|CFG#RAM|PRM#RFR§" + LcrPath + "}");
+
+            Assert.Equal(new object[] { true, string.Empty }, Run("DeviceStartAcquisition", scope));
+            Assert.Equal(3204, ath2xx.Drive.Objects[14006]);
+        }
+
         public void Dispose()
         {
             ath2xx.Dispose();
