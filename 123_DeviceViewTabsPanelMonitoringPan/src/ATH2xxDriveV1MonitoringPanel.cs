@@ -103,9 +103,9 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
         /// </summary>
         private void RemoveRMPMParameter()
         {
-            // Holds the child that matches a parameter to be hidden; it is closed only after the
-            // loop, since closing it changes Controls while it is being enumerated.
-            object controlToBeRemoved = null;
+            // Holds the children that match a parameter to be hidden; they are closed only after the
+            // loop, since closing them changes Controls while it is being enumerated.
+            List<object> controlToBeRemoved = new List<object>();
             IList<IParameter> parametersToBeRemoved = null;
 
             if (kernel != null)
@@ -123,7 +123,7 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
                 {
                     if ((parametersToBeRemoved != null) && parametersToBeRemoved.Contains((control as MonitoringDynamicPanelChild).CurrentParameter))
                     {
-                        controlToBeRemoved = control;
+                        controlToBeRemoved.Add(control);
                     }
                     else
                     {
@@ -133,8 +133,8 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
                     }
                 }
             }
-            if (controlToBeRemoved != null)
-                OnChildClose(controlToBeRemoved);
+            foreach (var childToClose in controlToBeRemoved)
+                OnChildClose(childToClose);
         }
         #endregion
 
