@@ -176,6 +176,24 @@ namespace Tests.L
         }
 
         [Fact]
+        public void ExecuteFactorySettingsThatTheDriveRefusesFails()
+        {
+            using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx", "SafetyScreenId", "GUIDeviceLibrary.SafetyPopup.WarningMessage",
+                "ATH2xxFactorySettingsMainPanelId", "ATH2xxFactorySettings.ATH2xxFactorySettingsMainPanel",
+                "ErrorMessageDisplayPanel", "ATH2xxSpecificErrorMessageCollection.ATH2xxSpecificErrorMessageDisplay"))
+            {
+                // CGTY OEM: the factory settings come from the drive's customer zone, which was never saved.
+                archi.Drive.Objects[8003] = CommunicationUtilities._OEMModeValue;
+                archi.Drive.Objects[11800] = 5;
+                Assert.True((bool)archi.Device().ProtocolsManager.Connect()[0]);
+
+                Assert.Equal(new object[] { false }, archi.RunFunction("ExecuteATH2xxFactorySettingsService"));
+
+                Assert.Equal(5, archi.Drive.Objects[11800]);
+            }
+        }
+
+        [Fact]
         public void SaveConfigurationSavesTheDriveIntoItsCustomerZoneAndTheChosenConfiguration()
         {
             using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx", "SaveFactorySettingsId", "SaveRestoreATH2xxConfigurationService.src.SaveFactorySettingsScreen",
