@@ -166,6 +166,28 @@ namespace Tests.O
         }
 
         [Fact]
+        public void BacnetGatewayShowsAgainWhenTheAddressModeGoesBackToFixedUnderControlParameters()
+        {
+            using (ShippedDomain ath2xx = new ShippedDomain("ATH2xx"))
+            using (Form form = new Form())
+            {
+                ElementPath.GetAttribute("ATH2xx#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel|MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ControlParameters", ath2xx.Kernel).ChangeFromString(this,
+                    "<CetControlParameters><ParameterGroup id='EthernetParameters' lockedForChanges='false'>" +
+                    "<Parameter id='IPAddress' lockedForChanges='false' value='10.0.0.7'/><Parameter id='GatewayAddress' lockedForChanges='false' value='10.0.0.1'/>" +
+                    "<Parameter id='Subnet' lockedForChanges='false' value='255.0.0.0'/><Parameter id='AddressMode' lockedForChanges='false' value='MANU'/></ParameterGroup></CetControlParameters>");
+                Control panel = Open(ath2xx, "ATH2xxDtmOBBacnetSettingView", form);
+                ComboBox mode = Find<ComboBox>(panel, "cmbIPMode");
+
+                mode.SelectedIndex = 2;
+                Assert.False(Find<Control>(panel, "IPGipAddressControl").Visible);
+                mode.SelectedIndex = 0;
+
+                Assert.True(Find<Control>(panel, "IPGipAddressControl").Visible);
+                Assert.True(Find<Control>(panel, "lbIPGate").Visible);
+            }
+        }
+
+        [Fact]
         public void ProfinetPanelShowsTheDriveSettingsAndAChangedServiceIsSaved()
         {
             using (ShippedDomain atv320 = new ShippedDomain("ATV320"))
