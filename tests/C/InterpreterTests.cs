@@ -1,5 +1,6 @@
 using System.IO;
 using ArchitectureLayer.Architecture;
+using ATH2xxParametersManager;
 using ATV320ParametersManager;
 using ParametersManager.Valorizations;
 using Ps2ParametersManager;
@@ -47,6 +48,22 @@ namespace Tests.C
                 Assert.Equal("12.5", brick.TransformRealValueToDisplayedValue(ElementPath.GetAttribute(brick.FullId + "|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", kernel), "125"));
                 Assert.True(brick.ActiveGP.ps2Interpreter.IsSigned(3202));
                 Assert.Equal(-55, brick.ActiveGP.ps2Interpreter.TransformDisplayedValueToRealValue(3202, "-5.5"));
+            }
+        }
+
+        /// <summary>
+        /// A value set through the ATH2xx interpreter while its consistency checks are off is the value it then gives.
+        /// </summary>
+        [Fact]
+        public void Ath2xxInterpreterGivesTheValueSetWhileItsConsistencyChecksAreOff()
+        {
+            using (ShippedDomain ath2xx = new ShippedDomain("ATH2xx"))
+            {
+                ATH2xxParametersManagerBrick brick = ath2xx.Kernel.ElementsProvider.GetElement<ATH2xxParametersManagerBrick>("ATH2xx#DEV#Drive#DeviceModule.CD.ParameterModel");
+
+                Assert.True(brick.DisableConsistency());
+                Assert.True(brick.ActiveInterpreter.SetParameterCurrentValue("ACC", 45));
+                Assert.Equal(45, brick.ActiveInterpreter.GetParameterCurrentValue("ACC"));
             }
         }
     }
