@@ -33,10 +33,16 @@ namespace ATH2xxSafetyMonitoringBusiness
         {
             if (_parameters != null)
             {
-                // This detaches from whatever list _parameters holds now. Every parameter in it
-                // must have a Value attribute, or the cast and removal throw.
-                _parameters.ForEach(
-                    p => ((IAttribute)p.GetAttribute(_VALUE_COL_NAME)).ValueChanged -= PremitiveParamtersBusinessPresenter_ValueChanged);
+                // This detaches from whatever list _parameters holds now. A parameter without a
+                // Value attribute was never subscribed and is skipped.
+                _parameters.ForEach(p =>
+                {
+                    var valueAttribute = p?.GetAttribute(_VALUE_COL_NAME);
+                    if (valueAttribute != null)
+                    {
+                        ((IAttribute)valueAttribute).ValueChanged -= PremitiveParamtersBusinessPresenter_ValueChanged;
+                    }
+                });
             }
             return true;
         }
