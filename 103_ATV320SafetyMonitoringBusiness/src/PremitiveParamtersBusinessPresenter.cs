@@ -41,9 +41,16 @@ namespace ATV320SafetyMonitoringBusiness
         {
             if (_parameters != null)
             {
-                // This throws if any parameter lacks a Value attribute, although GetValueAttribute
-                // tolerates a missing one.
-                _parameters.ForEach(p => (p.GetAttribute(_VALUE_COL_NAME) as IAttribute).ValueChanged -= new IAttributeValueChangedHandler(PremitiveParamtersBusinessPresenter_ValueChanged)); 
+                // A parameter without a Value attribute was never subscribed by GetValueAttribute
+                // and is skipped.
+                _parameters.ForEach(p =>
+                {
+                    IExtendedAttribute attrbute = p.GetAttribute(_VALUE_COL_NAME);
+                    if (attrbute != null)
+                    {
+                        attrbute.ValueChanged -= new IAttributeValueChangedHandler(PremitiveParamtersBusinessPresenter_ValueChanged);
+                    }
+                });
             }
             return true;
         }
