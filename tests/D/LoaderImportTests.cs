@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using ATH2xxSystemServices.src.Loader;
 using ATV320SystemServices.Loader;
@@ -110,6 +111,25 @@ namespace Tests.D
                 Assert.True((bool)imported[0], string.Join(Environment.NewLine, atv320.Log));
                 Assert.Null(PressingForwardCompatLoaderFileDialog.Shown);
                 Assert.Equal("8", atv320.SystemDevice().ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_VGP").AsString());
+            }
+        }
+
+        /// <summary>
+        /// An ATH2xx loader file whose matching references are IP5x drives: the reference shown first, confirmed
+        /// as it is, gives the imported topology its IP version.
+        /// </summary>
+        [Fact]
+        public void Ath2xxLoaderImportTakesTheIpVersionOfTheReferenceConfirmedAsShown()
+        {
+            using (ShippedDomain ath2xx = OnlineArchitecture.Start("ATH2xx", "SetTopoBookOrCompact", "ATH2xxSystemServices.src.Loader.SetTopoBookOrCompact"))
+            {
+                string references = ath2xx.Kernel.GetFullAbsoluteDataPath(null, "data\\TopologyFiles\\ReferenceFilterConfiguration.xml");
+                File.WriteAllText(references, File.ReadAllText(references).Replace("<IP>IP2x</IP>", "<IP>IP5x</IP>"));
+
+                object[] imported = ath2xx.SystemDevice().ExecuteSynchronousDeviceService("ImportLoaderData", LoaderImportTests.LoaderFileOfDriveVersion("0008"));
+
+                Assert.True((bool)imported[0], string.Join(Environment.NewLine, ath2xx.Log));
+                Assert.Equal("IP5x", ath2xx.SystemDevice().ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_IP Version").AsString());
             }
         }
 
