@@ -27,6 +27,10 @@ namespace VarFilesEncoder
                 for (int index = 1; index < content.Count; index++)
                 {
                     IAttribute attribute = content[index].GetAttribute();
+                    if (attribute == null)
+                    {
+                        continue;
+                    }
 
                     var fatherName = attribute.Parent.Id;
                     // Enum.Parse throws if the Id has no matching member, which stops the whole
