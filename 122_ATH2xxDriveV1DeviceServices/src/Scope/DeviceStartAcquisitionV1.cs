@@ -185,8 +185,8 @@ namespace ATH2xxDriveV1DeviceServices.Scope
             // Get all sammpling rates values.
             IGroup fastratesConf = RAMModel.GetGroup("FastRates");
             // Each subgroup gives one pair: the shown rate as the key and the drive's raw code as
-            // the value. Parsing uses the current culture, so a decimal separator that does not
-            // match it makes Double.Parse throw.
+            // the value. Parsing uses the invariant culture, so the model text uses a period as the
+            // decimal separator on every machine.
             foreach (IGroup cGroup in fastratesConf.GetSubgroups())
             {
                 // These strings are reset for each subgroup so that a pair is only stored once
@@ -201,7 +201,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                         if (attr.Key.Equals("ScopeValue"))
                         {
                             valueString = attr.Value.AsString();
-                            value = Double.Parse(valueString);
+                            value = Double.Parse(valueString, CultureInfo.InvariantCulture);
                         }
                         if (attr.Key.Equals("ScopeRawValue"))
                         {
@@ -275,7 +275,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                             // Filter times are keyed by double. They are later looked up with the
                             // trigger's filter value converted from UInt32, so only whole-number
                             // keys can ever match.
-                            value = Double.Parse(valueString);
+                            value = Double.Parse(valueString, CultureInfo.InvariantCulture);
                         }
                         if (attr.Key.Equals("ScopeRawValue"))
                         {
