@@ -623,12 +623,11 @@ namespace ATH2xxFactorySettings
 
             ChangedParameters.Clear();
 
-            // One pass per full block of 24 plus one more, so no NonConsecutiveRead call ever
-            // carries more than READ_NON_CONSECUTIVE_NBER_PARAM_MAX addresses. For 50 parameters,
-            // 50 / 24 + 1 = 3 passes at offsets 0, 24 and 48, and the last pass reads 2. For 48
-            // parameters the third pass starts at offset 48 and builds an empty address array. An
-            // empty list gives one pass with no addresses.
-            int nbLoops = ((int)paramsList.Count / READ_NON_CONSECUTIVE_NBER_PARAM_MAX) + 1; // insures there is no trunk of consecutive reads with more the READ_NON_CONSECUTIVE_NBER_PARAM_MAX parameters
+            // One pass per block of 24, the last one possibly partial, so no NonConsecutiveRead call
+            // ever carries more than READ_NON_CONSECUTIVE_NBER_PARAM_MAX addresses. For 50
+            // parameters, (50 + 23) / 24 = 3 passes at offsets 0, 24 and 48, and the last pass
+            // reads 2. For 48 parameters there are 2 passes, and an empty list gives none.
+            int nbLoops = ((int)paramsList.Count + READ_NON_CONSECUTIVE_NBER_PARAM_MAX - 1) / READ_NON_CONSECUTIVE_NBER_PARAM_MAX; // insures there is no trunk of consecutive reads with more the READ_NON_CONSECUTIVE_NBER_PARAM_MAX parameters
 
             for (ushort loopIndex = 0; loopIndex < nbLoops; loopIndex++)
             {
