@@ -464,11 +464,10 @@ namespace ATH2xxDriveV1DeviceServices.Download
 
                     // The safety parameters are refreshed from the drive before
                     // CheckForSafetyStatus reads their cached attributes; when this read fails,
-                    // the safety check is skipped and the download goes on as if no fault were
-                    // found.
+                    // the store is refused as for a safety module fault.
                     object[] resultObjectParam = this.ReadNonConsecutiveParameters(pList, "SafetyStatusCheck");
 
-                    bool checkSafetyStatusSuccess = false;
+                    bool checkSafetyStatusSuccess = true;
 
                     if ((resultObjectParam != null) && ((bool)resultObjectParam[0] == true))
                     {
