@@ -234,6 +234,24 @@ namespace Tests.L
         }
 
         [Fact]
+        public void AUserControlParameterWithoutItsOwnLockIsWrittenAndReportedUnlocked()
+        {
+            using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx"))
+            {
+                DeviceBrick device = archi.Device();
+                device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#O1CT|ATB#Value").ChangeFromString(this, "ETHIP");
+                string controlParameters = "<CetControlParameters><ParameterGroup id='ParameterList' lockedForChanges='false'>" +
+                    "<Parameter id='ACC' value='40'/></ParameterGroup></CetControlParameters>";
+
+                Assert.Equal(new object[] { true }, device.ExecuteSynchronousDeviceService("SetCurrentControlParameters", controlParameters));
+
+                Assert.Equal("40", device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value").AsString());
+                Assert.Contains("<Parameter id= 'ACC' value= '40' lastError= '' lastErrorMessage= '' lockedForChanges = 'false'/>",
+                    archi.SystemDevice().ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#UserControlParameters").AsString());
+            }
+        }
+
+        [Fact]
         public void StatesSynchronisationShowsTheDriveStatusAndTheCommandTaken()
         {
             using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx"))
