@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using ATH2xxFactorySettings;
 using ATH2xxSystemServices.Common;
 using ATH2xxSystemServices.src.Common.AddressMismatchWarningDialogBox;
 using DD.FM.Architecture;
+using ParametersManager.Valorizations.Parameters;
 using RENLAVO.SysDev.Architecture;
 using SaveRestoreATH2xxConfigurationService.src;
 using Tests.D;
@@ -230,6 +232,24 @@ namespace Tests.L
                 string got = (string)device.ExecuteSynchronousDeviceService("GetCurrentControlParameters")[0];
                 Assert.Contains("<Parameter id='IPAddress' lockedForChanges='true' value='192.168.1.20'/>", got);
                 Assert.Contains("value='Pump3'", got);
+            }
+        }
+
+        [Fact]
+        public void ASynchronizedReadOfDriveParametersSucceedsWithTheirValues()
+        {
+            using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx"))
+            {
+                DeviceBrick device = archi.Device();
+                Assert.True((bool)device.ProtocolsManager.Connect()[0]);
+                archi.SystemDevice().ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value").ChangeFromString(this, "YES");
+                archi.Drive.Registers[9001] = 55;
+                IParameter acc = device.ParametersManager.GetModel("DeviceParameters").GetConfiguration("RAM").GetParameter("ACC");
+
+                Assert.Equal(new object[] { true }, device.ExecuteSynchronousDeviceService("ReadSynchronizedParameter", new List<IParameter> { acc }));
+
+                Assert.Equal("55", acc.GetAttribute("Value").AsString());
+                device.ProtocolsManager.Disconnect((byte)0);
             }
         }
 
