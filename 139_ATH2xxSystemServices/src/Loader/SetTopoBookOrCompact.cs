@@ -62,30 +62,7 @@ namespace ATH2xxSystemServices.src.Loader
                     cmbReference.DisplayMember = "Key";
                     cmbReference.ValueMember = "Value";
 
-                    // The nullable cast gives null instead of throwing when nothing is selected,
-                    // for example when the dictionary is empty.
-                    var item = cmbReference.SelectedItem as
-                            KeyValuePair<string, ReferenceInfo>?;
-                    if (item != null)
-                    {
-                        var list1 = (KeyValuePair<string, ReferenceInfo>)item;
-                        var data = list1;
-                        lblSupplyVoltageValue.Text = data.Value.Voltage;
-                        lblNominalPowerValue.Text = data.Value.Power;
-                        if (data.Value.IP != null)
-                        {
-                            this.ipVersionValue = data.Value.IP.ToString();
-                        }
-
-                        // Check for the reference availability in the selected reference list and add them, if not available
-                        if (!this.selectedReference.ContainsKey(data.Key))
-                        {
-                            // The key check keeps repeated calls from throwing on a reference that
-                            // is already in the list.
-                            this.selectedReference.Add(data.Key, data.Value);
-                        }
-                    }
-
+                    TakeSelectedReference();
                 }
                 // To Invoke the underlying operations
                 base.SetUserData(userData);
@@ -113,21 +90,36 @@ namespace ATH2xxSystemServices.src.Loader
         {
             // SelectionChangeCommitted fires only on a change made by the operator, so the
             // reference selected at binding time is taken in SetUserData.
+            TakeSelectedReference();
+        }
+
+        /// <summary>
+        /// Shows the voltage and power of the selected reference, takes its IP version and adds it
+        /// to the selected references.
+        /// </summary>
+        private void TakeSelectedReference()
+        {
+            // The nullable cast gives null instead of throwing when nothing is selected,
+            // for example when the dictionary is empty.
             var item = cmbReference.SelectedItem as
-                                   KeyValuePair<string, ReferenceInfo>?;
+                    KeyValuePair<string, ReferenceInfo>?;
             if (item != null)
             {
                 var list1 = (KeyValuePair<string, ReferenceInfo>)item;
                 var data = list1;
                 lblSupplyVoltageValue.Text = data.Value.Voltage;
                 lblNominalPowerValue.Text = data.Value.Power;
-                if (!this.selectedReference.ContainsKey(data.Key))
-                {
-                    this.selectedReference.Add(data.Key, data.Value);
-                }
                 if (data.Value.IP != null)
                 {
                     this.ipVersionValue = data.Value.IP.ToString();
+                }
+
+                // Check for the reference availability in the selected reference list and add them, if not available
+                if (!this.selectedReference.ContainsKey(data.Key))
+                {
+                    // The key check keeps repeated calls from throwing on a reference that
+                    // is already in the list.
+                    this.selectedReference.Add(data.Key, data.Value);
                 }
             }
         }
