@@ -113,13 +113,12 @@ namespace ATH2xxDriveV1DeviceServices.Scope
 
         public bool Interprete(byte[] bytearray)
         {
-            this.ScopeFile = bytearray;
             // This overload takes the configured channel count from the frame's channel count byte.
             if (bytearray != null && bytearray.Length > 0 && bytearray[0] > 0)
             {
-                this.NumberOfChannelsConfigured = bytearray[0];
-                this.PointsPerChannel = TotalNumberOfPoints / this.NumberOfChannelsConfigured;
+                return this.Interprete(bytearray, bytearray[0]);
             }
+            this.ScopeFile = bytearray;
 
             return this.Interprete();
         }
