@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using AKLoaderTechnoLayer;
+using ArchitectureLayer.Architecture;
+using ArchitectureLayer.HMI;
+using ArchitectureLayer.Services;
+using ParametersManager.Valorizations;
+using Xunit;
+
+namespace Tests.OperateTabs
+{
+    [Collection("Gui")]
+    public class OperateTests
+    {
+        private sealed class Frame : AKLoaderTL.IDemoFrame
+        {
+            public readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
+
+            public void LogMessage(string messageGroup, string s)
+            {
+                lock (Log)
+                {
+                    Log.Add(messageGroup + ": " + s);
+                }
+            }
+
+            public string ExecuteExternalService(string serviceId, string arguments)
+            {
+                return string.Empty;
+            }
+        }
+
+        private static T Wait<T>(Control screen, string name) where T : Control
+        {
+            for (int wait = 0; wait < 200; wait++)
+            {
+                Control[] found = screen.Controls.Find(name, true);
+                if (found.Length > 0)
+                {
+                    return (T)found[0];
+                }
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Starts the shipped architecture of the domain, shows its Operate tab in a form and waits for the setting
+        /// control of ACC; then changes ACC in the model and answers the setting control's values before and after
+        /// (on ATH2xx also the model's value after 50 and Enter are typed in the tile).
+        /// </summary>
+        private static string[] ShowOperateTabAndChangeAcc(string domain, out string monitoredRfr)
+        {
+            AKLoaderTL loader = new AKLoaderTL();
+            Frame frame = new Frame();
+            Assert.True(loader.StartArchi(frame, Tests.Start.StartTests.ShippedArchitecture(domain), null), string.Join(Environment.NewLine, frame.Log));
+            using (Form form = new Form())
+            {
+                try
+                {
+                    IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(loader);
+                    GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService("DeviceView.TabsPanel.OperateView");
+                    Assert.True(view.CreateScreen());
+                    ((UserScreen)view.LastScreen).Display(null, string.Empty);
+                    Control screen = (Control)view.LastScreen;
+                    form.Controls.Add(screen);
+                    form.Show();
+
+                    Control rfr = Wait<Control>(screen, "Monitoring_RFR");
+                    monitoredRfr = (string)rfr.GetType().GetProperty(rfr is ATV71OperatePanel.parameterControl ? "ParamValueText" : "Value").GetValue(rfr, null);
+                    Control acc = Wait<Control>(screen, domain == "ATV71" ? "SettingParam_ACC" : "Setting_ACC");
+                    Func<string> value = () => Convert.ToString(acc.GetType().GetProperty("Value").GetValue(acc, null));
+                    string before = value();
+                    Assert.True(ElementPath.GetAttribute(domain + "#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", kernel).ChangeFromString(null, "45"));
+                    for (int wait = 0; wait < 200 && value() != "45"; wait++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    string changed = value();
+                    if (domain == "ATH2xx")
+                    {
+                        // Enter typed in the tile's editor writes the value into the model.
+                        acc.GetType().GetProperty("Value").SetValue(acc, "50", null);
+                        acc.GetType().GetMethod("OnValidated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(acc, new object[] { new KeyEventArgs(Keys.Enter) });
+                        return new[] { before, changed, ElementPath.GetAttribute(domain + "#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", kernel).AsString() };
+                    }
+                    return new[] { before, changed };
+                }
+                finally
+                {
+                    loader.StopArchi();
+                }
+            }
+        }
+
+        [Fact]
+        public void Atv71OperateTabShowsTheModelsValuesAndFollowsAChangedSetting()
+        {
+            string rfr;
+            Assert.Equal(new[] { "30", "45" }, ShowOperateTabAndChangeAcc("ATV71", out rfr));
+            Assert.Equal("0 Hz", rfr);
+        }
+
+        [Fact]
+        public void Ath2xxOperateTabShowsTheModelsValuesWithUnitsAndFollowsAndWritesASetting()
+        {
+            string rfr;
+            Assert.Equal(new[] { "30", "45", "50" }, ShowOperateTabAndChangeAcc("ATH2xx", out rfr));
+            Assert.Equal("0 Hz", rfr);
+        }
+    }
+}
