@@ -223,7 +223,7 @@ namespace EthernetBoardPanel
             }
 
             // update 'result' value  ([ignore parameter] plus result = OK/Cancel/Apply)
-            ((object[])this.Result)[0] = new object[] { SelectedValue, "OK" };
+            Result[0] = new object[] { SelectedValue, "OK" };
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace EthernetBoardPanel
         /// </summary>
         private void CancelDialog()
         {
-            ((object[])this.Result)[0] = new object[] { string.Empty, "Cancel" };
+            Result[0] = new object[] { string.Empty, "Cancel" };
         }
         #endregion Private Methods
 
