@@ -526,7 +526,7 @@ namespace ATV320FactorySettings
                 {
                     // This casts to object[] at once, so a result of another type throws and gives
                     // false.
-                    object result_of_custom_download = device.InitSynchronousDeviceService("CustomizeFCSDownload") ? (object[])device.ExecuteSynchronousDeviceService("CustomizeFCSDownload", null) : new object[] { false };
+                    object result_of_custom_download = device.InitSynchronousDeviceService("CustomizeFCSDownload") ? device.ExecuteSynchronousDeviceService("CustomizeFCSDownload", null) : new object[] { false };
                     if (result_of_custom_download != null)
                     {
                         object[] result_array = (object[])result_of_custom_download;
