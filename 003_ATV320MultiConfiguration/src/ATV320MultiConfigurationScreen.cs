@@ -226,7 +226,7 @@ namespace ATV320MultiConfiguration
             }
             ParametersManagerBrick deviceParametersManagerBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(Device_Model_Path);
             IModel deviceModel = deviceParametersManagerBrick.GetModel("DeviceParameters");
-            IAttribute em_configEnabledAttribute = (IAttribute)deviceModel.GetConfiguration("RAM").GetParameter("CGTY").GetAttribute("Value");
+            IAttribute em_configEnabledAttribute = deviceModel.GetConfiguration("RAM").GetParameter("CGTY").GetAttribute("Value");
 
             // In OEM mode (CGTY) only mono-configuration can be chosen, so both multi options are
             // disabled.
@@ -292,7 +292,7 @@ namespace ATV320MultiConfiguration
             // The mode is written as the CONFMODE value of the device model. ChangeFrom is called
             // with this screen as the source.
             provider = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(MODEL_PATH);
-            IAttribute valueAttribute = (IAttribute)provider.parameterManagerPort.GetModel("DeviceParameters").GetConfiguration("ConfModeInfo").GetParameter("CONFMODE").GetAttribute("Value");
+            IAttribute valueAttribute = provider.parameterManagerPort.GetModel("DeviceParameters").GetConfiguration("ConfModeInfo").GetParameter("CONFMODE").GetAttribute("Value");
             valueAttribute.ChangeFrom(this, configMode);
         }
 
@@ -345,7 +345,7 @@ namespace ATV320MultiConfiguration
            // field, which GetBooleanSynchronizedAttribute then uses. The path argument is not
            // used.
            provider = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(EnvironmentModel_PATH);
-           IAttribute valueAttribute = (IAttribute)provider.parameterManagerPort.GetModel("Environment").GetConfiguration("States").GetSubConfiguration("ApplicativeStates").GetParameter("ConnexionStatus").GetAttribute("value");
+           IAttribute valueAttribute = provider.parameterManagerPort.GetModel("Environment").GetConfiguration("States").GetSubConfiguration("ApplicativeStates").GetParameter("ConnexionStatus").GetAttribute("value");
  
                if (valueAttribute != null)
                    {
@@ -360,7 +360,7 @@ namespace ATV320MultiConfiguration
         private bool GetBooleanSynchronizedAttribute(string ATTRIBUTE_SYNCHRONIZED_PATH_m)
         {
             bool myBoolean = false;
-             IAttribute valueAttribute = (IAttribute)provider.parameterManagerPort.GetModel("Environment").GetConfiguration("States").GetSubConfiguration("ApplicativeStates").GetParameter("Synchronized").GetAttribute("value");
+             IAttribute valueAttribute = provider.parameterManagerPort.GetModel("Environment").GetConfiguration("States").GetSubConfiguration("ApplicativeStates").GetParameter("Synchronized").GetAttribute("value");
              if (valueAttribute != null)
              {
                  // Only the exact value YES counts as synchronized. The result is false when the
