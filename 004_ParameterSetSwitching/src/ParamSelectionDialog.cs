@@ -232,7 +232,7 @@ namespace ParameterSetSwitching
                 paramList.Add(text);
             }
 
-            ((object[])this.Result)[0] = new object[] { paramList, "OK" };
+            Result[0] = new object[] { paramList, "OK" };
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace ParameterSetSwitching
         /// </summary>
         private void CancelDialog()
         {
-            ((object[])this.Result)[0] = new object[] { "Cancel" };
+            Result[0] = new object[] { "Cancel" };
         }
         #endregion
 
