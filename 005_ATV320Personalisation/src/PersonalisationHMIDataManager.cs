@@ -290,7 +290,7 @@ namespace ATV320Personalisation
                 int.TryParse(ap25Attribute.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out ap25Value);
                 // The delegate is invoked without a null check, so a handler must be assigned
                 // before AP25 can change.
-                _ShowHideMboTdcParametersDelegate((List<HMINode>)mboParameters, tdcNode, tdcParameters, ap25Value, mboTdcnodeIndexes);
+                _ShowHideMboTdcParametersDelegate(mboParameters, tdcNode, tdcParameters, ap25Value, mboTdcnodeIndexes);
             }
         }
 
