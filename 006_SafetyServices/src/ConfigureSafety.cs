@@ -80,7 +80,7 @@ namespace SafetyServices
         /// </summary>
         /// <param name="serviceOwner">A reference to the service owner</param>
         public ConfigureSafety(IDeviceBrick serviceOwner)
-            : base(SERVICE_ID, (IServiceOwner)serviceOwner)
+            : base(SERVICE_ID, serviceOwner)
         {
 
             if (serviceOwner != null)

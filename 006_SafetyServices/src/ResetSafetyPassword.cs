@@ -53,8 +53,8 @@ namespace SafetyServices
             StatesManager statesManager = (StatesManager)arguments[0];
             safetyParametersManager = new SafetyParametersManager(statesManager);
             IAttribute isRunning, FaultThroned;
-            isRunning = ((ParametersManagerBrick)statesManager.ExtraDataParameterManagerBrick).parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#MotorRunning|ATB#value");
-            FaultThroned = ((ParametersManagerBrick)statesManager.ExtraDataParameterManagerBrick).parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#CurrentInjection|ATB#value");
+            isRunning = statesManager.ExtraDataParameterManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#MotorRunning|ATB#value");
+            FaultThroned = statesManager.ExtraDataParameterManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#CurrentInjection|ATB#value");
 
             string STOValue, SLSSValue;
             string SS1ValueSaff;

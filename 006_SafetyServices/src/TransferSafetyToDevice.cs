@@ -345,7 +345,7 @@ namespace SafetyServices
         private int DisplayConfirmationMessage(string paramValue)
         {
             panelVisibility = true;
-            return (int)((object[])deviceBrick.functionManager.DisplayComplexDialogBox("CopyFromPCToDeviceDialogBox", new object[] { statesManager, safetyParametersManager, panelVisibility, controlLabelText, paramValue }))[0];
+            return (int)deviceBrick.functionManager.DisplayComplexDialogBox("CopyFromPCToDeviceDialogBox", new object[] { statesManager, safetyParametersManager, panelVisibility, controlLabelText, paramValue })[0];
         }
 
 
