@@ -139,7 +139,7 @@ namespace SafetyUtils
 
             ATV320DeviceBrick = kernel.ElementsProvider.GetElement<DeviceBrick>("ATV320#DEV#Drive#DeviceModule.DD.Device");
             // The hard cast throws if the root device is not a DeviceBrick.
-            SystemDeviceBrick = (DeviceBrick)GetRootDevice(ATV320DeviceBrick) as DeviceBrick;
+            SystemDeviceBrick = (DeviceBrick)GetRootDevice(ATV320DeviceBrick);
             ProtocolsManagerPort = ATV320DeviceBrick.ProtocolsManager;
             ExtraDataParameterManagerBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATV320#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel");
             connectionAtt = ExtraDataParameterManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#ConnexionStatus|ATB#value");
