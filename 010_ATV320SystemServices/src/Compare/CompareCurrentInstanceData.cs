@@ -305,7 +305,7 @@ namespace ATV320SystemServices.Compare {
                               }
                               // The compare column shows the converted display text rather than
                               // the raw reference code.
-                              isCompareValueAvailable.ChangeFrom(this, (Object)rawvalue);
+                              isCompareValueAvailable.ChangeFrom(this, rawvalue);
 
                           }
                        }
@@ -358,7 +358,7 @@ namespace ATV320SystemServices.Compare {
                             {
                                 rawvalue = GetDisplayModeValueFromRawValue(compareValue, valueAttribute);
                             }
-                            isComparedValueAvailable.ChangeFrom(this, (Object)rawvalue);
+                            isComparedValueAvailable.ChangeFrom(this, rawvalue);
                         }
                      }
                   }
@@ -409,7 +409,7 @@ namespace ATV320SystemServices.Compare {
                             {
                                 rawvalue = GetDisplayModeValueFromRawValue(compareValue, valueAttribute);
                             }
-                            isComparedValueAvailable.ChangeFrom(this, (Object)rawvalue);
+                            isComparedValueAvailable.ChangeFrom(this, rawvalue);
                         }
                      }
                   }

@@ -132,11 +132,11 @@ namespace ATV320SystemServices.DeviceConversion
             // The caller must supply a Result array of at least three slots; otherwise OK is
             // refused. Slot 0 flags acceptance, slot 1 holds the reference string and slot 2 holds
             // the firmware text as displayed.
-            if (this.Result != null && ((object[])this.Result).Length >= 3 && this.selectedReference != null)
+            if (this.Result != null && Result.Length >= 3 && this.selectedReference != null)
             {
-                ((object[])this.Result)[0] = true;
-                ((object[])this.Result)[1] = this.selectedReference.Reference;
-                ((object[])this.Result)[2] = this.cmbFirmware.Text;
+                Result[0] = true;
+                Result[1] = this.selectedReference.Reference;
+                Result[2] = this.cmbFirmware.Text;
                 returnVal = true;
             }
 

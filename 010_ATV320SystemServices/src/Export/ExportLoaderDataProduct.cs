@@ -44,7 +44,7 @@ namespace ATV320SystemServices.Export
             bool canExport = true;
             // Uses &= rather than a short-circuit test, so every device's check runs even after
             // one has refused.
-            foreach (IDeviceBrick device in ((DeviceBrick)systemDevice).SubDevices.Values)
+            foreach (IDeviceBrick device in systemDevice.SubDevices.Values)
             {
                 canExport &= CanExportDevice(device, arguments);
             }
@@ -80,7 +80,7 @@ namespace ATV320SystemServices.Export
         private bool AfterExport(object[] arguments)
         {
             bool afterExport = true;
-            foreach (IDeviceBrick device in ((DeviceBrick)systemDevice).SubDevices.Values)
+            foreach (IDeviceBrick device in systemDevice.SubDevices.Values)
             {
                 afterExport &= AfterExportDevice(device, arguments);
             }

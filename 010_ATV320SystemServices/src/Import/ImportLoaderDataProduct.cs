@@ -44,7 +44,7 @@ namespace ATV320SystemServices.Import
         {
             if(systemDevice != null)
             {
-                 IAttribute attrii = ((DeviceBrick)systemDevice).ParametersManager.GetModel("Topology").GetConfiguration("System_Temp").GetSubConfiguration("Drive_Temp").GetParameter("Drive_Identification").GetAttribute("Drive_IsStandardMode");
+                 IAttribute attrii = systemDevice.ParametersManager.GetModel("Topology").GetConfiguration("System_Temp").GetSubConfiguration("Drive_Temp").GetParameter("Drive_Identification").GetAttribute("Drive_IsStandardMode");
             
             if ((attrii != null) && (attrii.AsString() == string.Empty))
                  attrii.ChangeFrom(this, "NO");
@@ -81,7 +81,7 @@ namespace ATV320SystemServices.Import
                 {
                     // The result of the configure service replaces the result array, so its first
                     // element must be a bool.
-                    result = ((DeviceBrick)systemDevice).ExecuteSynchronousDeviceService(LOADER_CONFIGURE_DEVICES_SERVICE_ID, new object[] { deviceStructure });
+                    result = systemDevice.ExecuteSynchronousDeviceService(LOADER_CONFIGURE_DEVICES_SERVICE_ID, new object[] { deviceStructure });
                     
                     bool success = (bool)result[0];
                     success &= AfterImport(arguments);
@@ -100,7 +100,7 @@ namespace ATV320SystemServices.Import
         private bool CanImport(object[] arguments)
         {
             bool canImport = true;
-            foreach (IDeviceBrick device in ((DeviceBrick)systemDevice).SubDevices.Values)
+            foreach (IDeviceBrick device in systemDevice.SubDevices.Values)
             {
                 canImport &= CanImportDevice(device, arguments);
             }
@@ -134,7 +134,7 @@ namespace ATV320SystemServices.Import
         private bool AfterImport(object[] arguments)
         {
             bool afterImport = true;
-            foreach (IDeviceBrick device in ((DeviceBrick)systemDevice).SubDevices.Values)
+            foreach (IDeviceBrick device in systemDevice.SubDevices.Values)
             {
                 afterImport &= AfterImportDevice(device, arguments);
             }

@@ -14,7 +14,7 @@ namespace ATV320SystemServices.Loader
     [DefaultService(true)]
     public class LoaderGetProtocolID : SynchronousService
     {
-        public LoaderGetProtocolID(IArchitectureElement serviceOwner) : base("LoaderGetProtocolID", (IServiceOwner)serviceOwner)
+        public LoaderGetProtocolID(IArchitectureElement serviceOwner) : base("LoaderGetProtocolID", serviceOwner)
         {
 
         }

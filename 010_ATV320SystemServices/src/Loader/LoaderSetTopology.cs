@@ -58,7 +58,7 @@ namespace ATV320SystemServices.Loader
         /// without a dialog.
         /// </summary>
         ushort minVGPValueSupportedByDtm = 9;
-        public LoaderSetTopology(IArchitectureElement serviceOwner) : base("LoaderSetTopology", (IServiceOwner)serviceOwner)
+        public LoaderSetTopology(IArchitectureElement serviceOwner) : base("LoaderSetTopology", serviceOwner)
         {
             {var buf = serviceOwner as IDeviceBrick; if (buf != null)  systemDevice = buf; }
             if (systemDevice != null)
