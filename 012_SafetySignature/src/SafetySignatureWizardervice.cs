@@ -97,7 +97,7 @@ namespace SafetySignature.src {
                 signature = SafetyMachineSignature.GetSafetyMachineSignatureInstance();
 
                 //launch the wizard set
-                object[] returnWizInfo = (object[])functionManager.DisplayComplexDialogBox("SafetySignatureWizardPanel", new object[]{signature});
+                object[] returnWizInfo = functionManager.DisplayComplexDialogBox("SafetySignatureWizardPanel", new object[]{signature});
                 // Index 2 of the dialog result holds the action type, so the array must have at
                 // least three elements.
                 ACTIONTYPE returnActionType = (ACTIONTYPE)returnWizInfo[2];
