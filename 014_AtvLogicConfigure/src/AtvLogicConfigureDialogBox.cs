@@ -390,8 +390,8 @@ namespace AtvLogicConfigure
 		protected override bool ValidateDialog()
         {
             // Serves for inner functions
-            object value = ((object[])Result)[0];
-            ((object[])Result)[0] = new object[] { value, this.GetUserData() };
+            object value = Result[0];
+            Result[0] = new object[] { value, this.GetUserData() };
             return base.ValidateDialog();
         }
 
@@ -472,7 +472,7 @@ namespace AtvLogicConfigure
 		protected override void OnButtonClicked(object sender, int result)
 		{
 			bool close = false;
-			((object[])Result)[0] = result;
+			Result[0] = result;
 
 			switch (result)
 			{
