@@ -90,7 +90,7 @@ namespace Linker
 
                 foreach (KeyValuePair<IAttribute, List<object>> pair in this.attributeToObjectIdMap)
                 {
-                    if (((IElement)pair.Key).PMId == releasingPMprovider.Id)
+                    if (pair.Key.PMId == releasingPMprovider.Id)
                     {
                         toRemove.Add(pair.Key);
                     }
