@@ -297,7 +297,7 @@ namespace HMIDeviceLibrary.TopologyPanel
             // Result must already be an object[] with at least one slot; its first entry becomes a
             // one-element array holding the result.
             RequestToUnload();
-            ((object[])Result)[0] = new object[] { DialogBoxResult.OK };
+            Result[0] = new object[] { DialogBoxResult.OK };
         }
 
         protected virtual void ClickingButtonOK()
@@ -307,7 +307,7 @@ namespace HMIDeviceLibrary.TopologyPanel
         private void OnButtonCancelClick()
         {
             RequestToUnload();
-            ((object[])Result)[0] = new object[] { DialogBoxResult.CANCEL };
+            Result[0] = new object[] { DialogBoxResult.CANCEL };
         }
 
         protected virtual void ClickingButtonCancel()
