@@ -20,7 +20,7 @@ namespace RENLAVO.ModbusProtocol.Requests
             : base(id, kernel, protocolOwner)
         {
             // Kept as the typed owner so subclasses reach the connection table without casting.
-            this.mbProtocol = (ModbusProtocol)protocolOwner;
+            this.mbProtocol = protocolOwner;
         }
 
         #region Redefinition de méthodes hérités
