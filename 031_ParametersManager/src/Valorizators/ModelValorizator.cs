@@ -164,7 +164,7 @@ namespace ParametersManager.Valorizators
                     {
                         foreach (IParameter parameter in group.GetParameters())
                         {
-                            file.AddContentElement(new FileContentElement(parameter.GetChild(reference.AttributePath) as IAttribute, group, configuration ?? ((IElement)parameter).Parent as IConfiguration));
+                            file.AddContentElement(new FileContentElement(parameter.GetChild(reference.AttributePath) as IAttribute, group, configuration ?? parameter.Parent as IConfiguration));
                         }
                     }
                 }

@@ -73,7 +73,7 @@ namespace ParametersManager.Valorizations.Attributes
       // Read without the lock used in GetAttributes.
       if (attributes != null && attributeId != null && attributes.ContainsKey(attributeId))
       {
-        retVal = (IExtendedAttribute)attributes[attributeId];
+        retVal = attributes[attributeId];
       }
       return retVal;
     }
