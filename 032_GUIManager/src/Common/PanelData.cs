@@ -391,8 +391,8 @@ namespace GUIManager.Common
 				string propertyName = (string)objectId;
 				try
 				{
-					((IWidgetPresenter)this.presenter).SetPropertyValue(Id, propertyName, newValue);
-					((ILinkerOwner)this.presenter).NotificationLinkedDataHasChanged((object)propertyName, newValue);
+					this.presenter.SetPropertyValue(Id, propertyName, newValue);
+					this.presenter.NotificationLinkedDataHasChanged(propertyName, newValue);
 				}
 				catch(Exception e)
 				{
