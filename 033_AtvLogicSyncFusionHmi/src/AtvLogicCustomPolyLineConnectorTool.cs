@@ -96,7 +96,7 @@ namespace AtvLogicSyncFusionHmi
             this.Controller.ActivateTool("SelectTool");
 
             AtvLogicCustomFB parentFB;
-            if ((parentFB = ((Node)startPoint).Parent as AtvLogicCustomFB) != null)
+            if ((parentFB = startPoint.Parent as AtvLogicCustomFB) != null)
             {
                 parentFB.GetPanel.CurrentDiagram.Refresh();
             }
@@ -180,9 +180,9 @@ namespace AtvLogicSyncFusionHmi
             AtvLogicCustomFB parentStartPointFB = null;
             AtvLogicCustomFB parentEndPointFB = null;
 
-            if ((parentStartPointFB = ((Node)startPoint).Parent as AtvLogicCustomFB) != null)
+            if ((parentStartPointFB = startPoint.Parent as AtvLogicCustomFB) != null)
             {
-                if ((parentEndPointFB = ((Node)endPoint).Parent as AtvLogicCustomFB) != null)
+                if ((parentEndPointFB = endPoint.Parent as AtvLogicCustomFB) != null)
                 {
                     // Only a true answer here leads to AddLink below. A false one removes any
                     // connector and resets the drag.
@@ -204,9 +204,9 @@ namespace AtvLogicSyncFusionHmi
                 atvLogic.StartMultipleActions();
 
                 string name = string.Empty;
-                if ((parentStartPointFB = ((Node)startPoint).Parent as AtvLogicCustomFB) != null)
+                if ((parentStartPointFB = startPoint.Parent as AtvLogicCustomFB) != null)
                 {
-                    if ((parentEndPointFB = ((Node)endPoint).Parent as AtvLogicCustomFB) != null)
+                    if ((parentEndPointFB = endPoint.Parent as AtvLogicCustomFB) != null)
                     {
                         name = atvLogic.AddLink(parentStartPointFB.Name, startPoint.Name, parentEndPointFB.Name, endPoint.Name, diagramId);
                     }
@@ -252,7 +252,7 @@ namespace AtvLogicSyncFusionHmi
                         // Added to the model only after both ends are attached to their ports.
                         this.Controller.Model.AppendChild(connector);
 
-                        if ((parentEndPointFB = ((Node)endPoint).Parent as AtvLogicCustomFB) != null)
+                        if ((parentEndPointFB = endPoint.Parent as AtvLogicCustomFB) != null)
                         {
                             // Runs after the append so the new connector is among the links this
                             // call sees.

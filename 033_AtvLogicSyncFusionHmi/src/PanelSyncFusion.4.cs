@@ -293,7 +293,7 @@ namespace AtvLogicSyncFusionHmi
                     palet.TabIndex = index;
                     palet.Text = palette.Name;
                     palet.TextSpacing = 0;
-                    palet.BackgroundImage = (Image)palette.Image;
+                    palet.BackgroundImage = palette.Image;
                     palet.BackgroundImageLayout = ImageLayout.Stretch;
                     palet.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     this.paletteList.Add(palet);

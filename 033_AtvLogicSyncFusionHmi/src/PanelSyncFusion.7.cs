@@ -226,7 +226,7 @@ namespace AtvLogicSyncFusionHmi
                 EnumAttribute<uint> attrInt32 = (EnumAttribute<uint>)attribute;
                 if (attrInt32 != null)
                 {
-                    uint uint32Synchronisation = (uint)(((ParametersManager.Valorizations.Attributes.Attribute)attrInt32).AsObject());
+                    uint uint32Synchronisation = (uint)(attrInt32.AsObject());
                     
                     // Only 0 and 1 change isSynchronized; any other value leaves it as it was.
                     if (uint32Synchronisation == 0)
