@@ -485,17 +485,17 @@ namespace SafetyPanel
 				GUILibrary.Controls.WindowsForms.PSLabel label = objectId as GUILibrary.Controls.WindowsForms.PSLabel;
 				if (label == lblSTOVal)
 				{
-					(lblSTOVal as Control).Text = ((ParametersManager.Valorizations.Attributes.Attribute)statesManager.STOAValAttr).AsDisplayedValue();
+					lblSTOVal.Text = statesManager.STOAValAttr.AsDisplayedValue();
 					return;
 				}
 				if (label == lblSLSVal)
 				{
-					(lblSLSVal as Control).Text = ((ParametersManager.Valorizations.Attributes.Attribute)statesManager.SLSAValAttr).AsDisplayedValue();
+					lblSLSVal.Text = statesManager.SLSAValAttr.AsDisplayedValue();
 					return;
 				}
 				if (label == lblSS1Val)
 				{
-					(lblSS1Val as Control).Text = ((ParametersManager.Valorizations.Attributes.Attribute)statesManager.SS1AValAttr).AsDisplayedValue();
+					lblSS1Val.Text = statesManager.SS1AValAttr.AsDisplayedValue();
 					return;
 				}
 				return;
@@ -689,9 +689,9 @@ namespace SafetyPanel
 			ResetBackClor();
 			// Each attribute must be the concrete Attribute type, or the cast throws
 			// InvalidCastException.
-			string strSTO = ((ParametersManager.Valorizations.Attributes.Attribute)statesManager.STOAValAttr).AsDisplayedValue();
-			string strSLS = ((ParametersManager.Valorizations.Attributes.Attribute)statesManager.SLSAValAttr).AsDisplayedValue();
-			string strSS1 = ((ParametersManager.Valorizations.Attributes.Attribute)statesManager.SS1AValAttr).AsDisplayedValue();
+			string strSTO = statesManager.STOAValAttr.AsDisplayedValue();
+			string strSLS = statesManager.SLSAValAttr.AsDisplayedValue();
+			string strSS1 = statesManager.SS1AValAttr.AsDisplayedValue();
 
 			UpdateLI(strSTO, "STO");
 			UpdateLI(strSLS, "SLS");
