@@ -50,7 +50,7 @@ namespace ATV71OperatePanel
             setInfoRqst.Value = value;
             UiResponseMessage[] msg = SendRequestsSync(new UiRequestMessage[] { setInfoRqst });
             SetInfoRsp setInfoRsp = msg != null && msg.Length > 0 ? msg[0] as SetInfoRsp : null;
-            return setInfoRsp != null ? (object)setInfoRsp.Success : null;
+            return setInfoRsp != null ? setInfoRsp.Success : null;
         }
 
         public object SendPerformActionRequest(string actionId, object arguments)
