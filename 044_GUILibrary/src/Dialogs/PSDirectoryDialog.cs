@@ -81,7 +81,7 @@ namespace GUILibrary.Dialogs
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected virtual void okButton_Click(object sender, EventArgs e)
         {
-            ((object[]) Result)[PSFileDialog.BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.OK;
+            Result[PSFileDialog.BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.OK;
             // The index constant is PSFileDialog's, which has the same value 0 as this class's.
             fileDialogSettings.SelectedFolder = this.CurrentFolder.FileSystemPath;
 
@@ -95,7 +95,7 @@ namespace GUILibrary.Dialogs
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected virtual void cancelButton_Click(object sender, EventArgs e)
         {            
-            ((object[]) Result)[PSFileDialog.BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.Cancel;
+            Result[PSFileDialog.BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.Cancel;
 			
 			CloseDialogBox();
         }       	       

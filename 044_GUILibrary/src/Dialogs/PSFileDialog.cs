@@ -212,8 +212,8 @@ namespace GUILibrary.Dialogs
             this.InitialDirectory = GUILibrary.Properties.Settings.Default.CurrentFolder;
             this.shellView.History.Clear();
             this.fileNameCombo.Text = String.Empty;
-            ((object[]) Result)[BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.Cancel;
-            fileDialogSettings = (FileDialogSettings) ((object[]) Result)[FILE_DIALOG_SETTINGS_INDEX];
+            Result[BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.Cancel;
+            fileDialogSettings = (FileDialogSettings)Result[FILE_DIALOG_SETTINGS_INDEX];
 
             this.MultiSelect = fileDialogSettings.MultiSelect;
             this.InitialFileName = fileDialogSettings.InitialFileName;
@@ -339,7 +339,7 @@ namespace GUILibrary.Dialogs
             
 			if (epslFileCheck)
             {
-				((object[]) Result)[BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.OK;
+				Result[BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.OK;
                 
 				fileDialogSettings.SelectedFile = filename;
                 
@@ -418,7 +418,7 @@ namespace GUILibrary.Dialogs
         /// <param name="files">The files.</param>
         protected virtual void OnFilesSelected(string[] files)
         {
-            ((object[]) Result)[BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.OK;
+            Result[BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.OK;
             fileDialogSettings.SelectedFiles = files;
             fileDialogSettings.FilterIndex = filterCombo.SelectedIndex;
             fileDialogSettings.SelectedFolder = this.CurrentFolder.FileSystemPath;
@@ -583,7 +583,7 @@ namespace GUILibrary.Dialogs
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected virtual void CancelButton_Click(object sender, EventArgs e)
         {
-            ((object[]) Result)[BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.Cancel;
+            Result[BUTTON_DIALOG_CLICKED_INDEX] = DialogBoxResult.Cancel;
 
             this.CloseDialogBox();
         }
@@ -596,7 +596,7 @@ namespace GUILibrary.Dialogs
             // Set before closing so that re-entrant selections are ignored. The settings go back
             // into Result slot 1.
             closingDialog = true;
-            ((object[]) Result)[FILE_DIALOG_SETTINGS_INDEX] = fileDialogSettings;
+            Result[FILE_DIALOG_SETTINGS_INDEX] = fileDialogSettings;
             this.CloseDialogBox();
         }
 		

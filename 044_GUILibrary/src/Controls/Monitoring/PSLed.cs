@@ -74,7 +74,7 @@ namespace GUILibrary.Controls.Monitoring
 
         public override object GetPropertyValue(string propertyName)
         {
-            return propertyName == _PSLOGICALVALUE_PROPERTY_NAME ? (object)(logicalValue == LedLogicalValue.On) : null;
+            return propertyName == _PSLOGICALVALUE_PROPERTY_NAME ? logicalValue == LedLogicalValue.On : null;
         }
 
         protected override void ApplyPropertyValue(string propertyName, object propertyValue)
