@@ -1270,7 +1270,7 @@ namespace ATV71Personalisation
 
             result = true;
 
-            ((object[])Result)[0] = (int)ModalResult.mrOk;
+            Result[0] = (int)ModalResult.mrOk;
 
             // If any personalized parameter is still not validated, the user is asked whether to
             // continue. Answering No keeps the dialog open.
@@ -1358,7 +1358,7 @@ namespace ATV71Personalisation
                 CancelShowAllOp(m_RootVisibility);
             }
 
-            ((object[])Result)[0] = (int)ModalResult.mrCancel;
+            Result[0] = (int)ModalResult.mrCancel;
         }
 
         void CancelShowAllOp(HMINode node)
@@ -1696,7 +1696,7 @@ namespace ATV71Personalisation
             if (hMIData.Param != null)
             {
                 IParameter param = hMIData.Param;
-                IExtendedAttribute secVal = (IExtendedAttribute)param.GetAttribute("mbAddress");
+                IExtendedAttribute secVal = param.GetAttribute("mbAddress");
                 // Personalized parameters are keyed by the parameter's "mbAddress" attribute.
                 // Comparing that address tells whether this node is already personalized.
                 int paramaterMBAdressId = Convert.ToInt32(secVal.AsObject());
@@ -1971,7 +1971,7 @@ namespace ATV71Personalisation
                     if (data.GetMyMenuPos() == (nRank - 1))
                     {
                         IParameter param = data.Param;
-                        IExtendedAttribute secVal = (IExtendedAttribute)param.GetAttribute("mbAddress");
+                        IExtendedAttribute secVal = param.GetAttribute("mbAddress");
                         int paramaterMBAdressId = Convert.ToInt32(secVal.AsObject());
                         // The dictionary key is the address as a decimal string, so the int
                         // address is converted with ToString before lookup.
@@ -2052,7 +2052,7 @@ namespace ATV71Personalisation
                         defaultShortLabel = data.GetShortLabel();
                         defaultUnitLabel = data.GetUnitLabel();
 
-                        IExtendedAttribute secVal = (IExtendedAttribute)param.GetAttribute("mbAddress");
+                        IExtendedAttribute secVal = param.GetAttribute("mbAddress");
 
                         int paramaterMBAdressId = Convert.ToInt32(secVal.AsObject());
 
