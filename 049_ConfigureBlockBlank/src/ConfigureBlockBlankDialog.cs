@@ -197,7 +197,7 @@ namespace ConfigureBlockBlank
                 {
                     // The following lines get data from the generic block dialog
                     // and store it together with the data sent from the controller.
-                    object controllerdata = ((object[])Result)[0];
+                    object controllerdata = Result[0];
 
                     BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod;
                     // GetDataDialog is called with no arguments, and its return value is stored as
@@ -208,7 +208,7 @@ namespace ConfigureBlockBlank
                             null,
                             System.Globalization.CultureInfo.InvariantCulture);
 
-                    ((object[])Result)[0] = new[] { controllerdata, userData };
+                    Result[0] = new[] { controllerdata, userData };
                 }
             }
             catch (IndexOutOfRangeException)
