@@ -368,7 +368,7 @@ namespace ATV71FactorySettings
         /// </summary>
         protected override void CancelOrCloseDialog()
         {
-            ((object[])Result)[0] = (int)ModalResult.mrCancel;
+            Result[0] = (int)ModalResult.mrCancel;
         }
 
         /// <summary>
@@ -405,7 +405,7 @@ namespace ATV71FactorySettings
             // still runs and its return value alone decides whether the dialog closes.
             if (CheckOptionSelection())
             {
-                ((object[])Result)[0] = (int)ModalResult.mrOk;
+                Result[0] = (int)ModalResult.mrOk;
             }
 
             return FSOUpdate();
