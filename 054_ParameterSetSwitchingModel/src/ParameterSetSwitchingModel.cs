@@ -574,7 +574,7 @@ namespace ParameterSetSwitchingModel
                     {
                         // Only set ranges contribute; interval ranges in the allowed or forbidden
                         // lists are ignored here.
-                        foreach (var value in (List<object>)set.Values)
+                        foreach (var value in set.Values)
                         {
                             possibleValues.Add(Convert.ToString(value, CultureInfo.InvariantCulture));
                         }
@@ -586,7 +586,7 @@ namespace ParameterSetSwitchingModel
                     var set = range as ISetRange;
                     if (set != null)
                     {
-                        foreach (var value in (List<object>)set.Values)
+                        foreach (var value in set.Values)
                         {
                             // Collection.Remove drops only the first match, so a value listed
                             // twice as allowed survives one forbidden entry.
