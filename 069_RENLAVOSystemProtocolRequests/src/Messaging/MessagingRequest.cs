@@ -96,7 +96,7 @@ namespace RENLAVO.SystemProtocol.Requests.Messaging
             wrapperArguments[4] = GetSocketId(actionId);
 
 
-            ApplicationDatas appDatas = GetApplicationDatas((object[])arguments);
+            ApplicationDatas appDatas = GetApplicationDatas(arguments);
             if (appDatas.Success)
             {
                 wrapperArguments[5] = appDatas.Datas;
