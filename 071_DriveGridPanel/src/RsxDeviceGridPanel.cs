@@ -184,7 +184,7 @@ namespace DriveGridPanel
       foreach (IParameter parameter in RamSafetyConfigurations.GetParameters())
       {
         string mnemo = ATV71Dtm.Drive.DeviceServices.Common.Tools.ParametersManager.ParametersManagerTools._GetParameterMnemo(parameter);
-        ATV71Dtm.Drive.DeviceServices.Common.ParametersManagerTools.ParameterSafetyType safeType = (ATV71Dtm.Drive.DeviceServices.Common.ParametersManagerTools.ParameterSafetyType)pm.GetSafetyType(mnemo);
+        ATV71Dtm.Drive.DeviceServices.Common.ParametersManagerTools.ParameterSafetyType safeType = pm.GetSafetyType(mnemo);
         // A parameter goes to the read-only-while-running list if it is a safety parameter or is
         // named in readonlyAttributesInRunningMode; anything else not in the always-read-only list
         // goes to the writable list, so every RAM parameter lands in at most one of the two groups.
