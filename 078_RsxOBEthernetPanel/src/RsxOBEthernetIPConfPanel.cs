@@ -236,7 +236,7 @@ namespace RsxOBEthernetPanel
                 if (ident.Control is TextBox)
                 {
                     TextBox tb = (TextBox)ident.Control;
-                    if (tb == (TextBox)tbDHCPDeviceName)
+                    if (tb == tbDHCPDeviceName)
                     {
                         // Ignores the echoes produced while ApplyDeviceName is writing the name.
                         if (!deviceNameValidating)
