@@ -77,7 +77,7 @@ namespace ATH2xxAutotuneDialogBoxes
         protected void
         OnButtonClicked(object sender, int result)
         {
-            ((object[])Result)[0] = result;
+            Result[0] = result;
             CloseDialogBox();
 
         }
