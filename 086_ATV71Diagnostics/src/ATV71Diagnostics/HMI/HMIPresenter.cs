@@ -19,7 +19,7 @@ namespace ATV71Diagnostics.HMI
         /// for the calls below.
         /// </summary>
         public HMIPresenter(string panelId, DiagnosticsPanel diagnosticsPanel)
-            : base(panelId, (PanelContainer)diagnosticsPanel) 
+            : base(panelId, diagnosticsPanel) 
         {
             this.diagnosticsPanel = diagnosticsPanel;
         }
