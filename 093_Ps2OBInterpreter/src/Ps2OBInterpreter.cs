@@ -251,7 +251,7 @@ namespace Ps2OBInterpreter
                 // m_gpDLL. libexpat.dll is always deleted under its fixed name.
                 if (kernel != null && kernel.FilesManager.DataFolderZipped && m_gpDLL.ContainsKey(pParamterManagement))
                 {
-                    string fileGpDll = m_gpDLL[(IntPtr)pParamterManagement];
+                    string fileGpDll = m_gpDLL[pParamterManagement];
                     kernel.FilesManager.DeleteIsolatedStorageFile(fileGpDll);
                     kernel.FilesManager.DeleteIsolatedStorageFile(@"libexpat.dll");
                 }
