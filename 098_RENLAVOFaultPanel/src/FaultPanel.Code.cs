@@ -355,14 +355,14 @@ namespace RENLAVO.Fault.Panel
                 EnumAttribute<uint> synchronizedAttribute = (EnumAttribute<uint>)attribute;
                 if (synchronizedAttribute != null)
                 {
-                    if ((uint)((ParametersManager.Valorizations.Attributes.Attribute)synchronizedAttribute).AsObject() == 0)
+                    if ((uint)synchronizedAttribute.AsObject() == 0)
                     {
                         isSynchronized = false;
                         mainColor = notSynchronizedMainColor;
                         darkColor = notSynchronizedDarkColor;
 
                     }
-                    else if ((uint)((ParametersManager.Valorizations.Attributes.Attribute)synchronizedAttribute).AsObject() == 1)
+                    else if ((uint)synchronizedAttribute.AsObject() == 1)
                     {
                         isSynchronized = true;
                         
