@@ -577,7 +577,7 @@ namespace ATV71Diagnostics.Model
                         // If value not changed and write forced, then write the synchronized parameter.
                         result = businessPresenter.Kernel.ServicesManager.ExecuteInternalService(
                             ServiceIds.WriteSyncParameter,
-                            (IServiceOwner)deviceBrick,
+                            deviceBrick,
                             attribute.Parent as IParameter);
                     }
                     else
