@@ -59,7 +59,7 @@ namespace ATV320SafetyMonitoringBusiness
             {
                 // Detaches the refresh handler from each cached parameter's Value attribute, so
                 // later value changes no longer rebuild the grid.
-                _parameters.ForEach(p => ((IAttribute)p.GetAttribute(_VALUE_COL_NAME)).ValueChanged -= RegisterParamtersBusinessPresenter_ValueChanged);
+                _parameters.ForEach(p => p.GetAttribute(_VALUE_COL_NAME).ValueChanged -= RegisterParamtersBusinessPresenter_ValueChanged);
             }
             return true;
         }
@@ -213,8 +213,8 @@ namespace ATV320SafetyMonitoringBusiness
             _parameters.ForEach(p => gridData.Rows.Add(
                 new object[]
                 {
-                    ((IAttribute)p.GetAttribute(_MNEMO_COL_NAME)).AsString(),
-                    ((IAttribute)p.GetAttribute(_LONG_LABEL_COL_NAME)).AsString(),
+                    p.GetAttribute(_MNEMO_COL_NAME).AsString(),
+                    p.GetAttribute(_LONG_LABEL_COL_NAME).AsString(),
                     GetBitString(p, subscribeValueChange)
                 }));
 
@@ -233,7 +233,7 @@ namespace ATV320SafetyMonitoringBusiness
                 IExtendedAttribute valueAttribute = p.GetAttribute(_VALUE_COL_NAME);
                 if (valueAttribute != null)
                 {
-                    valueStr = ((IAttribute)valueAttribute).AsString();
+                    valueStr = valueAttribute.AsString();
                 }
             }
 
@@ -248,7 +248,7 @@ namespace ATV320SafetyMonitoringBusiness
         {
             if (p != null && subscribeValueChange)
             {
-                ((IAttribute)p.GetAttribute(_VALUE_COL_NAME)).ValueChanged += RegisterParamtersBusinessPresenter_ValueChanged;
+                p.GetAttribute(_VALUE_COL_NAME).ValueChanged += RegisterParamtersBusinessPresenter_ValueChanged;
             }
             string bits = System.Convert.ToString(GetUInt16AttributeValue(p, _VALUE_COL_NAME), 2).PadLeft(16, '0');
             return bits.Substring(0, 4) + "." + bits.Substring(4, 4) + "." + bits.Substring(8, 4) + "." + bits.Substring(12, 4);
