@@ -89,13 +89,13 @@ namespace FaultContextEncoder.src
 			if (EPStatusWords.Contains(attribute.Parent.Id))
 			{
 				atStr = ConvertToBinary(atInt);
-				((IAttribute)((IParameter)attribute.Parent).GetAttribute("DisplayedValue")).ChangeFrom(this, atStr);
+				((IParameter)attribute.Parent).GetAttribute("DisplayedValue").ChangeFrom(this, atStr);
 			}
 
 			else if (FaultStatusWords.Contains(attribute.Parent.Id))
 			{
 				atStr = ConvertToDecimal(atInt);
-				((IAttribute)((IParameter)attribute.Parent).GetAttribute("DisplayedValue")).ChangeFrom(this, atStr);
+				((IParameter)attribute.Parent).GetAttribute("DisplayedValue").ChangeFrom(this, atStr);
 			}
 			else
 			{
