@@ -233,7 +233,7 @@ namespace DeviceView.ControlPanel.Architecture
 			{
 				foreach(IParameter parameter in configZones.GetParameters())
 				{
-					string zoneId = ((IAttribute)parameter.GetAttribute("panelId")).AsString();
+					string zoneId = parameter.GetAttribute("panelId").AsString();
 					zonesId.Add(zoneId);
 				}
 			}

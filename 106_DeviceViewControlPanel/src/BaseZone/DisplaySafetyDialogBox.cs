@@ -101,7 +101,7 @@ namespace DeviceView.ControlPanel.BaseZone
 
 			if(elements.Count > 0)
 			{
-				results = (int)((object[])elements[0].DisplayComplexDialogBox(panelId, userData))[0];
+				results = (int)elements[0].DisplayComplexDialogBox(panelId, userData)[0];
 			}
 			return results;
 		}
@@ -113,7 +113,7 @@ namespace DeviceView.ControlPanel.BaseZone
 
             if (elements.Count > 0)
             {
-                results = (int)((object[])elements[0].DisplayComplexDialogBoxNoBorder(panelId, userData))[0];
+                results = (int)elements[0].DisplayComplexDialogBoxNoBorder(panelId, userData)[0];
             }
             return results;
         }
