@@ -120,7 +120,7 @@ namespace RENLAVO.DefaultServicesModbus
              {
                  downloadResult = false;
              }
-            return new object[] { (object)downloadResult };
+            return new object[] { downloadResult };
         }
         #endregion
         #region Private methods

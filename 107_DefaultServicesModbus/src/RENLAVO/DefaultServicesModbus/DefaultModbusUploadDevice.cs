@@ -109,7 +109,7 @@ namespace RENLAVO.DefaultServicesModbus
             {
                 uploadResult = false;
             }
-            return new object[] { (object)uploadResult };
+            return new object[] { uploadResult };
         }
         #endregion
         #region Private methods
