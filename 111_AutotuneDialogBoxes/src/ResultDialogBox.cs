@@ -162,7 +162,7 @@ namespace AutotuneDialogBoxes
         {
             // Result must already hold an object[] with at least one element. Otherwise the cast
             // or the index throws before the box closes.
-            object[] answers = (object[])Result;
+            object[] answers = Result;
             // The acknowledgment button always stores 1 here, which is how callers can tell this
             // box from the wait box, whose stop button stores 0.
             answers[0] = result;

@@ -206,7 +206,7 @@ namespace AutotuneDialogBoxes
         {
             // Result must hold an object[] with at least one element. The stop button stores 0 in
             // it.
-            object[] answers = (object[])Result;
+            object[] answers = Result;
             answers[0] = result;
             // Pressing stop only asks the drive to stop by setting StopAsked. The box stays open
             // until StopConfirm becomes 2.
