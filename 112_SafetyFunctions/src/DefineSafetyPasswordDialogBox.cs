@@ -160,7 +160,7 @@ namespace SafetyFunctions
                 if (ushort.TryParse(txtEnterNewPassword.Text, out val) && val != 0 && val != 1581)
                 {
 
-                    ((object[])Result)[1] = txtEnterNewPassword.Text;
+                    Result[1] = txtEnterNewPassword.Text;
                     result = true;
                 }
                 else
@@ -168,7 +168,7 @@ namespace SafetyFunctions
                     result = false;
                     ShowInvalidPasswordError();
                     //Invalidate the password validation.
-                    ((object[])Result)[0] = 0;
+                    Result[0] = 0;
                 }
             }
             else
@@ -178,7 +178,7 @@ namespace SafetyFunctions
                 result = false;
                 ShowPasswordMisMatchErr();
                 //Invalidate the password validation.
-                ((object[])Result)[0] = 0;
+                Result[0] = 0;
 
             }
            
@@ -188,7 +188,7 @@ namespace SafetyFunctions
             {
                 result = false;
                 //Clear the password, if device connection is lost.
-                ((object[])Result)[0] = 0;
+                Result[0] = 0;
                 // ShowConnectionLostMessage sets result back to true, so ValidateDialog then
                 // returns true with slot 0 cleared.
                 ShowConnectionLostMessage();

@@ -158,7 +158,7 @@ namespace SafetyFunctions
                 {
                     result = false;
                     //Clear the password, if device connection is lost.
-                    ((object[])Result)[0] = 0;
+                    Result[0] = 0;
                     // This message does not reset result here, so validation returns false and the
                     // dialog stays open.
                     ShowConnectionLostMessage();
@@ -178,7 +178,7 @@ namespace SafetyFunctions
             validPassword = ushort.TryParse(txtEnterPassword.Text, out value);
             if (this.validPassword && value != 0 && value != 1581)
             {
-                ((object[])Result)[1] = txtEnterPassword.Text;
+                Result[1] = txtEnterPassword.Text;
                 isValid = true;
             }
             else
@@ -187,7 +187,7 @@ namespace SafetyFunctions
                 // text.
                 ShowInvalidPasswordError();
                 //Invalidate the password validation.
-                ((object[])Result)[0] = 0;
+                Result[0] = 0;
                 isValid = false;
             }
 

@@ -170,7 +170,7 @@ namespace SafetyFunctions
                 // drive disconnected, false is returned even for valid input, and any input error
                 // message appears before the connection-lost one.
                 result = false;
-                ((object[])Result)[0] = 0;
+                Result[0] = 0;
                 ShowConnectionLostMessage();
             }
 
@@ -214,19 +214,19 @@ namespace SafetyFunctions
             else if (!validNewPassword || newValue == 0 || newValue == 1581)
             {
                 ShowInvalidNewPasswordError();
-                ((object[])Result)[0] = 0;
+                Result[0] = 0;
                 result = false;
             }
             else if (!(newPasswordValue == confirmNewPasswordValue))
             {
                 ShowPasswordMisMatchError();
-                ((object[])Result)[0] = 0;
+                Result[0] = 0;
                 result = false;
             }
             else
             {
-                ((object[])Result)[1] = currentPasswordValue;
-                ((object[])Result)[2] = newPasswordValue;
+                Result[1] = currentPasswordValue;
+                Result[2] = newPasswordValue;
                 result = true;
             }
 
@@ -704,20 +704,20 @@ namespace SafetyFunctions
             if (ushort.TryParse(txtEnterUniversalPassword.Text, out txtUnivPasswordValue) && txtUnivPasswordValue == 1581)
             {
                 univPasswordValue = txtEnterUniversalPassword.Text;
-                ((object[])Result)[1] = univPasswordValue;
+                Result[1] = univPasswordValue;
                 result = true;
                 // Choosing Cancel on the confirmation fails validation with Result[0] set to 0, so
                 // the dialog stays open instead of closing.
                 if (ShowResetSafetyConfirmation() == MsgBt.CANCEL)
                 {
                     result = false;
-                    ((object[])Result)[0] = 0;
+                    Result[0] = 0;
                 }
             }
             else
             {
                 this.ShowInvalidPasswordError();
-                ((object[])Result)[0] = 0;
+                Result[0] = 0;
                 result = false;
             }
 
@@ -727,7 +727,7 @@ namespace SafetyFunctions
                 // This is checked last, after the confirmation prompt, so a lost connection turns
                 // even a confirmed reset into a failure.
                 result = false;
-                ((object[])Result)[0] = 0;
+                Result[0] = 0;
                 ShowConnectionLostMessage();
             }
 
