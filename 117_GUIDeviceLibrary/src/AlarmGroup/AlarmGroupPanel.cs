@@ -174,7 +174,7 @@ namespace GUIDeviceLibrary.AlarmGroup
                     // tracked.
                     ConditionTriggerAttribute.ValueChanged += OnTrigger_ValueChanged;
 
-                    this.triggerAttributes.Add(parameterConditionTriggerPath.ToString(), (IExtendedAttribute)ConditionTriggerAttribute);
+                    this.triggerAttributes.Add(parameterConditionTriggerPath.ToString(), ConditionTriggerAttribute);
                 }
             }            
 

@@ -193,7 +193,7 @@ namespace GUIDeviceLibrary.Compare
         /// </summary>
         protected void ValidateDialog()
         {
-            ((object[])this.Result)[0] = new object[] { "OK" };
+            Result[0] = new object[] { "OK" };
         }
         #endregion
     #endregion
