@@ -4723,7 +4723,7 @@ namespace AtvLogicMain
             try
             {
                 editing.ChangeFrom(this, true);
-                success = (object[])this.comFmk.GetParametersManager().Kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", PMServicesType.ComparisonAgainstDevice, attribute, newValue.ToString(), this);
+                success = this.comFmk.GetParametersManager().Kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", PMServicesType.ComparisonAgainstDevice, attribute, newValue.ToString(), this);
             }
             catch (Exception)
             {

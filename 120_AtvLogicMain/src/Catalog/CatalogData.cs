@@ -414,9 +414,9 @@ namespace AtvLogicMain.Catalog
                 param = conf.GetParameter(_INPUT + blkName + index.ToString());
                 while (param != null)
                 {
-                    string name = ((IAttribute)param.GetAttribute(_IOPINAME)).AsString();
-                    string type = ((IAttribute)param.GetAttribute(_IOPITYPES)).AsString();
-                    string iValue = ((IAttribute)param.GetAttribute(_IOPIIVALUE)).AsString();
+                    string name = param.GetAttribute(_IOPINAME).AsString();
+                    string type = param.GetAttribute(_IOPITYPES).AsString();
+                    string iValue = param.GetAttribute(_IOPIIVALUE).AsString();
                     // The position attribute must be an Int16Attribute, otherwise the cast throws
                     // and the whole catalogue load stops.
                     Int16 pos = ((Int16Attribute)param.GetAttribute(_IOPIPOSITION)).Value;
@@ -430,9 +430,9 @@ namespace AtvLogicMain.Catalog
                 param = conf.GetParameter(_OUTPUT + blkName + index.ToString());
                 while (param != null)
                 {
-                    string name = ((IAttribute)param.GetAttribute("Name")).AsString();
-                    string type = ((IAttribute)param.GetAttribute("Types")).AsString();
-                    string iValue = ((IAttribute)param.GetAttribute("InitValue")).AsString();
+                    string name = param.GetAttribute("Name").AsString();
+                    string type = param.GetAttribute("Types").AsString();
+                    string iValue = param.GetAttribute("InitValue").AsString();
                     Int16 pos = ((Int16Attribute)param.GetAttribute(_IOPIPOSITION)).Value;
                     tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.OutputPort, name, type, iValue, "",(int)pos));
                     index++;
@@ -444,9 +444,9 @@ namespace AtvLogicMain.Catalog
                 param = conf.GetParameter(_PARAM + blkName + index.ToString());
                 while (param != null)
                 {
-                    string name = ((IAttribute)param.GetAttribute(_IOPINAME)).AsString();
-                    string type = ((IAttribute)param.GetAttribute(_IOPITYPES)).AsString();
-                    string iValue = ((IAttribute)param.GetAttribute(_IOPIIVALUE)).AsString();
+                    string name = param.GetAttribute(_IOPINAME).AsString();
+                    string type = param.GetAttribute(_IOPITYPES).AsString();
+                    string iValue = param.GetAttribute(_IOPIIVALUE).AsString();
                     Int16 pos = ((Int16Attribute)param.GetAttribute(_IOPIPOSITION)).Value;
                     tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.Parameters, name, type, iValue, "",(int)pos));
                     index++;
@@ -458,9 +458,9 @@ namespace AtvLogicMain.Catalog
                 param = conf.GetParameter(_IPARAM + blkName + index.ToString());
                 while (param != null)
                 {
-                    string name = ((IAttribute)param.GetAttribute(_IOPINAME)).AsString();
-                    string type = ((IAttribute)param.GetAttribute(_IOPITYPES)).AsString();
-                    string iValue = ((IAttribute)param.GetAttribute(_IOPIIVALUE)).AsString();
+                    string name = param.GetAttribute(_IOPINAME).AsString();
+                    string type = param.GetAttribute(_IOPITYPES).AsString();
+                    string iValue = param.GetAttribute(_IOPIIVALUE).AsString();
                     Int16 pos = ((Int16Attribute)param.GetAttribute(_IOPIPOSITION)).Value;
                     tempFuncBlk.ParametersList.Add(new InputOutputParameterInternal(InputOutputParameterInternal.InputOutputParameterInternalType.IntParameters, name, type, iValue, "", (int)pos));
                     index++;

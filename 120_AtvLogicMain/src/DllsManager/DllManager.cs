@@ -110,19 +110,19 @@ namespace AtvLogicMain.DllsManager
         {
             // The data path is resolved before the Kernel null check below, so a null Kernel
             // throws here rather than being skipped by that check.
-            string fullpath = ((ArchitectureElement)comFmk.GetParametersManager()).Kernel.GetFullAbsoluteDataPath(null, AtvLogicMain.Properties.Settings.Default.FunctionBlocksDllPath);
+            string fullpath = comFmk.GetParametersManager().Kernel.GetFullAbsoluteDataPath(null, AtvLogicMain.Properties.Settings.Default.FunctionBlocksDllPath);
             // When the data folder is zipped, the function block library has to be extracted to
             // isolated storage before Assembly.LoadFrom can open it from disk.
-            if (((ArchitectureElement)comFmk.GetParametersManager()).Kernel != null && 
-                ((ArchitectureElement)comFmk.GetParametersManager()).Kernel.FilesManager.DataFolderZipped == true)
+            if (comFmk.GetParametersManager().Kernel != null &&
+                comFmk.GetParametersManager().Kernel.FilesManager.DataFolderZipped == true)
             {
                 // The first returned path, when there is one, replaces the resolved path; an empty
                 // or null result keeps the original location.
-                string[] originalfullpath = ((ArchitectureElement)comFmk.GetParametersManager()).Kernel.FilesManager.ExtractFileToIsoLatedStorage(fullpath);
+                string[] originalfullpath = comFmk.GetParametersManager().Kernel.FilesManager.ExtractFileToIsoLatedStorage(fullpath);
                 // The generic library is extracted next to the main library, presumably so the
                 // loaded assembly can resolve its base class from the same folder.
                 string pathIsoLated = Path.GetDirectoryName(fullpath) + "\\" + "ATH2xxAtvLogicFunctionBlockGeneric.dll";
-                ((ArchitectureElement)comFmk.GetParametersManager()).Kernel.FilesManager.ExtractFileToIsoLatedStorage(pathIsoLated, "ATH2xxAtvLogicFunctionBlockGeneric.dll");
+                comFmk.GetParametersManager().Kernel.FilesManager.ExtractFileToIsoLatedStorage(pathIsoLated, "ATH2xxAtvLogicFunctionBlockGeneric.dll");
                 if (originalfullpath != null && originalfullpath.Length > 0)
                 {
                     fullpath = originalfullpath[0];

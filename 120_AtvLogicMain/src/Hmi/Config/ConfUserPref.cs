@@ -105,14 +105,14 @@ namespace AtvLogicMain.Hmi.Config
 		{
 			// Result is expected to be an object array whose first slot is replaced by a pair of
 			// the original value and the edited data, e.g. { obj, confdata }.
-			object obj = ((object[])Result)[0];
+			object obj = Result[0];
 
 			// A fresh ConfUserPrefData is filled here, so any field whose text fails to parse
 			// stays at that type's default instead of the value passed to SetUserData.
 			ConfUserPrefData confdata=new ConfUserPrefData();
 			GetParameterDialog(confdata);
 
-			((object[])Result)[0] = new object[] { obj, confdata };
+			Result[0] = new object[] { obj, confdata };
 
 			return base.ValidateDialog();
 		}
