@@ -45,7 +45,7 @@ namespace ATH2xxAutotuneServices
             object[] result = { true };
             if (device_m.SynchronousServiceExists("ATH2xxAutotuneManager"))
             {
-                result = (object[])device_m.ExecuteSynchronousDeviceService("ATH2xxAutotuneManager", null);
+                result = device_m.ExecuteSynchronousDeviceService("ATH2xxAutotuneManager", null);
             }
             return (bool)(result[0]);
         }
