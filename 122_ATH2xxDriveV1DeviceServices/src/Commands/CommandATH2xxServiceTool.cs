@@ -176,7 +176,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                 IAttribute intervalParam = (systemDeviceBrick.extraDataParametersManager.GetElement(COMMAND_LOCKID)) as IAttribute;
                 if (intervalParam != null)
                 {
-                    systemDevicelockId = (IAttribute)intervalParam;
+                    systemDevicelockId = intervalParam;
                 }
                 // A lock id of zero counts as no lock, and RemoveLockId writes zero, so zero must
                 // never be used as a real lock id. The cast assumes the attribute holds a ushort.
@@ -202,7 +202,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                 IAttribute lockIdParam = (systemDeviceBrick.extraDataParametersManager.GetElement(COMMAND_LOCKID)) as IAttribute;
                 if (lockIdParam != null)
                 {
-                    systemDevicelockIdAtt = (IAttribute)lockIdParam;
+                    systemDevicelockIdAtt = lockIdParam;
                 }
                 if (systemDevicelockIdAtt != null)
                 {
@@ -223,7 +223,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                 IAttribute lockIdParam = (systemDeviceBrick.extraDataParametersManager.GetElement(COMMAND_LOCKID)) as IAttribute;
                 if (lockIdParam != null)
                 {
-                    systemDevicelockIdAtt = (IAttribute)lockIdParam;
+                    systemDevicelockIdAtt = lockIdParam;
                 }
                 if (systemDevicelockIdAtt != null)
                 {
@@ -248,7 +248,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
 
                 if (iocCommandParam != null)
                 {
-                    systemDeviceiocCommandAtt = (IAttribute)iocCommandParam;
+                    systemDeviceiocCommandAtt = iocCommandParam;
                 }
                 if (systemDeviceiocCommandAtt != null)
                 {
@@ -273,7 +273,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
 
                 if (iocTargetAttParam != null)
                 {
-                    iocTargetAtt = (IAttribute)iocTargetAttParam;
+                    iocTargetAtt = iocTargetAttParam;
                 }
                 if (iocTargetAtt != null)
                 {
@@ -297,7 +297,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
 
                 if (iocCommandAttParam != null)
                 {
-                    iocCommandAtt = (IAttribute)iocCommandAttParam;
+                    iocCommandAtt = iocCommandAttParam;
                 }
                 if (iocCommandAtt != null)
                 {
@@ -324,7 +324,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
 
                 if (iocLockIdAttParam != null)
                 {
-                    iocLockIdAtt = (IAttribute)iocLockIdAttParam;
+                    iocLockIdAtt = iocLockIdAttParam;
                 }
                 if (iocLockIdAtt != null)
                 {

@@ -36,7 +36,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
         /// <param name="serviceId">SC configuration service id</param>
         /// <param name="serviceOwner">service owner</param>
         protected CommandBaseATH2xxService(string serviceId, IArchitectureElement serviceOwner)
-            : base(serviceId, (IServiceOwner)serviceOwner)
+            : base(serviceId, serviceOwner)
         {
             // An owner that is not a DeviceBrick leaves DeviceBrick and SystemDevice null, so
             // subclasses must check them. The base cast to IServiceOwner throws for owners that

@@ -16,7 +16,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
         /// </summary>
         /// <param name="serviceOwner"></param>
         public CommandValueATH2xxService(IDeviceBrick serviceOwner)
-            : base(_ServiceId, (IArchitectureElement)serviceOwner)
+            : base(_ServiceId, serviceOwner)
         {
         }
 

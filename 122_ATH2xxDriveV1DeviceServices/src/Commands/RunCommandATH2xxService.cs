@@ -23,7 +23,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
 
                 if (isConnectedParam != null)
                 {
-                    isConnected = (IAttribute)isConnectedParam;
+                    isConnected = isConnectedParam;
                 }
 
                 if (isConnected != null && isConnected.AsBoolean() == true)

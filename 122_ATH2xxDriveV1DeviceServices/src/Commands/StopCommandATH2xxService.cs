@@ -39,7 +39,7 @@ namespace ATH2xxDriveV1DeviceServices.Commands
                         IAttribute synchronizedParamValue = (systemDevice.extraDataParametersManager.GetElement(SYNCHRONIZED_PARAM_PATH)) as IAttribute;
                         if (synchronizedParamValue != null)
                         {
-                            synchronizedParam = (IAttribute)synchronizedParamValue;
+                            synchronizedParam = synchronizedParamValue;
                         }
                         // The lock id is cleared only when Synchronized is exactly NO; any other
                         // value keeps the lock.

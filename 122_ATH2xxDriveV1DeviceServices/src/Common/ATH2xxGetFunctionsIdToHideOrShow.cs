@@ -28,7 +28,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
         /// </summary>
         /// <param name="serviceOwner">The owner of this service.</param>
         public ATH2xxGetFunctionsIdToHideOrShow(IArchitectureElement serviceOwner)
-            : base("GetFunctionsIdToHideOrShow", (IServiceOwner)serviceOwner)
+            : base("GetFunctionsIdToHideOrShow", serviceOwner)
         {
             if (serviceOwner is IDeviceBrick)
             {

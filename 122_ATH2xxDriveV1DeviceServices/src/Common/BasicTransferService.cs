@@ -127,7 +127,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
         #region Constructor
         protected BasicTransferService(string serviceId, IDeviceBrick serviceOwner)
-            : base(serviceId, (IServiceOwner)serviceOwner)
+            : base(serviceId, serviceOwner)
         {
             deviceBrick = serviceOwner;
             protocolsManager = deviceBrick.ProtocolsManager;

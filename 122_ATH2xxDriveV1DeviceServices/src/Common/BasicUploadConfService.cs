@@ -859,14 +859,14 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             if (device.SynchronousServiceExists("ATH2xxProtectionUnlock"))
             {
-                retValues = (object[])device.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", new object[] { currentAction, askProtectionPassword, checkToCloseSession });
+                retValues = device.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", new object[] { currentAction, askProtectionPassword, checkToCloseSession });
             }
 
             foreach (IDeviceBrick subDevice in device.SubDevices.Values)
             {
                 if (subDevice.SynchronousServiceExists("ATH2xxProtectionUnlock"))
                 {
-                    retValues = (object[])subDevice.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", new object[] { currentAction, askProtectionPassword, checkToCloseSession });
+                    retValues = subDevice.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", new object[] { currentAction, askProtectionPassword, checkToCloseSession });
                 }
             }
 

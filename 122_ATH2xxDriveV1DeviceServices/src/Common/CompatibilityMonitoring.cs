@@ -219,7 +219,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             {
                 if (this.ramConf == null)
                 {
-                    this.ramConf = ((IModel)provider.GetModel(DEVICE_PARAMETERS)).GetConfiguration(RAM_CONFIGURATION);
+                    this.ramConf = provider.GetModel(DEVICE_PARAMETERS).GetConfiguration(RAM_CONFIGURATION);
                 }
                 if (this.fluParameter == null)
                 {
@@ -249,7 +249,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             {
                 if (this.ramConf == null)
                 {
-                    this.ramConf = ((IModel)provider.GetModel(DEVICE_PARAMETERS)).GetConfiguration(RAM_CONFIGURATION);
+                    this.ramConf = provider.GetModel(DEVICE_PARAMETERS).GetConfiguration(RAM_CONFIGURATION);
                 }
                 if (this.adcParameter == null)
                 {
@@ -279,7 +279,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             {
                 if (this.ramConf == null)
                 {
-                    this.ramConf = ((IModel)provider.GetModel(DEVICE_PARAMETERS)).GetConfiguration(RAM_CONFIGURATION);
+                    this.ramConf = provider.GetModel(DEVICE_PARAMETERS).GetConfiguration(RAM_CONFIGURATION);
                 }
             }
             if (this.hmisParameter == null)
@@ -303,7 +303,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             {
                 if (this.ramConf == null)
                 {
-                    this.ramConf = ((IModel)provider.GetModel(DEVICE_PARAMETERS)).GetConfiguration(RAM_CONFIGURATION);
+                    this.ramConf = provider.GetModel(DEVICE_PARAMETERS).GetConfiguration(RAM_CONFIGURATION);
                 }
             }
             if (this.hmisParameter == null)
@@ -324,7 +324,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             if (functionsManagers.Count > 0)
             {
-                index = (int)((object[])functionsManagers[0].DisplayComplexDialogBox(panelId, userData))[0];
+                index = (int)functionsManagers[0].DisplayComplexDialogBox(panelId, userData)[0];
             }
             return index;
         }

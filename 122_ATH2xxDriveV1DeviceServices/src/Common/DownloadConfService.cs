@@ -726,7 +726,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             // Protection unlock for device
             if (device.SynchronousServiceExists("ATH2xxProtectionUnlock"))
             {
-                result = (object[])device.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", currentAction);
+                result = device.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", currentAction);
             }
 
             // Protection unlock for sub devices.
@@ -734,7 +734,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             {
                 if (sub.SynchronousServiceExists("ATH2xxProtectionUnlock"))
                 {
-                    result = (object[])sub.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", currentAction);
+                    result = sub.ExecuteSynchronousDeviceService("ATH2xxProtectionUnlock", currentAction);
                 }
             }
 

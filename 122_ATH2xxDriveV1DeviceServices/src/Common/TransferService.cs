@@ -378,14 +378,14 @@ namespace ATH2xxDriveV1DeviceServices.Common
                             {
                                 if (pair.Key.Equals("ScopeValue"))
                                 {
-                                    valueString = ((IAttribute)pair.Value).AsString();
+                                    valueString = pair.Value.AsString();
                                     // Double.Parse uses the invariant culture, so the model text
                                     // uses a period as the decimal separator on every machine.
                                     value = Double.Parse(valueString, CultureInfo.InvariantCulture);
                                 }
                                 if (pair.Key.Equals("ScopeRawValue"))
                                 {
-                                    rawValueString = ((IAttribute)pair.Value).AsString();
+                                    rawValueString = pair.Value.AsString();
                                     rawValue = int.Parse(rawValueString);
                                 }
                                 // A pair is stored as soon as both attributes have been seen. When
@@ -404,14 +404,14 @@ namespace ATH2xxDriveV1DeviceServices.Common
                             {
                                 if (pair.Key.Equals("ScopeValue"))
                                 {
-                                    valueString = ((IAttribute)pair.Value).AsString();
+                                    valueString = pair.Value.AsString();
                                     // Delay values must be whole numbers, because they are parsed
                                     // as Int32 even though they are stored as double.
                                     value = Int32.Parse(valueString);
                                 }
                                 if (pair.Key.Equals("ScopeRawValue"))
                                 {
-                                    rawValueString = ((IAttribute)pair.Value).AsString();
+                                    rawValueString = pair.Value.AsString();
                                     rawValue = int.Parse(rawValueString);
                                 }
                                 if (valueString != null && rawValueString != null && !samplingDelayValues.ContainsKey(rawValue))
@@ -428,12 +428,12 @@ namespace ATH2xxDriveV1DeviceServices.Common
                             {
                                 if (pair.Key.Equals("ScopeValue"))
                                 {
-                                    valueString = ((IAttribute)pair.Value).AsString();
+                                    valueString = pair.Value.AsString();
                                     value = Double.Parse(valueString, CultureInfo.InvariantCulture);
                                 }
                                 if (pair.Key.Equals("ScopeRawValue"))
                                 {
-                                    rawValueString = ((IAttribute)pair.Value).AsString();
+                                    rawValueString = pair.Value.AsString();
                                     rawValue = int.Parse(rawValueString);
                                 }
                                 if (valueString != null && rawValueString != null && !samplingFilterValues.ContainsKey(rawValue))
@@ -950,7 +950,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                                     ushort newvalue = (ushort)val[1];
                                     // Dictionary.Add throws on a duplicate key, so the same
                                     // parameter Id must not appear twice in paramsList.
-                                    receivedValuesList.Add(((IElement)param).Id, newvalue);
+                                    receivedValuesList.Add(param.Id, newvalue);
                                 }
                                 iIndexInArray++;
                             }
@@ -1037,9 +1037,9 @@ namespace ATH2xxDriveV1DeviceServices.Common
         {
             // A parameter the user is editing keeps its pending value. That is why a device change
             // published during editing is not reported.
-            if (!((IAttribute)paramToChange.GetAttribute("editing")).AsBoolean())
+            if (!paramToChange.GetAttribute("editing").AsBoolean())
             {
-                ((IAttribute)paramToChange.GetAttribute("Value")).ChangeFrom(changeOwner, newValue);
+                paramToChange.GetAttribute("Value").ChangeFrom(changeOwner, newValue);
             }
         }
 
@@ -1158,7 +1158,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             ushort value = 0;
             // Only text that parses as a ushort is written. "70000" or "-1" sends nothing, shows
             // no dialog and returns false.
-            var parseResult = ushort.TryParse(((IAttribute)parameter.GetAttribute("Value")).AsObject().ToString(), out value);
+            var parseResult = ushort.TryParse(parameter.GetAttribute("Value").AsObject().ToString(), out value);
 
             bool writeResult = false;
             if (parseResult)
@@ -1168,7 +1168,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                 // byte first, so 4660 (0x1234) goes out as 0x12, 0x34.
                 Array.Reverse(dataToSend);
                 // The boxed value must be exactly a ushort, or the unboxing cast throws.
-                ushort mbAddress = (ushort)((IAttribute)parameter.GetAttribute("mbAddress")).AsObject();
+                ushort mbAddress = (ushort)parameter.GetAttribute("mbAddress").AsObject();
 
                 object[] read_result = null;
 
@@ -1211,11 +1211,11 @@ namespace ATH2xxDriveV1DeviceServices.Common
             
             // One-configuration mode needs CNF1, CNF2 and CHM all to read exactly "NO" and CGTY
             // not to read "OEM". The comparisons are case-sensitive.
-            if (!((IAttribute)this.cnf1Param.GetAttribute("Value")).AsString().Equals("NO") || !((IAttribute)this.cnf2Param.GetAttribute("Value")).AsString().Equals("NO") || !((IAttribute)this.chmParam.GetAttribute("Value")).AsString().Equals("NO"))
+            if (!this.cnf1Param.GetAttribute("Value").AsString().Equals("NO") || !this.cnf2Param.GetAttribute("Value").AsString().Equals("NO") || !this.chmParam.GetAttribute("Value").AsString().Equals("NO"))
             {
                 result = false;
             }
-            else if (((IAttribute)this.cgtyParam.GetAttribute("Value")).AsString().Equals("OEM"))
+            else if (this.cgtyParam.GetAttribute("Value").AsString().Equals("OEM"))
             {
                 result = false;
             }

@@ -86,7 +86,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
             {
               IConfiguration deviceProtection_Conf = deviceModel.GetConfiguration("DeviceProtection");
               IParameter deviceProtectionPrm = deviceProtection_Conf.GetParameter("DeviceProtectionPrm");
-              neverSwitchToPmSM = ((IAttribute)(deviceProtectionPrm.GetAttribute("ContinueInLockedMode"))).AsBoolean();
+              neverSwitchToPmSM = deviceProtectionPrm.GetAttribute("ContinueInLockedMode").AsBoolean();
 
               if (!neverSwitchToPmSM)
               {

@@ -132,7 +132,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
         {
 			// do not process params which are in edit mode, because sync or mon connet results shows default values, wich we must not display
 			if (!paramToChange.GetAttribute("editing").AsBoolean())
-				((IAttribute)paramToChange.GetAttribute("Value")).ChangeFrom(this.changeOwner, newValue);
+				paramToChange.GetAttribute("Value").ChangeFrom(this.changeOwner, newValue);
 		}
 
 		/// <summary>

@@ -108,7 +108,7 @@ namespace ATH2xxDriveV1DeviceServices.ControlParametersServices
             {
                 // This assumes the RAM configuration holds an O1CT parameter with a Value
                 // attribute. A missing parameter throws here, not returning false.
-                string o1cardType = (model.GetConfiguration("RAM").GetParameter("O1CT").GetAttribute(VALUE) as IAttribute).AsString();
+                string o1cardType = model.GetConfiguration("RAM").GetParameter("O1CT").GetAttribute(VALUE).AsString();
 
                 if (o1cardType == null)
                 {

@@ -56,7 +56,7 @@ namespace ATH2xxDriveV1DeviceServices.Export
             if (this.deviceBrick.SynchronousServiceExists("ATVLogicAfterExportService") == true)
             {
                 // The first element of the delegate's result must be a bool, or the cast throws.
-                isExportable = (bool)((object[])this.kernel.ServicesManager.ExecuteInternalService("ATVLogicAfterExportService", arguments))[0];
+                isExportable = (bool)this.kernel.ServicesManager.ExecuteInternalService("ATVLogicAfterExportService", arguments)[0];
             }
             return isExportable;
         }

@@ -61,7 +61,7 @@ namespace ATH2xxDriveV1DeviceServices.Export
             {
                 // The delegated service's first result element is cast to bool, and a null or
                 // non-bool element throws.
-                isExportable = (bool)((object[])this.kernel.ServicesManager.ExecuteInternalService("ATVLogicCanExportService", arguments))[0];
+                isExportable = (bool)this.kernel.ServicesManager.ExecuteInternalService("ATVLogicCanExportService", arguments)[0];
             }
             return isExportable;
         }

@@ -70,7 +70,7 @@ namespace ATH2xxDriveV1DeviceServices.Import
             //Launch the ATVLogicAfterImportService service.
             if (this.deviceBrick.SynchronousServiceExists("ATVLogicAfterImportService") == true)
             {
-                isReadable = (bool)((object[])this.kernel.ServicesManager.ExecuteInternalService("ATVLogicAfterImportService", arguments))[0];
+                isReadable = (bool)this.kernel.ServicesManager.ExecuteInternalService("ATVLogicAfterImportService", arguments)[0];
             }
             else
             {

@@ -60,7 +60,7 @@ namespace ATH2xxDriveV1DeviceServices.Import
             if (this.deviceBrick.SynchronousServiceExists("ATVLogicCanImportService") == true)
             {
                 // A null result or a non-bool first element from the delegate throws here.
-                isReadable= (bool)((object[])this.kernel.ServicesManager.ExecuteInternalService("ATVLogicCanImportService", arguments))[0];
+                isReadable= (bool)this.kernel.ServicesManager.ExecuteInternalService("ATVLogicCanImportService", arguments)[0];
             }
             else
             {

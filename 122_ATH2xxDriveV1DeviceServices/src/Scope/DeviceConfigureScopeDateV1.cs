@@ -47,7 +47,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
         /// <summary>
         /// A system device leaves deviceBrick null, and so does an owner that is not a DeviceBrick.
         /// </summary>
-        public DeviceConfigureScopeDateV1(IDeviceBrick serviceOwner) : base(SERVICE_ID, (IServiceOwner)serviceOwner)
+        public DeviceConfigureScopeDateV1(IDeviceBrick serviceOwner) : base(SERVICE_ID, serviceOwner)
         {
             if (! (serviceOwner is RENLAVO.SysDev.Architecture.SystemDeviceBrick))
             {

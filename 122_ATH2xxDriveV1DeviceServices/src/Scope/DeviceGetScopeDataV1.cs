@@ -1813,7 +1813,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                 captureDataDeviceNames = scopeSubConfigAttrs.CaptureDataDeviceNamesAttr.Value as List<string>;
                 captureDataValues = scopeSubConfigAttrs.CaptureDataValuesAttr.Value as List<string>;
                 captureDataPaths = scopeSubConfigAttrs.CaptureDataPathsAttr.Value as List<string>;
-                captureDataValuesAttrForSlowScope = (ListOfStringsAttribute)scopeSubConfigAttrs.CaptureDataValuesAttr;
+                captureDataValuesAttrForSlowScope = scopeSubConfigAttrs.CaptureDataValuesAttr;
 
                 if ((captureDataDeviceNames != null) && captureDataDeviceNames.Count > 0)
                 {
@@ -2263,7 +2263,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                         {
 
                             result = protocolsManager.ExecuteCommunicationService("UploadFile", deviceAddress, (byte)0x00,
-                                    SCOPE_ACTION_ID, (object)fileId.Id1, (object)fileId.Id2, fileId.Id3, fileId.Id4,
+                                    SCOPE_ACTION_ID, fileId.Id1, fileId.Id2, fileId.Id3, fileId.Id4,
                                     (UInt16)(byte)0x40);
                             checkError = iocConnection.CheckError(result, "File " + fileIdString + " upload failed");
                         }

@@ -34,7 +34,7 @@ namespace ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes
             // After the base layout, the result is preset to Cancel, so it stays Cancel until a
             // button sets it.
             base.BuildLayout(context);
-            ((object[])Result)[0] = DialogBoxResult.Cancel;
+            Result[0] = DialogBoxResult.Cancel;
         }
         public override void SetUserData(params object[] userData)
         {
@@ -56,7 +56,7 @@ namespace ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes
 
         protected void OnButtonClicked(object sender, int result)
         {
-            ((object[])Result)[0] = result;
+            Result[0] = result;
             // Known codes replace the raw int with the enum value, while an unknown code stays
             // stored as the int. The box closes in every case, Help included.
             switch (result)
@@ -82,15 +82,15 @@ namespace ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes
         }
         protected void ValidateDialog(DialogBoxResult result)
         {
-            ((object[])Result)[0] = result;
+            Result[0] = result;
         }
         protected void CancelDialog()
         {
-            ((object[])Result)[0] = DialogBoxResult.Cancel;
+            Result[0] = DialogBoxResult.Cancel;
         }
         protected void HelpDialog()
         {
-            ((object[])Result)[0] = DialogBoxResult.Help;
+            Result[0] = DialogBoxResult.Help;
         }
 
         protected override void Dispose(bool disposing)

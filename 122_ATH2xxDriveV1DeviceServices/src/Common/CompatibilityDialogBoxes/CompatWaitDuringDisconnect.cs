@@ -89,7 +89,7 @@ namespace ATH2xxDriveV1DeviceServices.Common.CompatibilityDialogBoxes
         }
         protected void OnButtonClicked( object sender, int result )
         {
-            ((object[])Result)[0] = result;
+            Result[0] = result;
 
             CloseDialogBox();
         }
