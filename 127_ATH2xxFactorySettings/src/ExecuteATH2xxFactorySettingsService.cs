@@ -427,7 +427,7 @@ namespace ATH2xxFactorySettings
                             ParametersManager.Valorizations.Attributes.IExtendedAttribute pcdValue = ramConfiguration?.GetParameter( "PCD" )?.GetAttribute( "Value" );
                             if ( pcdValue != null )
                             {
-                                ((ParametersManager.Valorizations.Attributes.IAttribute)pcdValue).ChangeFrom( this, 0 );
+                                pcdValue.ChangeFrom( this, 0 );
                             }
 
                             // Menu / Software, Pr + Xv and display settings
@@ -777,7 +777,7 @@ namespace ATH2xxFactorySettings
             if ( kernel.ServicesManager.SynchronousServiceRegistered( "AtvLogicCheckIfProgramExistsService" ) )
             {
                 // The service must return an object[] whose first element is a bool.
-                object[] resultTab = (object[])kernel.ServicesManager.ExecuteInternalService( "AtvLogicCheckIfProgramExistsService", new object[] { null } );
+                object[] resultTab = kernel.ServicesManager.ExecuteInternalService( "AtvLogicCheckIfProgramExistsService", new object[] { null } );
 
                 var localResult = (bool)resultTab[0];
                 if ( localResult == false )
@@ -862,7 +862,7 @@ namespace ATH2xxFactorySettings
                             resetOk = ResetFactorySetting( ps3Brick );
 
                             // remove logic if any
-                            if ( bATVLogicProgExists && !( (bool)( (object[])kernel.ServicesManager.ExecuteInternalService( "AtvLogicRemoveAll", new object[] { null } ) )[0] ) )
+                            if ( bATVLogicProgExists && !( (bool)kernel.ServicesManager.ExecuteInternalService( "AtvLogicRemoveAll", new object[] { null } )[0] ) )
                             {
                                 result = false;
                                 return result;
@@ -960,13 +960,13 @@ namespace ATH2xxFactorySettings
                 // offset 0, so a value v shows as v * 1 / 1 + 0 = v.
                 for ( int i = 0; i < uiNbPersoFunctions; i++ )
                 {
-                    ( menusParameters[i].GetParameter( paramPath ).GetAttribute( attribute ) as ParametersManager.Valorizations.Attributes.IAttribute ).ChangeFrom( this, 0 );
-                    ( menusParameters[i].GetParameter( uiLabel   ).GetAttribute( attribute ) as ParametersManager.Valorizations.Attributes.IAttribute ).ChangeFrom( this, string.Empty );
-                    ( menusParameters[i].GetParameter( uiUnit    ).GetAttribute( attribute ) as ParametersManager.Valorizations.Attributes.IAttribute ).ChangeFrom( this, string.Empty );
-                    ( menusParameters[i].GetParameter( uiDivider ).GetAttribute( attribute ) as ParametersManager.Valorizations.Attributes.IAttribute ).ChangeFrom( this, 1  );
-                    ( menusParameters[i].GetParameter( uiMulti   ).GetAttribute( attribute ) as ParametersManager.Valorizations.Attributes.IAttribute ).ChangeFrom( this, 1  );
-                    ( menusParameters[i].GetParameter( uiOffset  ).GetAttribute( attribute ) as ParametersManager.Valorizations.Attributes.IAttribute ).ChangeFrom( this, 0  );
-                    ( menusParameters[i].GetParameter( uiSourceCfg ).GetAttribute( attribute ) as ParametersManager.Valorizations.Attributes.IAttribute ).ChangeFrom( this, 0 );
+                    menusParameters[i].GetParameter( paramPath ).GetAttribute( attribute ).ChangeFrom( this, 0 );
+                    menusParameters[i].GetParameter( uiLabel   ).GetAttribute( attribute ).ChangeFrom( this, string.Empty );
+                    menusParameters[i].GetParameter( uiUnit    ).GetAttribute( attribute ).ChangeFrom( this, string.Empty );
+                    menusParameters[i].GetParameter( uiDivider ).GetAttribute( attribute ).ChangeFrom( this, 1  );
+                    menusParameters[i].GetParameter( uiMulti   ).GetAttribute( attribute ).ChangeFrom( this, 1  );
+                    menusParameters[i].GetParameter( uiOffset  ).GetAttribute( attribute ).ChangeFrom( this, 0  );
+                    menusParameters[i].GetParameter( uiSourceCfg ).GetAttribute( attribute ).ChangeFrom( this, 0 );
                 }
                 // A missing PCD parameter or attribute is skipped through the null-conditional
                 // chain.
@@ -1118,7 +1118,7 @@ namespace ATH2xxFactorySettings
 			ParametersManager.Architecture.ParametersManagerBrick parametersBrick = null;
 			parametersBrick = kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(BRICK_PATH);
 
-            if (!(parametersBrick.parameterManagerPort.GetModel( MODEL_ID ).GetConfiguration( CONFIGURATION_ID ).GetParameter( FCS_PARAMETER_ID ).GetAttribute( ATTRIBUTE_VALUE ) as IAttribute).ChangeFrom( this, (short)FCSValue ))
+            if (!parametersBrick.parameterManagerPort.GetModel( MODEL_ID ).GetConfiguration( CONFIGURATION_ID ).GetParameter( FCS_PARAMETER_ID ).GetAttribute( ATTRIBUTE_VALUE ).ChangeFrom( this, (short)FCSValue ))
             {
             	result = false;
             }
@@ -1143,7 +1143,7 @@ namespace ATH2xxFactorySettings
             // chosen. FRY 9 (all parameters plus motor control) leaves KEY unchanged.
             if (FRYValue == 1)
             {
-                if (!(ParameterKEY.GetAttribute(VALUE_ID) as IAttribute).ChangeFrom(this,0))
+                if (!ParameterKEY.GetAttribute(VALUE_ID).ChangeFrom(this,0))
                 {
                     result = false;
                 }
@@ -1224,7 +1224,7 @@ namespace ATH2xxFactorySettings
 			ParametersManager.Architecture.ParametersManagerBrick parametersBrick = null;
 			parametersBrick = kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(BRICK_PATH);
 
-            if (!(parametersBrick.parameterManagerPort.GetModel( MODEL_ID ).GetConfiguration( CONFIGURATION_ID ).GetParameter( FCS_PARAMETER_ID ).GetAttribute( ATTRIBUTE_VALUE ) as IAttribute).ChangeFrom( this, (short)FCSValue ))
+            if (!parametersBrick.parameterManagerPort.GetModel( MODEL_ID ).GetConfiguration( CONFIGURATION_ID ).GetParameter( FCS_PARAMETER_ID ).GetAttribute( ATTRIBUTE_VALUE ).ChangeFrom( this, (short)FCSValue ))
             {
             	result = false;
             }
