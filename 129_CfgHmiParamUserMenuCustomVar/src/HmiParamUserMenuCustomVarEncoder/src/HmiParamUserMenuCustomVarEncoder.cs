@@ -117,7 +117,7 @@ namespace HmiParamUserMenuCustomVarEncoder.src
                             // BitConverter uses machine byte order, little-endian on .NET
                             // Framework, so value 0x0102 is stored as 02 01.
                             byte[] myMenuBytes = BitConverter.GetBytes(myMenuVal);
-                            UInt16 hmiMenuPositionVal = (UInt16)((IAttribute)hmiMenuPositionAttribute).AsObject();
+                            UInt16 hmiMenuPositionVal = (UInt16)hmiMenuPositionAttribute.AsObject();
 
                             if (myMenuBytes.Length != 0)
                             {
@@ -149,7 +149,7 @@ namespace HmiParamUserMenuCustomVarEncoder.src
                     int panPtr = 0;
                     for (int i = 0; i < PANCounter; i++)
                     {
-                        byte[] valueBytes = ((IAttribute)ram.GetParameter("PAN" + i.ToString()).GetAttribute("Value")).AsBytes();
+                        byte[] valueBytes = ram.GetParameter("PAN" + i.ToString()).GetAttribute("Value").AsBytes();
                         // Reversing assumes AsBytes returns two bytes in low-byte-first order; any
                         // other length shifts every following value.
                         for (int j = valueBytes.Length - 1; j >= 0; j--)
@@ -347,7 +347,7 @@ namespace HmiParamUserMenuCustomVarEncoder.src
                             }
                         }
 
-                        ((IAttribute)pInputParameter.GetAttribute("Value")).ChangeFrom(this, val);
+                        pInputParameter.GetAttribute("Value").ChangeFrom(this, val);
                     }
                 }
                 //maj du device name
@@ -385,7 +385,7 @@ namespace HmiParamUserMenuCustomVarEncoder.src
                         // int.Parse throws on a rank attribute that is empty or not a number.
                         if (int.Parse(attr.AsString()) == iValRank)
                         {
-                            strRes = ((IAttribute)lstParameters[i].GetAttribute(PersonalisationCte.GetAttributeParamId())).AsString();
+                            strRes = lstParameters[i].GetAttribute(PersonalisationCte.GetAttributeParamId()).AsString();
                             break;
                         }
                     }
