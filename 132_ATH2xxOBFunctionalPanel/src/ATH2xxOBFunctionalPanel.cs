@@ -1209,7 +1209,7 @@ namespace ATH2xxOBFunctionalPanel
             // into the parameter's Value attribute rather than through the linker.
             if (control.Contains("IPC"))
             {
-                ((ParametersManager.Valorizations.Attributes.IAttribute)ipcParameters[index].GetAttribute(VALUE_DEFAULT_ATTRIBUTE_ID)).ChangeFrom(this, addressByte);
+                ipcParameters[index].GetAttribute(VALUE_DEFAULT_ATTRIBUTE_ID).ChangeFrom(this, addressByte);
 
                 // The whole four-parameter group is queued, so all octets are written together at
                 // validation. Each field leave queues the group again, so the list can hold
@@ -1219,13 +1219,13 @@ namespace ATH2xxOBFunctionalPanel
             else if (control.Contains("IPM"))
             {
 
-                ((ParametersManager.Valorizations.Attributes.IAttribute)ipmParameters[index].GetAttribute(VALUE_DEFAULT_ATTRIBUTE_ID)).ChangeFrom(this, addressByte);
+                ipmParameters[index].GetAttribute(VALUE_DEFAULT_ATTRIBUTE_ID).ChangeFrom(this, addressByte);
 
                 paramsToUpdate.AddRange(ipmParameters);
             }
             else if (control.Contains("IPG"))
             {
-                ((ParametersManager.Valorizations.Attributes.IAttribute)ipgParameters[index].GetAttribute(VALUE_DEFAULT_ATTRIBUTE_ID)).ChangeFrom(this, addressByte);
+                ipgParameters[index].GetAttribute(VALUE_DEFAULT_ATTRIBUTE_ID).ChangeFrom(this, addressByte);
                 paramsToUpdate.AddRange(ipgParameters);
             }
 
@@ -1621,7 +1621,7 @@ namespace ATH2xxOBFunctionalPanel
                 // Any exception, for instance from an object that has no link, makes the result
                 // false. A parent that is not a parameter, or a parameter without an editing
                 // attribute, leaves the result true with nothing changed.
-                ParametersManager.Valorizations.Parameters.IParameter parameter = ((IElement)(Linker.GetLinkedAttribute(objectToLink))).Parent as ParametersManager.Valorizations.Parameters.IParameter;
+                ParametersManager.Valorizations.Parameters.IParameter parameter = Linker.GetLinkedAttribute(objectToLink).Parent as ParametersManager.Valorizations.Parameters.IParameter;
                 if (parameter != null)
                 {
                     ParametersManager.Valorizations.Attributes.IAttribute editingAttribute = parameter.GetAttribute(@"editing");
@@ -1691,7 +1691,7 @@ namespace ATH2xxOBFunctionalPanel
             for (int i = min; i <= max; i++)
             {
                 Identifier TextId = new Identifier(objectToLink, i);
-                var parameter = ((IElement)Linker.GetLinkedAttribute(TextId)).Parent;
+                var parameter = Linker.GetLinkedAttribute(TextId).Parent;
                 String parameterId = parameter.Id;
                 parametersId.Add(parameterId);
             }
@@ -1704,7 +1704,7 @@ namespace ATH2xxOBFunctionalPanel
             for (int i = min; i <= max; i++)
             {
                 Identifier TextId = new Identifier(objectToLink, i);
-                IParameter parameter = (IParameter)((IElement)Linker.GetLinkedAttribute(TextId)).Parent;
+                IParameter parameter = (IParameter)Linker.GetLinkedAttribute(TextId).Parent;
                 parametersId.Add(parameter);
             }
 
