@@ -781,7 +781,7 @@ namespace ATH2xxOperateHMI
                                 // member of eSafetyType, and it is case sensitive.
                                 SafetyParams safetyParams = new SafetyParams(
                                     (SafetyParams.eSafetyType)Enum.Parse(typeof(SafetyParams.eSafetyType), types[2].ToString()),
-                                    tightenNumber, (SafetyParams.ePopupButtonType)0, safetyDemyBox,
+                                    tightenNumber, 0, safetyDemyBox,
                                     safetyPopupButtonOps, randomNumber, string.Empty);
 
                                 // Pop up the safety warning dialog

@@ -124,7 +124,7 @@ namespace ATH2xxOperateHMI
             List<string> addedParameters = new List<string>(treeView.SelectedNodes.Count);
             for (int index = 0; index < treeView.SelectedNodes.Count; ++index)
             {
-                string seletedParamText = ((TreeNodeAdv)(treeView.SelectedNodes[index])).Text;
+                string seletedParamText = treeView.SelectedNodes[index].Text;
                 // Only the text before the first ':' is returned, trimmed: "VOLT : Voltage" gives
                 // "VOLT".
                 string[] splitParams = seletedParamText.Split(new char[] { ':' });
@@ -132,12 +132,12 @@ namespace ATH2xxOperateHMI
                 addedParameters.Add(seletedParamID);
             }
 
-            ((object[])Result)[0] = new object[] { addedParameters, "OK" };
+            Result[0] = new object[] { addedParameters, "OK" };
         }
 
         private void CancelDialog()
         {
-            ((object[])Result)[0] = new object[] { "Cancel" };
+            Result[0] = new object[] { "Cancel" };
         }
 
         private void OnAddCancelButtonClick(object sender, EventArgs e)
