@@ -56,12 +56,12 @@ namespace ParametersProtectionVarFilesEncoder.src
                     {
                         // The rank, not list order, picks the bit; a rank that is not a UInt16
                         // number makes Parse throw.
-                        index = UInt16.Parse((String)((IAttribute)valRankAttribute).AsObject());
+                        index = UInt16.Parse((String)valRankAttribute.AsObject());
                         // Ranks at or past the parameter count are dropped rather than growing the
                         // array.
                         if (index < generalProtections.Length)
                         {
-                            generalProtections[index] = ((IAttribute)hiddenAttribute).AsBoolean();
+                            generalProtections[index] = hiddenAttribute.AsBoolean();
                         }
                     }
                 }
@@ -144,7 +144,7 @@ namespace ParametersProtectionVarFilesEncoder.src
 
                 if (hiddenAttribute != null && valRankAttribute != null)
                 {
-                    index = UInt16.Parse((String)((IAttribute)valRankAttribute).AsObject());
+                    index = UInt16.Parse((String)valRankAttribute.AsObject());
                     if (index < generalProtections.Length)
                     {
                         // Passes this encoder as the source of the change.
