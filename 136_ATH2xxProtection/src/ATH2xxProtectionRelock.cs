@@ -60,7 +60,7 @@ namespace ATH2xxProtection
         /// <summary>
         /// Initializes a new instance of the ATH2xxProtectionRelock class.
         /// </summary>
-        public ATH2xxProtectionRelock(IDeviceBrick serviceOwner) : base(SERVICE_ID, (IServiceOwner)serviceOwner)
+        public ATH2xxProtectionRelock(IDeviceBrick serviceOwner) : base(SERVICE_ID, serviceOwner)
         {
             // Gets the deviceBrick.
             {

@@ -124,7 +124,7 @@ namespace ATH2xxProtection
         /// </summary>
         /// <param name="serviceOwner">device owner</param>
         public ATH2xxProtectionUnlock(IDeviceBrick serviceOwner) :
-            base(SERVICE_ID, (IServiceOwner)serviceOwner)
+            base(SERVICE_ID, serviceOwner)
         {
             // A non-DeviceBrick owner leaves deviceBrick null, so none of the managers below get
             // set.
@@ -332,7 +332,7 @@ namespace ATH2xxProtection
                                                 if (readPassword > 1)
                                                 {
                                                     readOnlyMode = true;
-                                                    parameterManager.GetAttribute(_ContinueInLockedModeAttrPath).ChangeFrom(this, (bool)true);
+                                                    parameterManager.GetAttribute(_ContinueInLockedModeAttrPath).ChangeFrom(this, true);
                                                 }
 
                                             }

@@ -85,7 +85,7 @@ namespace ATH2xxProtection.DialogBox
             this.CleanDialogBox();
             // Precondition: Result is an object array with a boxed int at this slot, or the cast
             // throws.
-            this.error = (int)((object[])this.Result)[ARG_ERROR_INDEX];
+            this.error = (int)Result[ARG_ERROR_INDEX];
             // Each layout pass shows only the message for the flags now in Result, and the
             // password boxes start empty.
             this.ShowError();
@@ -173,11 +173,11 @@ namespace ATH2xxProtection.DialogBox
                 this.GetLevelAttributeValue();
             }
 
-            ((object[])this.Result)[0] = ModalResult.mrOk;
-            ((object[])this.Result)[2] = this.txtCurrentPassword.Text;
-            ((object[])this.Result)[3] = this.txtNewPassword.Text;
-            ((object[])this.Result)[4] = this.txtConfirmNewPassword.Text;
-            ((object[])this.Result)[5] = this.comboBoxDefineLevel.SelectedItem?.ToString() ?? "Level1";
+            Result[0] = ModalResult.mrOk;
+            Result[2] = this.txtCurrentPassword.Text;
+            Result[3] = this.txtNewPassword.Text;
+            Result[4] = this.txtConfirmNewPassword.Text;
+            Result[5] = this.comboBoxDefineLevel.SelectedItem?.ToString() ?? "Level1";
 
             if (this.levelAttributeValue != null && this.comboBoxDefineLevel.SelectedItem != null)
             {

@@ -92,9 +92,9 @@ namespace ATH2xxProtection.DialogBox
                 {
                     isPasswordValid = true;
 
-                    ((object[])this.Result)[0] = ModalResult.mrOk;
-                    ((object[])this.Result)[1] = this.txtNewPassword.Text;
-                    ((object[])this.Result)[2] = comboBoxDeifneLevel.SelectedItem?.ToString() ?? "Level1";
+                    Result[0] = ModalResult.mrOk;
+                    Result[1] = this.txtNewPassword.Text;
+                    Result[2] = comboBoxDeifneLevel.SelectedItem?.ToString() ?? "Level1";
                 }
                 else
                 {
@@ -118,14 +118,14 @@ namespace ATH2xxProtection.DialogBox
         {
             // Closes for any button other than OK, and for OK only after a valid password.
             // Otherwise the dialog stays open with mrCancel in slot 0.
-            DialogBoxResult result = ((DialogBoxResult)((object[])this.Result)[0]);
+            DialogBoxResult result = ((DialogBoxResult)Result[0]);
             if (isPasswordValid || (result != DialogBoxResult.YesOrOK))
             {
                 base.CloseDialogBox();
             }
             else
             {
-                ((object[])this.Result)[0] = ModalResult.mrCancel;
+                Result[0] = ModalResult.mrCancel;
             }
         }
 

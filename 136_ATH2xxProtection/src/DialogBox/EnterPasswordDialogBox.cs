@@ -62,8 +62,8 @@ namespace ATH2xxProtection.DialogBox
         /// </summary>
         protected override bool ValidateDialog()
         {
-            ((object[])this.Result)[0] = GUILibraryInterfaces.DialogBox.DialogBoxResult.Continue;
-            ((object[])this.Result)[1] = txtPassword.Text;
+            Result[0] = GUILibraryInterfaces.DialogBox.DialogBoxResult.Continue;
+            Result[1] = txtPassword.Text;
             return true;
         }
 

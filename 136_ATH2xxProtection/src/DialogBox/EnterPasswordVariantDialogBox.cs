@@ -51,18 +51,18 @@ namespace ATH2xxProtection.DialogBox
         protected override bool ValidateDialog()
         {
             base.ValidateDialog();
-            ((object[])this.Result)[0] = DialogBoxResult.YesOrOK;
+            Result[0] = DialogBoxResult.YesOrOK;
             return true;
         }
 
         protected override void CancelOrCloseDialog()
         {
-            ((object[])this.Result)[0] = DialogBoxResult.CancelOrNo;
+            Result[0] = DialogBoxResult.CancelOrNo;
         }
 
         private void btnContinueInLockedMode_Click(object sender, EventArgs e)
         {
-            ((object[])this.Result)[0] = DialogBoxResult.Continue;
+            Result[0] = DialogBoxResult.Continue;
             CloseDialogBox();
         }
         #endregion Private Methods

@@ -92,8 +92,8 @@ namespace ATH2xxProtection.DialogBox
         /// </summary>
         protected override bool ValidateDialog()
         {
-            ((object[])this.Result)[0] = ModalResult.mrOk;
-            ((object[])this.Result)[1] = txtPassword.Text;
+            Result[0] = ModalResult.mrOk;
+            Result[1] = txtPassword.Text;
             return true;
         }
 

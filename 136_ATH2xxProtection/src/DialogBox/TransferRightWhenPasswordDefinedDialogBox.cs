@@ -150,7 +150,7 @@ namespace ATH2xxProtection.DialogBox
                 this.transferRights.ULR = (byte)ULRValue.ULR0;
             }
 
-            ((object[])Result)[1] = transferRights;
+            Result[1] = transferRights;
 
             // Always true, so the caller always receives the rights, changed or not.
             return true;

@@ -105,7 +105,7 @@ namespace ATH2xxProtection.DialogBox
                 this.transferRights.DLR = (byte)DLRValue.DLR2;
             }
 
-            ((object[])Result)[1] = transferRights;
+            Result[1] = transferRights;
 
             // Always true, so the caller always receives the rights.
             return true;
