@@ -40,7 +40,7 @@ namespace ATH2xxSafetyMonitoringBusiness
                     var valueAttribute = p?.GetAttribute(_VALUE_COL_NAME);
                     if (valueAttribute != null)
                     {
-                        ((IAttribute)valueAttribute).ValueChanged -= PremitiveParamtersBusinessPresenter_ValueChanged;
+                        valueAttribute.ValueChanged -= PremitiveParamtersBusinessPresenter_ValueChanged;
                     }
                 });
             }
@@ -172,9 +172,9 @@ namespace ATH2xxSafetyMonitoringBusiness
                     // then trigger several refreshes.
                     if (subscribeValueChange)
                     {
-                        ((IAttribute)valueAttribute).ValueChanged += PremitiveParamtersBusinessPresenter_ValueChanged;
+                        valueAttribute.ValueChanged += PremitiveParamtersBusinessPresenter_ValueChanged;
                     }
-                    result = ((IAttribute)valueAttribute).AsString();
+                    result = valueAttribute.AsString();
                 }
             }
             return result;

@@ -157,8 +157,8 @@ namespace ATH2xxSafetyMonitoringBusiness
                             // both Code and LongLabel, or the cast and AsString throw. Only two
                             // values are given, so any further columns stay DBNull.
                             gridData.Rows.Add(new[] {
-                                ((IAttribute)p.GetAttribute(_MNEMO_COL_NAME)).AsString(),
-                                ((IAttribute)p.GetAttribute(_LONG_LABEL_COL_NAME)).AsString(),
+                                p.GetAttribute(_MNEMO_COL_NAME).AsString(),
+                                p.GetAttribute(_LONG_LABEL_COL_NAME).AsString(),
                             });
                         });
                     }

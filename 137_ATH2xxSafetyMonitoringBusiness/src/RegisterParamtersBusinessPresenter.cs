@@ -38,7 +38,7 @@ namespace ATH2xxSafetyMonitoringBusiness
             {
                 // Each held parameter must have a Value attribute, or this throws.
                 _parameters.ForEach(
-                    p => ((IAttribute)p.GetAttribute(_VALUE_COL_NAME)).ValueChanged -= RegisterParamtersBusinessPresenter_ValueChanged);
+                    p => p.GetAttribute(_VALUE_COL_NAME).ValueChanged -= RegisterParamtersBusinessPresenter_ValueChanged);
             }
             return true;
         }
@@ -154,8 +154,8 @@ namespace ATH2xxSafetyMonitoringBusiness
                     // Order matches the columns: mnemo, long label, then the bit string. Every
                     // parameter must be non-null and carry both attributes.
                     gridData.Rows.Add(new[] {
-                        ((IAttribute)p.GetAttribute(_MNEMO_COL_NAME)).AsString(),
-                        ((IAttribute)p.GetAttribute(_LONG_LABEL_COL_NAME)).AsString(),
+                        p.GetAttribute(_MNEMO_COL_NAME).AsString(),
+                        p.GetAttribute(_LONG_LABEL_COL_NAME).AsString(),
                         GetBitString(p, subscribeValueChange)
                     });
                 });
@@ -172,7 +172,7 @@ namespace ATH2xxSafetyMonitoringBusiness
                 var valueAttribute = p.GetAttribute(_VALUE_COL_NAME);
                 if (valueAttribute != null)
                 {
-                    result = ((IAttribute)valueAttribute).AsString();
+                    result = valueAttribute.AsString();
                 }
             }
 
@@ -187,7 +187,7 @@ namespace ATH2xxSafetyMonitoringBusiness
         {
             if (p != null && subscribeValueChange)
             {
-                ((IAttribute)p.GetAttribute(_VALUE_COL_NAME)).ValueChanged += RegisterParamtersBusinessPresenter_ValueChanged;
+                p.GetAttribute(_VALUE_COL_NAME).ValueChanged += RegisterParamtersBusinessPresenter_ValueChanged;
             }
             string bits = System.Convert.ToString(GetUInt16AttributeValue(p, _VALUE_COL_NAME), 2).PadLeft(16, '0');
             return bits.Substring(0, 4) + "." + bits.Substring(4, 4) + "." + bits.Substring(8, 4) + "." + bits.Substring(12, 4);
