@@ -71,7 +71,7 @@ namespace ATH2xxSpecificErrorMessageCollection
 
         protected override void ValidateDialog()
         {
-            ((object[])Result)[0] = new object[] { "OK" };
+            Result[0] = new object[] { "OK" };
         }
         #endregion
 
