@@ -34,7 +34,7 @@ namespace ATH2xxSystemServices.CALSecurityPolicyUpdate
         /// </summary>
         /// <param name="serviceOwner">The service owner</param>
         public UpdateAccessManagementForCAL(IDeviceBrick serviceOwner)
-            : base(serviceId, (IServiceOwner)serviceOwner)
+            : base(serviceId, serviceOwner)
         {
             // When the owner is not a SystemDeviceBrick, systemDevice stays null, so the attribute
             // is never found and updates return false.

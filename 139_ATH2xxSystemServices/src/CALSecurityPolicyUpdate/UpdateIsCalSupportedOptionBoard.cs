@@ -33,7 +33,7 @@ namespace ATH2xxSystemServices.CALSecurityPolicyUpdate
         /// </summary>
         /// <param name="serviceOwner">The service owner</param>
         public UpdateIsCalSupportedOptionBoard(IDeviceBrick serviceOwner)
-            : base(ServiceId, (IServiceOwner)serviceOwner)
+            : base(ServiceId, serviceOwner)
         {
             // When the owner is not a SystemDeviceBrick, systemDevice stays null, the attribute
             // lookup yields null and every update returns false.

@@ -56,7 +56,7 @@ namespace ATH2xxSystemServices.Export
             bool result = true;
 
             // Non-short-circuit &, so every sub-device is asked even after one refuses.
-            foreach (IDeviceBrick deviceBrick in ((DeviceBrick) systemDevice).SubDevices.Values)
+            foreach (IDeviceBrick deviceBrick in systemDevice.SubDevices.Values)
             {
                 result = result & CanExportDevice(deviceBrick, arguments);
             }
@@ -100,7 +100,7 @@ namespace ATH2xxSystemServices.Export
         {
             bool result = true;
 
-            foreach (IDeviceBrick deviceBrick in ((DeviceBrick) systemDevice).SubDevices.Values)
+            foreach (IDeviceBrick deviceBrick in systemDevice.SubDevices.Values)
             {
                 result = result & AfterExportDevice(deviceBrick, arguments);
             }

@@ -36,7 +36,7 @@ namespace ATH2xxSystemServices.Import
         {
             if (systemDevice != null)
             {
-                var func_opermode = ((DeviceBrick) systemDevice).ParametersManager
+                var func_opermode = systemDevice.ParametersManager
                     .GetModel("Topology")
                     .GetConfiguration("System_Temp")
                     .GetSubConfiguration("Drive_Temp")
@@ -104,7 +104,7 @@ namespace ATH2xxSystemServices.Import
                 {
                     // The result array is replaced by the service's reply, so its element 0 must
                     // be a bool.
-                    result = ((DeviceBrick) systemDevice).ExecuteSynchronousDeviceService(LOADER_CONFIGURE_DEVICES_SERVICE_ID,
+                    result = systemDevice.ExecuteSynchronousDeviceService(LOADER_CONFIGURE_DEVICES_SERVICE_ID,
                                                                           deviceStructure);
 
                     bool boolresult = (bool)result[0];
@@ -127,7 +127,7 @@ namespace ATH2xxSystemServices.Import
         {
             bool result = true;
 
-            foreach (IDeviceBrick deviceBrick in ((DeviceBrick) systemDevice).SubDevices.Values)
+            foreach (IDeviceBrick deviceBrick in systemDevice.SubDevices.Values)
             {
                 // Non-short-circuit & asks every sub-device.
                 result = result & CanImportDevice(deviceBrick, arguments);
@@ -170,7 +170,7 @@ namespace ATH2xxSystemServices.Import
         {
             bool result = true;
 
-            foreach (IDeviceBrick deviceBrick in ((DeviceBrick) systemDevice).SubDevices.Values)
+            foreach (IDeviceBrick deviceBrick in systemDevice.SubDevices.Values)
             {
                 result = result & AfterImportDevice(deviceBrick, arguments);
             }

@@ -12,7 +12,7 @@ namespace ATH2xxSystemServices.Loader
         #region initialize
         //constructor
         public LoaderGetProtocolID(IArchitectureElement serviceOwner)
-            : base("LoaderGetProtocolID", (IServiceOwner) serviceOwner)
+            : base("LoaderGetProtocolID", serviceOwner)
         {
         }
 

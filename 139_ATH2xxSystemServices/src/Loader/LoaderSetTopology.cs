@@ -86,7 +86,7 @@ namespace ATH2xxSystemServices.Loader
         #region initialize
         //Initialize topology
         public LoaderSetTopology(IArchitectureElement serviceOwner)
-            : base("LoaderSetTopology", (IServiceOwner) serviceOwner)
+            : base("LoaderSetTopology", serviceOwner)
         {
             #region constructors
             // The owner may not be a device brick; systemDevice then stays null and DoExecute

@@ -39,7 +39,7 @@ namespace ATH2xxSystemServices.CALSecurityPolicyUpdate.Dialogs
         private void btnContinue_Click(object sender, System.EventArgs e)
         {
             // Send message to close window
-            ((object[])Result)[0] = DialogBoxResult.Continue;
+            Result[0] = DialogBoxResult.Continue;
 
             // Close the dialog box
             CloseDialogBox();
@@ -51,7 +51,7 @@ namespace ATH2xxSystemServices.CALSecurityPolicyUpdate.Dialogs
         /// </summary>
         private void CloseOrCancel()
         {
-            ((object[])Result)[0] = DialogBoxResult.Cancel;
+            Result[0] = DialogBoxResult.Cancel;
 
             // Close the dialog box
             CloseDialogBox();
@@ -66,7 +66,7 @@ namespace ATH2xxSystemServices.CALSecurityPolicyUpdate.Dialogs
                 // Escape
                 if (keyData == (Keys.Escape))
                 {
-                    ((object[])Result)[0] = DialogBoxResult.Cancel;
+                    Result[0] = DialogBoxResult.Cancel;
 
                     // Close the dialog box
                     CloseDialogBox();
