@@ -193,7 +193,7 @@ namespace SaveRestoreATH2xxConfigurationService.src
         /// <returns>Validate the dialog box</returns>
         protected override bool ValidateDialog()
         {
-            ((object[])Result)[0] = (int)ModalResult.mrOk;
+            Result[0] = (int)ModalResult.mrOk;
             // radioButton1 starts checked, so conf1 is the default when the user does not change
             // the choice.
             if (this.radioButton1.Checked)
@@ -211,7 +211,7 @@ namespace SaveRestoreATH2xxConfigurationService.src
         /// </summary>
         protected override void CancelOrCloseDialog()
         {
-            ((object[])Result)[0] = (int)ModalResult.mrCancel;
+            Result[0] = (int)ModalResult.mrCancel;
         }
         /// <summary>
         /// Display all the elements with the specific user data
