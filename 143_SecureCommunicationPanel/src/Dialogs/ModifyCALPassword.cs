@@ -211,7 +211,7 @@ namespace SecureCommunicationPanel.Dialogs
 
             (this.hmiPresenter as ModifyCALPasswordHMIPresenter)?.SendSetInfoRequest("SetPasswordToLoginCredentials", new object[] { credentials });
 
-            ((object[])this.Result)[0] = DialogBoxResult.OK;
+            Result[0] = DialogBoxResult.OK;
             this.CloseDialogBox();
         }
 
@@ -222,7 +222,7 @@ namespace SecureCommunicationPanel.Dialogs
         {
             (this.hmiPresenter as ModifyCALPasswordHMIPresenter)?.SendGetInfoRequest(ModifyCALPassword.clearErrorMessage);
 
-            ((object[])this.Result)[0] = DialogBoxResult.Cancel;
+            Result[0] = DialogBoxResult.Cancel;
             this.CloseDialogBox();
         }
 

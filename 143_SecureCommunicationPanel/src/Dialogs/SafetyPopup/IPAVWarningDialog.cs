@@ -35,7 +35,7 @@ namespace SecureCommunicationPanel.Dialogs.SafetyPopup
             // Result must already be an object array with at least one slot, or the cast or the
             // store throws.
             DialogBoxResult dbRet = ((Button)sender).DialogResult == DialogResult.OK ? DialogBoxResult.Allow : DialogBoxResult.Cancel;
-            ((object[])Result)[0] = (int)dbRet;
+            Result[0] = (int)dbRet;
 
             CloseDialogBox();
         }
@@ -55,7 +55,7 @@ namespace SecureCommunicationPanel.Dialogs.SafetyPopup
 
                 if (keyData == System.Windows.Forms.Keys.Escape)
                 {
-                    ((object[])Result)[0] = DialogBoxResult.Cancel;
+                    Result[0] = DialogBoxResult.Cancel;
                     CloseDialogBox();
                 }
             }

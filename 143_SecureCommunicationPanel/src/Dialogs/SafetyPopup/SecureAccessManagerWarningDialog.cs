@@ -38,7 +38,7 @@ namespace SecureCommunicationPanel.Dialogs.SafetyPopup
             // in the first slot of Result, which must already be an object array of at least one
             // element.
             DialogBoxResult dbRet = ((Button)sender).DialogResult == DialogResult.OK ? DialogBoxResult.Allow : DialogBoxResult.Cancel;
-            ((object[])Result)[0] = (int)dbRet;
+            Result[0] = (int)dbRet;
 
             CloseDialogBox();
         }
@@ -58,7 +58,7 @@ namespace SecureCommunicationPanel.Dialogs.SafetyPopup
 
                 if (keyData == System.Windows.Forms.Keys.Escape)
                 {
-                    ((object[])Result)[0] = DialogBoxResult.Cancel;
+                    Result[0] = DialogBoxResult.Cancel;
                     CloseDialogBox();
                 }
             }
