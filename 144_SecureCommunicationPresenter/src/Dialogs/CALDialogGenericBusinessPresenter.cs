@@ -114,7 +114,7 @@ namespace SecureCommunicationPresenter.Dialogs
                     // A non-null first argument is cast straight to SlotId, so it must be a boxed
                     // SlotId or the cast throws; with no arguments the SlotId.None entry is used.
                     var loginCredential = msg.arguments?[0] != null
-                        ? GetLoginCredentialInfo((ArchitectureLayer.SecureCommunication.SlotId)((object[])msg.arguments)[0])
+                        ? GetLoginCredentialInfo((ArchitectureLayer.SecureCommunication.SlotId)msg.arguments[0])
                         : GetLoginCredentialInfo();
 
                     responseMessage = new UIMessagesLibrary.UISpecificMessages.GetInfoRsp(panelId)
