@@ -29,7 +29,7 @@ namespace RENLAVO.SysDev.System
 
         #region Constructors
         protected ExportLoaderData(IArchitectureElement serviceOwner)
-            : base(SERVICE_ID, (IServiceOwner)serviceOwner)
+            : base(SERVICE_ID, serviceOwner)
         {
             loaderSystemDevice = serviceOwner as IDeviceBrick;
         }
