@@ -127,7 +127,7 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
         {
             IAttribute valueAttribute = parameter.GetAttribute(_ValueAttributeId);
             string hexValue = ReadRegisters(GetAddress(parameter), GetRegistersNumber(valueAttribute));
-            return hexValue == null ? null : (object)ToValue(hexValue, valueAttribute.DataType);
+            return hexValue == null ? null : ToValue(hexValue, valueAttribute.DataType);
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace ATV71Dtm.Drive.DeviceServices.Common.Modbus.Tools
         public object UploadParameterValueFromAddressAsObject(ushort address, ushort registersNumber)
         {
             string hexValue = ReadRegisters(address, registersNumber);
-            return hexValue == null ? null : (object)(registersNumber == 2 ? (object)Convert.ToUInt32(hexValue, 16) : Convert.ToUInt16(hexValue, 16));
+            return hexValue == null ? null : registersNumber == 2 ? (object)Convert.ToUInt32(hexValue, 16) : Convert.ToUInt16(hexValue, 16);
         }
 
         public string UploadParameterValueFromAddressAsString(ushort address, ushort registersNumber)
