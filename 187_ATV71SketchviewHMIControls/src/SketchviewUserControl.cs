@@ -121,7 +121,7 @@ namespace ATV71SketchviewHMIControls
 
         public object Value
         {
-            get { return IsList ? (object)comboBox.Text : textBox.Text; }
+            get { return IsList ? comboBox.Text : textBox.Text; }
             set
             {
                 string text = value == null ? string.Empty : value.ToString();
