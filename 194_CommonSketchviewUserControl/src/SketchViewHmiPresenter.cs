@@ -50,7 +50,7 @@ namespace CommonSketchviewUserControl
         {
             UiResponseMessage[] rsp = SendRequestsSync(new UiRequestMessage[] { new SetInfoRqst(panelId) { InfoId = infoId, Value = value } });
             SetInfoRsp result = rsp != null && rsp.Length > 0 ? rsp[0] as SetInfoRsp : null;
-            return result != null ? (object)result.Success : null;
+            return result != null ? result.Success : null;
         }
 
         /// <summary>The value asked for; null when no GetInfoRsp comes back.</summary>
