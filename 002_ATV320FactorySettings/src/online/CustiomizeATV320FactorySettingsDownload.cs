@@ -58,18 +58,18 @@ namespace ATV320FactorySettings.online
         /// </summary>
         private bool DownloadFilesManager(IList<FileId> fileIds, byte deviceAddress)
         {
-            bool flag = false;
+            bool downloaded = false;
             IList<DeviceId> list = base.ComputeDeviceId();
             if (base.OpenSystemForDownload(list, deviceAddress, "DownloadDriveV1"))
             {
-                flag = this.DownloadFiles(fileIds, deviceAddress);
+                downloaded = this.DownloadFiles(fileIds, deviceAddress);
                 base.CloseSystem("DownloadDriveV1");
             }
             else
             {
                 this.kernel.ServicesManager.NotifyError(ErrorLevel.Warning, this.resources.GetString("ErrorDownload"));
             }
-            return flag;
+            return downloaded;
         }
 
         /// <summary>
@@ -78,61 +78,61 @@ namespace ATV320FactorySettings.online
         /// </summary>
         private bool DownloadFiles(IList<FileId> fileIds, byte deviceAddress)
         {
-            bool flag = true;
-            string value = this.resources.GetString("DownloadParameters");
-            uint num = 1u;
-            uint num2 = (uint)fileIds.Count;
-            if (num2 > 0u)
+            bool downloaded = true;
+            string progressMessage = this.resources.GetString("DownloadParameters");
+            uint fileNumber = 1u;
+            uint fileCount = (uint)fileIds.Count;
+            if (fileCount > 0u)
             {
                 // The bar is shown before any file is sent, e.g. 1 of 4 files gives 25%.
-                this.NotifyProgress(value, (int)num2, 1);
+                this.NotifyProgress(progressMessage, (int)fileCount, 1);
             }
             foreach (FileId current in fileIds)
             {
-                string text = current.ToString();
-                if (!this.deviceModel.FileExists(text, "V1"))
+                string fileName = current.ToString();
+                if (!this.deviceModel.FileExists(fileName, "V1"))
                 {
-                    flag = false;
+                    downloaded = false;
                     break;
                 }
-                byte[] array = null;
+                byte[] fileContent = null;
                 try
                 {
-                    array = this.deviceModel.GetFileContent(text, "V1");
+                    fileContent = this.deviceModel.GetFileContent(fileName, "V1");
                 }
                 catch (Exception)
                 {
-                    flag = false;
+                    downloaded = false;
                     break;
                 }
-                if (array != null && !base.DownloadFile(deviceAddress, "DownloadDriveV1", current, array))
+                if (fileContent != null && !base.DownloadFile(deviceAddress, "DownloadDriveV1", current, fileContent))
                 {
-                    flag = false;
+                    downloaded = false;
                     break;
                 }
                 // After file n of the total, e.g. 3 of 4 gives 75%.
-                this.NotifyProgress(value, (int)num2, (int)num);
-                num += 1u;
+                this.NotifyProgress(progressMessage, (int)fileCount, (int)fileNumber);
+                fileNumber += 1u;
             }
             // With current 0 and total 100, this sets the bar back to 0%.
             this.NotifyProgress(" ", 100, 0);
-            return flag;
+            return downloaded;
         }
 
         private void NotifyProgress(string title, int total, int current)
         {
-            ushort num = 0;
+            ushort percent = 0;
             // This also covers a total of 0, so the division below never divides by zero.
             if (current >= total)
             {
-                num = 100;
+                percent = 100;
             }
             else
             {
                 // Integer division truncates, e.g. 1 of 3 gives 33.
-                num = (ushort)((current * 100) / total);
+                percent = (ushort)((current * 100) / total);
             }
-            this.progressBarValueAttribute.ChangeFromString(this, num.ToString());
+            this.progressBarValueAttribute.ChangeFromString(this, percent.ToString());
         }
     }
 }
