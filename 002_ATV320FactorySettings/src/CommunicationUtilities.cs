@@ -57,8 +57,7 @@ namespace ATV320FactorySettings
         /// </summary>
         public static byte GetLeastSignificantByte(UInt16 code)
         {
-            byte b = (byte)(code & 255);
-            return b;
+            return (byte)(code & 255);
         }
 
         /// <summary>
@@ -66,8 +65,7 @@ namespace ATV320FactorySettings
         /// </summary>
         public static byte GetMostSignificantByte(UInt16 code)
         {
-            byte b = (byte)((byte)(code >> 8) & 255);
-            return b;
+            return (byte)((byte)(code >> 8) & 255);
         }
 
         #endregion Public methode
