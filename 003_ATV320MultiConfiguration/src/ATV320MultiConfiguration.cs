@@ -645,7 +645,7 @@ namespace ATV320MultiConfiguration
         /// <returns></returns>
         private bool GetBooleanConnexionAttribute(string in_AttributePath)
         {
-            bool isSynchronized = false;
+            bool isConnected = false;
 
             IAttribute connexionAttribute = m_DeviceBrick.ExtraDataParametersManager.GetAttribute(in_AttributePath);
             //If null, the attribute may be on the physical device level
@@ -662,10 +662,10 @@ namespace ATV320MultiConfiguration
             {
                 // Any status text other than "OFFLINE" counts as connected; a missing attribute
                 // counts as not connected.
-                isSynchronized = connexionAttribute.AsString() != ATTRIBUTE_ENUM_OFFLINE;
+                isConnected = connexionAttribute.AsString() != ATTRIBUTE_ENUM_OFFLINE;
             }
 
-            return isSynchronized;
+            return isConnected;
         }
 
         /// <summary>

@@ -300,10 +300,10 @@ namespace ATV320MultiConfiguration
         public void setEnabledStatus(int ConfMode)
         {
 
-            bool synchronized = false;
+            bool connected = false;
 
-            synchronized = GetBooleanConnexionAttribute(ATTRIBUTE_CONNEXION_PATH);
-            m_IsConnected = synchronized; 
+            connected = GetBooleanConnexionAttribute(ATTRIBUTE_CONNEXION_PATH);
+            m_IsConnected = connected; 
 
             // The function states are changed only while the drive is not reported ONLINE.
             if (this.m_IsConnected == false)
@@ -340,7 +340,7 @@ namespace ATV320MultiConfiguration
 
         private bool GetBooleanConnexionAttribute(string ATTRIBUTE_CONNEXION_PATH_m)
         {
-            bool myBoolean = false; 
+            bool isOnline = false; 
            // This reads the status from the fixed connection path and sets the shared provider
            // field, which GetBooleanSynchronizedAttribute then uses. The path argument is not
            // used.
@@ -351,24 +351,24 @@ namespace ATV320MultiConfiguration
                    {
                // Any value other than ONLINE, including a missing attribute, counts as not
                // connected.
-               myBoolean = valueAttribute.AsString() == ATTRIBUTE_ENUM_ONLINE;
+               isOnline = valueAttribute.AsString() == ATTRIBUTE_ENUM_ONLINE;
                    }
-               return myBoolean; 
+               return isOnline; 
 
             }
 
         private bool GetBooleanSynchronizedAttribute(string ATTRIBUTE_SYNCHRONIZED_PATH_m)
         {
-            bool myBoolean = false;
+            bool isSynchronized = false;
              IAttribute valueAttribute = provider.parameterManagerPort.GetModel("Environment").GetConfiguration("States").GetSubConfiguration("ApplicativeStates").GetParameter("Synchronized").GetAttribute("value");
              if (valueAttribute != null)
              {
                  // Only the exact value YES counts as synchronized. The result is false when the
                  // attribute is missing.
-                 myBoolean = valueAttribute.AsString() == ATTRIBUTE_ENUM_YES;
+                 isSynchronized = valueAttribute.AsString() == ATTRIBUTE_ENUM_YES;
              }
 
-             return myBoolean; 
+             return isSynchronized; 
          }
 
         private void rbMultiMotors_CheckedChanged(object sender, EventArgs e)
