@@ -351,17 +351,17 @@ namespace SafetyServices
 
         private string ShowOpenFileDialog()
         {
-            string der = string.Empty;
+            string selectedFilePath = string.Empty;
             object[] result = deviceBrick.FunctionManager.DisplayFileDialogBox(new FileDialogSettings("OpenFileDialog", Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "", Properties.ResourceFile.SAFETYCONF_FILTER, false));
             if (result != null)
             {
                 if ((int)result[0] == 1)
                 {
-                    der = Path.GetFullPath(((FileDialogSettings)result[1]).SelectedFile);
+                    selectedFilePath = Path.GetFullPath(((FileDialogSettings)result[1]).SelectedFile);
                 }
             }
 
-            return der;
+            return selectedFilePath;
         }
 
         private bool DecryptFile(string sInputFilename, string sOutputFilename, string sKey)
