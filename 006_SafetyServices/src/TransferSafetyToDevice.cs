@@ -134,7 +134,7 @@ namespace SafetyServices
                                 dictionary.TryGetValue(_SCRCParameterAddress, out scrcValue);
 
                                 int confirmResult = this.DisplayConfirmationMessage(scrcValue.ToString("X"));
-                                if (confirmResult == 1)
+                                if (confirmResult == (int)ResultCode.OK)
                                 {
                                     int sendPwdResult;
                                     bool bPwdResult = SendPasswordToDevice(out sendPwdResult);
@@ -254,7 +254,7 @@ namespace SafetyServices
             ushort SPWD = 0x0000;
             panelVisibility = false;
             object[] sendPasswordDialogResult = deviceBrick.functionManager.DisplayComplexDialogBox("CopyFromPCToDeviceDialogBox", new object[] { statesManager, safetyParametersManager, panelVisibility, controlLabelText });
-            if (sendPasswordDialogResult != null && (int)sendPasswordDialogResult[0] == 1)
+            if (sendPasswordDialogResult != null && (int)sendPasswordDialogResult[0] == (int)ResultCode.OK)
             {
                 dialogResult = 1;
                 SPWD = Convert.ToUInt16(sendPasswordDialogResult[1].ToString());
@@ -355,7 +355,7 @@ namespace SafetyServices
             object[] result = deviceBrick.FunctionManager.DisplayFileDialogBox(new FileDialogSettings("OpenFileDialog", Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "", Properties.ResourceFile.SAFETYCONF_FILTER, false));
             if (result != null)
             {
-                if ((int)result[0] == 1)
+                if ((int)result[0] == (int)ResultCode.OK)
                 {
                     selectedFilePath = Path.GetFullPath(((FileDialogSettings)result[1]).SelectedFile);
                 }
