@@ -111,16 +111,16 @@ namespace SafetyServices
             {
                 bool isSafetyPwdSet = configSafety.IsSafetyPasswordSet();
                 bool res = false;
-                int n;
+                int passwordDialogResult;
                 if (isSafetyPwdSet)
                 {
-                    res = ExecuteEnterSafetyPassword(out n);                    
+                    res = ExecuteEnterSafetyPassword(out passwordDialogResult);                    
                 }
                 else
                 {
-                    res = ExecuteDefineSafetyPassword(out n);                    
+                    res = ExecuteDefineSafetyPassword(out passwordDialogResult);                    
                 }
-                if (n == 1 && res == false)
+                if (passwordDialogResult == 1 && res == false)
                 {                  
                         
                         {                            
@@ -139,17 +139,17 @@ namespace SafetyServices
                             IGroup safetyDuplicationParamGroup = deviceBrick.ParametersManager.GetModel("DeviceParameters").GetGroup("DuplicateSafetyParameterGroup");
                             if (safetyDuplicationParamGroup != null)
                             {
-                                IList<IParameter> params1 = safetyDuplicationParamGroup.GetParameters();
-                                if (params1 != null && deviceBrick.SynchronousServiceExists("ReadSynchronizedParameter"))
+                                IList<IParameter> duplicationParameters = safetyDuplicationParamGroup.GetParameters();
+                                if (duplicationParameters != null && deviceBrick.SynchronousServiceExists("ReadSynchronizedParameter"))
                                 {
-                                    object[] p = deviceBrick.ExecuteSynchronousDeviceService("ReadSynchronizedParameter", params1);
-                                    if (p != null && p.Length > 0)
+                                    object[] readResult = deviceBrick.ExecuteSynchronousDeviceService("ReadSynchronizedParameter", duplicationParameters);
+                                    if (readResult != null && readResult.Length > 0)
                                     {
                                         //Store parameters to temp file
                                         string tempFile = Path.GetTempFileName();
                                         StreamWriter writer = new StreamWriter(tempFile);
                                         string checksum = string.Empty;
-                                        foreach (IParameter parameter in params1)
+                                        foreach (IParameter parameter in duplicationParameters)
                                         {
                                             IAttribute parameterValueAttr = parameter.GetAttribute("Value");
                                             IAttribute parameterAddress = parameter.GetAttribute("mbAddress");
@@ -190,7 +190,7 @@ namespace SafetyServices
                                             return result;
                                         }
                                     }
-                                    return p;
+                                    return readResult;
                                 }
                                 return dialogResult;
                             }
