@@ -1013,26 +1013,26 @@ using Syncfusion.Windows.Forms.Chart;
             this.chartPoints[pointName].X = this.GetDouble(ControlInfo.RawValue.ToString());
 
             // The chart index is 0 for PCQ1 up to 4 for PCQ5; any other name falls to index 0.
-            int X = 0;
+            int pointIndex = 0;
             switch(ControlInfo.LinkedParameterName)
             {
                 case "PCQ1":
-                X = 0;
+                pointIndex = 0;
                     break;
                 case "PCQ2":
-                    X = 1;
+                    pointIndex = 1;
                     break;
                 case "PCQ3":
-                    X = 2;
+                    pointIndex = 2;
                     break;
                 case "PCQ4":
-                    X = 3;
+                    pointIndex = 3;
                     break;
                 case "PCQ5":
-                    X = 4;
+                    pointIndex = 4;
                     break;
             }
-            dataModel.InsertPoint(X, this.chartPoints[pointName].X, this.chartPoints[pointName].Y);
+            dataModel.InsertPoint(pointIndex, this.chartPoints[pointName].X, this.chartPoints[pointName].Y);
             // Keeps controlsInfo in step, since ValidateData and the write to the drive read from
             // it.
             this.controlsInfo[ControlInfo.Name].Value = ControlInfo.Value;
@@ -1089,26 +1089,26 @@ using Syncfusion.Windows.Forms.Chart;
             // the edit field, so the monitoring chart can differ from the configuration chart
             // until the values are written.
             this.m_MonitoringchartPoints[pointName].X = this.GetDouble(Utilities.GetValueWithoutUnit(GetCurrentValue(ControlInfo.LinkedParameterName)));
-            int X = 0;
+            int pointIndex = 0;
             switch (ControlInfo.LinkedParameterName)
             {
                 case "PCQ1":
-                    X = 0;
+                    pointIndex = 0;
                     break;
                 case "PCQ2":
-                    X = 1;
+                    pointIndex = 1;
                     break;
                 case "PCQ3":
-                    X = 2;
+                    pointIndex = 2;
                     break;
                 case "PCQ4":
-                    X = 3;
+                    pointIndex = 3;
                     break;
                 case "PCQ5":
-                    X = 4;
+                    pointIndex = 4;
                     break;
             }
-            m_MonitoringDataModel.InsertPoint(X, this.m_MonitoringchartPoints[pointName].X, this.m_MonitoringchartPoints[pointName].Y);
+            m_MonitoringDataModel.InsertPoint(pointIndex, this.m_MonitoringchartPoints[pointName].X, this.m_MonitoringchartPoints[pointName].Y);
         }
 
         private void AddMonitoringChartPointY(string pointName, SketchviewUserControl ControlInfo)
