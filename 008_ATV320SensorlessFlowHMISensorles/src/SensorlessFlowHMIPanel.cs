@@ -1175,8 +1175,8 @@ using Syncfusion.Windows.Forms.Chart;
             ConfigurationMyChart.Clear();
             // Starts from an empty ChartModel each time, so redrawing does not pile up points.
             dataModel = new ChartModel();
-            string mypcqname = "PCQ";
-            string mypcpname = "PCP";
+            string pcqName = "PCQ";
+            string pcpName = "PCP";
             // With no selection the BEP is point 1.
             string point = "1";
             if (InsertedPointsComboBox?.SelectedItem != null)
@@ -1186,16 +1186,16 @@ using Syncfusion.Windows.Forms.Chart;
             // Keys are built from the selection, so selection "3" gives
             // "PCQ3SketchviewUserControl" and "PCP3SketchviewUserControl". Renaming those controls
             // breaks these lookups.
-            mypcqname = mypcqname + point;
-            mypcpname = mypcpname + point;
+            pcqName = pcqName + point;
+            pcpName = pcpName + point;
             foreach (var control in SketchViewSetControls)
             {                
-                controlsInfo[mypcqname + SKETCHVIEWUSERCONTROL].RawValue = Utilities.GetValueWithoutUnit(controlsInfo[mypcqname + SKETCHVIEWUSERCONTROL]?.Value?.ToString());
-                controlsInfo[mypcpname + SKETCHVIEWUSERCONTROL].RawValue = Utilities.GetValueWithoutUnit(controlsInfo[mypcpname + SKETCHVIEWUSERCONTROL]?.Value?.ToString());
-                if (control.LinkedParameterName.Contains(mypcpname) || control.LinkedParameterName.Contains(mypcqname))
+                controlsInfo[pcqName + SKETCHVIEWUSERCONTROL].RawValue = Utilities.GetValueWithoutUnit(controlsInfo[pcqName + SKETCHVIEWUSERCONTROL]?.Value?.ToString());
+                controlsInfo[pcpName + SKETCHVIEWUSERCONTROL].RawValue = Utilities.GetValueWithoutUnit(controlsInfo[pcpName + SKETCHVIEWUSERCONTROL]?.Value?.ToString());
+                if (control.LinkedParameterName.Contains(pcpName) || control.LinkedParameterName.Contains(pcqName))
                 {
                     // The BEP marker sits at (Qn, Pn) of the selected point.
-                    ConfigurationMyChart.AddCustomPoint("BEP", GetDouble(controlsInfo[mypcqname + SKETCHVIEWUSERCONTROL]?.RawValue?.ToString()), GetDouble(controlsInfo[mypcpname + SKETCHVIEWUSERCONTROL]?.RawValue?.ToString()));
+                    ConfigurationMyChart.AddCustomPoint("BEP", GetDouble(controlsInfo[pcqName + SKETCHVIEWUSERCONTROL]?.RawValue?.ToString()), GetDouble(controlsInfo[pcpName + SKETCHVIEWUSERCONTROL]?.RawValue?.ToString()));
                 }
             }
 
@@ -1238,9 +1238,9 @@ using Syncfusion.Windows.Forms.Chart;
            
             // Expects at least two values. The first is shown as the estimated flow in m³/h and
             // used as X of the "MON" marker; the second is its Y.
-            var d = hmiPresenter.SendGetInfoRequest("MonitoringGraphValues") as IList<decimal>;
-                lblSLFV.Text = d[0].ToString() + " m³/h";
-                MonitoringChart.AddMonitoringCustomPoint("MON", GetDouble(d[0].ToString()), GetDouble(d[1].ToString()));
+            var monitoringValues = hmiPresenter.SendGetInfoRequest("MonitoringGraphValues") as IList<decimal>;
+                lblSLFV.Text = monitoringValues[0].ToString() + " m³/h";
+                MonitoringChart.AddMonitoringCustomPoint("MON", GetDouble(monitoringValues[0].ToString()), GetDouble(monitoringValues[1].ToString()));
            
         }
 
