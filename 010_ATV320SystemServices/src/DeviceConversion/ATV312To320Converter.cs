@@ -624,13 +624,13 @@ namespace ATV320SystemServices.DeviceConversion
             ushort IT_IGValue = 0;
             if (ushort.TryParse(GetParameterValue(IT_IGParam), out IT_IGValue))
             {
-                ushort tmpValue = 0;
+                ushort convertedIT_IGValue = 0;
                 if (IT_IGValue >= 50)
                 {
-                    tmpValue = System.Convert.ToUInt16(IT_IGValue - 50);
+                    convertedIT_IGValue = System.Convert.ToUInt16(IT_IGValue - 50);
                 }
 
-                SetParameterValue(IT_IGParam, tmpValue.ToString(), IT_IGParam, GetParameterValue(IT_IGParam));
+                SetParameterValue(IT_IGParam, convertedIT_IGValue.ToString(), IT_IGParam, GetParameterValue(IT_IGParam));
             }
 
             //set TDC apply the limitation 
