@@ -20,7 +20,7 @@ namespace ATV320SystemServices.Export
         public ExportLoaderDataProduct(IArchitectureElement serviceOwner)
             : base(serviceOwner)
         {
-            { var buf = serviceOwner as SystemDeviceBrick; if (buf != null) systemDevice = buf; }
+            { var ownerSystemDevice = serviceOwner as SystemDeviceBrick; if (ownerSystemDevice != null) systemDevice = ownerSystemDevice; }
         }
         protected override object[] DoExecute(params object[] arguments)
         {

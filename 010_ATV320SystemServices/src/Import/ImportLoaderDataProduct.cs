@@ -31,7 +31,7 @@ namespace ATV320SystemServices.Import
         public ImportLoaderDataProduct(IArchitectureElement serviceOwner)
             : base((SystemDeviceBrick)serviceOwner)
         {
-            { var buf = serviceOwner as SystemDeviceBrick; if (buf != null) systemDevice = buf; }
+            { var ownerSystemDevice = serviceOwner as SystemDeviceBrick; if (ownerSystemDevice != null) systemDevice = ownerSystemDevice; }
         }
         public override bool BeforeExecute()
         {

@@ -60,10 +60,10 @@ namespace ATV320SystemServices.Loader
         ushort minVGPValueSupportedByDtm = 9;
         public LoaderSetTopology(IArchitectureElement serviceOwner) : base("LoaderSetTopology", serviceOwner)
         {
-            {var buf = serviceOwner as IDeviceBrick; if (buf != null)  systemDevice = buf; }
+            {var ownerDevice = serviceOwner as IDeviceBrick; if (ownerDevice != null)  systemDevice = ownerDevice; }
             if (systemDevice != null)
             {
-                var buf = systemDevice as DeviceBrick; if (buf != null)  devBrick = buf;
+                var ownerDeviceBrick = systemDevice as DeviceBrick; if (ownerDeviceBrick != null)  devBrick = ownerDeviceBrick;
             }
         }
         /// <summary>
