@@ -193,12 +193,12 @@ namespace ATV320SystemServices.DeviceConversion
             string fnPanelId = "{0}#FunctionModule#FunctionModule.DD.UserFunctions";
             fnPanelId = string.Format(fnPanelId, kernel.DomainId);
 
-            FunctionsManagerBrick obj = kernel.ElementsProvider.GetElement<FunctionsManagerBrick>(fnPanelId);
-            if (obj != null)
+            FunctionsManagerBrick functionsManager = kernel.ElementsProvider.GetElement<FunctionsManagerBrick>(fnPanelId);
+            if (functionsManager != null)
             {
                 string Atv320TopoPanelId = ConversionConstants.Atv320TopoPanelId;
 
-                object[] args = obj.DisplayComplexDialogBoxNoBorder(Atv320TopoPanelId, new object[] { systemDevice, atvReferences, selectedSourceRef });
+                object[] args = functionsManager.DisplayComplexDialogBoxNoBorder(Atv320TopoPanelId, new object[] { systemDevice, atvReferences, selectedSourceRef });
 
                 // The dialog is expected to return [bool accepted, target reference, firmware]; a
                 // shorter or non-bool reply counts as cancelled.
