@@ -118,12 +118,12 @@ namespace ATV320SystemServices.Loader
                             p14Attribute.ChangeFromString(this, suggestedP14.ToString());
                         }
                         string firmwareVersion = this.GetFirmwareVersion(ATTRIBUTE_DRIVE_VERSION);
-                        object[] rslt = devBrick.functionManager.DisplayComplexDialogBox(RESULT_DIALOG, new object[] { firmwareVersion, suggestedP14 }) as object[];
-                        if (rslt != null)
+                        object[] dialogResult = devBrick.functionManager.DisplayComplexDialogBox(RESULT_DIALOG, new object[] { firmwareVersion, suggestedP14 }) as object[];
+                        if (dialogResult != null)
                         {
                             // A first result of 0 means the user declined. A null result leaves
                             // okToExecute false.
-                            if (0 == (int)rslt[0])
+                            if (0 == (int)dialogResult[0])
                                 okToExecute = false;
                             else
                                 okToExecute = true;
@@ -242,16 +242,16 @@ namespace ATV320SystemServices.Loader
         private ushort[] parseCompatData(byte[] compatData)
         {
             ushort[] compatDataAfterParse = new ushort[_CompatAttributes.Length];
-            byte[] tmp = new byte[2];
+            byte[] wordBytes = new byte[2];
 
             for (int i = 0; i < _CompatAttributes.Length; ++i)
             {
                 // Stops before reading a word that would run past the end of the array.
                 if ((i * 2 + 1) >= compatData.Length) break;
 
-                tmp[0] = compatData[i * 2 + 1];
-                tmp[1] = compatData[i * 2];
-                compatDataAfterParse[i] = BitConverter.ToUInt16(tmp, 0);
+                wordBytes[0] = compatData[i * 2 + 1];
+                wordBytes[1] = compatData[i * 2];
+                compatDataAfterParse[i] = BitConverter.ToUInt16(wordBytes, 0);
             }
             return compatDataAfterParse;
         }
