@@ -274,12 +274,12 @@ namespace EthernetBoardPanel
         /// </summary>
         private void OnAddCancelButtonClick(object sender, EventArgs e)
         {
-            Button obj = sender as Button;
-            if (obj == btnAdd)
+            Button clickedButton = sender as Button;
+            if (clickedButton == btnAdd)
             {
                 ValidateDialog();
             }
-            else if (obj == btnCancel)
+            else if (clickedButton == btnCancel)
             {
                 CancelDialog();
             }
