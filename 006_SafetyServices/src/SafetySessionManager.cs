@@ -48,11 +48,11 @@ namespace SafetyServices
             bool sessionResult = true;
             ushort sessionValue;
             sessionValue = ReadParamValueOnline(parameterAddress);
-            if(sessionValue == 1)
+            if(sessionValue == (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_VALID)
             {
                 sessionResult = true;
             }
-            else if (sessionValue == 0)
+            else if (sessionValue == (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID)
             {
                 sessionResult = false;
             }
