@@ -66,7 +66,7 @@ namespace SafetyServices
         public bool ReadPasswordStatus()
         {
             bool result = false;
-            ushort mCState = 0;
+            ushort pwdsValue = 0;
 
             object[] readResultList = null;
 
@@ -96,15 +96,15 @@ namespace SafetyServices
             // 1. A one-element result throws IndexOutOfRangeException.
             if (readResultList != null && readResultList.Length != 0 && readResultList[1].GetType() == typeof(byte[]))
             {
-                mCState = (ushort)ByteConverter.ConvertToInt(((byte[])readResultList[1]));
+                pwdsValue = (ushort)ByteConverter.ConvertToInt(((byte[])readResultList[1]));
 
                 // Any value other than 0 or 1 also returns false. So does a failed protocol lock,
                 // because readResultList stays null.
-                if (mCState == 1)
+                if (pwdsValue == 1)
                 {
                     result = true;
                 }
-                else if (mCState == 0)
+                else if (pwdsValue == 0)
                 {
                     result = false;
                 }
