@@ -174,7 +174,7 @@ namespace SafetySignature.src {
             }
 
             PdfDocument outputDocument=null;
-            bool isGetDocumentSuccess = false;
+            bool saveFailed = false;
 
             for (int index = 0; index < 2; index++)
             {
@@ -199,7 +199,7 @@ namespace SafetySignature.src {
                 functionManager?.DisplayMessageDialogBox(settings, message);
                 outputDocument?.Close(true);
                 // True here only to skip the success prompt below, so true means saving failed.
-                isGetDocumentSuccess = true;
+                saveFailed = true;
                 // Runs the whole report again on a new STA thread, which asks for a path again.
                 // This thread then ends.
                 GenerateSignatureReportOnException();
@@ -214,12 +214,12 @@ namespace SafetySignature.src {
                 List<string> message = new List<string> { unauthorizedAccess };
                 functionManager?.DisplayMessageDialogBox(settings, message);
                 outputDocument?.Close(true);
-                isGetDocumentSuccess = true;
+                saveFailed = true;
                 // Same recovery as for a file in use: the user is asked for another path.
                 GenerateSignatureReportOnException();
             }
 
-            if (!isGetDocumentSuccess)
+            if (!saveFailed)
             {
                 string pdfFileHasSaved = string.Format(Properties.Resources.Message_PdfFileSavedSuccessfully, pdfFile);
                 MsgConf confirmationSettings = new MsgConf();
