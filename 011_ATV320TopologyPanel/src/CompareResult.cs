@@ -108,17 +108,17 @@ namespace ATV320TopologyPanel.src
 
 							if (ActiveConfValueDTM != null && ActiveConfValueDevice != null && comparedConfValue != null)
 							{
-								IAttribute attribute = ActiveConfValueDTM.GetAttribute("Label");
-								IAttribute attribute1 = ActiveConfValueDevice.GetAttribute("Label");
-								IAttribute attribute2 = comparedConfValue.GetAttribute("Label");
+								IAttribute dtmLabelAttribute = ActiveConfValueDTM.GetAttribute("Label");
+								IAttribute deviceLabelAttribute = ActiveConfValueDevice.GetAttribute("Label");
+								IAttribute comparedLabelAttribute = comparedConfValue.GetAttribute("Label");
 
 								// The column labels are rewritten only when both models, both
 								// "Columns" configurations, all three parameters and their labels
 								// exist. Otherwise the labels stay as they were.
-								if (attribute != null && attribute2 != null && attribute1 != null)
+								if (dtmLabelAttribute != null && comparedLabelAttribute != null && deviceLabelAttribute != null)
 								{
-									attribute.ChangeFromString(this, attribute1.AsString() + " (DTM)");
-									attribute2.ChangeFromString(this, attribute1.AsString()+ " (Device)");
+									dtmLabelAttribute.ChangeFromString(this, deviceLabelAttribute.AsString() + " (DTM)");
+									comparedLabelAttribute.ChangeFromString(this, deviceLabelAttribute.AsString()+ " (Device)");
 								}
 							}
 						}
