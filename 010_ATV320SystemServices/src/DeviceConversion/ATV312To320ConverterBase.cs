@@ -271,10 +271,9 @@ namespace ATV320SystemServices.DeviceConversion
         protected string GetTargetDisplayedValue(IAttribute targetAttribute)
         {
             string displayValue = string.Empty;
-            object getValue = targetAttribute;
             // The display value service is tried first; an empty or null reply falls back to the
             // attribute's own displayed text.
-            object[] args = systemDevice.Kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", new object[] { ParametersManager.Services.PMServicesType.GetDisplayValue, getValue });
+            object[] args = systemDevice.Kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", new object[] { ParametersManager.Services.PMServicesType.GetDisplayValue, targetAttribute });
             if (args != null && args.Length != 0 && args[0] != null)
             {
                 displayValue = args[0].ToString();
