@@ -44,10 +44,10 @@ namespace ATV320SystemServices.Import
         {
             if(systemDevice != null)
             {
-                 IAttribute attrii = systemDevice.ParametersManager.GetModel("Topology").GetConfiguration("System_Temp").GetSubConfiguration("Drive_Temp").GetParameter("Drive_Identification").GetAttribute("Drive_IsStandardMode");
+                 IAttribute standardModeAttribute = systemDevice.ParametersManager.GetModel("Topology").GetConfiguration("System_Temp").GetSubConfiguration("Drive_Temp").GetParameter("Drive_Identification").GetAttribute("Drive_IsStandardMode");
             
-            if ((attrii != null) && (attrii.AsString() == string.Empty))
-                 attrii.ChangeFrom(this, "NO");
+            if ((standardModeAttribute != null) && (standardModeAttribute.AsString() == string.Empty))
+                 standardModeAttribute.ChangeFrom(this, "NO");
 
             }
         }
