@@ -743,8 +743,7 @@ namespace ATV320MultiConfiguration
         /// <returns></returns>
         protected bool RetrieveFromConfsNames()
         {
-            bool status = true;
-            return status;
+            return true;
         }
 
     }

@@ -587,8 +587,7 @@ namespace ATV320MultiConfiguration
             // The function manager is looked up again on every call. If the lookup finds nothing,
             // the call on the next line throws.
             FunctionsManagerBrick functionManagerBrick = kernel_m.ElementsProvider.GetElement<FunctionsManagerBrick>(cFunctionManagerBrickPath);
-            DD.FM.MsgBt val = functionManagerBrick.functionsProvider.DisplayMessageDialogBox(msgSettings_m, messagesList_m);
-            return val;
+            return functionManagerBrick.functionsProvider.DisplayMessageDialogBox(msgSettings_m, messagesList_m);
         }
 
         /// <summary>
