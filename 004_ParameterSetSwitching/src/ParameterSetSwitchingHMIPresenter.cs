@@ -41,9 +41,7 @@ namespace ParameterSetSwitching
                 if (eventData != null)
                 {
                     string message = eventData.InfoId;
-                    object dataString = eventData.Value;
-
-                    SetEventInfoIdValue(message, dataString);
+                    SetEventInfoIdValue(message, eventData.Value);
                 }
             }
         }
