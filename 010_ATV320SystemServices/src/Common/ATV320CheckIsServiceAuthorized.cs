@@ -706,7 +706,7 @@ namespace ATV320SystemServices.Common
             // 0..65535 or a non-numeric string throws here. The written value comes from
             // FactoryValue, not from the Value attribute changed by the caller.
             ushort rawValue = ushort.Parse(parameter.GetAttribute(FACTORY_VALUE).AsObject().ToString());
-            string isCallfromServiceStatus = "WriteParameter";
+            string writeActionId = "WriteParameter";
             byte[] valueArray = BitConverter.GetBytes(rawValue);
             // BitConverter yields little-endian bytes on Windows; reversing them sends the most
             // significant byte first, e.g. 0x0102 goes out as { 0x01, 0x02 }.
@@ -714,7 +714,7 @@ namespace ATV320SystemServices.Common
             ushort mbAddress = (ushort)parameter.GetAttribute("mbAddress").AsObject();
             ((DeviceBrick)systemDevice).protocolsManager.LockProtocol();
             object[] result = ((DeviceBrick)systemDevice).protocolsManager.ExecuteCommunicationService("IocWriteObject",
-                new object[] { (uint)mbAddress, (byte)1, valueArray, (byte)1, (byte)0, isCallfromServiceStatus });
+                new object[] { (uint)mbAddress, (byte)1, valueArray, (byte)1, (byte)0, writeActionId });
 
             // Success is reported only when the service returns a non-empty array whose first item
             // is true; a null or empty result counts as failure.
