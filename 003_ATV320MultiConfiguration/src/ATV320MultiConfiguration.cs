@@ -129,10 +129,10 @@ namespace ATV320MultiConfiguration
             // When the owner is not an IDeviceBrick, m_DeviceBrick stays null and so do
             // protocolsManager, m_MultiConfigurationOption and systemDevice; every later method
             // dereferences them without checking.
-            IDeviceBrick myOwner = serviceOwner as IDeviceBrick;
-            if (myOwner != null)
+            IDeviceBrick ownerDevice = serviceOwner as IDeviceBrick;
+            if (ownerDevice != null)
             {
-                m_DeviceBrick = myOwner;
+                m_DeviceBrick = ownerDevice;
             }
             // Check
             if (m_DeviceBrick != null)
@@ -560,12 +560,12 @@ namespace ATV320MultiConfiguration
             }
 
             //Be sure of which device type is it
-            ConfigurationTools.ConfigurationMode configurationMode2 = ConfigurationTools._GetLocalConfigurationMode(parametersManager);
-            if (configurationMode2 == ConfigurationTools.ConfigurationMode.MULTIMOTOR)
+            ConfigurationTools.ConfigurationMode localConfigurationMode = ConfigurationTools._GetLocalConfigurationMode(parametersManager);
+            if (localConfigurationMode == ConfigurationTools.ConfigurationMode.MULTIMOTOR)
             {
                 m_MultiConfigurationOption.EctConfigurationType = ATV320MultiConfigurationOption.eConfigurationType.eMultiMotor;
             }
-            else if (configurationMode2 == ConfigurationTools.ConfigurationMode.MULTI)
+            else if (localConfigurationMode == ConfigurationTools.ConfigurationMode.MULTI)
             {
                 m_MultiConfigurationOption.EctConfigurationType = ATV320MultiConfigurationOption.eConfigurationType.eMultiConf;
             }
