@@ -533,7 +533,7 @@ namespace ATV320MultiConfiguration
                     }
                 }
                 //Check if we are in offline but device doesn't match Single
-                if (configurationMode != 0)
+                if (configurationMode != ConfigurationTools.ConfigurationMode.SINGLE)
                 {
                     //Update local activeConfiguration--------------------------------
                     ConfigurationTools.ConfigurationId localActiveConf = ConfigurationTools._GetLocalActiveConfiguration(parametersManager);
