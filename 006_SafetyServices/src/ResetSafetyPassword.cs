@@ -98,12 +98,12 @@ namespace SafetyServices
                 // that follow the EEPROM save.
                 passwordManager.WritePasswordOnLine(password);
                 safetyParametersManager.SaveToEEPROM();
-                bool isSessionWriteSuccessful = sessionManager.ReadSessionStatusOnline(_SSSParameterAddress);
-                bool isPasswordWriteSuccessful = passwordManager.ReadPasswordStatus();
+                bool isSessionOpen = sessionManager.ReadSessionStatusOnline(_SSSParameterAddress);
+                bool isPasswordSet = passwordManager.ReadPasswordStatus();
                 // The reset counts as successful only when both read-backs return false, meaning
                 // the session status and the password status each read back as 0. A read that gets
                 // no data also yields false here.
-                if (isSessionWriteSuccessful == false && isPasswordWriteSuccessful == false)
+                if (isSessionOpen == false && isPasswordSet == false)
                 {
                     // The stored SSS setting is zeroed and saved on both branches, so a failed
                     // reset also clears it.
