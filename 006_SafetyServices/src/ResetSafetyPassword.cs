@@ -58,8 +58,8 @@ namespace SafetyServices
 
             string STOValue, SLSSValue;
             string SS1ValueSaff;
-            string stoStatus = "IDLE";
-            string slsRequestStatus = "NO";
+            string idleValue = "IDLE";
+            string noValue = "NO";
 
             STOValue = safetyParametersManager.STOSValAttr.AsString();
             SLSSValue = safetyParametersManager.SLSSValAttr.AsString();
@@ -70,8 +70,8 @@ namespace SafetyServices
                     // This check applies only when the flag read above is false. STO must be
                     // exactly "IDLE". SS1 and SLS must each be either "NO" or "IDLE". Any other
                     // value blocks the reset before the motor and fault checks run.
-                    if (STOValue != stoStatus || ((SS1ValueSaff != slsRequestStatus && SS1ValueSaff != stoStatus) ||
-                            (SLSSValue != slsRequestStatus && SLSSValue != stoStatus)))
+                    if (STOValue != idleValue || ((SS1ValueSaff != noValue && SS1ValueSaff != idleValue) ||
+                            (SLSSValue != noValue && SLSSValue != idleValue)))
                     {
                         ShowSafetyPasswordCannotBeResetMessage();
                         return resultValueList;        
