@@ -229,7 +229,7 @@ namespace SafetyServices
                         // aborts.
                         if (!isSessionOpen)
                         {
-                            Settings.Default.SSS = 0;
+                            Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                             Settings.Default.Save();
                             /*Display the error message*/
                             ShowSessionClosedMessage(ResourceFile.SESSION_LOST_MESSAGE_ON_CONFIGURE);
@@ -329,7 +329,7 @@ namespace SafetyServices
 
                             if (!isSessionOpen)
                             {
-                                Settings.Default.SSS = 0;
+                                Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                                 Settings.Default.Save();
                                 /*Display the error message*/
                                 ShowSessionClosedMessage(ResourceFile.SESSION_LOST_MESSAGE_ON_CONFIGURE);
@@ -434,14 +434,14 @@ namespace SafetyServices
                 // The stored SSS is set to 0 and the prompt repeats.
                 if (!isSessionOpen)
                 {
-                    Settings.Default.SSS = 0;
+                    Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                     Settings.Default.Save();
                     ShowInvalidPasswordMessage();
                 }
                 else
                 {
                     /* Update the settings with the written password value*/
-                    Settings.Default.SSS = 1;
+                    Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_VALID;
                     // The accepted password is kept in user settings, because later parameter
                     // writes pass Settings.Default.SPWD to the drive.
                     Settings.Default.SPWD = writtenPassword;
@@ -486,14 +486,14 @@ namespace SafetyServices
                 // treated as wrong.
                 if (!isSessionOpen)
                 {
-                    Settings.Default.SSS = 0;
+                    Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                     Settings.Default.Save();
                     ShowInvalidPasswordMessage();
                 }
                 else
                 {
                     /* Update the settings with the written password value*/
-                    Settings.Default.SSS = 1;
+                    Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_VALID;
                     Settings.Default.SPWD = writtenPassword;
                     Settings.Default.Save();
                     returnValue = false;

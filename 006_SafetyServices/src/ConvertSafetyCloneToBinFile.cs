@@ -127,7 +127,7 @@ namespace SafetyServices
                             isSessionOpen = sessionManager.ReadSessionStatusOnline(_SSSParameterAddress);
                             if (isSessionOpen == false)
                             {                                
-                                Settings.Default.SSS = 0;
+                                Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                                 Settings.Default.Save();
                                 configSafety.ShowSessionClosedMessage(ResourceFile.SESSION_CLOSED);
                                 return dialogResult;
@@ -196,7 +196,7 @@ namespace SafetyServices
                             }
                             else
                             {
-                                Settings.Default.SSS = 0;
+                                Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                                 Settings.Default.Save();
                                 configSafety.ShowSessionClosedMessage(ResourceFile.SESSION_CLOSED);
                                 dialogResult[0] = true;
@@ -238,13 +238,13 @@ namespace SafetyServices
                         isSessionOpen = sessionManager.ReadSessionStatusOnline(_SSSParameterAddress);
                         if (isSessionOpen == false)
                         {                            
-                            Settings.Default.SSS = 0;
+                            Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                             Settings.Default.Save();
                             configSafety.ShowInvalidPasswordMessage();
                         }
                         else
                         {                            
-                            Settings.Default.SSS = 1;
+                            Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_VALID;
                             Settings.Default.SPWD = enteredPassword;
                             Settings.Default.Save();
                             res = false;
@@ -272,13 +272,13 @@ namespace SafetyServices
                         isSessionOpen = sessionManager.ReadSessionStatusOnline(_SSSParameterAddress);
                         if (isSessionOpen == false)
                         {                            
-                            Settings.Default.SSS = 0;
+                            Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                             Settings.Default.Save();
                             configSafety.ShowInvalidPasswordMessage();
                         }
                         else
                         {                            
-                            Settings.Default.SSS = 1;
+                            Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_VALID;
                             Settings.Default.SPWD = enteredPassword;
                             Settings.Default.Save();
                             res = false;
@@ -542,7 +542,7 @@ namespace SafetyServices
                     passwordManager.WritePasswordOnLine(Convert.ToUInt16(safetyParamNames[Properties.ResourceFile.SAFEPASSKEY]));
                     safetyParametersManager.SaveToEEPROM();
                     sessionManager.ReadSessionStatusOnline(_SSSParameterAddress);
-                    Settings.Default.SSS = 1;
+                    Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_VALID;
                     Settings.Default.SPWD = Convert.ToUInt16(safetyParamNames[Properties.ResourceFile.SAFEPASSKEY]);
                     Settings.Default.Save();
                     res = WriteParametersToDriveOnline();

@@ -107,7 +107,7 @@ namespace SafetyServices
                 {
                     // The stored SSS setting is zeroed and saved on both branches, so a failed
                     // reset also clears it.
-                    SafetyServices.Properties.Settings.Default.SSS = 0;
+                    SafetyServices.Properties.Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                     SafetyServices.Properties.Settings.Default.Save();
                     // Only the success branch sets the local password status attribute to 0.
                     UpdateSafetyParamsInParameterManagerBrick(statesManager);
@@ -116,7 +116,7 @@ namespace SafetyServices
                 }
                 else
                 {
-                    SafetyServices.Properties.Settings.Default.SSS = 0;
+                    SafetyServices.Properties.Settings.Default.SSS = (int)SafetyUtils.Utils.SESSION_STATUS.SESSION_INVALID;
                     SafetyServices.Properties.Settings.Default.Save();
                     ShowResetSafetyPasswordFiledMessage();
                     resultValueList[0] = false;
