@@ -302,7 +302,7 @@ namespace EthernetBoardPanel
 			// one leave each handler subscribed only once.
 			RegisterIOScannerControlEvents(true);
 			functionManager = kernel.ElementsProvider.GetElement<FunctionsManagerBrick>(kernel.DomainId + "#FunctionModule#FunctionModule.DD.UserFunctions") as FunctionsManagerBrick;
-			ChannelToBeUpdatedInDerivedClassControlEvent += IOScannerPanel_ChannelToBeUpdatedInDerivedClassControlEvent1;
+			ChannelToBeUpdatedInDerivedClassControlEvent += IOScannerPanel_ChannelToBeUpdatedInDerivedClassControlEvent;
 			CheckForControlParametersAndUpdateUi();
 			// The add/delete collections are filled only on the first BuildLayout. Later rebuilds
 			// reuse them, so no control is added twice.
@@ -353,13 +353,13 @@ namespace EthernetBoardPanel
 		/// </summary>
 		/// <param name="attributeId"></param>
 		/// <param name="attributeValue"></param>
-		private void IOScannerPanel_ChannelToBeUpdatedInDerivedClassControlEvent1(string attributeId, string attributeValue)
+		private void IOScannerPanel_ChannelToBeUpdatedInDerivedClassControlEvent(string attributeId, string attributeValue)
 		{
 			// Attribute notifications can arrive off the UI thread, so the call is re-posted to
 			// the control's thread before any control is touched.
 			if (InvokeRequired)
 			{
-				BeginInvoke(new MethodInvoker(() => { IOScannerPanel_ChannelToBeUpdatedInDerivedClassControlEvent1(attributeId, attributeValue); }));
+				BeginInvoke(new MethodInvoker(() => { IOScannerPanel_ChannelToBeUpdatedInDerivedClassControlEvent(attributeId, attributeValue); }));
 				return;
 			}
 			ParamInfo paramInfo = null;
