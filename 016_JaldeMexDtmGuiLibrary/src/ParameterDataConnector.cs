@@ -108,9 +108,7 @@ namespace JaldeMex.DtmGuiLibrary
       {
          get
          {
-            ParameterDataState p = parameterData.ParameterDataState;
-
-            return p;
+            return parameterData.ParameterDataState;
          }
       }
 
@@ -118,9 +116,7 @@ namespace JaldeMex.DtmGuiLibrary
       {
          get
          {
-            ToolTipState tst = parameterData.ToolTipState;
-
-            return tst;
+            return parameterData.ToolTipState;
          }
       }
 
