@@ -509,8 +509,7 @@ namespace ParametersManager.Valorizations.Attributes
     protected bool IsWritableFromMaster()
     {
       // Ignores any external link, so the master can write remote-linked attributes.
-      bool retval = !IsConstant();
-      return retval;
+      return !IsConstant();
     }
 
     /// <summary>
