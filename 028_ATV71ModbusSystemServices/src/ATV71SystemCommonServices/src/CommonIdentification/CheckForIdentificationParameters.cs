@@ -458,8 +458,8 @@ namespace ATV71SystemCommonServices.src.CommonIdentification
             string hex = "";
             foreach (char c in matchedReference)
             {
-                int tmp = c;
-                hex += String.Format("{0:x2}", (uint)System.Convert.ToUInt32(tmp.ToString()));
+                int charCode = c;
+                hex += String.Format("{0:x2}", (uint)System.Convert.ToUInt32(charCode.ToString()));
             }
             return hex;
         }
