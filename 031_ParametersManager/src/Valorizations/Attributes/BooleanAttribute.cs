@@ -193,12 +193,12 @@ namespace ParametersManager.Valorizations.Attributes
             }
             else
             {
-                ulong tmp4;
+                ulong numericValue;
 
-                ret = ulong.TryParse(value, out tmp4);
+                ret = ulong.TryParse(value, out numericValue);
                 if (ret)
                 {
-                    tmp = (tmp4 != 0);
+                    tmp = (numericValue != 0);
                     if (this.RangeCheckRequired && this.Range != null && this.Range.CheckRangeEnabled && !this.Range.IsDefaultRange)
                     {
                         ret = this.Range.IsInRange(tmp);
@@ -214,35 +214,35 @@ namespace ParametersManager.Valorizations.Attributes
         
         protected override bool FromHexString(object sender, string value)
         {
-            bool tmp = false;
+            bool retVal = false;
             // Vérification sur range...
-            bool ret = false;
+            bool newValue = false;
             // Any character other than '0' makes the value true. "000" and the empty string both
             // give false.
             if (value.Replace(BooleanAttributeConstants.FalseHexStringValue, string.Empty).Length > 0)
             {
-                ret = true;
+                newValue = true;
             }
             else if(value.Length > 0)
             {
-                ret = false;
+                newValue = false;
             }
 
             if (this.RangeCheckRequired && this.Range != null && this.Range.CheckRangeEnabled && !this.Range.IsDefaultRange)
             {
-                tmp = this.Range.IsInRange(ret);
+                retVal = this.Range.IsInRange(newValue);
             }
             else
             {
-                tmp = true;
+                retVal = true;
             }
             // Returns false only when the range rejects the parsed value.
-            if (tmp)
+            if (retVal)
             {
-                ChangeValue(sender, ret);
-                tmp = true;
+                ChangeValue(sender, newValue);
+                retVal = true;
             }
-            return tmp;
+            return retVal;
         }
 
         #endregion
