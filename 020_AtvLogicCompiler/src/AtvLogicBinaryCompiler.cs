@@ -1458,7 +1458,7 @@ namespace AtvLogicCompiler
         private void InsertIOCoordinates(bool isLoadedFromDevice, IList<byte> ioCoordinates)
         {
             //If it is from file or checkapplicationinmemory then
-            if (!isLoadedFromDevice || (isLoadedFromDevice && coordinatesBuffer[1] == (byte)BinaryVersion_2)) 
+            if (!isLoadedFromDevice || (isLoadedFromDevice && coordinatesBuffer[CoordinateBufferVersion] == (byte)BinaryVersion_2)) 
             {
                 //Insert io fbs in coordinates buffer
                 int endIndex = (2 + Math.Min(blocksNumberInbuffer, (CoordinateBufferSize - CoordinateBufferHeaderSize) / 2) * 2) - 1;
