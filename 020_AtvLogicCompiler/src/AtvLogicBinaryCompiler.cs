@@ -713,7 +713,7 @@ namespace AtvLogicCompiler
                                 {
                                     // 1 + 4·index is the type byte of entry index, and the next
                                     // byte is its port id.
-                                    if ((signalsTable[1 + (index * 4)] == csaCslType) && (signalsTable[1 + (index * 4) + 1] == portId))
+                                    if ((signalsTable[1 + (index * SignalSize)] == csaCslType) && (signalsTable[1 + (index * SignalSize) + 1] == portId))
                                     {
                                         break;
                                     }
@@ -1428,7 +1428,7 @@ namespace AtvLogicCompiler
             List<byte> ioCoordinates = new List<byte>(references.Count);
 
             // It walks the 4-byte entries. i is the type byte and i + 1 is the port id.
-            for (int i = 1; i < 1 + (signalsNumber * 4); i += 4)
+            for (int i = 1; i < 1 + (signalsNumber * SignalSize); i += SignalSize)
             {
                 byte refId = signals[i+1];
                 if (signals[i] == driveParameters.SignalTypePsl ||
