@@ -410,7 +410,7 @@ namespace AtvLogicCompiler
 
             int bufferPosition = 10;
 
-            _COMPILED_DATA_SIZE = driveParameters.MaxBinarySize + 2;
+            _COMPILED_DATA_SIZE = driveParameters.MaxBinarySize + _COORD_BUFFER_HEADER_SIZE;
 
             /// Test if there are signals to extract
             int signalFirstPosition = bufferPosition + (numberOfFunctionBlock * 4);
@@ -634,7 +634,7 @@ namespace AtvLogicCompiler
 
         private void UpdateIOFBCoordinates(byte[] buffer, int numSignals, Collection<FunctionBlock> functionBlockList)
         {
-            _COMPILED_DATA_SIZE = driveParameters.MaxBinarySize + 2;
+            _COMPILED_DATA_SIZE = driveParameters.MaxBinarySize + _COORD_BUFFER_HEADER_SIZE;
             if (numSignals > 0 && functionBlockList.Count > 0)
             {
                 Dictionary<byte, PointF> portCoordinateDictionary = new Dictionary<byte, PointF>(functionBlockList.Count);
@@ -717,7 +717,7 @@ namespace AtvLogicCompiler
             /// List of signals used for this task for final computation
             List<int> used_BuffInData = new List<int>(nbSignals);
 
-            _COMPILED_DATA_SIZE = driveParameters.MaxBinarySize + 2;
+            _COMPILED_DATA_SIZE = driveParameters.MaxBinarySize + _COORD_BUFFER_HEADER_SIZE;
 
             /// Read : 1 next task offset : 16 bits
             byte[] offset = new byte[2];
