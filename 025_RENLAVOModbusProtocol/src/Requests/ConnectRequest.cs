@@ -33,7 +33,7 @@ namespace RENLAVO.ModbusProtocol.Requests
 
             // Reads one holding register at address 0; only the function code of the reply is
             // checked, never its data.
-            return new byte[] { currentModbusAddress, 0x03, 0x00, 0x00, 0x00, 0x01 };
+            return new byte[] { currentModbusAddress, READ_REQUEST_ID, 0x00, 0x00, 0x00, 0x01 };
         }
 
         public override object[] DecodeNativeFormat(byte[] response)
