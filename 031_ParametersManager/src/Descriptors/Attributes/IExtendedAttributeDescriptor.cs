@@ -14,10 +14,7 @@ namespace ParametersManager.Descriptors.Attributes
         IList<IAttributeDescriptor> GetPropertyDescriptors();
         IAttributeDescriptor GetPropertyDescriptor(string propertyId);
 
-        /// <summary>
-        /// The argument here is a property id, despite its name.
-        /// </summary>
-        String GetPropertyDefaultValue(string attributeId);
+        String GetPropertyDefaultValue(string propertyId);
         String GetPropertyRange(string propertyId);
     }
 }
