@@ -331,14 +331,14 @@ namespace ParameterSetSwitchingControls
 
         private void OnNumericTextChanged(object sender, EventArgs eventArgs)
         {
-            var maskedTextBox = sender as SpinEditControl;
+            var spinEditControl = sender as SpinEditControl;
             // Reacts only while the spin editor is this control's active control. Text set in code
             // while focus is elsewhere leaves the pencil unchanged.
-            if (maskedTextBox != null && ActiveControl == maskedTextBox)
+            if (spinEditControl != null && ActiveControl == spinEditControl)
             {
                 // The change event is raised before the icon is updated, and only when its
                 // visibility is about to change.
-                if (picPencil.Visible != maskedTextBox.ControlNotValidated)
+                if (picPencil.Visible != spinEditControl.ControlNotValidated)
                 {
                     var handler = this.ControlNotValidatedChanged;
                     if (handler != null)
@@ -346,7 +346,7 @@ namespace ParameterSetSwitchingControls
                         handler(this, eventArgs);
                     }
                 }
-                picPencil.Visible = maskedTextBox.ControlNotValidated;
+                picPencil.Visible = spinEditControl.ControlNotValidated;
             }
         }
 
