@@ -313,17 +313,17 @@ namespace AtvLogicSyncFusionHmi
         /// </summary>
         public bool IsDiagramEmpty(WorkspaceType workspaceType)
         {
-            Diagram d = GetDiagram(workspaceType);
-            bool b = true;
-            for (int i = 0; i < d.Model.ChildCount; i++)
+            Diagram diagram = GetDiagram(workspaceType);
+            bool isEmpty = true;
+            for (int i = 0; i < diagram.Model.ChildCount; i++)
             {
-                if (d.Model.GetChild(i) is AtvLogicCustomFB)
+                if (diagram.Model.GetChild(i) is AtvLogicCustomFB)
                 {
-                    b = false;
+                    isEmpty = false;
                     break;
                 }
             }
-            return b;
+            return isEmpty;
         }
 
 		public void ToggleDiagramsEnabled(bool enableDiagrams)
