@@ -660,8 +660,8 @@ namespace AtvLogicSyncFusionHmi
         }
 
         int interval;
-        int index1 = -1;
-        int index2 = -1;
+        int highestBranchIndex = -1;
+        int lowestBranchIndex = -1;
         if (ListLinkWhithSamePoint.Count > 1)
         {
           int x = (int)(ListLinkWhithSamePoint[0][0].GetLineSegmentAt(iteration).Point1.X + 
@@ -681,10 +681,10 @@ namespace AtvLogicSyncFusionHmi
           {
             interval = y;
           }
-          // b and e track the lowest and highest branch coordinates seen so far, starting from the
-          // shared start point.
-          int b = interval;
-          int e = interval;
+          // lowestBranch and highestBranch track the branch coordinates seen so far, starting from
+          // the shared start point.
+          int lowestBranch = interval;
+          int highestBranch = interval;
           bool drawCircle = false;
           for (int i = 0; i < ListLinkWhithSamePoint.Count; i++)
           {
@@ -705,45 +705,45 @@ namespace AtvLogicSyncFusionHmi
 
             float tempX = 0.0f;
             float tempY = 0.0f;
-            if (current > e)
+            if (current > highestBranch)
             {
               // When a branch extends past the other side and the parent level already drew a
               // circle at this start point, no second circle is drawn.
-              if ((e == interval) && (b < interval) && isACircleOnPoint1)
+              if ((highestBranch == interval) && (lowestBranch < interval) && isACircleOnPoint1)
               {
                 drawCircle = false;
               }
               else if (createHoriz)
               {
-                tempX = 0.0f + e;
+                tempX = 0.0f + highestBranch;
                 tempY = newY;
               }
               else
               {
                 tempX = newX;
-                tempY = 0.0f + e;
+                tempY = 0.0f + highestBranch;
               }
-              e = current;
-              index1 = i;
+              highestBranch = current;
+              highestBranchIndex = i;
             }
-            else if (current < b)
+            else if (current < lowestBranch)
             {
-              if ((b == interval) && (e > interval) && isACircleOnPoint1)
+              if ((lowestBranch == interval) && (highestBranch > interval) && isACircleOnPoint1)
               {
                 drawCircle = false;
               }
               else if (createHoriz)
               {
-                tempX = 0.0f + b;
+                tempX = 0.0f + lowestBranch;
                 tempY = newY;
               }
               else
               {
                 tempX = newX;
-                tempY = 0.0f + b;
+                tempY = 0.0f + lowestBranch;
               }
-              b = current;
-              index2 = i;
+              lowestBranch = current;
+              lowestBranchIndex = i;
             }
             else
             {
@@ -765,7 +765,7 @@ namespace AtvLogicSyncFusionHmi
         else
         {
           // A single group has no split, so it is treated as the outermost branch.
-          index1 = 0;
+          highestBranchIndex = 0;
         }
 
         for (int i = 0; i < ListLinkWhithSamePoint.Count; i++)
@@ -775,7 +775,7 @@ namespace AtvLogicSyncFusionHmi
             bool needPoint1 = true;
             // The outermost branches end at the extremes and leave no junction at their start
             // point, so their sub-groups are told that no circle exists there.
-            if ((i == index1) || (i == index2))
+            if ((i == highestBranchIndex) || (i == lowestBranchIndex))
               needPoint1 = false;
             CreateRoundOnLinks(ListLinkWhithSamePoint[i], iteration + 1, needPoint1, diagram);
           }
