@@ -113,23 +113,23 @@ namespace AtvLogicSyncFusionHmi {
 				id = x + y * this.Width;
 				if (this.calcul.TryGetValue (id, out curpt)) {
 					result.Add (new PointF ((this.xfin - this.xdeb) * PageSquare, (this.yfin - this.ydeb) * PageSquare));
-					// 0xfffa (65530) stands for "not reached from this side". The first side that
-					// was reached picks the direction the wire arrived in.
-					if (curpt.UpDistance != 0xfffa) {
+					// DijkstraPoint.Infinity stands for "not reached from this side". The first side
+					// that was reached picks the direction the wire arrived in.
+					if (curpt.UpDistance != DijkstraPoint.Infinity) {
 						dir = Direction.Up;
 						newDir = curpt.UpDirection;
 						// Arriving while moving up means the previous cell is one row lower, so
 						// the backward walk steps the opposite way to each arrival direction.
 						++y;
-					} else if (curpt.DownDistance != 0xfffa) {
+					} else if (curpt.DownDistance != DijkstraPoint.Infinity) {
 						dir = Direction.Down;
 						newDir = curpt.DownDirection;
 						--y;
-					} else if (curpt.LeftDistance != 0xfffa) {
+					} else if (curpt.LeftDistance != DijkstraPoint.Infinity) {
 						dir = Direction.Left;
 						newDir = curpt.LeftDirection;
 						++x;
-					} else if (curpt.RightDistance != 0xfffa) {
+					} else if (curpt.RightDistance != DijkstraPoint.Infinity) {
 						dir = Direction.Right;
 						newDir = curpt.RightDirection;
 						--x;
@@ -201,8 +201,8 @@ namespace AtvLogicSyncFusionHmi {
 
 		/// <summary>
 		/// Search over states made of (cell, arrival direction), so a bend can be priced at the
-		/// cell where it happens. Returns the cost to reach xfin, yfin, or 65530 when the queues
-		/// run dry or the step limit is hit.
+		/// cell where it happens. Returns the cost to reach xfin, yfin, or DijkstraPoint.Infinity
+		/// when the queues run dry or the step limit is hit.
 		/// </summary>
 		public int FindDijkstraPath(){
 			int result = 0;
@@ -222,7 +222,7 @@ namespace AtvLogicSyncFusionHmi {
 
 				this.oldDirection = dir;
 				if (pt == null) {
-					return 65530;
+					return DijkstraPoint.Infinity;
 				}
 
 				int y = pt.Y;
@@ -232,13 +232,13 @@ namespace AtvLogicSyncFusionHmi {
 				// The target counts as reached the first time any of its direction states is taken
 				// as pivot. Its cost is read from the first side that was reached.
 				if (x == this.xfin && y == this.yfin) {
-					if (pt.UpDistance != 65530) {
+					if (pt.UpDistance != DijkstraPoint.Infinity) {
 						result = pt.UpDistance;
-					} else if (pt.DownDistance != 65530) {
+					} else if (pt.DownDistance != DijkstraPoint.Infinity) {
 						result = pt.DownDistance;
-					} else if (pt.LeftDistance != 65530) {
+					} else if (pt.LeftDistance != DijkstraPoint.Infinity) {
 						result = pt.LeftDistance;
-					} else if (pt.RightDistance != 65530) {
+					} else if (pt.RightDistance != DijkstraPoint.Infinity) {
 						result = pt.RightDistance;
 					} 
 					return result;
@@ -379,7 +379,7 @@ namespace AtvLogicSyncFusionHmi {
 					}
 				}
 			}
-			return 65530;
+			return DijkstraPoint.Infinity;
 		}
 
 		/// <summary>
@@ -591,12 +591,12 @@ namespace AtvLogicSyncFusionHmi {
 
 		/// <summary>
 		/// Each direction has its own queue sorted by weight, and only the four heads are compared.
-		/// Starting from 0xfffa means a head with that weight or more is never chosen.
+		/// Starting from DijkstraPoint.Infinity means a head with that weight or more is never chosen.
 		/// </summary>
 		private Direction SelectPivot(out DijkstraPoint pivot, Direction old_dir){
 			pivot = null;
 			Direction result = Direction.None;
-			int weight = 0xfffa;
+			int weight = DijkstraPoint.Infinity;
 			int distance = 0;
 
 			if (this.first_up != null) {
@@ -716,9 +716,9 @@ namespace AtvLogicSyncFusionHmi {
 					this.first_up.UpPredecessor = null;
 				}
 			} else {
-				// A point whose UpDistance is still 0xfffa was never queued on this side, so there
-				// is nothing to unlink.
-				if (point.UpDistance != 0xfffa) {
+				// A point whose UpDistance is still DijkstraPoint.Infinity was never queued on this
+				// side, so there is nothing to unlink.
+				if (point.UpDistance != DijkstraPoint.Infinity) {
 					if (point.UpPredecessor != null) {
 						point.UpPredecessor.UpSuccessor = point.UpSuccessor;
 					}
@@ -778,7 +778,7 @@ namespace AtvLogicSyncFusionHmi {
 					this.first_down.DownPredecessor = null;
 				}
 			} else {
-				if (point.DownDistance != 0xfffa) {
+				if (point.DownDistance != DijkstraPoint.Infinity) {
 					if (point.DownPredecessor != null) {
 						point.DownPredecessor.DownSuccessor = point.DownSuccessor;
 					}
@@ -830,7 +830,7 @@ namespace AtvLogicSyncFusionHmi {
 					this.first_left.LeftPredecessor = null;
 				}
 			} else {
-				if (point.LeftDistance != 0xfffa) {
+				if (point.LeftDistance != DijkstraPoint.Infinity) {
 					if (point.LeftPredecessor != null) {
 						point.LeftPredecessor.LeftSuccessor = point.LeftSuccessor;
 					}
@@ -883,7 +883,7 @@ namespace AtvLogicSyncFusionHmi {
 					this.first_right.RightPredecessor = null;
 				}
 			} else {
-				if (point.RightDistance != 0xfffa) {
+				if (point.RightDistance != DijkstraPoint.Infinity) {
 					if (point.RightPredecessor != null) {
 						point.RightPredecessor.RightSuccessor = point.RightSuccessor;
 					}
