@@ -208,7 +208,7 @@ namespace AtvLogicDataProject.Architecture
         /// <returns></returns>
         public FunctionBlock GetFB(InputOutputParameterInternal inputOutputParameterInternal)
         {
-            FunctionBlock tmpFB = null;
+            FunctionBlock matchingBlock = null;
             // The scan does not stop at a match, so if several blocks hold an equal port, the last
             // one is returned. Returns null if there is none.
             foreach (var fb in this.listInternalFunctionBlock)
@@ -217,11 +217,11 @@ namespace AtvLogicDataProject.Architecture
                 {
                     if (port.Equals(inputOutputParameterInternal))
                     {
-                        tmpFB = fb;
+                        matchingBlock = fb;
                     }
                 }
             }
-            return tmpFB;
+            return matchingBlock;
         }
 
         /// <summary>
@@ -231,17 +231,17 @@ namespace AtvLogicDataProject.Architecture
         /// <returns></returns>
         public FunctionBlock GetFB(string functionBlockName)
         {
-            FunctionBlock tmpfb = null;
+            FunctionBlock blockCopy = null;
             foreach (FunctionBlock fb in this.listInternalFunctionBlock)
             {
                 if (String.Equals(fb.HmiParameters.Name, functionBlockName))
                 {
                     // Returns a copy. Edits to the result do not reach the diagram. Use
                     // GetFunctionBlockFromName for the live block.
-                    tmpfb = new FunctionBlock(fb);
+                    blockCopy = new FunctionBlock(fb);
                 }
             }
-            return tmpfb;
+            return blockCopy;
         }
 
         /// <summary>
@@ -468,10 +468,10 @@ namespace AtvLogicDataProject.Architecture
             if (this.LinkIsValid(originBlockName, originPortName, destinationBlockName, destinationPortName))
             {
                 // The link's type is taken from the origin port.
-                FBLink tmplink = new FBLink(new FBLinkParam(this.GetLinkType(originBlockName, originPortName), String.Empty, originBlockName, originPortName, destinationBlockName, destinationPortName), new FBLinkHmi());
+                FBLink newLink = new FBLink(new FBLinkParam(this.GetLinkType(originBlockName, originPortName), String.Empty, originBlockName, originPortName, destinationBlockName, destinationPortName), new FBLinkHmi());
                 linkName = this.GenerateLinkName();
-                tmplink.LinkHmi.Name = linkName;
-                this.listInternalLinks.Add(tmplink);
+                newLink.LinkHmi.Name = linkName;
+                this.listInternalLinks.Add(newLink);
             }
             return linkName;
         }
@@ -818,7 +818,7 @@ namespace AtvLogicDataProject.Architecture
         /// <returns></returns>
         private string GenerateLinkName()
         {
-            string blockName = "";
+            string linkName = "";
             // Starts at the current link count, not at zero. Example: with 3 links it tries
             // Link_03 first and counts up until it finds a free name. Lower free numbers are not
             // reused.
@@ -826,18 +826,18 @@ namespace AtvLogicDataProject.Architecture
             bool isOk = false; //loop while NameBlock already set
             while (!isOk)
             {
-                blockName = "Link_" + i.ToString("00", new CultureInfo(Resource.langage));
+                linkName = "Link_" + i.ToString("00", new CultureInfo(Resource.langage));
                 isOk = true;
                 foreach (FBLink t in this.listInternalLinks)
                 {
-                    if (String.Equals(t.LinkHmi.Name, blockName))
+                    if (String.Equals(t.LinkHmi.Name, linkName))
                     {
                         isOk = false;
                     }
                 }
                 i++;
             }
-            return blockName;
+            return linkName;
         }
 
         /// <summary>
