@@ -374,7 +374,7 @@ namespace AtvLogicDataProject.Architecture
 
             if (fb != null)
             {
-               this.SetVariablesToState(1);
+               this.SetVariablesToState((int)ATVLogicStates.NotCompiledProgram);
             }
 
             return fb;
@@ -404,7 +404,7 @@ namespace AtvLogicDataProject.Architecture
 
             if (diagramId != null)
             {
-               this.SetVariablesToState(1);
+               this.SetVariablesToState((int)ATVLogicStates.NotCompiledProgram);
             }
 
             return diagramId;
@@ -447,7 +447,7 @@ namespace AtvLogicDataProject.Architecture
 
             if (!string.IsNullOrEmpty(linkName))
             {
-                this.SetVariablesToState(1);
+                this.SetVariablesToState((int)ATVLogicStates.NotCompiledProgram);
             }
 
             return linkName;
@@ -473,7 +473,7 @@ namespace AtvLogicDataProject.Architecture
             if (workspaceId >= 0 && workspaceId < this.workspace.Count)
             {
                 this.workspace[workspaceId].RemoveLink(linkName);
-                this.SetVariablesToState(1);
+                this.SetVariablesToState((int)ATVLogicStates.NotCompiledProgram);
             }
         }
 
