@@ -66,8 +66,8 @@ namespace ValleDorOBProfinetPanel
         /// </summary>
         protected override void BuildLayout()
         {
-            string path = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ControlParameters";
-            string path1 = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentCommProtocol";
+            string controlParametersPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ControlParameters";
+            string currentCommProtocolPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentCommProtocol";
             string cardModelPath = "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
             if ((this.kernel != null) && (this.kernel.DomainId != null))
             {
@@ -75,8 +75,8 @@ namespace ValleDorOBProfinetPanel
 
                 if (null != pmBrick)
                 {
-                    this.controlParametersAttribute = pmBrick.GetElement(path) as IAttribute;
-                    IAttribute prevEtherNetCommunicationProtocol = pmBrick.GetElement(path1) as IAttribute;
+                    this.controlParametersAttribute = pmBrick.GetElement(controlParametersPath) as IAttribute;
+                    IAttribute prevEtherNetCommunicationProtocol = pmBrick.GetElement(currentCommProtocolPath) as IAttribute;
                     // The controller handling is set up only when both attributes exist and the
                     // control parameters are not empty. Without them the panel works on its own
                     // values alone.
@@ -196,7 +196,7 @@ namespace ValleDorOBProfinetPanel
         {
             // Starts as a 16-byte buffer but is replaced by whatever each PAN parameter's value
             // holds.
-            Byte[] macaddresses = new Byte[16];
+            Byte[] deviceNameBytes = new Byte[16];
 
             foreach (IParameter ethernetParameter in inEthernetRestParameterList)
             {
@@ -210,8 +210,8 @@ namespace ValleDorOBProfinetPanel
                     // Each PAN parameter holds raw bytes whose characters come out in reverse
                     // order, so they are read back to front. Whitespace characters are dropped and
                     // each parameter's piece is appended to the device-name box.
-                    macaddresses = ethernetParameter.GetAttribute("Value").AsBytes();
-                    string stringValue = System.Text.Encoding.ASCII.GetString(macaddresses);
+                    deviceNameBytes = ethernetParameter.GetAttribute("Value").AsBytes();
+                    string stringValue = System.Text.Encoding.ASCII.GetString(deviceNameBytes);
                     StringBuilder deviceName = new StringBuilder();
                     for (int parseIndex = stringValue.Length - 1; parseIndex >= 0; parseIndex--)
                     {
@@ -825,13 +825,13 @@ namespace ValleDorOBProfinetPanel
         {
             // The Tag array set up by LinkMacAddress; only the word that changed is replaced
             // before the whole address is rebuilt.
-            ushort[] deviceName = (ushort[])textBox.Tag;
+            ushort[] macAddressWords = (ushort[])textBox.Tag;
             StringBuilder macAddress = new StringBuilder();
             StringBuilder ethernetMac = new StringBuilder();
-            deviceName[panParamId] = panParamVal;
+            macAddressWords[panParamId] = panParamVal;
             for (int i = 0; i < _NbBytesForMacAddress; i++)
             {
-                string paramValue = deviceName[i].ToString("X").PadLeft(4,'0');
+                string paramValue = macAddressWords[i].ToString("X").PadLeft(4,'0');
                 macAddress.Append(paramValue);
             }
             int count = 0;
