@@ -241,7 +241,7 @@ namespace SafetyPanel
 
 		private Boolean CheckToContinueWithSafetyConfiguration()
 		{
-			Boolean flag = true;
+			Boolean canContinue = true;
 			firmwareVersionAttr = (IAttribute)statesManager.SystemDeviceBrick.ParametersManager.GetElement("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Firmware Version");
 			firmwareDispVersionAttr = (IAttribute)statesManager.SystemDeviceBrick.ParametersManager.GetElement("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Displayed Version");
 			incompatModeAttribute = statesManager.ExtraDataParameterManagerBrick.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#AdditionnalStates|CFG#CommunicationMode|PRM#CompatibilityMode|ATB#value");
@@ -255,17 +255,17 @@ namespace SafetyPanel
 				if (!firmwareDispVersionAttr.AsString().Split('I')[0].Equals(firmwareVersionAttr.AsString().Split('I')[0]))
 				{
 					DisplayIncompatibleMessage(Properties.Resources.ImcompatibleDriveMessage1, firmwareDispVersionAttr.AsString(), firmwareVersionAttr.AsString());
-					flag = false;
+					canContinue = false;
 				}
 				else if (!incompatModeAttribute.AsHexString().Equals("0"))
 				{
 					// No firmware strings are passed for a mode mismatch, so the message's
 					// placeholders are filled with empty text.
 					DisplayIncompatibleMessage(Properties.Resources.ImcompatibleDriveMessage1, string.Empty, string.Empty);
-					flag = false;
+					canContinue = false;
 				}
 			}
-			return flag;
+			return canContinue;
 		}
 
 		private void DisplayIncompatibleMessage(String imcompatibleDriveMessage1, String firmwareDisplayed, String firmwareVersion)
