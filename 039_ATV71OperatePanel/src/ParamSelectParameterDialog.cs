@@ -314,7 +314,7 @@ namespace ATV71OperatePanel
         /// </summary>
         private void FindByText()
         {
-            TreeNodeAdvCollection tvn = tVParameter.Nodes;
+            TreeNodeAdvCollection rootNodes = tVParameter.Nodes;
             // A changed search text discards the previous matches so stale nodes are never
             // revisited.
             if (this.searchTextChanged && (this.searchNodeList.Count > 0))
@@ -336,7 +336,7 @@ namespace ATV71OperatePanel
                 // so the tree is searched again.
                 if (this.searchNodeList.Count == 0)
                 {
-                    this.FindNodes(tvn);                  
+                    this.FindNodes(rootNodes);                  
                     if (this.searchNodeList.Count > 0)
                     {
                         tbSearch.ForeColor = Color.Black;                                              
@@ -508,14 +508,14 @@ namespace ATV71OperatePanel
                     // in use; the id list below holds each id once.
                     paramMonitoringListOperatingData = provider.GetModel(deviceModelName).GetGroup(MonitoringGroup).GetParameters() as List<IParameter>;
 
-                    foreach (IParameter param_s in paramMonitoringListOperatingData)
+                    foreach (IParameter parameter in paramMonitoringListOperatingData)
                     {
-                        IAttribute operateVisibleS = param_s.GetAttribute(OperateVisibleAttributeName);
+                        IAttribute operateVisibleS = parameter.GetAttribute(OperateVisibleAttributeName);
                         if (operateVisibleS != null)
                         {
                             if (operateVisibleS.AsBoolean() == true)
                             {
-                                this.existingMonitoringParamList.Add(param_s);
+                                this.existingMonitoringParamList.Add(parameter);
                             }
                         }
                     }
@@ -530,7 +530,7 @@ namespace ATV71OperatePanel
             #endregion
             else if (groupSupported == SettingGroup)
             {
-                List<IParameter> param_s;
+                List<IParameter> settingParameters;
 
                 if (provider == null)
                 {
@@ -540,16 +540,16 @@ namespace ATV71OperatePanel
                 if (provider != null)
                 {
                     // Same filter as the monitoring branch, applied to the settings group.
-                    param_s = provider.GetModel(deviceModelName).GetGroup(SettingGroup).GetParameters() as List<IParameter>;
+                    settingParameters = provider.GetModel(deviceModelName).GetGroup(SettingGroup).GetParameters() as List<IParameter>;
 
-                    foreach (IParameter param_ in param_s)
+                    foreach (IParameter parameter in settingParameters)
                     {
-                        IAttribute operateVisibleS = param_.GetAttribute(OperateVisibleAttributeName);
+                        IAttribute operateVisibleS = parameter.GetAttribute(OperateVisibleAttributeName);
                         if (operateVisibleS != null)
                         {
                             if (operateVisibleS.AsBoolean() == true)
                             {
-                                this.existingSettingParamList.Add(param_);
+                                this.existingSettingParamList.Add(parameter);
                             }
                         }
                     }
@@ -570,14 +570,14 @@ namespace ATV71OperatePanel
         /// </summary>
         internal void UpdateSelectedNodesColor()
         {
-            String[] tempString;
+            String[] nodeTextParts;
 
             if (groupSupported == MonitoringGroup)
             {
                 foreach (TreeNodeAdv node in tVParameter.Nodes)
                 {
-                    tempString = node.Text.Split(':');
-                    if (existingMonitoringParamsID.Contains(tempString[0]))
+                    nodeTextParts = node.Text.Split(':');
+                    if (existingMonitoringParamsID.Contains(nodeTextParts[0]))
                     {
 
                         node.TextColor = _selectedNodeColor;
@@ -588,8 +588,8 @@ namespace ATV71OperatePanel
             {
                 foreach (TreeNodeAdv node in tVParameter.Nodes)
                 {
-                    tempString = node.Text.Split(':');
-                    if (existingSettingParamsID.Contains(tempString[0]))
+                    nodeTextParts = node.Text.Split(':');
+                    if (existingSettingParamsID.Contains(nodeTextParts[0]))
                     {
 
                         node.TextColor = _selectedNodeColor;
