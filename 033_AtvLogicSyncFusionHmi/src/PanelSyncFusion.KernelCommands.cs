@@ -418,14 +418,14 @@ namespace AtvLogicSyncFusionHmi
 		{
 			if (isTrue)
 			{
-				multipleSelectionIsEnabled++;
+				multipleSelectionDepth++;
 			}
 			else
 			{
-				multipleSelectionIsEnabled--;
+				multipleSelectionDepth--;
 			}
 
-			if (isTrue && multipleSelectionIsEnabled == 1)
+			if (isTrue && multipleSelectionDepth == 1)
 			{
 				multipleSelectionPre.Clear();
 				multipleSelectionPost.Clear();
@@ -435,9 +435,9 @@ namespace AtvLogicSyncFusionHmi
 				diagPost.BeginUpdate();
 				diagAux.BeginUpdate();
 			}
-			else if (multipleSelectionIsEnabled <= 0)
+			else if (multipleSelectionDepth <= 0)
 			{
-				multipleSelectionIsEnabled = 0;
+				multipleSelectionDepth = 0;
 				if (multipleSelectionPre.Count > 0)
 				{
 					diagPre.Controller.SelectionList.Clear();

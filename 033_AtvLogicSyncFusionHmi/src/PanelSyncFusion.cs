@@ -100,7 +100,7 @@ namespace AtvLogicSyncFusionHmi
 		private HMIMessage hmiMessage;
 		private bool monitoringCellBeingModified = false;
 		private int numberOfInputs = 0, numberOfOutputs = 0;
-		private int multipleSelectionIsEnabled = 0;
+		private int multipleSelectionDepth = 0;
 		private IKernelHmiFmk atvLogic = null;
         private IAtvLogicKerComFmk atvLogicManager;
 
@@ -469,7 +469,7 @@ namespace AtvLogicSyncFusionHmi
 							// When a multiple insertion is in progress, the new name is recorded
 							// in that workspace's selection list so the group can be selected
 							// afterwards.
-							if (multipleSelectionIsEnabled > 0)
+							if (multipleSelectionDepth > 0)
 							{
 								switch (selDiag)
 								{
