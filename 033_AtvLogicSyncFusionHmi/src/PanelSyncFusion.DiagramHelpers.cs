@@ -572,7 +572,7 @@ namespace AtvLogicSyncFusionHmi
 
         public static PointF GetRectanglePositionFromIndex(int isInputIndex, int positionIndex, Diagram diagram)
         {
-            PointF ret = new PointF();
+            PointF pinPosition = new PointF();
 
             if (diagram != null)
             {
@@ -592,48 +592,48 @@ namespace AtvLogicSyncFusionHmi
 
                 if (rectangle != null)
                 {
-                    ret.X = rectangle.PinPoint.X;
-                    ret.Y = rectangle.PinPoint.Y;
+                    pinPosition.X = rectangle.PinPoint.X;
+                    pinPosition.Y = rectangle.PinPoint.Y;
                     // The point is moved from the box center by about half a port width: left for
                     // outputs, right for inputs. With a port width of 11 the shift is 5.
                     if (isInputIndex == 0)
                     {
-                        ret.X = ret.X - (settings.Port_rect.Width - 1) / 2f;
+                        pinPosition.X = pinPosition.X - (settings.Port_rect.Width - 1) / 2f;
                     }
                     else
                     {
-                        ret.X = ret.X + (settings.Port_rect.Width - 1) / 2f;
+                        pinPosition.X = pinPosition.X + (settings.Port_rect.Width - 1) / 2f;
                     }
                 }
             }
 
-            return ret;
+            return pinPosition;
         }
 
         private static PointF GetIndexFromRectangleName(string rectangleName)
         {
             // Inverse of GetRectanglePositionFromIndex: X is 1 for an input name and 0 otherwise,
             // and Y is the zero-based index, so "I3" gives (1, 2).
-            PointF ret = new PointF();
+            PointF portIndex = new PointF();
 
             try
             {
                 if (rectangleName[0] == 'I')
-                    ret.X = 1;
+                    portIndex.X = 1;
                 else
-                    ret.X = 0;
+                    portIndex.X = 0;
 
                 // If the number part does not parse, intValue is 0 and Y becomes -1.
                 Int32.TryParse(rectangleName.Substring(1), out int intValue);
-                ret.Y = intValue - 1;
+                portIndex.Y = intValue - 1;
             }
             catch (IndexOutOfRangeException)
             {
                 // An empty name makes the first character access throw, and the result is (0, 0).
-                ret = new PointF();
+                portIndex = new PointF();
             }
 
-            return ret;
+            return portIndex;
         }
 
         /// <summary>
