@@ -11,8 +11,8 @@ namespace HmiConfigurationsNameVarEncoder
         public override byte[] EncodeContent(IFileContent fileToEncode)
         {
             IList<FileContentElement> content = fileToEncode.GetContent();
-            int empty = 13;
-            byte[] result = new byte[content.Count * empty];
+            int nbBytesEncoded = 13;
+            byte[] result = new byte[content.Count * nbBytesEncoded];
 
             int currentLensEncoded = 0;
             int i = 1;
@@ -20,11 +20,11 @@ namespace HmiConfigurationsNameVarEncoder
             {
                 var att = element.GetAttribute();
 
-                byte[] tableau2 = new byte[empty];
+                byte[] tableau2 = new byte[nbBytesEncoded];
                 byte[] bytes = null;
                 // Names longer than 13 bytes are cut to 13. Shorter ones are zero-padded. For
                 // example, a 5-byte name becomes 5 bytes plus 8 zeros.
-                for (int j2 = 0; j2 < empty; j2++)
+                for (int j2 = 0; j2 < nbBytesEncoded; j2++)
                 {
                     // A null attribute leaves its record as 13 zero bytes.
                     if (att != null)
@@ -47,7 +47,7 @@ namespace HmiConfigurationsNameVarEncoder
                 int j = 0;
                 // Copies exactly 13 bytes per element, so element n always occupies bytes 13*(n-1)
                 // to 13*n-1. For example, three elements give a 39-byte result.
-                while (currentLensEncoded < empty * i)
+                while (currentLensEncoded < nbBytesEncoded * i)
                 {
                     result[currentLensEncoded] = tableau2[j];
                     currentLensEncoded++;
