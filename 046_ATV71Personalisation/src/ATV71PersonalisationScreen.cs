@@ -701,7 +701,7 @@ namespace ATV71Personalisation
                                     foreach (HMIData hmiData in kp.Value)
                                     {
                                         dataGridListMyMenu[kp.Key].Rows[i].Cells[0].Value = HMIData.BuildMyMenuText(hmiData);
-                                        dataGridListMyMenu[kp.Key].Rows[i].Cells[1].Value = (hmiData.GetMyMenuPos() + 1).ToString();
+                                        dataGridListMyMenu[kp.Key].Rows[i].Cells[cteRankColumnPos].Value = (hmiData.GetMyMenuPos() + 1).ToString();
                                         i++;
                                     }
                                 }
@@ -2082,7 +2082,7 @@ namespace ATV71Personalisation
                             // Characters of the unit are only checked when it is 3 characters or
                             // fewer. Longer units are judged by the standard-unit check below
                             // instead.
-                            if (Unitlabel.Length <= 3)
+                            if (Unitlabel.Length <= NumberOfBytesForUnitLabel)
                             {
                                 foreach (char c in Unitlabel)
                                 {
