@@ -154,12 +154,12 @@ namespace CommonDomain.HelpManager.Architecture
             // The language is fetched on each call so a runtime language change is picked up.
             objHelpAccessor.SetCurrentLanguage(GetCurrentLanguageSet());
             //Here we check whether the help path is available for particular LCID
-            string subDeviceId = objHelpAccessor.ChangeSubDeviceIdByLanguage(displayID);
+            string subDeviceId = objHelpAccessor.GetSubDeviceId(displayID);
             ILocalizedInfo iLocalizedInfo = objHelpAccessor.GetSubDeviceHelpPath(OwnerID, subDeviceId);
            
                 // The context lookup uses the id rewritten to the current language, while the
                 // sub-device lookup above used its first part.
-                displayID = objHelpAccessor.ChangeSubDeviceIdByLanguage1(displayID);
+                displayID = objHelpAccessor.ChangeSubDeviceIdByLanguage(displayID);
             
 
             if (iLocalizedInfo != null)

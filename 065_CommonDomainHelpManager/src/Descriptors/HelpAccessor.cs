@@ -56,7 +56,7 @@ namespace CommonDomain.HelpManager.Descriptors
         /// Returns the text before the first "::", or the whole id when it has none; for
         /// "Pump::Main::1033" this gives "Pump".
         /// </summary>
-        public string ChangeSubDeviceIdByLanguage(string controlId)
+        public string GetSubDeviceId(string controlId)
         {
             string subDeviceId = controlId;
             string[] displayIdEle = controlId.Split(new string[] { Common.Constants._HHID_SPLITTER }, StringSplitOptions.None);
@@ -73,7 +73,7 @@ namespace CommonDomain.HelpManager.Descriptors
         /// "Pump::Main::1031" becomes "Pump::Main::1033" when the language is 1033. Other ids come
         /// back unchanged.
         /// </summary>
-        public string ChangeSubDeviceIdByLanguage1(string controlId)
+        public string ChangeSubDeviceIdByLanguage(string controlId)
         {
             string subDeviceId = controlId;
             string[] displayIdEle = controlId.Split(new string[] { Common.Constants._HHID_SPLITTER }, StringSplitOptions.None);
