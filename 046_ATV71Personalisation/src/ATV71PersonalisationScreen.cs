@@ -1121,9 +1121,8 @@ namespace ATV71Personalisation
         {
             HMINode node = null;
 
-            HMINode node2 = GetSelectedNode();
-            node = node2;
-            if (node2 != null)
+            node = GetSelectedNode();
+            if (node != null)
             {
                 // Forbidden nodes can never be hidden.
                 if (false == node.ParamStatusPty.Forbidden)
