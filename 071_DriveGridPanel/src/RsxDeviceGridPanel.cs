@@ -79,7 +79,8 @@ namespace DriveGridPanel
 
     private SafetyMessages m_safetyMsgs = new SafetyMessages();
 
-    // DTM-59495: Add new property for grid panel.
+    // The drive's parameters manager, whose GridLoaded flag follows this grid, and the data set
+    // given by the DATA_SOURCE_DATASET property.
     private Ps2ParametersManagerBrick pm;
     private string dataSetId;
     #endregion
@@ -174,7 +175,7 @@ namespace DriveGridPanel
     {
       base.OnLoad(e);
 
-      // DTM-59495: Turn on GridLoad function.
+      // Turn on GridLoad function.
       pm = kernel.ElementsProvider.GetElement<Ps2ParametersManagerBrick>(string.Format(_PMID_DRIVEDEVICEMODULE_PM, kernel.DomainId));
       pm.GridLoaded = true;
 
@@ -228,7 +229,7 @@ namespace DriveGridPanel
       RunningList_Not_RO_Parameters.Clear();
       RunningList_RO_Parameters.Clear();
 
-      // DTM-59495: Turn off GridLoad function when closed the device grid..
+      // Turn off GridLoad function when closed the device grid..
       if (pm != null)
         pm.GridLoaded = false;
 
