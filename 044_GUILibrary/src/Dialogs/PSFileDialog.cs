@@ -291,17 +291,17 @@ namespace GUILibrary.Dialogs
 			bool epslFileCheck = true;
 
             // Shows its own warning for a leading backslash.
-            bool checkIfPathIsInvalid = this.CheckIfFilePathIsValid(fileNameCombo.Text);
+            bool isPathValid = this.CheckIfFilePathIsValid(fileNameCombo.Text);
 
-            if (!checkIfPathIsInvalid)
+            if (!isPathValid)
             {
                 epslFileCheck = false;
                 processingNoButton = false;
             }
 
-            bool checkIfFilenameInvalid = this.CheckIfFilenamePathIsValid(fileNameCombo.Text);
+            bool isFilenameValid = this.CheckIfFilenamePathIsValid(fileNameCombo.Text);
 
-            if (!checkIfFilenameInvalid)
+            if (!isFilenameValid)
             {                
                 MessageBox.Show(filename + "\n" + GUILibrary.Properties.Resources.FILE_DIALOG_INVALID_PATH, GUILibrary.Properties.Resources.FILE_DIALOG_INVALID_PATH_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 epslFileCheck = false;
