@@ -319,9 +319,9 @@ namespace GUILibrary.Dialogs
 
                 // "%1" in the resource text becomes the full path. The default button is No, so
                 // Enter does not overwrite.
-                DialogResult teste = MessageBox.Show(GUILibrary.Properties.Resources.FILE_DIALOG_FILE_EXIST_ASK_TO_REPLACE.Replace("%1", filename),  GUILibrary.Properties.Resources.FILE_DIALOG_SAVE_TITLE_DIALOG, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
-                epslFileCheck =  (teste == DialogResult.Yes);
-                processingNoButton = (teste == DialogResult.No);
+                DialogResult replaceAnswer = MessageBox.Show(GUILibrary.Properties.Resources.FILE_DIALOG_FILE_EXIST_ASK_TO_REPLACE.Replace("%1", filename),  GUILibrary.Properties.Resources.FILE_DIALOG_SAVE_TITLE_DIALOG, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                epslFileCheck =  (replaceAnswer == DialogResult.Yes);
+                processingNoButton = (replaceAnswer == DialogResult.No);
                 // Yes keeps OK pending, and No clears it so Enter can retry.
                 processingOkButton = (!processingNoButton);
             }
