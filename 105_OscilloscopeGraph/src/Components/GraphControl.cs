@@ -24,7 +24,7 @@ namespace Oscilloscope.Graph.Components
         private const int INVALID_REGION_INDEX = -1;
         private Color xAxisColor;
         readonly Color _GridColor = Color.FromArgb(192, 192, 255);
-        int clickedSeriesIndex = -1;
+        int clickedSeriesIndex = INVALID_REGION_INDEX;
 
 
         private ToolTipAdv m_toolTip;
@@ -373,7 +373,7 @@ namespace Oscilloscope.Graph.Components
                     }
                     else
                     {
-                        clickedSeriesIndex = -1;
+                        clickedSeriesIndex = INVALID_REGION_INDEX;
                     }
                 }
             }
@@ -383,7 +383,7 @@ namespace Oscilloscope.Graph.Components
         {
             // With no trace selected, the menu is not shown at all, so Delete and Comment always
             // act on a clicked trace.
-            if (clickedSeriesIndex == -1)
+            if (clickedSeriesIndex == INVALID_REGION_INDEX)
             {
                 e.Cancel = true;
             }
@@ -391,7 +391,7 @@ namespace Oscilloscope.Graph.Components
 
         void toolStripAddTraceComment_Click(object sender, EventArgs e)
         {
-            if (clickedSeriesIndex != -1)
+            if (clickedSeriesIndex != INVALID_REGION_INDEX)
             {
                 ChartSeries trace = this.Model.Series[clickedSeriesIndex];
                 if (trace != null && TraceCommentAdd != null)
@@ -403,7 +403,7 @@ namespace Oscilloscope.Graph.Components
 
         void toolStripDeleteTrace_Click(object sender, EventArgs e)
         {
-            if (clickedSeriesIndex != -1)
+            if (clickedSeriesIndex != INVALID_REGION_INDEX)
             {
                 ChartSeries trace = this.Model.Series[clickedSeriesIndex];
                 if (trace != null && TraceRemove != null)
