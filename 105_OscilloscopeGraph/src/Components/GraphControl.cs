@@ -120,11 +120,11 @@ namespace Oscilloscope.Graph.Components
             m_toolTip.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 
             m_toolTipTimer = new Timer();
-            m_toolTipTimer.Interval = 1000;
+            m_toolTipTimer.Interval = Constants.TOOLTIP_INTERVAL;
             m_toolTipTimer.Tick += new EventHandler(ToolTipTick);
 
             m_toolTipTimer_Stop = new Timer();
-            m_toolTipTimer_Stop.Interval = 5000;
+            m_toolTipTimer_Stop.Interval = Constants.TOOLTIP_INTERVAL_CLOSE;
             m_toolTipTimer_Stop.Tick += new EventHandler(ToolTipTick1);
 
 
@@ -234,7 +234,7 @@ namespace Oscilloscope.Graph.Components
                 }
                 Point ManualPt = Control.MousePosition;
                 // Offsetting the tooltip by 10 px keeps it from sitting under the cursor.
-                ManualPt.Offset(10, 10);
+                ManualPt.Offset(Constants.TOOLTIP_OFFSET_X, Constants.TOOLTIP_OFFSET_Y);
                 m_toolTip.Text = tip;
                 m_toolTip.ShowPopup(ManualPt);
                 m_toolTip_Visible = true;
