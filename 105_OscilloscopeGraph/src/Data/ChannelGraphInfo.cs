@@ -493,10 +493,10 @@ namespace Oscilloscope.Graph.Data
 
             // Padding example: x in 0..1000 and y in -5..50 give an X range of -500..1500 and a Y
             // range of -15..90.
-            _xMin = minX - 500;
-            _xMax = maxX + 500;
-            _yMin = minY - 10;
-            _yMax = maxY + 40;
+            _xMin = minX - Constants.XAxis_BUFFER;
+            _xMax = maxX + Constants.XAxis_BUFFER;
+            _yMin = minY - Constants.YAxisMin_BUFFER;
+            _yMax = maxY + Constants.YAxisMax_BUFFER;
         }
 
         #endregion
