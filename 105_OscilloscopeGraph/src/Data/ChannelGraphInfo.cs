@@ -465,10 +465,10 @@ namespace Oscilloscope.Graph.Data
         {
             if (_Data == null || _Data.Count == 0)
             {
-                _xMax = 100;
-                _xMin = 0;
-                _yMax = 100;
-                _yMin = 0;
+                _xMax = Constants.AXIS_MAXIMUM;
+                _xMin = Constants.AXIS_MINIMUM;
+                _yMax = Constants.AXIS_MAXIMUM;
+                _yMin = Constants.AXIS_MINIMUM;
                 return;
             }
 
