@@ -477,9 +477,9 @@ namespace DeviceView.TabsPanel.DeviceParameterListPanel
         {
             if (!IsConnected())
             {
-                var a = this.Linker.GetLinkedAttribute(_CnfsAttributeValuePath);
+                var cnfsAttribute = this.Linker.GetLinkedAttribute(_CnfsAttributeValuePath);
                 // Offline, CNFS is reset to the no-value 0 before the tree is refreshed.
-                a.ChangeFrom(this, _CnfsNoValue);
+                cnfsAttribute.ChangeFrom(this, _CnfsNoValue);
             }
 
             UpdateTreeview(activeConf, false);
