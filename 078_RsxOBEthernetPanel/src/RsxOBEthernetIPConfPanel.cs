@@ -437,11 +437,11 @@ namespace RsxOBEthernetPanel
 
             if ((this.kernel != null) && (this.kernel.DomainId != null))
             {
-                ParametersManagerBrick m = this.kernel.ElementsProvider.GetElement(this.kernel.DomainId + strSubPathElement) as ParametersManagerBrick;
+                ParametersManagerBrick parameterModelBrick = this.kernel.ElementsProvider.GetElement(this.kernel.DomainId + strSubPathElement) as ParametersManagerBrick;
 
-                if (m != null)
+                if (parameterModelBrick != null)
                 {
-                    attribute = m.GetElement(attributePath) as IAttribute;
+                    attribute = parameterModelBrick.GetElement(attributePath) as IAttribute;
                 }
             }
             return attribute;
