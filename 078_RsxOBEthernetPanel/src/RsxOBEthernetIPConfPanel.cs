@@ -320,8 +320,8 @@ namespace RsxOBEthernetPanel
 
                 ushort resultValue = BitConverter.ToUInt16(bytesPairBigEnd, 0);
 
-                Identifier res = new Identifier(tbDHCPDeviceName, i);
-                base.ChangeModelData(res, resultValue);
+                Identifier id = new Identifier(tbDHCPDeviceName, i);
+                base.ChangeModelData(id, resultValue);
 
                 // Lets pending notifications and paint messages run between writes while the wait
                 // cursor is shown. deviceNameValidating is still true during that time, so the
