@@ -109,8 +109,7 @@ namespace RENLAVO.CANProt {
       byte[] result = new byte[tab.Length / 2];
       for (int i = 0; i < tab.Length - 1; i += 2)
       {
-        string temp = tab.Substring(i, 2);
-        result[i / 2] = Byte.Parse(temp, System.Globalization.NumberStyles.HexNumber);
+        result[i / 2] = Byte.Parse(tab.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
       }
       return result;
     }
