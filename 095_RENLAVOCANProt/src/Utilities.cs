@@ -240,8 +240,8 @@ namespace RENLAVO.CANProt {
       // returns null instead of an empty array.
       if (d1max - d1min + 1 > 0) {
         result = new char[d1max - d1min + 1];
-        for (int myi = 0; myi <= d1max - d1min; myi++) {
-          result[myi] = charArray[d1min + myi];
+        for (int charIndex = 0; charIndex <= d1max - d1min; charIndex++) {
+          result[charIndex] = charArray[d1min + charIndex];
         }
       }
       else {
@@ -273,12 +273,12 @@ namespace RENLAVO.CANProt {
       byte[] bytes = new byte[0];
       if (hexString !=null) {
         bytes = new byte[hexString.Length / 2];
-        string tmpString;
-        int myi = 0;
-        for (int myj = 0; myj < bytes.Length; myj++) {
-          tmpString = new String(new char[]{hexString[myi],hexString[myi+1]});                 
-          bytes[myj] = Utilities.HexToByte(tmpString);
-          myi = myi + 2;
+        string hexPair;
+        int charIndex = 0;
+        for (int byteIndex = 0; byteIndex < bytes.Length; byteIndex++) {
+          hexPair = new String(new char[]{hexString[charIndex],hexString[charIndex+1]});                 
+          bytes[byteIndex] = Utilities.HexToByte(hexPair);
+          charIndex = charIndex + 2;
         }
       }
       return bytes;
