@@ -149,23 +149,23 @@ namespace ActiveConfigurationSelection
             // A kernel is required here, unlike in SetEnabledStates. A missing brick, model,
             // configuration, parameter or attribute throws in the chain below.
             provider = this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATH2xx#FunctionModule#FunctionModule.CD.ParameterModel");
-           IAttribute  param1 =provider.parameterManagerPort.GetModel("DEV#DriveFunctions").
+           IAttribute  conf1CheckedAttribute =provider.parameterManagerPort.GetModel("DEV#DriveFunctions").
                             GetConfiguration("Configuration1Service").
                                 GetParameter("Status").GetAttribute("checked");
-           IAttribute  param2 =provider.parameterManagerPort.GetModel("DEV#DriveFunctions").
+           IAttribute  conf2CheckedAttribute =provider.parameterManagerPort.GetModel("DEV#DriveFunctions").
                             GetConfiguration("Configuration2Service").
                                 GetParameter("Status").GetAttribute("checked");
            // The configuration names must match the _ServiceId values of the three services.
-           IExtendedAttribute  param3 =provider.parameterManagerPort.GetModel("DEV#DriveFunctions").
+           IExtendedAttribute  conf3CheckedAttribute =provider.parameterManagerPort.GetModel("DEV#DriveFunctions").
                             GetConfiguration("Configuration3Service").
                                 GetParameter("Status").GetAttribute("checked");
            // The comparison is case-sensitive and uses the exact text "False". Any other text,
-           // such as "false", leaves param1 unchanged.
-           if (param1.AsString() == "False")  // changing the status to 'True' of  various services.
-               param1.ChangeFrom(this, true);
+           // such as "false", leaves conf1CheckedAttribute unchanged.
+           if (conf1CheckedAttribute.AsString() == "False")  // changing the status to 'True' of  various services.
+               conf1CheckedAttribute.ChangeFrom(this, true);
             // These two are written on every call, even when they are already false.
-            param2.ChangeFrom(this, false);
-            param3.ChangeFrom(this, false);
+            conf2CheckedAttribute.ChangeFrom(this, false);
+            conf3CheckedAttribute.ChangeFrom(this, false);
            return result;
         }
         #endregion Public methods
