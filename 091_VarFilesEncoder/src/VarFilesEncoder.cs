@@ -104,9 +104,8 @@ namespace VarFilesEncoder
                 if (DowngradedCom(envPm))
                 {
                     string text = DowngradedMode(envPm);
-                    string text2 = text;
                     int length;
-                    if (text2 == "DRIVE_SUP")
+                    if (text == "DRIVE_SUP")
                     {
                         length = fileData.Length;
                         int count = content.Count;
@@ -115,7 +114,7 @@ namespace VarFilesEncoder
                             result = true;
                         }
                     }
-                    else if (text2 == "DRIVE_LESS")
+                    else if (text == "DRIVE_LESS")
                     {
                         length = fileData.Length;
                         int count = content.Count;
