@@ -103,9 +103,9 @@ namespace VarFilesEncoder
                 // is with the number of elements, not with TotalBytesSize.
                 if (DowngradedCom(envPm))
                 {
-                    string text = DowngradedMode(envPm);
+                    string downgradedMode = DowngradedMode(envPm);
                     int length;
-                    if (text == "DRIVE_SUP")
+                    if (downgradedMode == "DRIVE_SUP")
                     {
                         length = fileData.Length;
                         int count = content.Count;
@@ -114,7 +114,7 @@ namespace VarFilesEncoder
                             result = true;
                         }
                     }
-                    else if (text == "DRIVE_LESS")
+                    else if (downgradedMode == "DRIVE_LESS")
                     {
                         length = fileData.Length;
                         int count = content.Count;
