@@ -466,10 +466,10 @@ namespace RENLAVO.CANProt
                   else
                   {
                     resultDecoded = upload.DecodePS3Format(responseStr);
-                    string data1 = resultDecoded[2] as string;
+                    string uploadedData = resultDecoded[2] as string;
                     // Data of 2 characters or fewer, one byte or none, counts as not ready yet and
                     // is polled again.
-                    if (data1 != null && data1.Length > 2)
+                    if (uploadedData != null && uploadedData.Length > 2)
                     {
                       result = Utilities.ConvertStringHexToBytesTab((string)resultDecoded[2]);
                       
