@@ -439,14 +439,14 @@ namespace RENLAVO.CANProt
             // We get data from CANOpen device, so we can ask for data from the correct device.
             // We poll response to get it from device, once it composes the response
             //data in the Data buffer. We try 10 times
-            object [] operationArgs1 = new object[]{
+            object [] uploadOperationArgs = new object[]{
               this.defaultCommunicationReference,
               objectIndex,
               objectSubIndex,
               transfertType,
               this.defaultTimeOut};
             
-            sdoRequest = upload.EncodeInPS3Format(operationArgs1);
+            sdoRequest = upload.EncodeInPS3Format(uploadOperationArgs);
 
             // Polls at most 10 times with a pause of about 1 ms, so a device slower than that
             // gives a null result.
