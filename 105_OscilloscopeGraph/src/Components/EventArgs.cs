@@ -46,13 +46,12 @@ namespace Oscilloscope.Graph.Components
         /// Initialize Tool Checked EvetArgs
         /// </summary>
         /// <param name="name"></param>
-        /// <param name="c"></param>
-        public ToolCheckedEventArgs(String name, bool c)
+        /// <param name="isChecked"></param>
+        public ToolCheckedEventArgs(String name, bool isChecked)
         {
-            // Name and Checked are set once here and stay read-only to subscribers; the short
-            // parameter name c stands for the checked state.
+            // Name and Checked are set once here and stay read-only to subscribers.
             Name = name;
-            Checked = c;
+            Checked = isChecked;
         }
     }
 }

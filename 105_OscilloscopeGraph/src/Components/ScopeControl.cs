@@ -955,11 +955,11 @@ namespace Oscilloscope.Graph.Components
             }
         }
 
-        private void Checked(string name, bool c)
+        private void Checked(string name, bool isChecked)
         {
             if (ToolCheckedEvent != null)
             {
-                ToolCheckedEvent(this, new ToolCheckedEventArgs(name, c));
+                ToolCheckedEvent(this, new ToolCheckedEventArgs(name, isChecked));
             }
         }
 
