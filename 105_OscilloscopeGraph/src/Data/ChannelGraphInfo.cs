@@ -284,7 +284,7 @@ namespace Oscilloscope.Graph.Data
         private Dictionary<double, double> _Data = new Dictionary<double, double>();
         private double _xMax = 100d;
         private double _yMax = 100d;
-        private System.Diagnostics.Stopwatch sp = new System.Diagnostics.Stopwatch();
+        private System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
         private System.Diagnostics.Stopwatch watch = new System.Diagnostics.Stopwatch();
         public TraceDataModel1()
         {
@@ -344,7 +344,7 @@ namespace Oscilloscope.Graph.Data
         public double[] GetY(int xIndex)
         {
             double[] y = new double[1];
-            sp.Start();
+            stopwatch.Start();
             var count = 0;
             foreach (var data in _Data)
             {
@@ -355,8 +355,8 @@ namespace Oscilloscope.Graph.Data
                 }
                 count++;
             }
-            sp.Stop();
-            sp.Reset();
+            stopwatch.Stop();
+            stopwatch.Reset();
 
             return y;
         }
