@@ -391,7 +391,7 @@ namespace Oscilloscope.Graph.Data
 
         public void AddPoint(PointF point)
         {
-            var dataset = _Data.Count;
+            var newIndex = _Data.Count;
             var changed = false;
             if (!_Data.ContainsKey(point.X))
             {
@@ -403,13 +403,13 @@ namespace Oscilloscope.Graph.Data
             if (Changed != null & changed)
             {
                 RecalculateRange();
-                Changed(this, new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.ItemAdded, dataset));
+                Changed(this, new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.ItemAdded, newIndex));
             }
         }
 
         public void AddPoint(double x, double y)
         {
-            var dataset = _Data.Count;
+            var newIndex = _Data.Count;
             var changed = false;
             if (!_Data.ContainsKey(x))
             {
@@ -419,7 +419,7 @@ namespace Oscilloscope.Graph.Data
             if (Changed != null & changed)
             {
                 RecalculateRange();
-                Changed(this, new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.ItemAdded, dataset));
+                Changed(this, new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.ItemAdded, newIndex));
             }
         }
 
