@@ -485,7 +485,7 @@ namespace AutotuneServices
         /// </summary>
         private void getAutotuneStatus()
         {
-            //m25886(v1.1.0.7): Check Connexion status,DT should be disturbed if not already returns with invalid value.
+            // Check Connexion status,DT should be disturbed if not already returns with invalid value.
             IAttribute connexionStatus = m_SystemDevice.extraDataParametersManager.GetAttribute(CONNEXION_STATUS_PATH);
             IAttribute synchronizedState = m_SystemDevice.extraDataParametersManager.GetAttribute(SYNCHRONIZED_PATH);
 
@@ -542,7 +542,7 @@ namespace AutotuneServices
             // would throw.
             if (null != newValue && (bool)newValue)
             {
-                //m25886(v1.2.0.6): Do the last read of the status and exit the autotune process
+                // Do the last read of the status and exit the autotune process
                 getAutotuneStatus();
                 // The state is read once more before StopAutotune, so the stop is skipped if
                 // tuning is already in progress or finished, yet the cancel message is still
