@@ -364,9 +364,9 @@ namespace RsxOBEthernetPanel
 
             string currentCommProtocol = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentCommProtocol";
 
-            string soapy = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
+            string synchronizedAttributePath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
 
-            syncParameterAttribute = this.CheckForControlParameterAttribute(soapy, syncParameterAttribute);
+            syncParameterAttribute = this.CheckForControlParameterAttribute(synchronizedAttributePath, syncParameterAttribute);
 
             this.currentCommProtocolAttribute = CheckForControlParameterAttribute(currentCommProtocol, this.currentCommProtocolAttribute);
 
