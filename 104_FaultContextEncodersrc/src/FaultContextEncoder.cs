@@ -153,10 +153,10 @@ namespace FaultContextEncoder.src
 					// lands on them exactly, so the widths read before each one must add up to it.
 					if (!bytesIgnoreList.Contains(index))
                     {
-						IAttribute att23= content[i].GetAttribute();
-						if (att23 != null)
+						IAttribute elementAttribute= content[i].GetAttribute();
+						if (elementAttribute != null)
 						{
-							string id = att23.Parent.Id;
+							string id = elementAttribute.Parent.Id;
 							// Ids starting with "DP" or "HS" take one byte. That byte goes in the
 							// low position, and the high byte stays zero.
 							if (id.StartsWith("DP") || id.StartsWith("HS"))
@@ -184,7 +184,7 @@ namespace FaultContextEncoder.src
 								bytes[1] = fileData[index++];
 								bytes[0] = fileData[index++];
 							}
-							UpdateBytesOfAttribute(att23, bytes);
+							UpdateBytesOfAttribute(elementAttribute, bytes);
 						}
 					}
 					else
