@@ -556,24 +556,24 @@ namespace Oscilloscope.Graph.Components
                             // of 500..1500 with interval 100.
                             if (currentMax >= defaultGraph.GraphControl.PrimaryXAxis.Range.Max)
                             {
-                                double xMaxx = currentMax + (windowSize / 2.0);
-                                double xMinn = defaultGraph.GraphControl.PrimaryXAxis.Range.Min + (windowSize / 2.0);
+                                double newXMax = currentMax + (windowSize / 2.0);
+                                double newXMin = defaultGraph.GraphControl.PrimaryXAxis.Range.Min + (windowSize / 2.0);
                                 // With a sampling window set, the end is clamped to the duration
                                 // and the start is kept, so no points are dropped. In the example
                                 // above, a duration of 1200 gives 0..1200 with interval 120.
-                                if (xMaxx > duration && sampligWindowSet)
+                                if (newXMax > duration && sampligWindowSet)
                                 {
                                     removeTracePoint = false;
-                                    xMaxx = duration;
-                                    xMinn = defaultGraph.GraphControl.PrimaryXAxis.Range.Min;
+                                    newXMax = duration;
+                                    newXMin = defaultGraph.GraphControl.PrimaryXAxis.Range.Min;
                                 }
                                 else
                                 {
                                     removeTracePoint = true;
                                 }
 
-                                double intervalNew = (xMaxx - xMinn) / 10.0;
-                                MinMaxInfo newZoomRange = new MinMaxInfo(xMinn, xMaxx, intervalNew);
+                                double intervalNew = (newXMax - newXMin) / 10.0;
+                                MinMaxInfo newZoomRange = new MinMaxInfo(newXMin, newXMax, intervalNew);
                                 defaultGraph.GraphControl.PrimaryXAxis.Range = newZoomRange;
                             }
                         }
@@ -611,21 +611,21 @@ namespace Oscilloscope.Graph.Components
                             // point equals the axis end.
                             if (currentMax > graphControl.PrimaryXAxis.Range.Max)
                             {
-                                double xMaxx = currentMax + (windowSize / 2.0);
-                                double xMinn = graphControl.PrimaryXAxis.Range.Min + (windowSize / 2.0);
-                                if (xMaxx > duration && sampligWindowSet)
+                                double newXMax = currentMax + (windowSize / 2.0);
+                                double newXMin = graphControl.PrimaryXAxis.Range.Min + (windowSize / 2.0);
+                                if (newXMax > duration && sampligWindowSet)
                                 {
                                     removeTracePoint = false;
-                                    xMaxx = duration;
-                                    xMinn = graphControl.PrimaryXAxis.Range.Min;
+                                    newXMax = duration;
+                                    newXMin = graphControl.PrimaryXAxis.Range.Min;
                                 }
                                 else
                                 {
                                     removeTracePoint = true;
                                 }
 
-                                double intervalNew = (xMaxx - xMinn) / 10.0;
-                                MinMaxInfo newZoomRange = new MinMaxInfo(xMinn, xMaxx, intervalNew);
+                                double intervalNew = (newXMax - newXMin) / 10.0;
+                                MinMaxInfo newZoomRange = new MinMaxInfo(newXMin, newXMax, intervalNew);
                                 graphControl.PrimaryXAxis.Range = newZoomRange;
                             }
                         }
