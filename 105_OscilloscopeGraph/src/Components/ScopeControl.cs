@@ -534,8 +534,8 @@ namespace Oscilloscope.Graph.Components
         /// Updates the trace.
         /// </summary>
         /// <param name="traceId">The trace id.</param>
-        /// <param name="data1">The data1.</param>
-        public void UpdateTrace(string traceId, Dictionary<double, double> data1)
+        /// <param name="tracePoints">The trace points.</param>
+        public void UpdateTrace(string traceId, Dictionary<double, double> tracePoints)
         {
             if (!AllowMultiview)
             {
@@ -548,7 +548,7 @@ namespace Oscilloscope.Graph.Components
                     {
                         if (trace.Value.Id.Equals(traceId))
                         {
-                            trace.Value.AddTracePoints(data1);
+                            trace.Value.AddTracePoints(tracePoints);
                             double currentMax = channel.Value.Traces[traceId].XMax;
 
                             // Scrolling starts only when the newest point reaches the visible end.
@@ -605,7 +605,7 @@ namespace Oscilloscope.Graph.Components
                         if (trace.Value.Id.Equals(traceId) && graphControlsList[channel.Value.Traces[traceId].ParentChannelId] != null)
                         {
                             var graphControl = graphControlsList[channel.Value.Traces[traceId].ParentChannelId].GraphControl;
-                            trace.Value.AddTracePoints(data1);
+                            trace.Value.AddTracePoints(tracePoints);
                             double currentMax = channel.Value.Traces[traceId].XMax;
                             // Strictly greater here. The single view also scrolls when the newest
                             // point equals the axis end.
