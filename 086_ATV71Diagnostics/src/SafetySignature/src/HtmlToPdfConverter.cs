@@ -50,9 +50,9 @@ namespace SafetySignature.src
             //Convert 16 inches to point.
             PdfUnitConvertor unitConvertor = new PdfUnitConvertor();
             // 16 in × 72 pt/in = 1152 pt page width; the height stays the current page setting.
-            var p = unitConvertor.ConvertUnits(16f, PdfGraphicsUnit.Inch, PdfGraphicsUnit.Point);
+            var pageWidth = unitConvertor.ConvertUnits(16f, PdfGraphicsUnit.Inch, PdfGraphicsUnit.Point);
 
-            SizeF pageSize = new SizeF(p, document.PageSettings.Height);
+            SizeF pageSize = new SizeF(pageWidth, document.PageSettings.Height);
 
             document.PageSettings.Size = pageSize;
             //Get client size of the page
