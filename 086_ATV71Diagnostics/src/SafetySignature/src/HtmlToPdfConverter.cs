@@ -154,10 +154,10 @@ namespace SafetySignature.src
             const float templateMargin = 0;
             // The footer is also 50 points high; its text is drawn from y = 18, so it is centred
             // in the lower 32 points.
-            PdfPage page1 = doc.Pages[0];
+            PdfPage firstPage = doc.Pages[0];
             const float yPos = templateMargin;
             const float xPos = templateMargin;
-            var clientSize = page1.GetClientSize();
+            var clientSize = firstPage.GetClientSize();
             RectangleF footerBounds = new RectangleF(xPos, yPos, clientSize.Width - 0, 50);
             PdfPageTemplateElement footer = new PdfPageTemplateElement(footerBounds);
             PdfSolidBrush color = new PdfSolidBrush(Color.Gray);
