@@ -208,9 +208,9 @@ namespace Ps2OBInterpreter
                 // NOT zipped data, still isolated storage temp file to simulate configfiles as .zip
             else
             {
-                IsolatedStorageFile f = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null);
+                IsolatedStorageFile isoFile = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null);
                 string gpTempFileName = Path.GetRandomFileName();
-                IsolatedStorageFileStream isoStream = new IsolatedStorageFileStream(gpTempFileName, FileMode.Create, f);    //creates a GP file in the storage
+                IsolatedStorageFileStream isoStream = new IsolatedStorageFileStream(gpTempFileName, FileMode.Create, isoFile);    //creates a GP file in the storage
 
                 // Reads the store's private m_FullPath field through reflection to get a physical
                 // path the native loader can open. This depends on the framework's internal field
