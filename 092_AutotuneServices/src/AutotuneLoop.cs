@@ -525,8 +525,7 @@ namespace AutotuneServices
         private bool sendAutotuneCommand(ushort command)
         {
             TUN_parameter = (ParametersManager.Valorizations.Parameters.IParameter)m_DeviceBrick.ParametersManager.GetElement(PARAMETER_PATH_TUN);
-            bool returnCode = serviceTools.WriteFunction(TUN_parameter, command);
-            return returnCode;
+            return serviceTools.WriteFunction(TUN_parameter, command);
         }
         #endregion
 
