@@ -75,8 +75,7 @@ namespace Ps2OBInterpreter
             // and 0x8000 gives -32768.
             if (isSigned)
             {
-                short result = (short)value;
-                return result;
+                return (short)value;
             }
 
             // An unsigned parameter is widened without a sign, so 0xFFFF stays 65535.
