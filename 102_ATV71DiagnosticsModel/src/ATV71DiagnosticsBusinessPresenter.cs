@@ -48,8 +48,7 @@ namespace ATV71Diagnostics.Model
 		//Reimplementation of the method to treat a message received from external application(Kernel)
 		public override UiResponseMessage TreatCurrentExternalRequest(UiRequestMessage request)
 		{
-			UiResponseMessage result = null;
-			return result;
+			return null;
 		}
 
 		public override bool InitializePresenter(string panelId)
