@@ -295,8 +295,7 @@ namespace ArchitectureLayer.Services
                 else
                 {
                     string errorResult = BuildServiceNotSupportedResult().InnerXml;
-                    object[] retval = new object[] { errorResult };
-                    return retval; ;
+                    return new object[] { errorResult };
                 }
             }
             catch (Exception ex)
