@@ -96,14 +96,14 @@ namespace ArchitectureLayer.Services
                 List<AsynchronousServiceThread> threads = new List<AsynchronousServiceThread>();
                 lock (runningAsynchronousServices)
                 {
-                    foreach (AsynchronousServiceThread tmp in runningAsynchronousServices.Values)
+                    foreach (AsynchronousServiceThread thread in runningAsynchronousServices.Values)
                     {
-                        threads.Add(tmp);
+                        threads.Add(thread);
                     }
                 }
-                foreach (AsynchronousServiceThread tmp in threads)
+                foreach (AsynchronousServiceThread thread in threads)
                 {
-                    tmp.Stop();
+                    thread.Stop();
                 }
                 lock (runningAsynchronousServices)
                 {
@@ -502,19 +502,19 @@ namespace ArchitectureLayer.Services
 
         private SynchronousService GetInternalService(string serviceId, IServiceOwner owner)
         {
-            SynchronousService tmp = null;
+            SynchronousService service = null;
             if (registeredSynchronousServices.ContainsFirstKey(serviceId))
             {
                 if (owner == null)
                 {
-                    tmp = registeredSynchronousServices.GetAloneEntry(serviceId);
+                    service = registeredSynchronousServices.GetAloneEntry(serviceId);
                 }
                 else
                 {
-                    tmp = registeredSynchronousServices[serviceId, owner];
+                    service = registeredSynchronousServices[serviceId, owner];
                 }
             }
-            return tmp;
+            return service;
         }
 
         private bool DoGetGraphicalServiceScreen(string serviceId)
