@@ -716,15 +716,15 @@ namespace AtvLogicMain.Catalog
                     // Fill the forbidden list of the internaldata
                     if(param != null)
                     {
-                        Dictionary<string,IExtendedAttribute> temp = param.GetAttributes();
-                        if(temp != null)
+                        Dictionary<string,IExtendedAttribute> attributes = param.GetAttributes();
+                        if(attributes != null)
                         {
-                            foreach(KeyValuePair<string,IExtendedAttribute> tmp in temp)
+                            foreach(KeyValuePair<string,IExtendedAttribute> attribute in attributes)
                             {
                                 // Every attribute of the parameter is read as one value, whatever
                                 // its key, so each attribute must be a UInt16Attribute or the cast
                                 // throws.
-                                mfbd.ForbiddenList.Add((int)((UInt16Attribute)tmp.Value).Value);
+                                mfbd.ForbiddenList.Add((int)((UInt16Attribute)attribute.Value).Value);
                             }
                         }
                     }
@@ -734,12 +734,12 @@ namespace AtvLogicMain.Catalog
                     // Fill the authorized list of the internaldata
                     if (param != null)
                     {
-                        Dictionary<string, IExtendedAttribute> temp = param.GetAttributes();
-                        if (temp != null)
+                        Dictionary<string, IExtendedAttribute> attributes = param.GetAttributes();
+                        if (attributes != null)
                         {
-                            foreach (KeyValuePair<string, IExtendedAttribute> tmp in temp)
+                            foreach (KeyValuePair<string, IExtendedAttribute> attribute in attributes)
                             {
-                                mfbd.AuthorizedList.Add((int)((UInt16Attribute)tmp.Value).Value);
+                                mfbd.AuthorizedList.Add((int)((UInt16Attribute)attribute.Value).Value);
                             }
                         }
                     }
