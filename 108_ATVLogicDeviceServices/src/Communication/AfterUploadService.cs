@@ -13,12 +13,12 @@ namespace AtvLogicDeviceServices.Communication
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
         private const string _atvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
-        private const string _DownloadDeviceServiceId = "AtvLogicAfterUploadService";
+        private const string _AfterUploadServiceId = "AtvLogicAfterUploadService";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
 
         public AfterUploadService(RENLAVO.SysDev.Architecture.IDeviceBrick serviceOwner) : base(
-            _DownloadDeviceServiceId, serviceOwner)
+            _AfterUploadServiceId, serviceOwner)
         {
             currentDevice = serviceOwner;
         }

@@ -13,12 +13,12 @@ namespace AtvLogicDeviceServices.Communication
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
         private const string _atvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
-        private const string _DownloadDeviceServiceId = "AtvLogicGetCurrentProgramService";
+        private const string _GetCurrentProgramServiceId = "AtvLogicGetCurrentProgramService";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
 
         public GetCurrentProgramService(RENLAVO.SysDev.Architecture.IDeviceBrick serviceOwner) : base(
-            _DownloadDeviceServiceId, serviceOwner)
+            _GetCurrentProgramServiceId, serviceOwner)
         {
             currentDevice = serviceOwner;
         }
@@ -43,12 +43,12 @@ namespace AtvLogicDeviceServices.Communication
     {
         private readonly RENLAVO.SysDev.Architecture.IDeviceBrick currentDevice;
         private const string _atvLogicBrickPath = "{0}#DEV#Drive#AtvLogicComFmkmodule.AtvLogicComFmkBrick";
-        private const string _DownloadDeviceServiceId = "AtvLogicSetCurrentProgramService";
+        private const string _SetCurrentProgramServiceId = "AtvLogicSetCurrentProgramService";
         private const string _AtvLogicBrickNotNullMessage = "The AtvLogic brick does not exist";
         private const string _ComFmkNotNullMessage = "The ComFmk does not exist, the AtvLogic brick is not initialized";
 
         public SetCurrentProgramService(RENLAVO.SysDev.Architecture.IDeviceBrick serviceOwner) : base(
-            _DownloadDeviceServiceId, serviceOwner)
+            _SetCurrentProgramServiceId, serviceOwner)
         {
             currentDevice = serviceOwner;
         }
