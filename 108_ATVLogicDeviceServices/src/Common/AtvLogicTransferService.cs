@@ -88,8 +88,8 @@ namespace AtvLogicDeviceServices.Common
             var titleAttribute = progressDocument.CreateAttribute(_TITLE_ATTRIBUTE_NAME);
             onProgressElement.Attributes.Append(titleAttribute);
 
-            var averrageAttribute = progressDocument.CreateAttribute(_PERCENT_ATTRIBUTE_NAME);
-            onProgressElement.Attributes.Append(averrageAttribute);
+            var percentAttribute = progressDocument.CreateAttribute(_PERCENT_ATTRIBUTE_NAME);
+            onProgressElement.Attributes.Append(percentAttribute);
         }
 
         #endregion
