@@ -211,9 +211,9 @@ namespace ArchitectureLayer.Architecture
                 // Saving requires CheckOperationAllowed to answer with a first element of true; any
                 // other answer (null, empty, or the not-supported result of a missing service)
                 // returns an empty string and the save state is never entered.
-                object[] rad = servicesManager.ExecuteInternalService("CheckOperationAllowed", SaveRequest);
+                object[] saveAllowedAnswer = servicesManager.ExecuteInternalService("CheckOperationAllowed", SaveRequest);
 
-                if ((rad != null) && (rad.Length > 0) && (rad[0] is bool) && ((bool)rad[0]))
+                if ((saveAllowedAnswer != null) && (saveAllowedAnswer.Length > 0) && (saveAllowedAnswer[0] is bool) && ((bool)saveAllowedAnswer[0]))
                 {
                     this.statesManager.ChangeCondition(Conditions.SAVE_REQUESTED, true);
 
@@ -284,13 +284,13 @@ namespace ArchitectureLayer.Architecture
 
             if (this.statesManager.FunctionCanBeLaunched(Functions.ArchiLayer_GetServiceProvider))
             {
-                object[] ots = servicesManager.ExecuteInternalService("GetUIMessenger");
+                object[] messengerAnswer = servicesManager.ExecuteInternalService("GetUIMessenger");
 
                 // The service must answer with at least two elements: a success flag first and the
                 // messenger second.
-                if ((ots != null) && (ots.Length > 1) && ((bool)ots[0]))
+                if ((messengerAnswer != null) && (messengerAnswer.Length > 1) && ((bool)messengerAnswer[0]))
                 {
-                    result = (IAKUIMessaging)ots[1];
+                    result = (IAKUIMessaging)messengerAnswer[1];
                 }
             }
 
