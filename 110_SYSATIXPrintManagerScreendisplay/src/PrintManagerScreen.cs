@@ -259,14 +259,14 @@ namespace SYSATIX.PrintManagerScreen.display
 				for( int i = myPrintableDataElementList.Count, j = 0; j < i; j++ )
 				{					
 					// vérifier la validité du children ...
-					PrintableDataElement	printableDataElement2 = myPrintableDataElementList[j];
+					PrintableDataElement	childPrintableDataElement = myPrintableDataElementList[j];
 					// A child is skipped unless it is enabled and its owner has printable datas.
 					// The recursive call also checks the owner's IsEnabled, so a child must pass
 					// both tests to get a node.
-					if( printableDataElement2.IsEnabled && printableDataElement2.Owner.HasPrintableDatas )
+					if( childPrintableDataElement.IsEnabled && childPrintableDataElement.Owner.HasPrintableDatas )
 					{
 						// récupérer les children ...
-						myTreeNode = _BuildPrintableDataTreeViewNodes( printableDataElement2 );
+						myTreeNode = _BuildPrintableDataTreeViewNodes( childPrintableDataElement );
 					
 						// intégrer le children à l'enveloppe ...
 						if( myTreeNode != null )
