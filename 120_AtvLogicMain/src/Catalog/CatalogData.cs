@@ -375,10 +375,10 @@ namespace AtvLogicMain.Catalog
         {
             #region Function blocks
             // Get all paramParam, then paramInput, and paramOutput until there are no more.
-            int index_ = 1;
+            int blockNumber = 1;
             // Block configurations are numbered from 1 with no gaps: the first missing number ends
             // the scan, so B1, B2, B4 loads only the first two blocks.
-            IConfiguration conf = pm.parameterManagerPort.GetElement(_BLOCKPATH + index_.ToString()) as IConfiguration;
+            IConfiguration conf = pm.parameterManagerPort.GetElement(_BLOCKPATH + blockNumber.ToString()) as IConfiguration;
             IParameter param = null;
             while (conf != null)
             {
@@ -477,8 +477,8 @@ namespace AtvLogicMain.Catalog
                 }
 
                 // Get the next config
-                index_++;
-                conf = pm.parameterManagerPort.GetElement(_BLOCKPATH + index_.ToString()) as IConfiguration;
+                blockNumber++;
+                conf = pm.parameterManagerPort.GetElement(_BLOCKPATH + blockNumber.ToString()) as IConfiguration;
             }
 
             #endregion
@@ -522,10 +522,10 @@ namespace AtvLogicMain.Catalog
         public void InitTarget(ParametersManagerBrick pm)
         {
             // Init INDEX
-            int index_ = 1;
+            int targetNumber = 1;
 
             // Look for the first target config.
-            IConfiguration conf = pm.parameterManagerPort.GetElement(_TARGETPATH + index_.ToString()) as IConfiguration;
+            IConfiguration conf = pm.parameterManagerPort.GetElement(_TARGETPATH + targetNumber.ToString()) as IConfiguration;
 
             // Loop until there are no more.
             while (conf != null)
@@ -643,10 +643,10 @@ namespace AtvLogicMain.Catalog
 
 
                 // Init index
-                int index_3 = 1;
+                int blockNumber = 1;
 
                 // Look for a the first fbd forbidden config for the current target.
-                param = conf.GetParameter(_FORBIDDENBLOCK + index_3.ToString() + "_" + targetName);
+                param = conf.GetParameter(_FORBIDDENBLOCK + blockNumber.ToString() + "_" + targetName);
 
                 // Loop until there are no more fbd forbidden.
                 while ((param != null))
@@ -661,21 +661,21 @@ namespace AtvLogicMain.Catalog
                     };
 
                     // Add the fbd structure to the forbidden fbd list of the target.
-                    target.TargetFbds.ForbiddenList.Add(index_3 - 1, fbd);
+                    target.TargetFbds.ForbiddenList.Add(blockNumber - 1, fbd);
                     // Forbidden blocks are keyed from 0, one less than their number in the
                     // database. Numbering must be contiguous from 1, or the scan stops at the
                     // first missing number.
-                    index_3++;
-                    param = conf.GetParameter(_FORBIDDENBLOCK + index_3.ToString() + "_" + targetName);
+                    blockNumber++;
+                    param = conf.GetParameter(_FORBIDDENBLOCK + blockNumber.ToString() + "_" + targetName);
                 }
 
 
 
                 // Init index
-                index_3 = 1;
+                blockNumber = 1;
 
                 // Look for a the first fbd authorized config for the current target.
-                param = conf.GetParameter(_AUTHORIZEDBLOCK + index_3.ToString() + "_" + targetName);
+                param = conf.GetParameter(_AUTHORIZEDBLOCK + blockNumber.ToString() + "_" + targetName);
 
                 // Loop until there are no more fbd authorized.
                 while ((param != null))
@@ -690,13 +690,13 @@ namespace AtvLogicMain.Catalog
                     };
 
                     // Add the fbd structure to the authorized fbd list of the target.
-                    target.TargetFbds.AuthorizedList.Add(index_3 - 1, fbd);
-                    index_3++;
-                    param = conf.GetParameter(_AUTHORIZEDBLOCK + index_3.ToString() + "_" + targetName);
+                    target.TargetFbds.AuthorizedList.Add(blockNumber - 1, fbd);
+                    blockNumber++;
+                    param = conf.GetParameter(_AUTHORIZEDBLOCK + blockNumber.ToString() + "_" + targetName);
                 }
 
                 // Init index
-                index_3 = 1;
+                blockNumber = 1;
 
                 // Get the MWx and Mx fbd forbidden and authorized list configurations.
                 Collection<string> lstMFBD = new Collection<string>();
@@ -752,9 +752,9 @@ namespace AtvLogicMain.Catalog
                 TargetParameters.Add(target.Name, target);
 
                 // Get the target config.
-                index_++;
+                targetNumber++;
                 // Targets are numbered contiguously from 1, like the blocks.
-                conf = pm.parameterManagerPort.GetElement(_TARGETPATH + index_.ToString()) as IConfiguration;
+                conf = pm.parameterManagerPort.GetElement(_TARGETPATH + targetNumber.ToString()) as IConfiguration;
             }
         }
 
