@@ -1587,7 +1587,7 @@ namespace AtvLogicMain
         /// </returns>
         public bool CheckFBRMStatus()
         {
-            bool flag = false;
+            bool isFbrmValid = false;
             IConfiguration config = (this.comFmk.GetParametersManager().parameterManagerPort.GetElement(_CONFIG_PATH) as IConfiguration);
             if (config != null)
             {
@@ -1598,10 +1598,10 @@ namespace AtvLogicMain
 
             if (string.Equals(this.fbrmAttribute.AsString(), NOT_SYNCHRONIZED_VALUE) || string.Equals(this.fbrmAttribute.AsString(), SYNCHRONIZED_VALUE))
             {
-                flag = true;
+                isFbrmValid = true;
             }
 
-            return flag;
+            return isFbrmValid;
         }
 
         public bool PutDriveInRun(bool run)
