@@ -272,11 +272,11 @@ namespace AtvLogicMain.Hmi.Config
                             if (virtPortElement.VirtualPortType == VirtPortType.Discrete ||
                                 virtPortElement.VirtualPortType == VirtPortType.Analog)
                             {
-                                MsgConf messageConf1 = new MsgConf(MsgIco.eError, MsgStyle.eStandard, MsgBt.eRetryCnlIgn, string.Format(CultureInfo.InvariantCulture, Resources.ErrorMessageTitle));
-                                List<string> arguments1 = new List<string>();
-                                arguments1.Add(string.Format(CultureInfo.InvariantCulture, Resources.VirtualPortIdInvalid));
+                                MsgConf messageConf = new MsgConf(MsgIco.eError, MsgStyle.eStandard, MsgBt.eRetryCnlIgn, string.Format(CultureInfo.InvariantCulture, Resources.ErrorMessageTitle));
+                                List<string> arguments = new List<string>();
+                                arguments.Add(string.Format(CultureInfo.InvariantCulture, Resources.VirtualPortIdInvalid));
 
-                                this.functionManager.DisplayMessageDialogBox(messageConf1, arguments1);
+                                this.functionManager.DisplayMessageDialogBox(messageConf, arguments);
 
                                 this.result = false;
                                 return false;
