@@ -1003,7 +1003,7 @@ namespace SafetyFunctions
         protected void STOComboBox_TextChanged(object sender, EventArgs e)
         {
             int selectedValueInt = 0;
-            bool isVaueControlVar = false;
+            bool valueChanged = false;
             bool isParsed = false;
             if (STOComboBox.SelectedValue != null)
             {
@@ -1013,10 +1013,10 @@ namespace SafetyFunctions
             {
                 // Writes the new STOA selection to the RAM copy. IsModify is set as soon as the
                 // selected Id parses, even when the value did not change.
-                isVaueControlVar = STOA_RAMTMP_ValAttr.ChangeFrom(this, selectedValueInt);
+                valueChanged = STOA_RAMTMP_ValAttr.ChangeFrom(this, selectedValueInt);
                 IsModify = true;
             }
-            if (isVaueControlVar) // Only do this if the selected value actually changes
+            if (valueChanged) // Only do this if the selected value actually changes
             {
                 // The other two combos are rebuilt before this one. Each rebuild detaches its own
                 // handler while rebinding, so it does not re-enter this chain.
@@ -1034,7 +1034,7 @@ namespace SafetyFunctions
 
         protected void SLSAComboBox_TextChanged(object sender, EventArgs e)
         {
-            bool isVaueControlVar = false;
+            bool valueChanged = false;
             bool isParsed = false;
             int selectedValueInt = 0;
             if (SLSAComboBox.SelectedValue != null)
@@ -1045,11 +1045,11 @@ namespace SafetyFunctions
             {
                 // Same sequence as for STOA: write to the RAM copy, rebuild the other two lists,
                 // raise the derived-class event, rebuild this list, then refresh enable states.
-                isVaueControlVar = this.SLSA_RAMTMP_ValAttr.ChangeFrom(this, selectedValueInt);
+                valueChanged = this.SLSA_RAMTMP_ValAttr.ChangeFrom(this, selectedValueInt);
                 IsModify = true;
             }
 
-            if (isVaueControlVar) // Only do this if the selected value actually changes
+            if (valueChanged) // Only do this if the selected value actually changes
             {
                 UpdateSTOAComboBoxControl();
                 UpdateSS1AComboBoxControl();
@@ -1066,7 +1066,7 @@ namespace SafetyFunctions
         protected void SS1AComboBox_TextChanged(object sender, EventArgs e)
         {
             int selectedValueInt = 0;
-            bool isVaueControlVar = false;
+            bool valueChanged = false;
             bool isParsed = false;
             if (SS1AComboBox.SelectedValue != null)
             {
@@ -1074,10 +1074,10 @@ namespace SafetyFunctions
             }
             if (isParsed)
             {
-                isVaueControlVar = SS1A_RAMTMP_ValAttr.ChangeFrom(this, selectedValueInt);
+                valueChanged = SS1A_RAMTMP_ValAttr.ChangeFrom(this, selectedValueInt);
                 IsModify = true;
             }
-            if (isVaueControlVar) // Only do this if the selected value actually changes
+            if (valueChanged) // Only do this if the selected value actually changes
             {
                 UpdateSTOAComboBoxControl();
                 UpdateSLSAComboBoxControl();
