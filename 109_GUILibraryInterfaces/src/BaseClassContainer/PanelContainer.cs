@@ -894,10 +894,10 @@ namespace GUILibraryInterfaces.BaseClassContainer
 
         public virtual void ResumeUI()
         {
-            ResumeControlDelegate sdel = ResumeControl;
+            ResumeControlDelegate rdel = ResumeControl;
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(sdel, new object[] { this });
+                this.BeginInvoke(rdel, new object[] { this });
             }
             else
             {
@@ -913,8 +913,8 @@ namespace GUILibraryInterfaces.BaseClassContainer
         {
             if (control.InvokeRequired)
             {
-                ResumeControlDelegate sdel = ResumeControl;
-                control.BeginInvoke(sdel, new object[] { control });
+                ResumeControlDelegate rdel = ResumeControl;
+                control.BeginInvoke(rdel, new object[] { control });
             }
             else
             {
