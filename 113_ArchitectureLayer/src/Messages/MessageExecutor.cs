@@ -220,8 +220,7 @@ namespace ArchitectureLayer.Messages
 
             while (true)
             {
-                var waitHandles = events;
-                var handlesWhoCausedTheWait = WaitHandle.WaitAny(waitHandles);
+                var handlesWhoCausedTheWait = WaitHandle.WaitAny(events);
                 // A stop check after every wake means messages still queued at Stop are dropped,
                 // not run.
                 if (stopRequired)
