@@ -1282,8 +1282,7 @@ namespace SafetyFunctions
         {
             if (type.Equals("TYP1"))
             {
-                ushort zeroInt = 0;
-                this.SLWTNumericUpDown.Value = zeroInt;
+                this.SLWTNumericUpDown.Value = 0;
                 this.lblSLSP.Enabled = false;
                 this.SLSPNumericUpAndDown.Enabled = false;
                 this.lblSLSPUnit.Enabled = false;
