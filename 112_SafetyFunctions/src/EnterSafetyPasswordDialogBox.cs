@@ -280,15 +280,13 @@ namespace SafetyFunctions
         private void btnCancel_Click(object sender, EventArgs e)
         {
            
-            int input = (int)ButtonResultNumber.Cancel;
-            OnButtonClicked(sender, input);
+            OnButtonClicked(sender, (int)ButtonResultNumber.Cancel);
            
         }
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            int input = (int)ButtonResultNumber.OK;
-            OnButtonClicked(sender, input);
+            OnButtonClicked(sender, (int)ButtonResultNumber.OK);
         }
 
         #region Windows Form Designer generated code
