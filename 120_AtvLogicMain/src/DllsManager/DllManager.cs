@@ -129,14 +129,14 @@ namespace AtvLogicMain.DllsManager
                 }
             }
             // Load dlls
-            Assembly s = Assembly.LoadFrom(fullpath);
+            Assembly functionBlocksAssembly = Assembly.LoadFrom(fullpath);
 
             // Assembly.LoadFrom throws rather than returning null on a missing or bad file, so a
             // load failure surfaces as an exception from this method.
-            if (s != null)
+            if (functionBlocksAssembly != null)
             {
                 // Only public types are scanned, so a block class must be exported to be found.
-                Type[] types = s.GetExportedTypes();
+                Type[] types = functionBlocksAssembly.GetExportedTypes();
 
                 // Read functions blocks names, their images and their translated name
                 foreach (Type type in types)
