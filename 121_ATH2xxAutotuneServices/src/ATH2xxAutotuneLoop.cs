@@ -386,13 +386,13 @@ namespace ATH2xxAutotuneServices
         /// <summary>
         /// Constructs a ushort value from a byte array
         /// </summary>
-        public static int ConvertToInt(byte[] inTwoBytePassword)
+        public static int ConvertToInt(byte[] inTwoByteData)
         {
-            byte loPass = inTwoBytePassword[0];
-            int hiPass = inTwoBytePassword[1];
+            byte highByte = inTwoByteData[0];
+            int lowByte = inTwoByteData[1];
             // Byte 0 is taken as the high byte, so {0x12, 0x34} gives 0x1234 = 4660. An array
             // shorter than two bytes throws.
-            return (loPass << 8) + hiPass;
+            return (highByte << 8) + lowByte;
         }
 
         //The method returns the value of parameter available in TUS 
