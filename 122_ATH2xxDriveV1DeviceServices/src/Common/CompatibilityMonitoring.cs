@@ -817,10 +817,10 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             }
 
-            public int ConvertToInt(byte[] inTwoBytePassword)
+            public int ConvertToInt(byte[] inTwoByteData)
             {
-                byte higherByte = inTwoBytePassword[0];
-                int lowerByte = (int)inTwoBytePassword[1];
+                byte higherByte = inTwoByteData[0];
+                int lowerByte = (int)inTwoByteData[1];
                 return (higherByte << 8) + lowerByte;
             }
 
