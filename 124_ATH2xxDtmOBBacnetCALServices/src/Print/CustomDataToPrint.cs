@@ -205,12 +205,12 @@ namespace ATH2xxDtm.OB.Bacnet.CAL.Services.Print
 						// ties an FDT document variable to a column id of the table header.
 						for (int i = 0; i < mapping.Length; i++)
 						{
-							string fxame = GetFdtDocumentVariableMapping(mapping[i].Var);
-							if (!string.IsNullOrEmpty(fxame))
+							string column = GetFdtDocumentVariableMapping(mapping[i].Var);
+							if (!string.IsNullOrEmpty(column))
 							{
 								xmlWriter.WriteStartElement(_XMLELEMENT_FDTMAPPING);
 								xmlWriter.WriteAttributeString(_XMLELEMENTATTRIB_FDTID, mapping[i].Name);
-								xmlWriter.WriteAttributeString(_XMLELEMENTATTRIB_ID, fxame);
+								xmlWriter.WriteAttributeString(_XMLELEMENTATTRIB_ID, column);
 								xmlWriter.WriteEndElement();
 							}
 						}
