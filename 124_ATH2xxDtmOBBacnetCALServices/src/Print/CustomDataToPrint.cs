@@ -120,7 +120,7 @@ namespace ATH2xxDtm.OB.Bacnet.CAL.Services.Print
 				if (devicePm != null)
 				{
 					deviceModel = devicePm.GetModel(DeviceParametersModel);
-					ramConfiguration = deviceModel.GetConfiguration("RAM");//10004342 USE "RAM" CONFIGURATION
+					ramConfiguration = deviceModel.GetConfiguration("RAM");// USE "RAM" CONFIGURATION
 				}
 
 				// Built first so that any exception thrown while reading arguments or building the
@@ -170,7 +170,7 @@ namespace ATH2xxDtm.OB.Bacnet.CAL.Services.Print
 						string[] vals = new string[4];
 						for (int i = 0; i < 4; i++)
 						{
-							IParameter p = ramConfiguration.GetParameter(paramNames[i]);//10004342 USE "RAM" CONFIGURATION
+							IParameter p = ramConfiguration.GetParameter(paramNames[i]);// USE "RAM" CONFIGURATION
 							vals[i] = p != null ? p.GetAttribute(Value).AsString() : string.Empty;
 						}
 						WriteParameter(xmlWriter, paramId, label, $"{vals[0]}.{vals[1]}.{vals[2]}.{vals[3]}");
@@ -181,7 +181,7 @@ namespace ATH2xxDtm.OB.Bacnet.CAL.Services.Print
 					void WriteSimpleParam(string paramName, string paramId, string label)
 					{
 						string value =
-						ramConfiguration.GetParameter(paramName)?.GetAttribute(Value)?.AsDisplayedValue(); //10004342 USE "RAM" CONFIGURATION
+						ramConfiguration.GetParameter(paramName)?.GetAttribute(Value)?.AsDisplayedValue(); // USE "RAM" CONFIGURATION
 						WriteParameter(xmlWriter, paramId, label, value);
 					}
 
@@ -235,7 +235,7 @@ namespace ATH2xxDtm.OB.Bacnet.CAL.Services.Print
 						{
 							// Re-fetched here so the values printed come from the "RAM"
 							// configuration at the moment of printing.
-							ramConfiguration = deviceModel.GetConfiguration("RAM");//10004342 USE "RAM" CONFIGURATION
+							ramConfiguration = deviceModel.GetConfiguration("RAM");// USE "RAM" CONFIGURATION
 
 							// Opens a NestedTable that stays open until WriteGroupTableEnd, so
 							// every parameter written in between lands inside the group.
@@ -410,7 +410,7 @@ namespace ATH2xxDtm.OB.Bacnet.CAL.Services.Print
 
 			if (null != deviceModel)
 			{
-				IParameter targetParameter = ramConfiguration.GetParameter(paramId);//10004342 USE "RAM" CONFIGURATION
+				IParameter targetParameter = ramConfiguration.GetParameter(paramId);// USE "RAM" CONFIGURATION
 				if (null != targetParameter)
 				{
 					UInt16Attribute targetAttribute = targetParameter.GetAttribute(Value) as UInt16Attribute;
