@@ -725,7 +725,7 @@ namespace ATH2xxDtmOBBacnetPanel
                 var values = ardObject[0] as System.Collections.Specialized.StringCollection;
                 if (values != null)
                 {
-                    //To remove extra custom VALUE_DEFAULT_EXPECTED_WITH_ONLY_SERIAL_LINK Fix according to ARC 41229
+                    //To remove extra custom VALUE_DEFAULT_EXPECTED_WITH_ONLY_SERIAL_LINK
                     values.RemoveAt(0);
                     // Setting DataSource raises SelectedValueChanged while
                     // _previouslySelectedValue is still empty, so OnSelectedValueChanged ignores
@@ -784,7 +784,7 @@ namespace ATH2xxDtmOBBacnetPanel
             {
                 // The new policy is copied into the environment attribute, so the
                 // access-management state follows the device value.
-                envAccessManagerAttribute?.ChangeFrom(this, attribute?.AsObject()); // 41832: access management synchronisation
+                envAccessManagerAttribute?.ChangeFrom(this, attribute?.AsObject()); // access management synchronisation
                 this.cmb_SPOL.Text = attribute?.AsDisplayedValue();
             }
         }
