@@ -277,19 +277,19 @@ namespace ATH2xxDtmOBBacnetPanel
             // entries; any missing key throws KeyNotFoundException. AddressMode is optional.
             if (controlParametersAttribute != null && !string.IsNullOrEmpty(controlParametersAttribute.AsString()))
             {
-                Dictionary<string, string> lockStatusForEthernetParameters = new Dictionary<string, string>();
-                ReadValueOfEthernetParameters(this.controlParametersAttribute.AsString(), out lockStatusForEthernetParameters);
+                Dictionary<string, string> valueOfEthernetParameters = new Dictionary<string, string>();
+                ReadValueOfEthernetParameters(this.controlParametersAttribute.AsString(), out valueOfEthernetParameters);
 
-                if (lockStatusForEthernetParameters.ContainsKey("AddressMode"))
+                if (valueOfEthernetParameters.ContainsKey("AddressMode"))
                 {
-                    this.cmbIPMode.Text = lockStatusForEthernetParameters["AddressMode"];
+                    this.cmbIPMode.Text = valueOfEthernetParameters["AddressMode"];
                 }
 
-                this.IPCipAddressControl.Text = lockStatusForEthernetParameters["IPAddress"];
+                this.IPCipAddressControl.Text = valueOfEthernetParameters["IPAddress"];
 
-                this.IPMipAddressControl.Text = lockStatusForEthernetParameters["Subnet"];
+                this.IPMipAddressControl.Text = valueOfEthernetParameters["Subnet"];
 
-                this.IPGipAddressControl.Text = lockStatusForEthernetParameters["GatewayAddress"];
+                this.IPGipAddressControl.Text = valueOfEthernetParameters["GatewayAddress"];
             }
         }
 
