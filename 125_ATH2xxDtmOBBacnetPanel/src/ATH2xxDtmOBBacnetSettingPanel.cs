@@ -674,8 +674,8 @@ namespace ATH2xxDtmOBBacnetPanel
             StringBuilder sb = new StringBuilder();
             StringBuilder sbDispMacAddr = new StringBuilder();
 
-            string temp;
-            string tempL, tempH;
+            string wordHex;
+            string highByteHex, lowByteHex;
             int j;
 
             // The Tag buffer set up by LinkMacAddress keeps the other two words, so the text can
@@ -686,10 +686,10 @@ namespace ATH2xxDtmOBBacnetPanel
             {
                 // PadLeft keeps every word at four hex digits, so small values such as 0x5 still
                 // produce two byte pairs, "0005" here, and the positions below stay aligned.
-                temp = nMacAddr[i].ToString("X").PadLeft(4, '0');   // MAC Address
-                tempL = temp.Substring(0, 2);
-                tempH = temp.Substring(2, 2);           
-                sb.Append(tempH + tempL); // Concatenate addresses                
+                wordHex = nMacAddr[i].ToString("X").PadLeft(4, '0');   // MAC Address
+                highByteHex = wordHex.Substring(0, 2);
+                lowByteHex = wordHex.Substring(2, 2);           
+                sb.Append(lowByteHex + highByteHex); // Concatenate addresses                
             }
             j = 0;
             if (sb != null)
