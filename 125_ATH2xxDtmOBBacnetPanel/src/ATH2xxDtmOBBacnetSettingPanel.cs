@@ -716,13 +716,13 @@ namespace ATH2xxDtmOBBacnetPanel
         private void PopulateCombobox(string attributeFullPath, ComboBox comboBox)
         {
             var AccessMgtAttribute = ParametersManager.Valorizations.ElementPath.GetAttribute(attributeFullPath, kernel);
-            var ardObject = kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", (PMServicesType.GetEnumerationValues), AccessMgtAttribute);
+            var serviceResult = kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", (PMServicesType.GetEnumerationValues), AccessMgtAttribute);
             // Get all possible values of the PLC security attribute : associated to a combobox, all possible values will be populate
             AccessMgtAttribute.ValueChanged += AccessManager_ValueChanged;
 
-            if (ardObject != null && ardObject.Length != 0 && ardObject[0] != null)
+            if (serviceResult != null && serviceResult.Length != 0 && serviceResult[0] != null)
             {
-                var values = ardObject[0] as System.Collections.Specialized.StringCollection;
+                var values = serviceResult[0] as System.Collections.Specialized.StringCollection;
                 if (values != null)
                 {
                     //To remove extra custom VALUE_DEFAULT_EXPECTED_WITH_ONLY_SERIAL_LINK
@@ -733,13 +733,13 @@ namespace ATH2xxDtmOBBacnetPanel
                     comboBox.DataSource = values;
                 }
 
-                ardObject = kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", (PMServicesType.GetEnumerationValue), AccessMgtAttribute);
+                serviceResult = kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", (PMServicesType.GetEnumerationValue), AccessMgtAttribute);
                 // Get the attributes that will be used to text display to combobox items
-                if (ardObject != null && ardObject.Length != 0 && ardObject[0] != null)
+                if (serviceResult != null && serviceResult.Length != 0 && serviceResult[0] != null)
                 {
                     // The current value is recorded as the baseline, so later selections that
                     // match it are treated as unchanged.
-                    comboBox.SelectedItem = _previouslySelectedValue = ardObject[0] as String;
+                    comboBox.SelectedItem = _previouslySelectedValue = serviceResult[0] as String;
                 }
             }
 
