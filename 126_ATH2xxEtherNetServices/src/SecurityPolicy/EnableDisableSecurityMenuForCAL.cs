@@ -94,14 +94,14 @@ namespace ATH2xxEtherNetServices.SecurityPolicy
         /// </summary>
         private void EnableDisableCALChangePassword()
         {
-            object? obj = GetCALFwSecureChannelPolicy();
+            object? secureChannelPolicy = GetCALFwSecureChannelPolicy();
             var isObserverMode = this.IsObserverMode();
             var lockedStatus = GetLockedModeStatus();
 
             // The menu is enabled only when the policy value converts to exactly 1, the device is
             // not in locked mode, and the user is not an observer; a value that cannot convert to
             // Int16 throws here.
-            if (obj != null && Convert.ToInt16(obj).Equals((short)1) && !lockedStatus && !isObserverMode)
+            if (secureChannelPolicy != null && Convert.ToInt16(secureChannelPolicy).Equals((short)1) && !lockedStatus && !isObserverMode)
             {
                 // Even with the policy on, the function stays disabled unless the working physical
                 // protocol is one of the listed ids.
