@@ -190,8 +190,7 @@ namespace ATH2xxEtherNetServices.SecurityPolicy
             // The result is always true, whatever state the function ends up in.
             this.EnableDisableCALChangePassword();
 
-            object[] result = new object[] { true };
-            return result;
+            return new object[] { true };
         }
     }
 }
