@@ -120,7 +120,7 @@ namespace ATH2xxEtherNetServices.SecurityPolicy
         {
             // The result is Default when the secure-connect service is not registered or returns
             // nothing, and Unsupported when the first result is null or not a SecurityState.
-            var isEnabled = LoginCredentialInfo.SecurityState.Default;
+            var securityPolicy = LoginCredentialInfo.SecurityState.Default;
             if (this.deviceBrick != null)
             {
                 if (this.kernel?.ServicesManager is not null && this.kernel.ServicesManager.SynchronousServiceRegistered("SecureConnectManagerService"))
@@ -129,11 +129,11 @@ namespace ATH2xxEtherNetServices.SecurityPolicy
 
                     if ((result != null) && (result.Length > 0))
                     {
-                        isEnabled = result[0] as LoginCredentialInfo.SecurityState? ?? LoginCredentialInfo.SecurityState.Unsupported;
+                        securityPolicy = result[0] as LoginCredentialInfo.SecurityState? ?? LoginCredentialInfo.SecurityState.Unsupported;
                     }
                 }
             }
-            return isEnabled;
+            return securityPolicy;
         }
     }
 }
