@@ -71,7 +71,7 @@ namespace ATH2xxEtherNetServices.SecurityPolicy
         {
             // The result is null unless SecureConnectManagerService runs, in which case its result
             // is passed on as returned.
-            object[]? r = null;
+            object[]? serviceResult = null;
             this.BeforeExecute();
             if (this.deviceBrick != null && this.securityPolicyAttribute != null)
             {
@@ -86,14 +86,14 @@ namespace ATH2xxEtherNetServices.SecurityPolicy
                 // credentials below are still updated.
                 if (this.kernel is not null && this.kernel.ServicesManager.SynchronousServiceRegistered("SecureConnectManagerService"))
                 {
-                    r = this.kernel.ServicesManager.ExecuteInternalService("SecureConnectManagerService", new object[] { "SetSecureChannelPolicy", secureChannelPolicy, SlotId.Drive });
+                    serviceResult = this.kernel.ServicesManager.ExecuteInternalService("SecureConnectManagerService", new object[] { "SetSecureChannelPolicy", secureChannelPolicy, SlotId.Drive });
                 }
                 // The credentials follow the parameter value; the result from the service is not
                 // inspected.
                 this.UpdateInLoginCredialInfo(secureChannelPolicy);
             }
 
-            return r;
+            return serviceResult;
         }
 
         /// <summary>
