@@ -112,7 +112,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
         #region CONNECTION SYSTEM ID
 
-        protected IAttribute d;
+        protected IAttribute currentUseCaseAttribute;
 
         protected object[] ConnectionId;
         #endregion

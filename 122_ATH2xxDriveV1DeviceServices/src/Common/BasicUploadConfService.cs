@@ -153,7 +153,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                     PMAttributes.IAttribute tempAttr = this.extrDataParametersManager.GetElement(currentUCPath) as PMAttributes.IAttribute;
                     if (tempAttr != null)
                     {
-                        this.d = tempAttr;
+                        this.currentUseCaseAttribute = tempAttr;
                     }
                 }
             }

@@ -121,7 +121,7 @@ namespace ATH2xxDriveV1DeviceServices.Upload
                     // Offline-project and home-page connections turn both off and unlock as a
                     // Connect action instead.
                     bool bAskProtectionPassword = true, bCheckToCloseSession = true;
-                    string technoId = d.AsString();
+                    string technoId = currentUseCaseAttribute.AsString();
                     Common.CurrentAction currentAction = Common.CurrentAction.Upload;
 
                     //-------------------
