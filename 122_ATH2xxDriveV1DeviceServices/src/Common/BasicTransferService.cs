@@ -120,7 +120,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
         protected IConfiguration unitConfiguration;
 
-        protected IAttribute f;
+        protected IAttribute isStandardModeAttribute;
 
         private FunctionsManagerBrick functionManager;
         private const string cFunctionManagerBrickPath = "{0}#FunctionModule#FunctionModule.DD.UserFunctions";
@@ -206,7 +206,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             onProgressElement.Attributes.Append(percentAttribute);
 
 
-            f = systemDeviceBrick.ParametersManager.GetModel("Topology").GetConfiguration("System_Current").GetSubConfiguration("Drive_Current").GetParameter("Drive_Identification").GetAttribute("Drive_IsStandardMode");
+            isStandardModeAttribute = systemDeviceBrick.ParametersManager.GetModel("Topology").GetConfiguration("System_Current").GetSubConfiguration("Drive_Current").GetParameter("Drive_Identification").GetAttribute("Drive_IsStandardMode");
         }
         #endregion
         #region Connection management
