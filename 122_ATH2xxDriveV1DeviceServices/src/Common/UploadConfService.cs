@@ -49,7 +49,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
         /// <summary>
         /// Current UC attribute, read as the techno id of the connection.
         /// </summary>
-        protected IAttribute g;
+        protected IAttribute currentUCAttribute;
 
         protected bool updateScopeDataWhileRefresh = true;
         protected bool updateAtvLogicDataWhileRefresh = true;
@@ -86,7 +86,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
             bool result = base.BeforeExecute();
             if (this.systemDeviceBrick != null)
             {
-                this.g = this.systemDeviceBrick.ExtraDataParametersManager.GetElement(currentUCPath) as IAttribute;
+                this.currentUCAttribute = this.systemDeviceBrick.ExtraDataParametersManager.GetElement(currentUCPath) as IAttribute;
             }
             return result;
         }

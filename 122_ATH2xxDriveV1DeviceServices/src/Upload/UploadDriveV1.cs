@@ -129,7 +129,7 @@ namespace ATH2xxDriveV1DeviceServices.Upload
                     // Update Current Operation Area
                     currentOperationLabelAttribute.ChangeFrom(this, Resources.CONNECTION_SUCCEED);
 
-                    string technoId = g.AsString();
+                    string technoId = currentUCAttribute.AsString();
                     // Update Current Operation Area
                     currentOperationLabelAttribute.ChangeFrom(this, Resources.CHECKING_DRIVE_PROTECTION);
 
