@@ -168,18 +168,18 @@ namespace ATH2xxDriveV1DeviceServices.Common
                     // boxed true. Every other shape leaves the flag false and the array null.
                     if ((objArray != null) && ((objArray.Length > 0) && ((objArray[0] is bool) && ((bool)objArray[0]))))
                     {
-                        object[] objArray2 = (object[])objArray[1];
-                        if ((objArray2 != null) && (objArray2.Length > 1))
+                        object[] replyData = (object[])objArray[1];
+                        if ((replyData != null) && (replyData.Length > 1))
                         {
                             // Only a status byte of 1 sets the flag. The compatibility words are
                             // parsed independently of that status.
-                            if (((byte)objArray2[0]) == 1)
+                            if (((byte)replyData[0]) == 1)
                             {
                                 flag = true;
                             }
-                            if (objArray2[1] != null)
+                            if (replyData[1] != null)
                             {
-                                numArray = this.parseCompatData((byte[])objArray2[1]);
+                                numArray = this.parseCompatData((byte[])replyData[1]);
                             }
                         }
                     }
@@ -208,31 +208,31 @@ namespace ATH2xxDriveV1DeviceServices.Common
                 try
                 {
                     stopwatch.Start();
-                    object[] objArray1 = this.protocolsManager.ExecuteCommunicationService("CheckDeviceCompatibility", new object[] { this.deviceAddress, (byte)0, "CheckAction", compatibilityDatas });
+                    object[] reply = this.protocolsManager.ExecuteCommunicationService("CheckDeviceCompatibility", new object[] { this.deviceAddress, (byte)0, "CheckAction", compatibilityDatas });
                     stopwatch.Stop();
                     // A null reply, or one whose second element is not an object array holding a
                     // byte array at index 1, leaves the result at { 1, null }. The finally
                     // block still releases the lock.
-                    object[] objArray2 = ((objArray1 != null) && (objArray1.Length > 1) && (objArray1[0] is bool) && ((bool)objArray1[0])) ? (objArray1[1] as object[]) : null;
-                    if ((objArray2 != null) && (objArray2.Length > 1))
+                    object[] replyData = ((reply != null) && (reply.Length > 1) && (reply[0] is bool) && ((bool)reply[0])) ? (reply[1] as object[]) : null;
+                    if ((replyData != null) && (replyData.Length > 1))
                     {
-                        byte[] b = objArray2[1] as byte[];
+                        byte[] echoedData = replyData[1] as byte[];
                         // The result becomes 0 only when the drive echoes back the same length and
                         // every byte matches. Any mismatch, a null echo or a length difference
                         // leaves num at 1. With an empty buffer the loop never runs, so num also
                         // stays 1.
-                        if ((b != null) && (b.Length == compatibilityDatas.Length))
+                        if ((echoedData != null) && (echoedData.Length == compatibilityDatas.Length))
                         {
-                            for (int i = 0; i < b.Length; i++)
+                            for (int i = 0; i < echoedData.Length; i++)
                             {
-                                if (b[i] != compatibilityDatas[i])
+                                if (echoedData[i] != compatibilityDatas[i])
                                 {
                                     num = 1;
                                     break;
                                 }
                                 num = 0;
                             }
-                            numArray = this.parseCompatData(b);
+                            numArray = this.parseCompatData(echoedData);
                         }
                     }
                 }
@@ -273,32 +273,32 @@ namespace ATH2xxDriveV1DeviceServices.Common
             int index = 0;
             foreach (string str in this.compatibilityPaths)
             {
-                byte[] buffer3;
+                byte[] valueBytes;
                 // PN0, PN1 and PN2 are never read from the parameter model. They get fixed byte
                 // pairs, and these go through the same swap as every other entry.
                 if (str.Contains("PN0"))
                 {
-                    buffer3 = new byte[] { 84, 0x41 };
+                    valueBytes = new byte[] { 84, 0x41 };
                 }
                 else if (str.Contains("PN1"))
                 {
-                    buffer3 = new byte[] { 0x33, 0x56 };
+                    valueBytes = new byte[] { 0x33, 0x56 };
                 }
                 else if (str.Contains("PN2"))
                 {
-                    buffer3 = new byte[] { 0, 50 };
+                    valueBytes = new byte[] { 0, 50 };
                 }
                 else
                 {
                     // The attribute must exist and yield at least two bytes. Only the first two
                     // are used, and a missing path throws here, before any protocol lock is taken.
-                    buffer3 = this.deviceToUpload.ParametersManager.GetAttribute(str).AsBytes();
+                    valueBytes = this.deviceToUpload.ParametersManager.GetAttribute(str).AsBytes();
                 }
-                // The two bytes are stored swapped: buffer3[0] goes to the odd offset and
-                // buffer3[1] to the even offset. For example, bytes {0x12, 0x34} are written as
+                // The two bytes are stored swapped: valueBytes[0] goes to the odd offset and
+                // valueBytes[1] to the even offset. For example, bytes {0x12, 0x34} are written as
                 // 0x34, 0x12.
-                buffer[index + 1] = buffer3[0];
-                buffer[index] = buffer3[1];
+                buffer[index + 1] = valueBytes[0];
+                buffer[index] = valueBytes[1];
                 index += 2;
             }
             return buffer;
