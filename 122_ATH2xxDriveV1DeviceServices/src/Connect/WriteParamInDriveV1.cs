@@ -179,7 +179,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 		{
 			bool IsCMIWritable = false;
 			// The two bytes written to CMI are the command to save to non-volatile memory.
-			byte[] address = new byte[] { 0, 2 };
+			byte[] saveCommand = new byte[] { 0, 2 };
 			object[] result1 = null;
 			byte systemDevAdd = this.iocConnection.DestinationAddress;
 			// Skipped while the protocol is in timeout, and then false is returned.
@@ -189,7 +189,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 				{
 					try
 					{
-						result1 = this.protocolsManager.ExecuteCommunicationService("IocWriteObject", CMIaddress, (byte)NumberOfObjects, address,
+						result1 = this.protocolsManager.ExecuteCommunicationService("IocWriteObject", CMIaddress, (byte)NumberOfObjects, saveCommand,
                                                                                  systemDevAdd, (byte)PortId, ACTION_ID);
 					}
 					finally
