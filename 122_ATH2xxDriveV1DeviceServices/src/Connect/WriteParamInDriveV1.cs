@@ -180,7 +180,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 			bool IsCMIWritable = false;
 			// The two bytes written to CMI are the command to save to non-volatile memory.
 			byte[] saveCommand = new byte[] { 0, 2 };
-			object[] result1 = null;
+			object[] writeResult = null;
 			byte systemDevAdd = this.iocConnection.DestinationAddress;
 			// Skipped while the protocol is in timeout, and then false is returned.
 			if (!protocolsManager.IsInTimeout())
@@ -189,7 +189,7 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 				{
 					try
 					{
-						result1 = this.protocolsManager.ExecuteCommunicationService("IocWriteObject", CMIaddress, (byte)NumberOfObjects, saveCommand,
+						writeResult = this.protocolsManager.ExecuteCommunicationService("IocWriteObject", CMIaddress, (byte)NumberOfObjects, saveCommand,
                                                                                  systemDevAdd, (byte)PortId, ACTION_ID);
 					}
 					finally
@@ -200,8 +200,8 @@ namespace ATH2xxDriveV1DeviceServices.Connect
 			}
 
 			// Success only when the first element of the reply is true.
-			if (result1 != null && (bool)result1[0] == true)
-				IsCMIWritable = (bool)result1[0];
+			if (writeResult != null && (bool)writeResult[0] == true)
+				IsCMIWritable = (bool)writeResult[0];
 			return IsCMIWritable;
 		}
 
