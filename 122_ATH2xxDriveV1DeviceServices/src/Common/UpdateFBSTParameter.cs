@@ -89,8 +89,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
             byte byte1 = intToByte[0];
             int byte2 = intToByte[1];
-            int result = byte1 << 8 | byte2;
-            return result;
+            return byte1 << 8 | byte2;
         }
 
     }
