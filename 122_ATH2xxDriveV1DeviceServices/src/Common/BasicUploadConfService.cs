@@ -640,10 +640,10 @@ namespace ATH2xxDriveV1DeviceServices.Common
             string file2 = "V2";
 
             IATH2xxParametersManagerPort parametersManagerPort = null;
-            DeviceBrick tempResult = (this.deviceBrick as DeviceBrick);
-            if (tempResult != null)
+            DeviceBrick ownerDeviceBrick = (this.deviceBrick as DeviceBrick);
+            if (ownerDeviceBrick != null)
             {
-                parametersManagerPort = (tempResult?.ParametersManager) as IATH2xxParametersManagerPort;
+                parametersManagerPort = (ownerDeviceBrick?.ParametersManager) as IATH2xxParametersManagerPort;
             }
 
             // Returns before DisableConsistency, so no early exit leaves consistency disabled.
