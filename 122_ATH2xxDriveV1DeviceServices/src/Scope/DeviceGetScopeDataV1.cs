@@ -2507,12 +2507,12 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                                             // Each raw value string is turned into the text the
                                             // parameters manager shows for targetAttr, and that
                                             // text is what the trace plots.
-                                            object[] ret1 = kernel.ServicesManager.ExecuteInternalService(PARAMETERS_MANAGER_SERVICES_ID, PMServicesType.GetEnumDisplayedValue, targetAttr, s);
-                                            if (ret1 != null && ret1.Length > 0)
+                                            object[] enumTextResult = kernel.ServicesManager.ExecuteInternalService(PARAMETERS_MANAGER_SERVICES_ID, PMServicesType.GetEnumDisplayedValue, targetAttr, s);
+                                            if (enumTextResult != null && enumTextResult.Length > 0)
                                             {
-                                                string val1 = (string)ret1[0];
-                                                enumsStrArry.Add(val1);
-                                                dicEnumStr.Add(s, val1);
+                                                string enumText = (string)enumTextResult[0];
+                                                enumsStrArry.Add(enumText);
+                                                dicEnumStr.Add(s, enumText);
                                             }
                                         }
                                         else
