@@ -718,20 +718,16 @@ namespace ATH2xxDriveV1DeviceServices.Scope
 
             // The short-to-ushort casts keep the bit pattern, so negative values are written as
             // two's complement. For example, -1 becomes 65535.
-            ushort tmpFScopeTriggerMask1 = (ushort)fScopeTriggerMask1;
-            fScopeTriggerMask1Attr.ChangeFrom(this, tmpFScopeTriggerMask1);
+            fScopeTriggerMask1Attr.ChangeFrom(this, (ushort)fScopeTriggerMask1);
             scopeParameterList.Add((IParameter)fScopeTriggerMask1Attr.Parent);
 
-            ushort tmpFScopeTriggerMask2 = (ushort)fScopeTriggerMask2;
-            fScopeTriggerMask2Attr.ChangeFrom(this, tmpFScopeTriggerMask2);
+            fScopeTriggerMask2Attr.ChangeFrom(this, (ushort)fScopeTriggerMask2);
             scopeParameterList.Add((IParameter)fScopeTriggerMask2Attr.Parent);
 
-            ushort tmpFScopeTriggerValue1 = (ushort)fScopeTriggerValue1;
-            fScopeTriggerValue1Attr.ChangeFrom(this, tmpFScopeTriggerValue1);
+            fScopeTriggerValue1Attr.ChangeFrom(this, (ushort)fScopeTriggerValue1);
             scopeParameterList.Add((IParameter)fScopeTriggerValue1Attr.Parent);
 
-            ushort tmpFScopeTriggerValue2 = (ushort)fScopeTriggerValue2;
-            fScopeTriggerValue2Attr.ChangeFrom(this, tmpFScopeTriggerValue2);
+            fScopeTriggerValue2Attr.ChangeFrom(this, (ushort)fScopeTriggerValue2);
             scopeParameterList.Add((IParameter)fScopeTriggerValue2Attr.Parent);
 
             // FCTL receives the Modbus address of the trigger parameter, or 0 when there is no
