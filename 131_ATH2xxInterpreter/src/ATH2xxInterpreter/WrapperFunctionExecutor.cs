@@ -228,18 +228,18 @@ namespace ATH2xxInterpreter
         /// </summary>
         public bool GetPossibleListValues(IntPtr pIPam, ref int number_of_values, ref IntPtr values_buffer, string logical_address)
         {
-            bool btmp = false;
+            bool isSuccessful = false;
             try
             {
                 Wrapper.get_possible_list_values GetPossibleListValuesWr = GetDelegateInstance(typeof(Wrapper.get_possible_list_values)) as Wrapper.get_possible_list_values;
                 if (GetPossibleListValuesWr != null)
                 {
-                    btmp = GetPossibleListValuesWr(pIPam, ref number_of_values, ref values_buffer, logical_address);
+                    isSuccessful = GetPossibleListValuesWr(pIPam, ref number_of_values, ref values_buffer, logical_address);
                 }
             }
             catch (Exception) { }
 
-            return btmp;
+            return isSuccessful;
         }
 
         /// <summary>
@@ -281,19 +281,19 @@ namespace ATH2xxInterpreter
         /// </summary>
         public bool FlushErrors(IntPtr pIPam)
         {
-            bool btmp = false;
+            bool isSuccessful = false;
 
             try
             {
                 Wrapper.flush_errors FlushErrorsWr = GetDelegateInstance(typeof(Wrapper.flush_errors)) as Wrapper.flush_errors;
                 if (FlushErrorsWr != null)
                 {
-                    btmp = FlushErrorsWr(pIPam);
+                    isSuccessful = FlushErrorsWr(pIPam);
                 }
             }
             catch (Exception) { }
 
-            return btmp;
+            return isSuccessful;
         }
 
         /// <summary>
@@ -302,18 +302,18 @@ namespace ATH2xxInterpreter
         /// </summary>
         public bool WriteValues(IntPtr pIPam, UInt16 valueofparameter, string mnemonic)
         {
-            bool btmp = false;
+            bool isSuccessful = false;
             try
             {
                 Wrapper.write_value WriteValueWr = GetDelegateInstance(typeof(Wrapper.write_value)) as Wrapper.write_value;
                 if (WriteValueWr != null)
                 {
-                    btmp = WriteValueWr(pIPam, valueofparameter, mnemonic);
+                    isSuccessful = WriteValueWr(pIPam, valueofparameter, mnemonic);
                 }
             }
             catch (Exception) { }
 
-            return btmp;
+            return isSuccessful;
         }
 
         /// <summary>
@@ -322,18 +322,18 @@ namespace ATH2xxInterpreter
         /// </summary>
         public bool ReadValues(IntPtr pIPam, ref UInt16 valueofparameter, string mnemonic)
         {
-            bool btmp = false;
+            bool isSuccessful = false;
             try
             {
                 Wrapper.read_value ReadValueWr = GetDelegateInstance(typeof(Wrapper.read_value)) as Wrapper.read_value;
                 if (ReadValueWr != null)
                 {
-                    btmp = ReadValueWr(pIPam, ref valueofparameter, mnemonic);
+                    isSuccessful = ReadValueWr(pIPam, ref valueofparameter, mnemonic);
                 }
             }
             catch (Exception) { }
 
-            return btmp;
+            return isSuccessful;
         }
 
         /// <summary>
