@@ -346,25 +346,25 @@ namespace ATH2xxFactorySettings
 
         /// <summary>
         /// Returns true only when CGTY is "CUS" and either all parameters or drive configuration is
-        /// selected. Because of the else-if, tmp is 0, 1 or 2, never 3.
+        /// selected. Because of the else-if, concernedScope is 0, 1 or 2, never 3.
         /// </summary>
         private bool ShouldATVLogicReset()
         {
-            int tmp = 0;
+            int concernedScope = 0;
             if ( (m_FactorySettingsOption.CpConcernedParameters & ATH2xxFactorySettingOption.eConcernedParameters.cpAllParameters) == ATH2xxFactorySettingOption.eConcernedParameters.cpAllParameters )
             {
-                tmp |= 1;
+                concernedScope |= 1;
             }
             else if ( (m_FactorySettingsOption.CpConcernedParameters & ATH2xxFactorySettingOption.eConcernedParameters.cpDriveConf) == ATH2xxFactorySettingOption.eConcernedParameters.cpDriveConf )
             {
-                tmp |= 2;
+                concernedScope |= 2;
             }
             
             CGTY_Attribute = pmBrick.parameterManagerPort.GetElement(CGTY_PARAMETER_PATH) as IAttribute;
             if ( CGTY_Attribute != null && CGTY_Attribute.AsString() == "CUS" )
             {
-                if (tmp == 1 ||
-                    tmp == 2)
+                if (concernedScope == 1 ||
+                    concernedScope == 2)
                 {
                     return true;
                 }
