@@ -188,9 +188,9 @@ namespace ATH2xxSafetyMonitoringBusiness
 
         private void RefreshDataSource()
         {
-            var obj = new DataTable();
-            flatGridSetting.GridData = obj = GetGridData(_PREMITIVE_SAFETY_PARAMETER_GROUP, false);
-            SendHMIEvenInfoMessage(_REFRESH_DATASOURCE, obj);
+            var gridData = new DataTable();
+            flatGridSetting.GridData = gridData = GetGridData(_PREMITIVE_SAFETY_PARAMETER_GROUP, false);
+            SendHMIEvenInfoMessage(_REFRESH_DATASOURCE, gridData);
         }
         #endregion
         #region UpdateModel

@@ -200,10 +200,10 @@ namespace ATH2xxSafetyMonitoringBusiness
 
         private void RefreshDataSource()
         {
-            var obj = new DataTable();
+            var gridData = new DataTable();
             // Every value change rebuilds and resends the entire table.
-            flatGridSetting.GridData = obj = GetGridData(_REGISTER_SAFETY_PARAMETER_GROUP, false);
-            SendHMIEvenInfoMessage(_REFRESH_DATASOURCE, obj);
+            flatGridSetting.GridData = gridData = GetGridData(_REGISTER_SAFETY_PARAMETER_GROUP, false);
+            SendHMIEvenInfoMessage(_REFRESH_DATASOURCE, gridData);
         }
         #region UpdateModel
         protected override DataTable ReloadGridData()
