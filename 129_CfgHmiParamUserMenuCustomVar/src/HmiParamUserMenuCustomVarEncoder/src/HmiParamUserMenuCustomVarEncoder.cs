@@ -303,7 +303,7 @@ namespace HmiParamUserMenuCustomVarEncoder.src
                 // for each 16-bit value.
                 int iStart = PANIndex;
                 bool bFinish = false;
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < PANCounter; i++)
                 {
                     IParameter pInputParameter = pConfig.GetParameter("PAN" + i.ToString() + "_Temp");
                     if (pInputParameter != null)
