@@ -657,7 +657,7 @@ namespace ATH2xxOBFunctionalPanel
                 // itemToLink has no '|', both blocks are skipped and the control keeps its own
                 // bounds.
                 int maxIndexPos = itemToLink.LastIndexOf("|");
-                if (maxIndexPos != -1)
+                if (maxIndexPos != STRING_NOT_FOUND_VALUE)
                 {
                     string maxPath = itemToLink.Substring(maxIndexPos, itemToLink.Length - maxIndexPos);
                     maxPath += MIN_VALUE_DEFAULT_ATTRIBUTE_PATH;
@@ -702,7 +702,7 @@ namespace ATH2xxOBFunctionalPanel
 
                 #region "Setting Maximum value"
                 maxIndexPos = itemToLink.LastIndexOf("|");
-                if (maxIndexPos != -1)
+                if (maxIndexPos != STRING_NOT_FOUND_VALUE)
                 {
                     string maxPath = itemToLink.Substring(maxIndexPos, itemToLink.Length - maxIndexPos);
                     maxPath += MAX_VALUE_DEFAULT_ATTRIBUTE_PATH;
