@@ -229,17 +229,17 @@ namespace ATH2xxProtection
 
                     if (isNone)
                     {
-                        returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, _CODParameterAddress, nbObject, new byte[] { mostPasswordByte, leastPasswordByte }, (byte)0x01, portId, writePassActionId);
-                        returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, _COD2ParameterAddress, nbObject, new byte[] { mostPasswordByte, leastPasswordByte }, (byte)0x01, portId, writePassActionId);
+                        returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, _CODParameterAddress, nbObject, new byte[] { mostPasswordByte, leastPasswordByte }, destinationAddress, portId, writePassActionId);
+                        returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, _COD2ParameterAddress, nbObject, new byte[] { mostPasswordByte, leastPasswordByte }, destinationAddress, portId, writePassActionId);
                     }
                     else
                     {
-                        returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, codeParameterAddress, nbObject, new byte[] { mostPasswordByte, leastPasswordByte }, (byte)0x01, portId, writePassActionId);
+                        returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, codeParameterAddress, nbObject, new byte[] { mostPasswordByte, leastPasswordByte }, destinationAddress, portId, writePassActionId);
                     }
                     // After the password write, the CMI parameter gets bytes 0x00, 0x02. Its
                     // result is not checked.
                     var valToWrite = new byte[2] { 0x00, 0x02 };
-                    systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, _CMIParameterAddress, nbObject, valToWrite, (byte)0x01, portId, writePassActionId);
+                    systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, _CMIParameterAddress, nbObject, valToWrite, destinationAddress, portId, writePassActionId);
                 }
                 finally
                 {
@@ -413,7 +413,7 @@ namespace ATH2xxProtection
                 try
                 {
                     object[] returnObjects;
-                    returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _CODParameterAddress, nbObject, totalObjectsSize, (byte)0x01, portId, readPassActionId);
+                    returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _CODParameterAddress, nbObject, totalObjectsSize, destinationAddress, portId, readPassActionId);
                     // A reply counts as good when element 0 is true, and element 1 then holds the
                     // two data bytes.
                     if (returnObjects != null && returnObjects.Length != 0 && (bool)returnObjects[0])
@@ -428,7 +428,7 @@ namespace ATH2xxProtection
                         returnPassword = 0;
                     }
 
-                    returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _COD2ParameterAddress, nbObject, totalObjectsSize, (byte)0x01, portId, readPassActionId);
+                    returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _COD2ParameterAddress, nbObject, totalObjectsSize, destinationAddress, portId, readPassActionId);
                     if (returnObjects != null && returnObjects.Length != 0 && (bool)returnObjects[0])
                     {
                         data = (byte[])returnObjects[1];
@@ -543,7 +543,7 @@ namespace ATH2xxProtection
             {
                 try
                 {
-                    object[] returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _SFTYParameterAddress, nbObject, totalObjectsSize, (byte)0x01, portId, readPassActionId);
+                    object[] returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _SFTYParameterAddress, nbObject, totalObjectsSize, destinationAddress, portId, readPassActionId);
                     if (returnObjects != null && returnObjects.Length != 0 && (bool)returnObjects[0])
                     {
                         byte[] data = (byte[])returnObjects[1];
@@ -584,7 +584,7 @@ namespace ATH2xxProtection
             {
                 try
                 {
-                    object[] returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _ULRParameterAddress, nbObject, totalObjectsSize, (byte)0x01, portId, readPassActionId);
+                    object[] returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _ULRParameterAddress, nbObject, totalObjectsSize, destinationAddress, portId, readPassActionId);
                     if (returnObjects != null && returnObjects.Length != 0 && (bool)returnObjects[0])
                     {
                         byte[] data = (byte[])returnObjects[1];
@@ -594,7 +594,7 @@ namespace ATH2xxProtection
                     {
                         readULR = ulrReadFailedValue;
                     }
-                    returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _DLRParameterAddress, nbObject, totalObjectsSize, (byte)0x01, portId, readPassActionId);
+                    returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(readObjectCommunicationServiceId, _DLRParameterAddress, nbObject, totalObjectsSize, destinationAddress, portId, readPassActionId);
                     if (returnObjects != null && returnObjects.Length != 0 && (bool)returnObjects[0])
                     {
                         byte[] data = (byte[])returnObjects[1];
@@ -660,16 +660,16 @@ namespace ATH2xxProtection
                     byte leastPasswordByte = GetLeastSignificantByte((ushort)transferRights.ULR);
                     returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(
                     writeObjectCommunicationServiceId, _ULRParameterAddress, nbObject,
-                    new byte[] { mostPasswordByte, leastPasswordByte }, (byte)0x01, portId, writePassActionId);
+                    new byte[] { mostPasswordByte, leastPasswordByte }, destinationAddress, portId, writePassActionId);
                     mostPasswordByte = GetMostSignificantByte((ushort)transferRights.DLR);
                     leastPasswordByte = GetLeastSignificantByte((ushort)transferRights.DLR);
 
                     returnObjects = systemBrick.ProtocolsManager.ExecuteCommunicationService(
                         writeObjectCommunicationServiceId, _DLRParameterAddress, nbObject,
-                        new byte[] { mostPasswordByte, leastPasswordByte }, (byte)0x01, portId, writePassActionId);
+                        new byte[] { mostPasswordByte, leastPasswordByte }, destinationAddress, portId, writePassActionId);
 
                     var valToWrite = new byte[2] { 0x00, 0x02 };
-                    systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, _CMIParameterAddress, nbObject, valToWrite, (byte)0x01, portId, writePassActionId);
+                    systemBrick.ProtocolsManager.ExecuteCommunicationService(writeObjectCommunicationServiceId, _CMIParameterAddress, nbObject, valToWrite, destinationAddress, portId, writePassActionId);
                 }
                 finally
                 {
