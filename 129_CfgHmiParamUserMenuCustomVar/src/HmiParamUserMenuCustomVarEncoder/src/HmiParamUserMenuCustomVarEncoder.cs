@@ -251,12 +251,12 @@ namespace HmiParamUserMenuCustomVarEncoder.src
 
                     foreach (IParameter myMenuParam in lstMyMenu)
                     {
-                        IAttribute attri1 = myMenuParam.GetAttribute(PersonalisationCte.GetAttributeMyMenu());
-                        IAttribute attr2 = myMenuParam.GetAttribute(HmiMenuPosition);
+                        IAttribute myMenuAttribute = myMenuParam.GetAttribute(PersonalisationCte.GetAttributeMyMenu());
+                        IAttribute hmiMenuPositionAttribute = myMenuParam.GetAttribute(HmiMenuPosition);
                         //maj de la vlue mymenu du parametre
-                        if ((attri1 != null) && (null != attr2))
+                        if ((myMenuAttribute != null) && (null != hmiMenuPositionAttribute))
                         {
-                            UInt16 iHmiPos = (UInt16)attr2.AsObject();
+                            UInt16 iHmiPos = (UInt16)hmiMenuPositionAttribute.AsObject();
                             //init
                             if (iHmiPos < iNbElementsIHM)
                             {
@@ -270,13 +270,13 @@ namespace HmiParamUserMenuCustomVarEncoder.src
                                     iPos++;
                                 }
                                 UInt16 iRank = BitConverter.ToUInt16(hmiBytes, 0);
-                                attri1.ChangeFrom(this, iRank.ToString());
+                                myMenuAttribute.ChangeFrom(this, iRank.ToString());
                                 // Add throws if two parameters share one MenuPosition.
                                 sortedHmi.Add(iHmiPos, iRank);
                             }
                             else
                             {
-                                attri1.ChangeFrom(this, "");
+                                myMenuAttribute.ChangeFrom(this, "");
                             }
                         }
                     }
