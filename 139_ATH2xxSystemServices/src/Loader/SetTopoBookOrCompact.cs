@@ -105,8 +105,7 @@ namespace ATH2xxSystemServices.src.Loader
                     KeyValuePair<string, ReferenceInfo>?;
             if (item != null)
             {
-                var list1 = (KeyValuePair<string, ReferenceInfo>)item;
-                var data = list1;
+                var data = (KeyValuePair<string, ReferenceInfo>)item;
                 lblSupplyVoltageValue.Text = data.Value.Voltage;
                 lblNominalPowerValue.Text = data.Value.Power;
                 if (data.Value.IP != null)
