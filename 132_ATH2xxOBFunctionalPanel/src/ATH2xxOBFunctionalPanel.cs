@@ -307,9 +307,9 @@ namespace ATH2xxOBFunctionalPanel
         {
             if (kernel != null)
             {
-                ParametersManagerBrick ob = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(MODEL_PATH, kernel.DomainId));
+                ParametersManagerBrick parametersManagerBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(MODEL_PATH, kernel.DomainId));
 
-                ATH2xxParameterManagerBrick = ob as ATH2xxParametersManagerBrick;
+                ATH2xxParameterManagerBrick = parametersManagerBrick as ATH2xxParametersManagerBrick;
 
                 // GP is taken from the first element returned for the RAM configuration. A null
                 // result leaves GP unchanged.
@@ -365,11 +365,11 @@ namespace ATH2xxOBFunctionalPanel
 
         private void InitializeIPControlParameters()
         {
-            var ob = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(MODEL_PATH, kernel.DomainId));
+            var parametersManagerBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(MODEL_PATH, kernel.DomainId));
 
-            ramConfig = ob.GetModel(DEVICE_PARAMETERS).GetConfiguration("RAM");
+            ramConfig = parametersManagerBrick.GetModel(DEVICE_PARAMETERS).GetConfiguration("RAM");
 
-            var EthernetIPConfiguration = ob.GetModel(DEVICE_PARAMETERS).GetConfiguration("EthernetIPParameters");
+            var EthernetIPConfiguration = parametersManagerBrick.GetModel(DEVICE_PARAMETERS).GetConfiguration("EthernetIPParameters");
 
             if (ramConfig != null)
             {
@@ -632,11 +632,11 @@ namespace ATH2xxOBFunctionalPanel
 
                 // try to access the min and max value from the RAM registers and update parameter manager
 
-                ATH2xxParametersManagerBrick ob = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(MODEL_PATH,kernel.DomainId)) as ATH2xxParametersManagerBrick;
+                ATH2xxParametersManagerBrick parametersManagerBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(MODEL_PATH,kernel.DomainId)) as ATH2xxParametersManagerBrick;
 
-                if (ob !=null)
+                if (parametersManagerBrick !=null)
                 {
-                    IModel deviceModel = ob.GetModel(DEVICE_PARAMETERS);
+                    IModel deviceModel = parametersManagerBrick.GetModel(DEVICE_PARAMETERS);
 
                     if (deviceModel != null)
                     {
