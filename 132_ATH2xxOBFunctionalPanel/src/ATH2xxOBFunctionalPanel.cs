@@ -598,14 +598,14 @@ namespace ATH2xxOBFunctionalPanel
         protected void RegisterLink(object objectId, string dataPath)
         {
             // getting the current path
-            string bp = currentPath;
+            string savedPath = currentPath;
 
             // adding link
             Linker.RegisterLink(objectId, GetGlobalPath(dataPath));
 
             // resetting the current path because it has been 
             // modified while building data source for the link
-            currentPath = bp;
+            currentPath = savedPath;
         }
 
         protected void UnRegisterLink(object objectId)
@@ -1741,15 +1741,15 @@ namespace ATH2xxOBFunctionalPanel
                     if (objectId is ComboBox)
                     {
                         ComboBox comboBox = (ComboBox)objectId;
-                        IDictionary<ushort, ushort> tag1 = comboBox.Tag as IDictionary<ushort, ushort>;
+                        IDictionary<ushort, ushort> paramMap = comboBox.Tag as IDictionary<ushort, ushort>;
                         AbstractEnumAttribute tag = comboBox.Tag as AbstractEnumAttribute;
 
-                        if (tag1 != null)
+                        if (paramMap != null)
                         {
                             ushort key = Convert.ToUInt16(newValue);
                             // A value with no entry in the map throws KeyNotFoundException. It is
                             // caught below and the selection stays unchanged.
-                            comboBox.SelectedIndex = tag1[key];
+                            comboBox.SelectedIndex = paramMap[key];
 
 
                         }
@@ -1906,13 +1906,13 @@ namespace ATH2xxOBFunctionalPanel
                     if (objectId is ComboBox)
                     {
                         ComboBox comboBox = (ComboBox)objectId;
-                        IDictionary<ushort, ushort> tag1 = comboBox.Tag as IDictionary<ushort, ushort>;
+                        IDictionary<ushort, ushort> paramMap = comboBox.Tag as IDictionary<ushort, ushort>;
                         AbstractEnumAttribute tag = comboBox.Tag as AbstractEnumAttribute;
 
-                        if (tag1 != null)
+                        if (paramMap != null)
                         {
                             ushort key = Convert.ToUInt16(newValue);
-                            comboBox.SelectedIndex = tag1[key];
+                            comboBox.SelectedIndex = paramMap[key];
                         }
                         else if (tag != null)
                         {
