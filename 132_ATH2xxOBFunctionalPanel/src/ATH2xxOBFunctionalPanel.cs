@@ -1064,8 +1064,7 @@ namespace ATH2xxOBFunctionalPanel
                 // Items. If two entries share an address, the later position wins.
                 for (ushort i = 0; i < paramList.Count; i++)
                 {
-                    ushort pv = paramList[i].mbAddress;
-                    paramMap[pv] = i;
+                    paramMap[paramList[i].mbAddress] = i;
                 }
                 // The tag's type tells the notification how to select: a dictionary for this
                 // combo, an enum attribute for LinkComboBox, and anything else means the value is
