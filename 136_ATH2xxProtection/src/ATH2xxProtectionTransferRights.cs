@@ -144,10 +144,10 @@ namespace ATH2xxProtection
                             , MsgBt.OK
                             , Properties.Resources.TITLE_TRANSFER_RIGHT);
 
-                        System.Collections.Generic.List<string> lis = new System.Collections.Generic.List<string>();
+                        System.Collections.Generic.List<string> textList = new System.Collections.Generic.List<string>();
 
-                        lis.Add(Properties.Resources.TRANSFER_RIGHTS_SUCCESS);
-                        functionManager.DisplayMessageDialogBox(msgConf, lis);
+                        textList.Add(Properties.Resources.TRANSFER_RIGHTS_SUCCESS);
+                        functionManager.DisplayMessageDialogBox(msgConf, textList);
 
 
 
