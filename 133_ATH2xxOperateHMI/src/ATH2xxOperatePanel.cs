@@ -514,16 +514,16 @@ namespace ATH2xxOperateHMI
             {
                 if (control != null)
                 {
-                    SettingParameterControl controlToBeRemoved = control as SettingParameterControl;
-                    if ((controlToBeRemoved != null) && Group.Contains(controlToBeRemoved.Code))
+                    SettingParameterControl settingControl = control as SettingParameterControl;
+                    if ((settingControl != null) && Group.Contains(settingControl.Code))
                     {
-                        if (!excludedIds.Contains(controlToBeRemoved.Code))
+                        if (!excludedIds.Contains(settingControl.Code))
                         {
-                            controlToBeRemoved.Enabled = enableordisable;
+                            settingControl.Enabled = enableordisable;
                         }
                         else
                         {
-                            controlToBeRemoved.Enabled = !enableordisable;
+                            settingControl.Enabled = !enableordisable;
                         }
                     }
                 }
