@@ -127,9 +127,9 @@ namespace ATH2xxSystemServices.Loader
             {
                 #region update applicative state
 
-                string isStdDriveArticle = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentDTMUC";
+                string currentDtmUcPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentDTMUC";
                 ParametersManager.Valorizations.Attributes.IAttribute applicalattribute = null;
-                var attribute1 = systemDevice.ExtraDataParametersManager.GetElement(isStdDriveArticle) as ParametersManager.Valorizations.Attributes.IAttribute;
+                var attribute1 = systemDevice.ExtraDataParametersManager.GetElement(currentDtmUcPath) as ParametersManager.Valorizations.Attributes.IAttribute;
                 if (attribute1 != null)
                 {
                     applicalattribute = attribute1;
