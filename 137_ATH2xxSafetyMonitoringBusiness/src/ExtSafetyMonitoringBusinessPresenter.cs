@@ -77,8 +77,7 @@ namespace ATH2xxSafetyMonitoringBusiness
                 resp = new GetInfoRsp(panelId) { InfoId = infoId };
                 // Only this info id fills Value. Any other id still gets a response carrying its
                 // InfoId, with Value left unset.
-                string isObserver = "UserIsObserver";
-                if (infoId == isObserver)
+                if (infoId == UIMessageDefs.GetInfo.UserIsObserver)
                 {
                     resp.Value = _businessModel.IsObserver;
                 }
