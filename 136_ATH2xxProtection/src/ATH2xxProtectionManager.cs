@@ -484,10 +484,10 @@ namespace ATH2xxProtection
         /// </summary>
         public int ConvertToInt(byte[] inTwoBytePassword)
         {
-            byte valLS = inTwoBytePassword[0];
-            int retVal = inTwoBytePassword[1];
+            byte mostSignificantByte = inTwoBytePassword[0];
+            int leastSignificantByte = inTwoBytePassword[1];
 
-            return (valLS << 8) + retVal;
+            return (mostSignificantByte << 8) + leastSignificantByte;
 
         }
 
