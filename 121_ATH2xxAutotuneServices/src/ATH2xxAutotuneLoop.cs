@@ -453,7 +453,7 @@ namespace ATH2xxAutotuneServices
                     try
                     {
                         result = this.systemDevice.ProtocolsManager.ExecuteCommunicationService("IocWriteObject", (uint)SubIndex,
-                            (byte)1, value, (byte)1, (byte)0, actionId);
+                            NbObject, value, deviceAddress, PortId, actionId);
                     }
                     finally
                     {
