@@ -414,9 +414,9 @@ namespace AtvLogicSyncFusionHmi
 		/// selections and suspends drawing. Only the balancing disable restores the saved
 		/// selections by name and resumes drawing. The counter is clamped at 0 if it goes negative.
 		/// </summary>
-		public void EnableMultipleSelection(bool isTrue)
+		public void EnableMultipleSelection(bool enable)
 		{
-			if (isTrue)
+			if (enable)
 			{
 				multipleSelectionDepth++;
 			}
@@ -425,7 +425,7 @@ namespace AtvLogicSyncFusionHmi
 				multipleSelectionDepth--;
 			}
 
-			if (isTrue && multipleSelectionDepth == 1)
+			if (enable && multipleSelectionDepth == 1)
 			{
 				multipleSelectionPre.Clear();
 				multipleSelectionPost.Clear();

@@ -91,8 +91,8 @@ namespace AtvLogicMain.Hmi
         /// <summary>
         /// Enable multiple selection of fb on workspaces
         /// </summary>
-        /// <param name="isTrue">Enable or disable multiple selection</param>
-        void EnableMultipleSelection(bool isTrue);
+        /// <param name="enable">Enable or disable multiple selection</param>
+        void EnableMultipleSelection(bool enable);
 
         /// <summary>
         /// Change fb selections status from user to change multiple selection color
