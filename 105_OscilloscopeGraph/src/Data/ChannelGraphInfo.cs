@@ -271,13 +271,13 @@ namespace Oscilloscope.Graph.Data
         #endregion
     }
 
-    #region Type: TraceDataModel1
+    #region Type: TraceDataModel
 
     /// <summary>
     /// Chart series model backed by an x-to-y dictionary. Each x appears once, and a point whose x
     /// is already present is dropped.
     /// </summary>
-    public class TraceDataModel1 : IChartSeriesModel
+    public class TraceDataModel : IChartSeriesModel
     {
         private double _xMin;
         private double _yMin;
@@ -286,11 +286,11 @@ namespace Oscilloscope.Graph.Data
         private double _yMax = 100d;
         private System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
         private System.Diagnostics.Stopwatch watch = new System.Diagnostics.Stopwatch();
-        public TraceDataModel1()
+        public TraceDataModel()
         {
         }
 
-        public TraceDataModel1(Dictionary<double, double> data)
+        public TraceDataModel(Dictionary<double, double> data)
         {
             _Data = data;
         }
