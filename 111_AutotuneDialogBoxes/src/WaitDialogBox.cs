@@ -107,7 +107,6 @@ namespace AutotuneDialogBoxes
             // ShowProgressBar.
             base.BuildLayout(context);
 
-            // B17828
             systemDevice = kernel.ElementsProvider.GetElement<
                DeviceBrick>(string.Format(BRICK_PATH, kernel.DomainId));
             // Get the first stop attribute
@@ -142,7 +141,6 @@ namespace AutotuneDialogBoxes
         /// </summary>
         private void ShowProgressBar()
         {
-           // B17828
          systemDevice = kernel.ElementsProvider.GetElement<DeviceBrick>(
             string.Format(BRICK_PATH, kernel.DomainId));
             // Get the first stop attribute
