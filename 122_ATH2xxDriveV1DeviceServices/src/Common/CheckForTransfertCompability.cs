@@ -64,20 +64,20 @@ namespace ATH2xxDriveV1DeviceServices.Common
         /// </summary>
         public bool CheckDriveCompatibility()
         {
-            byte num = 1;
-            bool flag = false;
+            byte answerCode = 1;
+            bool isCompatible = false;
             byte[] compatibilityDatas = this.getDeviceCompatDatas();
-            object[] objArray = this.ExecuteDeviceCompatibility(compatibilityDatas);
-            if (objArray != null)
+            object[] compatibilityResult = this.ExecuteDeviceCompatibility(compatibilityDatas);
+            if (compatibilityResult != null)
             {
                 // The cast to byte requires a boxed byte. A boxed int here would throw
                 // InvalidCastException.
-                num = (byte)objArray[0];
+                answerCode = (byte)compatibilityResult[0];
             }
-            switch (num)
+            switch (answerCode)
             {
                 case 0:
-                    flag = true;
+                    isCompatible = true;
                     break;
 
                 case 1:
@@ -91,7 +91,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                     }
                     else
                     {
-                        flag = true;
+                        isCompatible = true;
                     }
                     break;
 
@@ -103,7 +103,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                     this.errorMsg = "CONF_NOTCOMPAT";
                     break;
             }
-            return flag;
+            return isCompatible;
         }
 
         /// <summary>
@@ -158,17 +158,17 @@ namespace ATH2xxDriveV1DeviceServices.Common
                 this.currentOperationLabelAttribute.ChangeFrom(this, Properties.Resources.CHECKING_DRIVE_COMPATIBILITY);
             }
             bool flag = false;
-            ushort[] numArray = null;
+            ushort[] compatibilityWords = null;
             if (this.protocolsManager.LockProtocol())
             {
                 try
                 {
-                    object[] objArray = this.protocolsManager.ExecuteCommunicationService("GetDeviceCompatibility", new object[] { this.deviceAddress, (byte)0, "CheckAction" });
+                    object[] reply = this.protocolsManager.ExecuteCommunicationService("GetDeviceCompatibility", new object[] { this.deviceAddress, (byte)0, "CheckAction" });
                     // The request counts as successful only when the first reply element is a
                     // boxed true. Every other shape leaves the flag false and the array null.
-                    if ((objArray != null) && ((objArray.Length > 0) && ((objArray[0] is bool) && ((bool)objArray[0]))))
+                    if ((reply != null) && ((reply.Length > 0) && ((reply[0] is bool) && ((bool)reply[0]))))
                     {
-                        object[] replyData = (object[])objArray[1];
+                        object[] replyData = (object[])reply[1];
                         if ((replyData != null) && (replyData.Length > 1))
                         {
                             // Only a status byte of 1 sets the flag. The compatibility words are
@@ -179,7 +179,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                             }
                             if (replyData[1] != null)
                             {
-                                numArray = this.parseCompatData((byte[])replyData[1]);
+                                compatibilityWords = this.parseCompatData((byte[])replyData[1]);
                             }
                         }
                     }
@@ -193,13 +193,13 @@ namespace ATH2xxDriveV1DeviceServices.Common
             {
                 this.currentOperationLabelAttribute.ChangeFrom(this, string.Empty);
             }
-            return new object[] { flag, numArray };
+            return new object[] { flag, compatibilityWords };
         }
 
         private object[] ExecuteDeviceCompatibility(byte[] compatibilityDatas)
         {
-            byte num = 1;
-            ushort[] numArray = null;
+            byte answerCode = 1;
+            ushort[] compatibilityWords = null;
             Stopwatch stopwatch = new Stopwatch();
             // If the lock cannot be taken, no request is sent and the result is { 1, null }, which
             // CheckDriveCompatibility reports as Error1006.
@@ -219,20 +219,20 @@ namespace ATH2xxDriveV1DeviceServices.Common
                         byte[] echoedData = replyData[1] as byte[];
                         // The result becomes 0 only when the drive echoes back the same length and
                         // every byte matches. Any mismatch, a null echo or a length difference
-                        // leaves num at 1. With an empty buffer the loop never runs, so num also
-                        // stays 1.
+                        // leaves answerCode at 1. With an empty buffer the loop never runs, so answerCode
+                        // also stays 1.
                         if ((echoedData != null) && (echoedData.Length == compatibilityDatas.Length))
                         {
                             for (int i = 0; i < echoedData.Length; i++)
                             {
                                 if (echoedData[i] != compatibilityDatas[i])
                                 {
-                                    num = 1;
+                                    answerCode = 1;
                                     break;
                                 }
-                                num = 0;
+                                answerCode = 0;
                             }
-                            numArray = this.parseCompatData(echoedData);
+                            compatibilityWords = this.parseCompatData(echoedData);
                         }
                     }
                 }
@@ -241,7 +241,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                     this.protocolsManager.ReleaseProtocolLock();
                 }
             }
-            return new object[] { num, numArray };
+            return new object[] { answerCode, compatibilityWords };
         }
 
         private byte[] getDeviceCompatDatas()
