@@ -29,9 +29,6 @@ namespace SafetySignature.src
         public PdfDocument GetDocument()
         {
             PdfDocument outputDocument = new PdfDocument();
-            // The page must exist before AddHeader and AddFooter, which read the client width from
-            // Pages[0].
-            PdfPage page = outputDocument.Pages.Add();
 
             outputDocument.PageSettings.Orientation = PdfPageOrientation.Portrait;
 
@@ -41,6 +38,10 @@ namespace SafetySignature.src
             float convertValue = unitConvertor.ConvertUnits(16F, PdfGraphicsUnit.Inch, PdfGraphicsUnit.Point);
             SizeF size = new SizeF(convertValue, outputDocument.PageSettings.Height);
             outputDocument.PageSettings.Size = size;
+
+            // The page is added once its size is set, and must exist before AddHeader and AddFooter,
+            // which read the client width from Pages[0].
+            PdfPage page = outputDocument.Pages.Add();
 
             page.GetClientSize();
 
