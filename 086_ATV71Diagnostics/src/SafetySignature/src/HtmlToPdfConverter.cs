@@ -43,8 +43,6 @@ namespace SafetySignature.src
         {
             PdfDocument document = new PdfDocument();
 
-            //add a new page to document.
-            PdfPage page = document.Pages.Add();
             //set the document read orientation
             document.PageSettings.Orientation = PdfPageOrientation.Portrait;
             //Convert 16 inches to point.
@@ -55,6 +53,8 @@ namespace SafetySignature.src
             SizeF pageSize = new SizeF(pageWidth, document.PageSettings.Height);
 
             document.PageSettings.Size = pageSize;
+            //add a new page to document, once its orientation and size are set.
+            PdfPage page = document.Pages.Add();
             //Get client size of the page
             page.GetClientSize();
 
