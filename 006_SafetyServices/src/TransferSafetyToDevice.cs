@@ -258,14 +258,7 @@ namespace SafetyServices
             {
                 dialogResult = 1;
                 SPWD = Convert.ToUInt16(sendPasswordDialogResult[1].ToString());
-                if (SPWD.Equals(0xC005))
-                {
-                    bResult = passwordManager.WritePasswordOnLine(SPWD, _SDPWParameterAddress);// Write current SPWD to RAM					
-                }
-                else
-                {
-                    bResult = false;
-                }
+                bResult = passwordManager.WritePasswordOnLine(SPWD, _SDPWParameterAddress);// Write current SPWD to RAM
 
             }
             else

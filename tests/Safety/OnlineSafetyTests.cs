@@ -123,6 +123,19 @@ namespace Tests.Safety
             Assert.Equal("SAFE", states.safetyStatusAttr.AsString());
         }
 
+        /// <summary>Copy from PC to DEVICE takes the drive's own safety password (1234), which the drive judges.</summary>
+        [Fact]
+        public void TheCloneFileIsTransferredBackWithTheDriveSafetyPassword()
+        {
+            Click("btnCreateConf");
+            frame.Drive.Registers[15363] = 99;
+            typed["txtEnterPassword"] = new Queue<string>(new[] { "1234", "1234", "1234", "1234" });
+            Click("btnDuplicate");
+
+            Assert.Equal(150, frame.Drive.Registers[15363]);
+            Assert.Equal("SAFE", states.safetyStatusAttr.AsString());
+        }
+
         [Fact]
         public void AFileThatIsNotACloneIsRefusedWithTheImportError()
         {
