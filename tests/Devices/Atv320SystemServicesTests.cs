@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using ATV320SystemServices.Common;
+using DD.FM;
 using DD.SystemService.Architecture.Common.CommonID;
 using GUILibraryInterfaces.DialogBox;
 using ParametersManager.Architecture;
@@ -90,6 +92,18 @@ namespace Tests.Devices
                 Assert.Contains("<Parameter id=\"Drive_Reference\" label=\"Drive_Reference\" value=\"ATV320U07N4412\" />", table);
             }
         }
+        [Fact]
+        public void DisconnectSafetyDialogOfTheOkOnlyStyleOffersOkAlone()
+        {
+            using (CommandDisconnectSafetyDialogBox dialog = new CommandDisconnectSafetyDialogBox())
+            {
+                dialog.SetUserData(false, MsgStyle.OkOnly);
+
+                Assert.True(dialog.Controls.Find("buttonOk", true)[0].Enabled);
+                Assert.False(dialog.Controls.Find("buttonCancel", true)[0].Enabled);
+            }
+        }
+
         [Fact]
         public void SavedAtv312IsConvertedIntoTheAtv320TopologyAndRam()
         {

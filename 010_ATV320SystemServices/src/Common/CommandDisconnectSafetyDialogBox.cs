@@ -59,7 +59,7 @@ namespace ATV320SystemServices.Common
             // Setting the dialog parameters depending on the message type
             if (cancelConnectMsgType == MsgStyle.OkOnly)
             {
-                this.safetyPopupControl.InitializeSafetyPopup(eSafetyType.CANCELONLY, Resources.COMMAND_DISCONNECT_SAFETY_DIALOGBOX_TITLE, ePopupButtonType.OkCancel);
+                this.safetyPopupControl.InitializeSafetyPopup(eSafetyType.CANCELONLY, Resources.COMMAND_DISCONNECT_SAFETY_DIALOGBOX_TITLE, ePopupButtonType.eOk);
             }
             else if (cancelConnectMsgType == MsgStyle.OkCancel)
             {
