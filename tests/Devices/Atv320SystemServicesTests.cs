@@ -93,6 +93,24 @@ namespace Tests.Devices
             }
         }
         [Fact]
+        public void ControlParametersTemplateGivesTheDeviceNameAndTheModesEachTheirOwnValue()
+        {
+            using (Architecture architecture = new Architecture("ATV320", string.Empty, "type='RENLAVO.SysDev.Architecture.SystemDeviceBrick'",
+                "<Services namespace='ATV320SystemServices'/>",
+                new Dictionary<string, string> { { "Environment.xml", Data("SystemDevice", "Environment.xml") } }))
+            {
+                SystemDeviceBrick system = architecture.Get<SystemDeviceBrick>(SystemDeviceId);
+                system.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#ProjectInformation|ATB#DtmTag").ChangeFromString(this, "Pump3");
+
+                string parameters = (string)system.ExecuteSynchronousDeviceService("GetControlParameters")[0];
+
+                Assert.Contains("<Parameter id='DeviceName' lockedForChanges='true' value='Pump3'/>", parameters);
+                Assert.Contains("<Parameter id='AddressMode' lockedForChanges='true' value='DHCP'/>", parameters);
+                Assert.Contains("<Parameter id='EtherNetMode' lockedForChanges='true' value=''/>", parameters);
+            }
+        }
+
+        [Fact]
         public void DisconnectSafetyDialogOfTheOkOnlyStyleOffersOkAlone()
         {
             using (CommandDisconnectSafetyDialogBox dialog = new CommandDisconnectSafetyDialogBox())

@@ -52,8 +52,8 @@ namespace ATV320SystemServices.ControlParametersServices
         {
             IServicesManager servicesManager = this.kernel.ServicesManager;
             object[] resultingParams;
-            // The template uses {0} for the device name in three places, so String.Format writes
-            // that name into DeviceName, AddressMode and EtherNetMode alike.
+            // The template uses {0} for the device name only; the address mode follows
+            // DHCPEnabled, and the Ethernet mode is left empty like the addresses.
             string cetControlParametersXML = "<?xml version='1.0' encoding='UTF-8'?>" +
                                                            "<CetControlParameters xmlns:xsi='http://www.w3.org/2001/XMLSchema-instance'" +
                                                            " xsi:noNamespaceSchemaLocation='CetControlParameter.xsd'>" +
@@ -65,8 +65,8 @@ namespace ATV320SystemServices.ControlParametersServices
                                                            "<Parameter id='Subnet' lockedForChanges='true' value=''/>" +
                                                            "<Parameter id='DHCPEnabled' lockedForChanges='true' value='true'/>" +
                                                            "<Parameter id='DeviceName' lockedForChanges='true' value='{0}'/>" +
-                                                           "<Parameter id='AddressMode' lockedForChanges='true' value='{0}'/>" +
-                                                           "<Parameter id='EtherNetMode' lockedForChanges='true' value='{0}'/>" +
+                                                           "<Parameter id='AddressMode' lockedForChanges='true' value='DHCP'/>" +
+                                                           "<Parameter id='EtherNetMode' lockedForChanges='true' value=''/>" +
                                                            "</ParameterGroup>" +
                                                            "</CetControlParameters>";
 
@@ -77,7 +77,7 @@ namespace ATV320SystemServices.ControlParametersServices
                 {
                     IAttribute deviceName = systemDevice.extraDataParametersManager.GetAttribute(fullDeviceNamePath);
                     // When the attribute is missing the template is not formatted and keeps its
-                    // literal "{0}" placeholders.
+                    // literal "{0}" placeholder.
                     if (deviceName != null)
                     {
                         const int BOOTP_NAME_MAX_CHARACTERS = (16);
