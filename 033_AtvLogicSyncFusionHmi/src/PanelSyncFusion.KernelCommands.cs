@@ -826,10 +826,9 @@ namespace AtvLogicSyncFusionHmi
 					// taken a child out of the model.
 					if (dia.Model.GetChildIndex(nodesToRemove[i]) != -1)
 					{
+						// Only the view is cleared: the kernel's program is left as it is, and the
+						// kernel's callers clear it themselves first.
 						dia.Model.RemoveChild(nodesToRemove[i]);
-						// Each removed block is also removed from the logic model, so the kernel
-						// stays in step with the diagram. Links and circles are only visual.
-						AtvLogic.RemoveFunctionBlock(nodesToRemove[i].Name, GetDiagramKernelId(dia));
 					}
 				}
 				for (var i = 0; i < linksToRemove.Count; i++)

@@ -153,6 +153,18 @@ namespace Tests.AtvLogicEditor
         }
 
         [Fact]
+        public void DisablingTheDiagramClearsTheViewAndKeepsTheProgram()
+        {
+            OpenEditor();
+            PlaceTwoLinkedBlocks();
+
+            panel.DisableDiagram();
+            Assert.Empty(Blocks);
+            Assert.Equal(new[] { "B00", "B01" }, Program.ListInternalFunctionBlock.Select(fb => fb.HmiParameters.Name));
+            Assert.Single(Program.ListInternalLinks);
+        }
+
+        [Fact]
         public void ProgramOfTheDiagramCompilesForTheDriveAndIsSaved()
         {
             OpenEditor();
