@@ -153,6 +153,25 @@ namespace Tests.AtvLogicEditor
         }
 
         [Fact]
+        public void EditsPastTheUndoBufferKeepTheLatestOnesUndoable()
+        {
+            OpenEditor();
+            AtvLogic logic = (AtvLogic)manager.AtvLogicKernel;
+            // One edit more than the 50 steps the buffer holds.
+            for (int width = 1001; width <= 1051; width++)
+            {
+                logic.ChangeWorkspaceSize(new SizeF(width, 1000), 0);
+            }
+
+            ToolBar toolBar = (ToolBar)panel.Controls.Find("AtvlogicToolBar", true)[0];
+            Assert.True(toolBar.Buttons["btnCancel"].Enabled);
+            Press("btnCancel");
+            Press("btnCancel");
+            Assert.Equal(1049, logic.Dataproject.GetActualSize(0).Width);
+            Assert.True(toolBar.Buttons["btnCancel"].Enabled);
+        }
+
+        [Fact]
         public void DisablingTheDiagramClearsTheViewAndKeepsTheProgram()
         {
             OpenEditor();

@@ -96,6 +96,12 @@ namespace AtvLogicMain.UndoRedo
         private int lastPositionRegistered;
 
         /// <summary>
+        /// Number of completed groups behind tablePosition that can be undone, at most bufferSize - 1
+        /// (it stays counted when the position wraps to 0).
+        /// </summary>
+        private int undoCount;
+
+        /// <summary>
         /// Atvlogic kernel given to the undo redo manager
         /// </summary>
         private AtvLogic atvLogicKernel;
@@ -145,6 +151,7 @@ namespace AtvLogicMain.UndoRedo
 
             this.tablePosition = 0;
             this.lastPositionRegistered = 0;
+            this.undoCount = 0;
 
             // The undo UI is turned off, since no group can be undone once the position is back at
             // 0.
@@ -158,10 +165,10 @@ namespace AtvLogicMain.UndoRedo
         {
             get
             {
-                // Completed groups sit just before tablePosition. Undo is possible only when the
-                // previous slot holds at least one action. Position 0 always reports false, even
-                // if the buffer has wrapped.
-                if ((this.tablePosition > 0) && this.undoBuffer[this.tablePosition - 1].Count > 0)
+                // Completed groups sit just before tablePosition. Undo is possible only when a
+                // group is counted and the previous slot (the last one when the position is 0, after
+                // a wrap) holds at least one action.
+                if ((this.undoCount > 0) && this.undoBuffer[(this.tablePosition + this.bufferSize - 1) % this.bufferSize].Count > 0)
                 {
                     return true;
                 }
@@ -466,9 +473,9 @@ namespace AtvLogicMain.UndoRedo
         /// </summary>
         private void CheckAndToggleUndoUI()
         {
-            // Reaching position 0 also resets the whole buffer. This keeps a later edit from being
-            // joined to groups that were already undone.
-            if (this.tablePosition > 0)
+            // Having no group left to undo also resets the whole buffer. This keeps a later edit from
+            // being joined to groups that were already undone.
+            if (this.undoCount > 0)
             {
                 this.hmi.UpdateUndoUI(true);
             }
@@ -518,6 +525,12 @@ namespace AtvLogicMain.UndoRedo
             // Any forward step resets lastPositionRegistered to the new position. This discards
             // the redo range beyond it.
             this.lastPositionRegistered = this.tablePosition;
+
+            // Once the buffer is full, the slot stepped onto held the oldest group, which is dropped.
+            if (this.undoCount < this.bufferSize - 1)
+            {
+                ++this.undoCount;
+            }
         }
 
 
@@ -533,6 +546,7 @@ namespace AtvLogicMain.UndoRedo
             }
 
             --this.tablePosition;
+            --this.undoCount;
 
             // skip an instruction set if there's nothing written in the table
             // make undo twice at the end in this case
