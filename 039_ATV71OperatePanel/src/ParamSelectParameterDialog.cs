@@ -253,11 +253,11 @@ namespace ATV71OperatePanel
         {
             try
             {
-                if (tVParameter.SelectedNode != null)
+                if (tVParameter.SelectedNode != null && btnAddOrSelect.Enabled)
                 {
                     // Routed through OnButtonClick with the add button as sender so a double click
-                    // validates and closes exactly as the button does, including when that button
-                    // is disabled for a gray node.
+                    // validates and closes exactly as the button does; nothing happens while that
+                    // button is disabled for a gray node.
                     OnButtonClick(this.btnAddOrSelect, EventArgs.Empty);
                 }
             }

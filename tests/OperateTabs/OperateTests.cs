@@ -111,5 +111,24 @@ namespace Tests.OperateTabs
             Assert.Equal(new[] { "30", "45", "50" }, ShowOperateTabAndChangeAcc("ATH2xx", out rfr));
             Assert.Equal("0 Hz", rfr);
         }
+
+        [Fact]
+        public void Atv71ParameterChoiceTakesADoubleClickedParameterOnlyWhenItIsNotInUse()
+        {
+            using (Form form = new Form())
+            {
+                ATV71OperatePanel.ParamSelectParameterDialog dialog = new ATV71OperatePanel.ParamSelectParameterDialog();
+                form.Controls.Add(dialog);
+                form.Show();
+                dialog.SetUserData(new System.Collections.Generic.List<string> { "ACC", "DEC" }, new System.Collections.Generic.List<string> { "ACC" });
+                Syncfusion.Windows.Forms.Tools.TreeViewAdv tree = (Syncfusion.Windows.Forms.Tools.TreeViewAdv)dialog.Controls.Find("tVParameter", true)[0];
+                System.Reflection.MethodInfo doubleClick = dialog.GetType().GetMethod("tVParameter_DoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                doubleClick.Invoke(dialog, new object[] { tree, EventArgs.Empty });
+                Assert.Null(dialog.Result[0]);
+                tree.SelectedNode = tree.Nodes[1];
+                doubleClick.Invoke(dialog, new object[] { tree, EventArgs.Empty });
+                Assert.Equal(new[] { "DEC" }, ((System.Collections.Generic.List<string>)((object[])dialog.Result[0])[0]).ToArray());
+            }
+        }
     }
 }
