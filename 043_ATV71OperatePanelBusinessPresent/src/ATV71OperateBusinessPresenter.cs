@@ -600,10 +600,10 @@ namespace ATV71OperatePanelBusinessPresenter
                             new object[] { PMServicesType.CheckAndChangeFromAttribute, valueAttr, paramNewValue });
                 }
 
-                // boolResult holds whether the first result reads as Boolean text at all, not the
-                // parsed value, so the clamping below runs only when the service answered with
-                // something other than True or False.
-                bool boolResult = Boolean.TryParse(Convert.ToString(retValue[0], CultureInfo.CurrentCulture), out boolResult);
+                // boolResult holds the service's answer, so the clamping below runs when the
+                // service rejected the value (False) or answered with something other than True.
+                bool boolResult;
+                Boolean.TryParse(Convert.ToString(retValue[0], CultureInfo.CurrentCulture), out boolResult);
                 if (retValue != null && retValue.Length > 0)
                 {
                     if (retValue[0] != null && !boolResult)
