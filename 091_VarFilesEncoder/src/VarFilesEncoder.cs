@@ -99,8 +99,7 @@ namespace VarFilesEncoder
             {
                 ParametersManagerBrick envPm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(EXTRADATAPM);
                 // In degraded communication, DRIVE_SUP accepts images at least as long as the
-                // element count, and DRIVE_LESS accepts images no longer than it. The comparison
-                // is with the number of elements, not with TotalBytesSize.
+                // expected size, and DRIVE_LESS accepts images no longer than it.
                 if (DowngradedCom(envPm))
                 {
                     string downgradedMode = DowngradedMode(envPm);
@@ -108,7 +107,7 @@ namespace VarFilesEncoder
                     if (downgradedMode == "DRIVE_SUP")
                     {
                         length = fileData.Length;
-                        int count = content.Count;
+                        int count = totalBytesSize;
                         if (length >= count)
                         {
                             result = true;
@@ -117,7 +116,7 @@ namespace VarFilesEncoder
                     else if (downgradedMode == "DRIVE_LESS")
                     {
                         length = fileData.Length;
-                        int count = content.Count;
+                        int count = totalBytesSize;
                         if (length <= count)
                         {
                             result = true;

@@ -102,21 +102,21 @@ namespace VarFilesEncoder
             {
                 ParametersManagerBrick envPm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format(EXTRADATAPM, kernel.DomainId));
                 
-                // The two downgraded modes compare the data length with the number of content
-                // elements, not with the image size. DRIVE_SUP accepts at least that many bytes,
-                // and DRIVE_LESS accepts at most that many.
+                // The two downgraded modes compare the data length with the image size.
+                // DRIVE_SUP accepts at least that many bytes, and DRIVE_LESS accepts at most that
+                // many.
                 if(DowngradedCom(envPm))
                 {
                     switch(DowngradedMode(envPm))
                     {
                         case _DRIVE_SUP_MODE:
-                            if(fileData.Length >= contents.Count)
+                            if(fileData.Length >= totalBytesSize)
                             {
                                 res = true;
                             }
                             break;
                         case _DRIVE_LESS_MODE:
-                            if(fileData.Length <= contents.Count)
+                            if(fileData.Length <= totalBytesSize)
                             {
                                 res = true;
                             }
