@@ -138,11 +138,45 @@ namespace IDTMUIMessaging
     [ComVisible(true)]
     public delegate void ProgressCallback(ProgressInfo progressInfo);
 
+    /// <summary>
+    ///  Binds only the types a message is made of: the types of this assembly (the messages and what they
+    ///  carry), enumerations, the grids' data tables and the lists and dictionaries of such types.
+    ///  Any other type named in the data is refused.
+    /// </summary>
     internal sealed class TypeDeserializationBinder : SerializationBinder
     {
+        private static readonly string[] collections =
+        {
+            "System.Collections.Generic.List`1", "System.Collections.ObjectModel.Collection`1",
+            "System.Collections.Generic.Dictionary`2", "System.Collections.Generic.KeyValuePair`2",
+            "System.Collections.Generic.GenericEqualityComparer`1", "System.Collections.Generic.EnumEqualityComparer`1",
+            "System.Collections.Generic.ObjectEqualityComparer`1"
+        };
+
         public override Type BindToType(string assemblyName, string typeName)
         {
-            return Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+            Type type = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+            if (type == null || !IsMessageType(type))
+            {
+                throw new SerializationException(String.Format("Type {0} is not a type of the messages.", typeName));
+            }
+            return type;
+        }
+
+        private static bool IsMessageType(Type type)
+        {
+            if (type.IsArray)
+            {
+                return IsMessageType(type.GetElementType());
+            }
+            if (type.IsGenericType && type.Assembly != typeof(UIComMessage).Assembly)
+            {
+                return type.Assembly == typeof(object).Assembly && collections.Contains(type.GetGenericTypeDefinition().FullName)
+                       && type.GetGenericArguments().All(IsMessageType);
+            }
+            // A data table also names the version of its format.
+            return type.Assembly == typeof(UIComMessage).Assembly || type.IsEnum || type.IsPrimitive || type == typeof(string)
+                   || type == typeof(object) || type == typeof(System.Data.DataTable) || type == typeof(Version);
         }
     }
 

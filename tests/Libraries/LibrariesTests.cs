@@ -1,9 +1,14 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Text;
 using AtvLogicDataProject.Architecture;
 using AtvLogicDataProject.FunctionBlocks;
 using Consistency;
+using IDTMUIMessaging;
+using UIMessagesLibrary.UISpecificMessages;
 using Xunit;
 
 namespace Tests.Libraries
@@ -78,6 +83,23 @@ namespace Tests.Libraries
             Assert.Equal(input.HmiParameters.Name, restored.LinkParam.OriginFB);
             Assert.Equal(output.ParametersList[0].HmiName, restored.LinkParam.DestinationPort);
             Assert.Equal(3, copy.Workspace.Count);
+        }
+    }
+
+    public class UIComMessageTests
+    {
+        private static object PassOn(GetInfoRsp response)
+        {
+            return new UiComResponseMessage(new UiComResponseMessage(response).GetSerialisedData()).Deserialize();
+        }
+
+        [Fact]
+        public void AMessageOfTheProgramComesBackAndOneCarryingAnotherTypeIsRefused()
+        {
+            GetInfoRsp copy = (GetInfoRsp)PassOn(new GetInfoRsp("Panel") { InfoId = "Items", Value = new List<string> { "A", "B" } });
+            Assert.Equal(new List<string> { "A", "B" }, copy.Value);
+
+            Assert.Throws<SerializationException>(() => PassOn(new GetInfoRsp("Panel") { InfoId = "Text", Value = new StringBuilder("A") }));
         }
     }
 }
