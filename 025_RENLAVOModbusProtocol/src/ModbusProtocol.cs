@@ -580,9 +580,6 @@ namespace RENLAVO.ModbusProtocol
                     return null;
                 }
 
-                //Get the acknowledge,seq number and size.
-                byte seqNumberByte = frameToDecapsulate[MODBUS_REQUEST_INDEX_CKECK_SEQ];
-
                 bool seqIsCorrect = true;
 
                 //Check if the frame is complete
@@ -590,6 +587,9 @@ namespace RENLAVO.ModbusProtocol
                 {
                     return null;
                 }
+
+                //Get the acknowledge,seq number and size.
+                byte seqNumberByte = frameToDecapsulate[MODBUS_REQUEST_INDEX_CKECK_SEQ];
 
                 //Get the answer number from the received frame.
                 ackNumberToSend = (byte)(seqNumberByte & 0x7F);

@@ -87,6 +87,18 @@ namespace Tests.Communication
                 Assert.Equal("MODBUS ILLEGAL DATA ADDRESS", archi.Port.GetLastErrorDescription());
             }
         }
+
+        [Fact]
+        public void AnAnswerShorterThanTheIocHeaderGivesNoFrame()
+        {
+            using (ProtocolsKernel archi = new ProtocolsKernel("Modbus", ProtocolsKernel.ModbusChain))
+            {
+                RENLAVO.ModbusProtocol.ModbusProtocol modbus = new RENLAVO.ModbusProtocol.ModbusProtocol(archi.Kernel, archi.Get<ProtocolsManagerBrick>("ProtocolsManager"));
+                System.Reflection.MethodInfo decapsulate = modbus.GetType().GetMethod("DecapsulateFrameSystemProto", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+                Assert.Null(decapsulate.Invoke(modbus, new object[] { new byte[] { 0x42, 0x01 }, null }));
+            }
+        }
     }
 
     [Collection("Protocols")]
