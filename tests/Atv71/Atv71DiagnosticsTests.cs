@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using ArchitectureLayer.Services;
+using ATV71Diagnostics.HMI.TestControls;
 using Tests.OptionBoards;
 using Xunit;
 
@@ -47,6 +48,21 @@ namespace Tests.Atv71
                 Assert.Equal("ConditionsNotMet", state);
                 Assert.True(warning);
                 Assert.False(launch);
+            }
+        }
+
+        /// <summary>
+        /// The test panels draw their result caption ("Bus voltage test result" ...) in an opaque colour, so that it shows.
+        /// </summary>
+        [Fact]
+        public void TestPanelsShowTheirResultCaption()
+        {
+            foreach (Control panel in new Control[] { new Diagnostic_BusVoltage(null), new Diagnostic_CurrentRating(null), new Diagnostic_IOTest(null), new Diagnostic_LICTest(null), new Diagnostic_Thyristor(null) })
+            {
+                using (panel)
+                {
+                    Assert.Equal(255, panel.Controls.Find("lblResult", true)[0].ForeColor.A);
+                }
             }
         }
     }

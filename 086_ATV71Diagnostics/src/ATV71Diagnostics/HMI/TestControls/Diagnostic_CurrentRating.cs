@@ -245,7 +245,7 @@ namespace ATV71Diagnostics.HMI.TestControls
             // 
             this.lblResult.AutoSize = true;
             this.lblResult.Font = new System.Drawing.Font("Arial", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblResult.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(37)))), ((int)(((byte)(58)))));
+            this.lblResult.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(37)))), ((int)(((byte)(58)))));
             this.lblResult.Location = new System.Drawing.Point(10, 149);
             this.lblResult.Name = "lblResult";
             this.lblResult.Size = new System.Drawing.Size(189, 18);

@@ -239,7 +239,7 @@ namespace ATV71Diagnostics.HMI.TestControls
             // 
             lblResult.AutoSize = true;
             lblResult.Font = new Font("Arial", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
-            lblResult.ForeColor = Color.FromArgb(0, 0, 37, 58);
+            lblResult.ForeColor = Color.FromArgb(0, 37, 58);
             lblResult.Location = new Point(10, 306);
             lblResult.Name = "lblResult";
             lblResult.Size = new Size(100, 18);
