@@ -23,6 +23,8 @@ namespace ATV320SafetyMonitoringBusiness
         public override bool InitializePresenter(string panelId)
         {
             this.panelId = panelId;
+            _businessModel = new SafetyMonitoringBusinessModel(this.kernel);
+            _businessModel.InitializeModel();
             return true;
         }
 

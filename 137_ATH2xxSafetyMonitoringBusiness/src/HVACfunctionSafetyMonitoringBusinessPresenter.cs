@@ -28,6 +28,8 @@ namespace ATH2xxSafetyMonitoringBusiness
         {
             // Keeps the panel id, which every response from this presenter is addressed to.
             panelId = panelId_m;
+            _businessModel = new SafetyMonitoringBusinessModel(kernel);
+            _businessModel.InitializeModel();
 
             return true;
         }

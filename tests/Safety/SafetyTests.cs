@@ -53,6 +53,22 @@ namespace Tests.Safety
         }
 
         [Fact]
+        public void SafetyMonitoringPanelTellsThatTheUserIsAnObserver()
+        {
+            ParametersManagerBrick extraData = kernel.ElementsProvider.GetElement<ParametersManagerBrick>("ATV320#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel");
+            extraData.parameterManagerPort.GetAttribute("MDL#Environment|CFG#ProjectInformation|PRM#UserInformation|ATB#UserLevel").ChangeFromString(this, "observer");
+            GUIManagerBrick guiManager = kernel.ElementsProvider.GetElement<GUIManagerBrick>("ATV320#GUIModule#GUIModule.CD.GUIManager");
+
+            Assert.True(guiManager.LoadGraphicalScreen("ExtSafetyMonitoringHMIPanel"));
+            GUILibraryInterfaces.UIPresenter.IBusinessPresenter presenter = guiManager.GetPanelData("ExtSafetyMonitoringHMIPanel").Presenter;
+            Assert.True(presenter.InitializePresenter("ExtSafetyMonitoringHMIPanel"));
+            GetInfoRsp response = (GetInfoRsp)presenter.TreatCurrentRequest(new GetInfoRqst("ExtSafetyMonitoringHMIPanel") { InfoId = "UserIsObserver" });
+
+            Assert.NotNull(response);
+            Assert.Equal(true, response.Value);
+        }
+
+        [Fact]
         public void StatesManagerReportsTheSafetyPasswordOnceTheDriveHasOne()
         {
             StatesManager states = new StatesManager(kernel);
