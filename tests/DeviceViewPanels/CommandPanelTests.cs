@@ -58,6 +58,19 @@ namespace Tests.DeviceViewPanels
             return condition();
         }
 
+        /// <summary>A zone given its kernel as a property looks its states up in that kernel's extra data.</summary>
+        [Fact]
+        public void ZoneGivenItsKernelAsAPropertyRegistersItsStates()
+        {
+            using (ShippedDomain atv320 = new ShippedDomain("ATV320"))
+            using (ATVRunZone zone = new ATVRunZone())
+            {
+                zone.SetPropertyValue("KERNEL", atv320.Kernel);
+
+                Assert.Contains(zone.RegisterStates(), state => state != null);
+            }
+        }
+
         [Fact]
         public void ConnectAsksTheDangerScreenWhoseOKTakesTheCommandOfTheDriveAndCancelNothing()
         {

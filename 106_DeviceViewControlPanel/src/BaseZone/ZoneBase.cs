@@ -29,11 +29,10 @@ namespace DeviceView.ControlPanel.BaseZone
 		{
 			if(propertyName == "KERNEL")
 			{
-				// Builds the extra data manager id from the incoming kernel's DomainId. The lookup
-				// itself goes through this.kernel, which at this point is still the value held
-				// from before the base call below.
+				// Builds the extra data manager id from the incoming kernel's DomainId and looks it
+				// up in that same kernel.
 				string extraDataPMID = ((IKernel)propertyValue).DomainId + "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
-				this.extraDataSystemDevice = this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>(extraDataPMID);
+				this.extraDataSystemDevice = ((IKernel)propertyValue).ElementsProvider.GetElement<ParametersManagerBrick>(extraDataPMID);
 			}
 
 			base.SetPropertyValue(propertyName, propertyValue);
