@@ -206,7 +206,17 @@ namespace JaldeMex.DtmGuiLibrary
                             if (arr.datatypeID == "BOOL")
                             {
                                 this.iSubParameterDatas = new IParameterData[arr.Length];
-                                this.MakeControls(iParameterData, iDtmIconStatus, dscEvents);
+                                for (int i = 0; i < arr.Length; i++)
+                                {
+                                    error = iParameterData.GetArrayParameterData(i, out this.iSubParameterDatas[i]);
+                                    if (error != null)
+                                        break;
+                                }
+
+                                if (error == null)
+                                {
+                                    error = this.MakeControls(iParameterData, iDtmIconStatus, dscEvents);
+                                }
                             }
                             else
                             {

@@ -66,6 +66,17 @@ namespace Tests.Gui
         }
 
         [Fact]
+        public void CheckBoxGroupOnABooleanArrayMakesOneCheckBoxPerElement()
+        {
+            ParameterData flags = new ParameterData("FLG", "Flags", new DatatypeDescriptorArray("BOOL", 3), null);
+            using (dscCheckBoxGroup group = new dscCheckBoxGroup())
+            {
+                Assert.Null(group.ConnectParameterData(flags, null, null));
+                Assert.Equal(new[] { "Flags[0]", "Flags[1]", "Flags[2]" }, new[] { group.Controls[0].Text, group.Controls[1].Text, group.Controls[2].Text });
+            }
+        }
+
+        [Fact]
         public void ClickPlacesThePreparedChildAndItsCloseButtonRemovesIt()
         {
             using (PlacingPanel panel = new PlacingPanel())
