@@ -86,8 +86,8 @@ namespace JaldeMex.DtmGuiLibrary
       /// </summary>
       public void Reset()
       {
-         this.Text = String.Empty;
          this.iParameterData = null;
+         this.Text = String.Empty;
       }
 
       public void UpdateLanguage()
