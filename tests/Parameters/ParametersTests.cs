@@ -6,6 +6,7 @@ using CommonTools.IO;
 using KernelInterfaces.Architecture;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;
+using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Services;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Model;
@@ -111,6 +112,17 @@ namespace Tests.Parameters
                 object[] inRange = pm.Kernel.ServicesManager.ExecuteInternalService("ParametersManagerServices", PMServicesType.IsValueInRangeOfAttribute, acc, "10000");
                 Assert.Equal(false, inRange[0]);
             }
+        }
+
+        [Fact]
+        public void ListWithAnItemOutOfRangeOrUnchangedReportsNoChange()
+        {
+            ListOfInt16Attribute list = new ListOfInt16Attribute(new BasicType("ListOfInt16", typeof(ListOfInt16Attribute), new Int16Type()), "List", false, "{1§2}");
+            list.UpdateRange("[0;10]");
+            Assert.False(list.ChangeFromString(this, "{1§20}"));
+            Assert.False(list.ChangeFromString(this, "{1§2}"));
+            Assert.True(list.ChangeFromString(this, "{3}"));
+            Assert.Equal("{3}", list.AsString());
         }
 
         [Fact]

@@ -576,7 +576,7 @@ namespace ParametersManager.Valorizations.Attributes
         }
 
         /// <summary>
-        /// Always returns true, even when the list was unchanged or an item was out of range.
+        /// Returns false when the list was unchanged or an item was out of range.
         /// </summary>
         protected bool ChangeValue(object sender, IList<ListItemType> newValue)
         {
@@ -638,7 +638,7 @@ namespace ParametersManager.Valorizations.Attributes
                 NotifyValueChanged(sender);
             }
 
-            return true;
+            return hasChanged;
         }
 
         /// <summary>
