@@ -145,6 +145,18 @@ namespace Tests.Gui
         }
     }
 
+    /// <summary>
+    /// Takes Enter as the keyboard gives it.
+    /// </summary>
+    public class EnterFileDialog : GUILibrary.Dialogs.PSFileDialog
+    {
+        public void PressEnter()
+        {
+            Message key = Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+            ProcessCmdKey(ref key, Keys.Return);
+        }
+    }
+
     [Collection("Gui")]
     public class GuiTests
     {
@@ -195,6 +207,29 @@ namespace Tests.Gui
                 Assert.Equal(answer, result[0]);
                 Assert.Equal(second, result[1]);
             }
+        }
+
+        [Fact]
+        public void FileDialogTakesEnterAgainOnceEnterOpenedTheSelectedFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "sub"));
+            using (EnterFileDialog dialog = new EnterFileDialog())
+            {
+                dialog.SetUserData(new FileDialogSettings("SaveFileDialog", folder, "", "All Files (*.*)|*.*", false));
+                dialog.BuildLayout(null);
+                dialog.CreateControl();
+                ListView files = (ListView)dialog.Controls.Find("shellView", true)[0].Controls[0];
+                files.Items[0].Selected = true;
+                Assert.Single(files.SelectedItems);
+                dialog.PressEnter();
+                Assert.Equal(Path.Combine(folder, "sub"), dialog.CurrentFolder.FileSystemPath);
+
+                dialog.InitialFileName = Path.Combine(folder, "sub", "report.txt");
+                dialog.PressEnter();
+                Assert.Equal(DialogBoxResult.OK, dialog.Result[0]);
+            }
+            Directory.Delete(folder, true);
         }
 
         [Fact]

@@ -32,8 +32,8 @@ namespace GUILibrary.Dialogs
 		protected FileDialogStyle fileDialogStyle;
 
         /// <summary>
-        /// Set when Enter starts an OK. Repeated key-downs are swallowed while it is set.
-        /// BuildLayout resets all four flags.
+        /// Set when Enter starts an OK, and kept only once that OK closes the dialog. Repeated
+        /// key-downs are swallowed while it is set. BuildLayout resets all four flags.
         /// </summary>
         private bool processingOkButton;
 
@@ -99,6 +99,7 @@ namespace GUILibrary.Dialogs
                         }
                         processingOkButton = true;
                         OkButton_Click(this, EventArgs.Empty);
+                        processingOkButton = closingDialog;
                         return true;
                     // Escape cancels once per layout. Later presses go to the base class.
                     case Keys.Escape:
