@@ -23,8 +23,15 @@ namespace Tests.Ath2xx
     {
         public static ShippedDomain Start(string domain, params string[] dialogs)
         {
+            return Start(domain, folder => { }, dialogs);
+        }
+
+        /// <summary>The same, once the given preparation of the folder is done.</summary>
+        public static ShippedDomain Start(string domain, Action<string> prepare, params string[] dialogs)
+        {
             return new ShippedDomain(domain, folder =>
             {
+                prepare(folder);
                 string views = Path.Combine(folder, "data", "GUI", "Views.xml");
                 string catalog = File.ReadAllText(views);
                 for (int i = 0; i < dialogs.Length; i += 2)
@@ -154,6 +161,19 @@ namespace Tests.Ath2xx
             base.OnHandleCreated(e);
             Shown = GetUserData()[0] as AddressMismatchInfo;
             OnlineArchitecture.Press(this, () => ((Button)Controls.Find("btnCOMConnect", true)[0]).PerformClick());
+        }
+    }
+
+    /// <summary>The transfer interruption warning, accepted; whether it showed is kept.</summary>
+    public class PressingTransferInterruptionDangerScreen : GUIDeviceLibrary.SafetyPopup.TransferInterruptionDangerScreen
+    {
+        public static bool Shown;
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Shown = true;
+            OnlineArchitecture.Press(this, () => safetyPopupControl.buttonOk.PerformClick());
         }
     }
 
@@ -287,6 +307,30 @@ namespace Tests.Ath2xx
                 Assert.True(archi.SystemDevice().ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#HighPowerSupply|ATB#value").AsBoolean());
                 Assert.True(archi.SystemDevice().ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#DeviceControledByPS3|ATB#value").AsBoolean());
                 device.ProtocolsManager.Disconnect((byte)0);
+            }
+        }
+
+        [Fact]
+        public void ABasicUploadWithAProfinetBoardFailsWhenADriveFileIsMissing()
+        {
+            // The board's monitoring group (RFR here) is read after the files; the drive holds neither file of the
+            // basic upload (0.0.10.0, 0.0.18.0).
+            using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx", folder =>
+                {
+                    string model = Path.Combine(folder, "data", "Drive", "DeviceParameters.xml");
+                    File.WriteAllText(model, File.ReadAllText(model).Replace("<Group id=\"SLOTParameters\">",
+                        "<Group id=\"ProfinetMonitoringParameters\"><ParameterRef id=\"RFR\" path=\"CFG#RAM|PRM#RFR\"/></Group><Group id=\"SLOTParameters\">"));
+                }, "TransferInterruptionDangerScreen", "GUIDeviceLibrary.SafetyPopup.TransferInterruptionDangerScreen"))
+            {
+                DeviceBrick device = archi.Device();
+                archi.SystemDevice().ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|CFG#ATH2xxOB_Temp|PRM#ATH2xxOB_Identification|ATB#ATH2xxOB_Name").ChangeFromString(this, "PROFINET - VW3A3627");
+                PressingTransferInterruptionDangerScreen.Shown = false;
+
+                Assert.True(device.InitSynchronousDeviceService("UploadBasicDevice"));
+                Assert.Equal(new object[] { false }, device.ExecuteSynchronousDeviceService("UploadBasicDevice"));
+
+                Assert.True(PressingTransferInterruptionDangerScreen.Shown);
+                Assert.Equal("500", device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#RFR|ATB#Value").AsString());
             }
         }
 

@@ -742,8 +742,8 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
                 if (currentSelectedOptionBoard != null)
                 {
-                    // Only these two PROFINET option boards get the monitoring group read. Its
-                    // result overwrites any earlier false in result.
+                    // Only these two PROFINET option boards get the monitoring group read. A
+                    // failed read fails the upload too; it clears no earlier failure.
                     if (currentSelectedOptionBoard.AsString() == "PROFINET - VW3A3627"
                         || currentSelectedOptionBoard.AsString() == "PROFINET - VW3A3647")
                     {
@@ -752,7 +752,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
                         object[] tempListResult = this.ReadNonConsecutiveParameters(parametersList, this.actId);
                         if (tempListResult != null)
                         {
-                            result = (bool)tempListResult[0];
+                            result = (bool)tempListResult[0] && result;
                         }
                     }
                 }
