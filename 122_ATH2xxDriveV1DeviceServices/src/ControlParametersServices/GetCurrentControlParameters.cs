@@ -13,6 +13,7 @@ using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using System;
 using System.Collections.Generic;
+using System.Xml;
 
 namespace ATH2xxDriveV1DeviceServices.ControlParametersServices
 {
@@ -188,16 +189,23 @@ namespace ATH2xxDriveV1DeviceServices.ControlParametersServices
 
             if (ethernetParameters != null)
             {
-                // The Ethernet fragment is appended before the user fragment, and missing
-                // fragments are simply skipped. With both fragments missing, the document is just
-                // an empty root element, and it is still non-empty and gets written.
+                // The Ethernet group holds the card settings read, each with the lock that the last
+                // control parameters set gave it (unlocked when none did). It comes before the
+                // user fragment, which is skipped when missing.
                 strResult = @"<?xml version='1.0' encoding='UTF-8'?><CetControlParameters xmlns:xsi='http://www.w3.org/2001/XMLSchema-instance'  xsi:noNamespaceSchemaLocation='CetControlParameter.xsd'>";
                 string userControlParameterXml = GetUserControlParameterAttribute();
                 string ethernetControlParameterXml = GetEthernetControlParameterAttribute();
-                if (!string.IsNullOrEmpty(ethernetControlParameterXml))
+                XmlDocument lockDocument = new XmlDocument();
+                lockDocument.XmlResolver = null;
+                lockDocument.LoadXml(string.IsNullOrEmpty(ethernetControlParameterXml) ? "<ParameterGroup/>" : ethernetControlParameterXml);
+                XmlElement storedGroup = lockDocument.DocumentElement;
+                strResult += "<ParameterGroup id='EthernetParameters' lockedForChanges='" + (storedGroup.HasAttribute("lockedForChanges") ? storedGroup.GetAttribute("lockedForChanges") : "false") + "'>";
+                foreach (KeyValuePair<string, string> ethernetParameter in ethernetParameters)
                 {
-                    strResult += ethernetControlParameterXml;
+                    XmlElement storedParameter = storedGroup.SelectSingleNode("Parameter[@id='" + ethernetParameter.Key + "']") as XmlElement;
+                    strResult += "<Parameter id='" + ethernetParameter.Key + "' lockedForChanges='" + (storedParameter != null && storedParameter.HasAttribute("lockedForChanges") ? storedParameter.GetAttribute("lockedForChanges") : "false") + "' value='" + ethernetParameter.Value + "'/>";
                 }
+                strResult += "</ParameterGroup>";
                 if (!string.IsNullOrEmpty(userControlParameterXml))
                 {
                     strResult += userControlParameterXml;
@@ -208,7 +216,7 @@ namespace ATH2xxDriveV1DeviceServices.ControlParametersServices
         }
 
         /// <summary>
-        /// Returns the stored fragment as raw text, inserted as-is into the document. Returns null
+        /// Returns the stored fragment as raw text, whose locks the document keeps. Returns null
         /// when the kernel, the domain or the attribute is missing.
         /// </summary>
         private string GetEthernetControlParameterAttribute()
