@@ -88,8 +88,8 @@ namespace DriveStandIn
             file.AddRange(Word(Objects[scopeTimeBase]));
             file.AddRange(new byte[9]);
             file.AddRange(Word(Objects[scopeDelay]));
-            // User data count (none), time stamps and power-on time, where the scope data interpreter reads them.
-            file.AddRange(new byte[11]);
+            // User data count (a word: none), time stamps and power-on time.
+            file.AddRange(new byte[12]);
             for (int point = 0; point < points; point++)
             {
                 foreach (ushort channel in channels)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using ATH2xxDriveV1DeviceServices.Scope;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Scope.ScopeInterface;
 using Tests.OptionBoards;
@@ -82,6 +84,26 @@ namespace Tests.Ath2xx
 
             Assert.Equal(new object[] { true, string.Empty }, Run("DeviceStartAcquisition", scope));
             Assert.Equal(3204, ath2xx.Drive.Objects[14006]);
+        }
+
+        [Fact]
+        public void UserDataOfAScopeFrameComeBeforeItsSamplesAfterTheirCountWord()
+        {
+            List<byte> frame = new List<byte> { 1, 0x0F, 0xA0, 0x0C, 0x84, 0x0C, 0x84 };
+            frame.AddRange(new byte[19]);
+            frame.AddRange(new byte[] { 0x00, 0x01, 0x0C, 0x85, 0x0C, 0x85, 0x00, 0x2A });
+            frame.AddRange(new byte[10]);
+            for (int point = 0; point < 4000; point++)
+            {
+                frame.AddRange(new byte[] { 7, 0 });
+            }
+            object interpreter = Activator.CreateInstance(typeof(UserData).Assembly.GetType("ATH2xxDriveV1DeviceServices.Scope.ScopeDataInterpreter"));
+
+            Assert.True((bool)interpreter.GetType().GetMethod("Interprete", new[] { typeof(byte[]) }).Invoke(interpreter, new object[] { frame.ToArray() }));
+
+            UserData userData = ((List<UserData>)interpreter.GetType().GetProperty("UserDatas").GetValue(interpreter))[0];
+            Assert.Equal(new[] { 3205, 3205, 42 }, new[] { userData.LogicalAddress, userData.PhysicalAddress, userData.ParameterValue });
+            Assert.Equal(7, ((List<Channel>)interpreter.GetType().GetProperty("Channels").GetValue(interpreter))[0].Points[3999]);
         }
 
         public void Dispose()

@@ -213,10 +213,10 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                 trigger.TriggerDelay = (short)this.ReadWord(this.ScopeFile, index);
                 index += 2;
 
-                // read USER_DATA //
+                // read USER_DATA // (a word, whose second byte holds the count)
                 numberOfUserData = this.ReadByteForUserData(this.ScopeFile, index);
 
-                index += 1;
+                index += 2;
 
                 for (int i = 0; i < numberOfUserData; ++i)
                 {
