@@ -649,7 +649,7 @@ namespace ATH2xxFactorySettings
                             readResult = new object[] { false };
                             // A null reply ends all remaining passes and makes the whole read
                             // report false. A reply that is not of length 2, or whose first flag
-                            // is false, skips that batch but leaves the overall result true.
+                            // is false, skips that batch and makes the overall result false too.
                             break;
                         }
                         else
@@ -687,6 +687,14 @@ namespace ATH2xxFactorySettings
                                         readArrayIndex++;
                                     }
                                 }
+                                else
+                                {
+                                    readResult[0] = false;
+                                }
+                            }
+                            else
+                            {
+                                readResult[0] = false;
                             }
                         }
                     }
@@ -694,6 +702,10 @@ namespace ATH2xxFactorySettings
                     {
                         protocolsManager.ReleaseProtocolLock();
                     }
+                }
+                else
+                {
+                    readResult[0] = false;
                 }
             }
             return readResult;

@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using ATH2xxDriveV1DeviceServices.Common;
+using ParametersManager.Valorizations.Parameters;
+using RENLAVO.SysDev.Architecture;
 using System.Threading;
 using System.Windows.Forms;
 using ParametersManager.Architecture;
@@ -30,6 +34,43 @@ namespace Tests.Ath2xx
 
                 Assert.True("[True]" == result, string.Join(Environment.NewLine, ath2xx.Log));
                 Assert.Equal(new byte[] { 25, 0 }, new ArraySegment<byte>(ath2xx.Drive.Files["0.0.1.0"], 0, 2));
+            }
+        }
+
+        /// <summary>
+        /// The read of the drive's parameters (the download's safety state check) fails when it can't ask the drive:
+        /// the host asked for the protocol to be released, so its lock is refused.
+        /// </summary>
+        [Fact]
+        public void AReadOfDriveParametersWhoseProtocolLockIsRefusedFails()
+        {
+            using (ShippedDomain ath2xx = new ShippedDomain("ATH2xx"))
+            {
+                DeviceBrick device = ath2xx.Kernel.ElementsProvider.GetElement<DeviceBrick>("ATH2xx#DEV#Drive#DeviceModule.DD.Device");
+                IParameter stos = device.ParametersManager.GetModel("DeviceParameters").GetConfiguration("RAM").GetParameter("STOS");
+                Assert.True(device.ProtocolsManager.RequestToReleaseProtocol());
+
+                Assert.Equal(new object[] { false }, new ParametersRead(device).Read(new List<IParameter> { stos }));
+            }
+        }
+
+        /// <summary>
+        /// A transfer service of the drive that only reads parameters, as the download reads its safety state.
+        /// </summary>
+        private class ParametersRead : TransferService
+        {
+            public ParametersRead(IDeviceBrick device) : base("ParametersRead", device)
+            {
+            }
+
+            public object[] Read(IList<IParameter> parameters)
+            {
+                return ReadNonConsecutiveParameters(parameters, "SafetyStatusCheck");
+            }
+
+            protected override object[] DoExecute(params object[] arguments)
+            {
+                return null;
             }
         }
 

@@ -600,8 +600,8 @@ namespace ATH2xxDriveV1DeviceServices.Common
         /// <summary>
         /// Reads in batches of at most 24 addresses, each under its own protocol lock. For example,
         /// 50 parameters give (50 + 23) / 24 = 3 batches at offsets 0, 24 and 48, of sizes 24, 24 and
-        /// 2. Returns {true, dictionary} keyed by parameter Id, or {false} when a request returns
-        /// null.
+        /// 2. Returns {true, dictionary} keyed by parameter Id, {false} when a request returns
+        /// null, or {false, dictionary} when a batch fails or its lock is not obtained.
         /// </summary>
         protected object[] ReadNonConsecutiveParametersValue(IList<IParameter> paramsList, string actionId)
         {
@@ -618,7 +618,7 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
                        object[] rslt =protocolsManager.ExecuteCommunicationService("NonConsecutiveRead", new object[]{(byte) 0x01, (byte) 0x00, actionId, mbAddressesList});
                        // A null reply stops every remaining batch. A reply whose first item is
-                       // false only skips this batch and leaves the overall result true.
+                       // false skips this batch and makes the overall result false.
                        if (rslt == null)
                        {
                            readSucceeded = new object[]{false};
@@ -646,11 +646,19 @@ namespace ATH2xxDriveV1DeviceServices.Common
                            }
                            readSucceeded[1] = paramsIdAndValue;
                        }
+                       else
+                       {
+                           readSucceeded[0] = false;
+                       }
                    }
                    finally
                    {
                        protocolsManager.ReleaseProtocolLock();
                    }
+               }
+               else
+               {
+                   readSucceeded[0] = false;
                }
             }
             return readSucceeded;
@@ -658,8 +666,8 @@ namespace ATH2xxDriveV1DeviceServices.Common
 
         /// <summary>
         /// Same batching as ReadNonConsecutiveParametersValue, but each value read is written
-        /// straight into the parameter model. Only a null reply makes the result {false}; if the
-        /// lock is not obtained, that batch is skipped silently.
+        /// straight into the parameter model. A null reply makes the result {false} and stops the
+        /// read; a failed reply, or a lock not obtained, skips that batch and makes it false too.
         /// </summary>
         protected object[] ReadNonConsecutiveParameters(IList<IParameter> paramsList, string actionId)
         {
@@ -695,11 +703,19 @@ namespace ATH2xxDriveV1DeviceServices.Common
                                readCount++;
                            }
                        }
+                       else
+                       {
+                           readSucceeded[0] = false;
+                       }
                    }
                    finally
                    {
                        protocolsManager.ReleaseProtocolLock();
                    }
+               }
+               else
+               {
+                   readSucceeded[0] = false;
                }
             }
             return readSucceeded;

@@ -959,11 +959,19 @@ namespace ATH2xxDriveV1DeviceServices.Common
                             // holding the values of all successful batches.
                             resultRead[1] = receivedValuesList;
                         }
+                        else
+                        {
+                            resultRead[0] = false;
+                        }
                     }
                     finally
                     {
                         protocolsManager.ReleaseProtocolLock();
                     }
+                }
+                else
+                {
+                    resultRead[0] = false;
                 }
             }
 
@@ -1016,11 +1024,19 @@ namespace ATH2xxDriveV1DeviceServices.Common
                                 iIndexInArray++;
                             }
                         }
+                        else
+                        {
+                            resultRead[0] = false;
+                        }
                     }
                     finally
                     {
                         protocolsManager.ReleaseProtocolLock();
                     }
+                }
+                else
+                {
+                    resultRead[0] = false;
                 }
             }
 
