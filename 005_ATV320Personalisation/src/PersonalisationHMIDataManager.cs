@@ -557,9 +557,9 @@ namespace ATV320Personalisation
                 // The value is unboxed straight to ushort, so the attribute must hold a boxed
                 // ushort or the cast throws.
                 pcdState = (PersonalisationHMIDataManager.PCDState)((ushort)this.pcdValAttribute.AsObject());
-                // A handler is added on every call, and the handler itself calls this method. Each
-                // change therefore adds one more subscription; Apply removes only one before
-                // writing.
+                // The handler calls this method too, so it is removed before it is added: the
+                // attribute holds one subscription, which Apply removes before writing.
+                this.pcdValAttribute.ValueChanged -= this.pcdValAttribute_ValueChanged;
                 this.pcdValAttribute.ValueChanged += this.pcdValAttribute_ValueChanged;
             }
 
