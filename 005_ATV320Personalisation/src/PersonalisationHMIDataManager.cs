@@ -1681,8 +1681,9 @@ namespace ATV320Personalisation
                     customGroupList[paramcounter].GetParameter(Multiplier).GetAttribute(Value).ChangeFrom(this, pair.Value.Multiplier);
                     // The offset is held as a displayed value and converted back to a raw short
                     // through the ATV320 brick. The first Offset attribute read is used as the
-                    // scale for all slots. If the value is zero, or the conversion fails to parse,
-                    // the last stored OffsetRawValue is written unchanged.
+                    // scale for all slots. A zero offset is a raw 0 (as the constructor reads it);
+                    // if the conversion fails to parse, the last stored OffsetRawValue is written
+                    // unchanged.
                     if (pair.Value.Offset != 0 && this.OffSetRawValAttr != null)
                     {
                         var attr = this.OffSetRawValAttr;
@@ -1695,6 +1696,10 @@ namespace ATV320Personalisation
                             pair.Value.OffsetRawValue = offsetRawValueShort;
                         }
 
+                    }
+                    else if (pair.Value.Offset == 0)
+                    {
+                        pair.Value.OffsetRawValue = 0;
                     }
                     
                     customGroupList[paramcounter].GetParameter(Offset).GetAttribute(Value).ChangeFrom(this, pair.Value.OffsetRawValue);
