@@ -450,6 +450,7 @@ namespace ATV320Personalisation
                     this.m_RootVisibilityNode = null;
                 }
 
+                this.tdcNode = null;
                 this.m_RootVisibilityNode = this.FieldGroupNode(ConfGrp, null);
 
                 Sort(this.m_RootVisibilityNode);
@@ -840,7 +841,8 @@ namespace ATV320Personalisation
                                          FontStyle.Bold);
                 node.Tag = node.ParamStatusPty;
                 node.Name = paramName;
-                // Only the first node named TDC becomes tdcNode; later builds keep that node.
+                // The first node named TDC becomes tdcNode; Build clears it, so each build takes
+                // the node of its own tree.
                 if (node.Name == timeDelayControlNodeName && tdcNode == null)
                 {
                     tdcNode = node;
