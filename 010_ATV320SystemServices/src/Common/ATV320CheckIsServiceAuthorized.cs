@@ -713,17 +713,23 @@ namespace ATV320SystemServices.Common
             Array.Reverse(valueArray);
             ushort mbAddress = (ushort)parameter.GetAttribute("mbAddress").AsObject();
             ((DeviceBrick)systemDevice).protocolsManager.LockProtocol();
-            object[] result = ((DeviceBrick)systemDevice).protocolsManager.ExecuteCommunicationService("IocWriteObject",
-                new object[] { (uint)mbAddress, (byte)1, valueArray, (byte)1, (byte)0, writeActionId });
-
-            // Success is reported only when the service returns a non-empty array whose first item
-            // is true; a null or empty result counts as failure.
-            if (result != null && result.Length > 0)
+            try
             {
-                updatedToDeviceSuccess = (bool)result[0];
-            }
+                object[] result = ((DeviceBrick)systemDevice).protocolsManager.ExecuteCommunicationService("IocWriteObject",
+                    new object[] { (uint)mbAddress, (byte)1, valueArray, (byte)1, (byte)0, writeActionId });
 
-            ((DeviceBrick)systemDevice).protocolsManager.ReleaseProtocolLock();
+                // Success is reported only when the service returns a non-empty array whose first item
+                // is true; a null or empty result counts as failure.
+                if (result != null && result.Length > 0)
+                {
+                    updatedToDeviceSuccess = (bool)result[0];
+                }
+            }
+            finally
+            {
+                // Released even when the exchange throws, so the lock is not held for good.
+                ((DeviceBrick)systemDevice).protocolsManager.ReleaseProtocolLock();
+            }
 
           
             return updatedToDeviceSuccess;
