@@ -94,9 +94,13 @@ namespace SafetyServices
                 // Convert.ToUInt16 throws on text that is not a number from 0 to 65535, for
                 // example "70000" or an empty string. Nothing here catches it.
                 ushort password = Convert.ToUInt16(resultSafetyPasswordValueList[1].ToString());
-                // The write result is not checked. The outcome is judged only by the status reads
-                // that follow the EEPROM save.
-                passwordManager.WritePasswordOnLine(password);
+                // A write that gets no answer (link lost, protocol lock not taken) ends the reset
+                // here: the status reads that follow would get no data either, which reads as 0.
+                if (!passwordManager.WritePasswordOnLine(password))
+                {
+                    ShowConnectionLostMessage();
+                    return resultValueList;
+                }
                 safetyParametersManager.SaveToEEPROM();
                 bool isSessionOpen = sessionManager.ReadSessionStatusOnline(_SSSParameterAddress);
                 bool isPasswordSet = passwordManager.ReadPasswordStatus();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -30,6 +31,21 @@ namespace Tests.Safety
             Assert.Equal(true, Clicked("btnConfigure"));
             Assert.Equal((ushort)5678, frame.Drive.SafetyPassword);
             Assert.Equal(true, Clicked("btnResetSafety"));
+        }
+
+        /// <summary>
+        /// Reset password with the drive's link lost (the screen still online): the universal password's write gets no
+        /// answer, so the reset fails with an error instead of reading the empty status as reset.
+        /// </summary>
+        [Fact]
+        public void ResetPasswordWithTheLinkLostFailsWithAnError()
+        {
+            typed["txtEnterUniversalPassword"] = new Queue<string>(new[] { "1581" });
+            states.SystemDeviceBrick.ProtocolsManager.Disconnect();
+
+            Assert.Equal(false, Clicked("btnResetPassword"));
+            Assert.Equal("Safety err: ", shown.Last());
+            Assert.Equal((ushort)1234, frame.Drive.SafetyPassword);
         }
 
         /// <summary>Clicks a button of the safety screen; the first result of its service.</summary>
