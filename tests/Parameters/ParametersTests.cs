@@ -126,6 +126,16 @@ namespace Tests.Parameters
         }
 
         [Fact]
+        public void PairWithoutParenthesesOrWithEmptyContentIsRefused()
+        {
+            PairDoubleAttribute pair = new PairDoubleAttribute(new PairDoubleType(), "Pair", false, "(1;2)");
+            Assert.False(pair.ChangeFromString(this, "3;4"));
+            Assert.False(pair._CanParse("()"));
+            Assert.True(pair.ChangeFromString(this, "(3;4)"));
+            Assert.Equal("(3;4)", pair.AsString());
+        }
+
+        [Fact]
         public void ServiceConvertsDisplayedValueToRawAndBack()
         {
             using (ParametersKernel pm = new ParametersKernel())

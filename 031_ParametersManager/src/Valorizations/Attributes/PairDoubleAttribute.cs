@@ -189,8 +189,8 @@ namespace ParametersManager.Valorizations.Attributes
         }
 
         /// <summary>
-        /// Text without the surrounding parentheses, or with empty content, is ignored and still
-        /// returns true. An X or Y value that does not parse throws ArgumentException.
+        /// Text without the surrounding parentheses, or with empty content, is ignored and
+        /// returns false. An X or Y value that does not parse throws ArgumentException.
         /// </summary>
         private bool ChangeValueFromString(object sender, string value)
         {
@@ -253,11 +253,12 @@ namespace ParametersManager.Valorizations.Attributes
                             throw new ArgumentException(string.Format(CultureInfo.InvariantCulture,
                                                                       "error conversion from string in Point2DDoubleAttributes "));
                         }
+                        return true;
                     }
 
                 }
             }
-            return true;
+            return false;
         }
 
         /// <summary>
