@@ -377,9 +377,9 @@ namespace ParametersManager.Valorizations.Groups
             // if 'listOfGroupMofications' is null, group is not persistent and no action needed on this group
             if (this.listOfGroupMofications != null)
             {
-                // Entries are replayed in recording order; each inverse must succeed for the list
+                // Entries are undone newest first; each inverse must succeed for the list
                 // to be cleared, otherwise the entries stay for a later attempt.
-                foreach (GroupMofication groupMofication in this.listOfGroupMofications)
+                foreach (GroupMofication groupMofication in System.Linq.Enumerable.Reverse(this.listOfGroupMofications))
                 {
                     switch (groupMofication.ModificationType)
                     {
