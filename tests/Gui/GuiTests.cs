@@ -210,6 +210,15 @@ namespace Tests.Gui
         }
 
         [Fact]
+        public void HelpContextOfAPanelNotLoadedIsEmpty()
+        {
+            using (GuiKernel gui = new GuiKernel())
+            {
+                Assert.Equal("", gui.GuiManager.GetHelpContextByPanelId("NoSuchPanel"));
+            }
+        }
+
+        [Fact]
         public void FileDialogTakesEnterAgainOnceEnterOpenedTheSelectedFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

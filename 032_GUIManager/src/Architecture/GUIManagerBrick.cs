@@ -752,7 +752,7 @@ namespace GUIManager.Architecture
         public string GetHelpContextByPanelId(string panelId)
         {      
             // An unknown panel has no help context; a null context is returned as an empty string.
-            return panelsCollection.GetPanelData(panelId).HelpContext ?? "";
+            return panelsCollection.GetPanelData(panelId)?.HelpContext ?? "";
         }
 
         [ObsoleteAttribute("No more valid in new architecture to get the panel from GuiManger")]
