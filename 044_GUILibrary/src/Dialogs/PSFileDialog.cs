@@ -355,11 +355,17 @@ namespace GUILibrary.Dialogs
         /// <summary>
         /// True only if the file-name part is non-empty and contains no invalid file-name
         /// character. For example, "a?b.txt" strips to "ab.txt", the two differ, so the result is
-        /// false. "C:\dir\" gives an empty name, so it is false.
+        /// false. "C:\dir\" gives an empty name, so it is false, and so is a path with a character
+        /// invalid in a path, such as "a|b.txt", whose name Path.GetFileName refuses to extract.
         /// </summary>
         protected virtual bool CheckIfFilenamePathIsValid(string filenamePath)
         {
             bool result = false;
+
+            if (filenamePath.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
+            {
+                return result;
+            }
 
             // Extract file name from path
             string filename = Path.GetFileName(filenamePath);
@@ -564,8 +570,9 @@ namespace GUILibrary.Dialogs
 
             // Appends the selected filter's extension when the path's extension differs. For
             // example, with *.txt, C:\Docs\report becomes C:\Docs\report.txt. The comparison is
-            // case-sensitive. All files (*.*) keeps the path's own extension.
-            if (FilterItem.ParseFilterString(fileDialogSettings.Filter).Length > filterCombo.SelectedIndex)
+            // case-sensitive. All files (*.*) keeps the path's own extension. A path with a
+            // character invalid in a path is kept as typed, for OnFileSelected to refuse.
+            if (FilterItem.ParseFilterString(fileDialogSettings.Filter).Length > filterCombo.SelectedIndex && path.IndexOfAny(Path.GetInvalidPathChars()) < 0)
             {
                 string currentFilter = Path.GetExtension(FilterItem.ParseFilterString(fileDialogSettings.Filter)[filterCombo.SelectedIndex].Filter);
                 if (!Path.GetExtension(path).Equals(currentFilter) && currentFilter != ".*")
