@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
@@ -236,6 +238,40 @@ namespace Tests.Gui
 
                 dialog.InitialFileName = Path.Combine(folder, "sub", "report.txt");
                 dialog.PressEnter();
+                Assert.Equal(DialogBoxResult.OK, dialog.Result[0]);
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void FileDialogAsksAgainToReplaceAFileOnceTheUserAnsweredNo()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "report.txt"), "");
+            using (EnterFileDialog dialog = new EnterFileDialog())
+            using (Timer answer = new Timer { Interval = 100 })
+            {
+                Queue<string> answers = new Queue<string>(new[] { "No", "Yes" });
+                answer.Tick += delegate
+                {
+                    Form message = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible && form.Modal);
+                    if (message != null)
+                    {
+                        string text = answers.Dequeue();
+                        message.Controls.OfType<Button>().Single(button => button.Text == text).PerformClick();
+                    }
+                };
+                answer.Start();
+                dialog.SetUserData(new FileDialogSettings("SaveFileDialog", folder, "", "Text Files (*.txt)|*.txt", false));
+                dialog.BuildLayout(null);
+                dialog.CreateControl();
+                dialog.InitialFileName = "report.txt";
+                dialog.PressEnter();
+                Assert.Equal(DialogBoxResult.Cancel, dialog.Result[0]);
+
+                dialog.PressEnter();
+                Assert.Empty(answers);
                 Assert.Equal(DialogBoxResult.OK, dialog.Result[0]);
             }
             Directory.Delete(folder, true);

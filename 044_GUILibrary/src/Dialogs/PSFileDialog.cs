@@ -311,13 +311,6 @@ namespace GUILibrary.Dialogs
 
             if (epslFileCheck && (fileDialogSettings.FileDialogId == "SaveFileDialog") && File.Exists(filename))
             {
-                // After a No, the same existing file returns silently until a failed check clears
-                // the flag.
-                if (processingNoButton)
-                {
-                    return;
-                }
-
                 // "%1" in the resource text becomes the full path. The default button is No, so
                 // Enter does not overwrite.
                 DialogResult replaceAnswer = MessageBox.Show(GUILibrary.Properties.Resources.FILE_DIALOG_FILE_EXIST_ASK_TO_REPLACE.Replace("%1", filename),  GUILibrary.Properties.Resources.FILE_DIALOG_SAVE_TITLE_DIALOG, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
