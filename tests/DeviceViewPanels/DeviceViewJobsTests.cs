@@ -14,6 +14,7 @@ using KernelInterfaces.Techno;
 using ParametersManager.Valorizations;
 using RENLAVO.ParametersList.Panel;
 using RENLAVO.SysDev.Architecture;
+using UIMessagesLibrary.UISpecificMessages;
 using Xunit;
 
 namespace Tests.DeviceViewPanels
@@ -78,6 +79,28 @@ namespace Tests.DeviceViewPanels
                 Assert.True(Find<Control>(screen, "CommandPanel").Visible);
                 Assert.Equal("ATV71HU15N4", ElementPath.GetAttribute("ATV71#SystemDeviceModule#SystemDeviceModule.CD.ParameterModel|MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference", atv71.Kernel).AsString());
                 Assert.False(releaseRequested);
+            }
+        }
+
+        [Fact]
+        public void TopologyStepStaysOnOKWhenTheTopologyFailsToApply()
+        {
+            using (Tests.OptionBoards.ShippedDomain atv71 = new Tests.OptionBoards.ShippedDomain("ATV71", folder =>
+            {
+                string views = System.IO.Path.Combine(folder, "data", "GUI", "Views.xml");
+                System.IO.File.WriteAllText(views, System.IO.File.ReadAllText(views).Replace("presenterAssemblyName=\"ArchitectureLayer.dll\" presenterClassName=\"GUIDeviceLibrary.TopologyPanel.TopologyBusinessPresenter\"",
+                    "presenterAssemblyName=\"Tests.dll\" presenterClassName=\"" + typeof(FailingTopologyBusinessPresenter).FullName + "\""));
+            }))
+            using (Form form = new Form())
+            {
+                Control screen = Show(atv71, "DeviceView", form);
+                All(Find<Control>(screen, "topologyControl")).OfType<ComboBox>().Single().SelectedIndex = 1;
+
+                Find<Button>(screen, "psButtonOK").PerformClick();
+                Application.DoEvents();
+
+                Assert.True(Find<Control>(screen, "topologyControl").Visible);
+                Assert.False(Find<Control>(screen, "mainTableLayoutPanel").Visible);
             }
         }
 
@@ -252,6 +275,16 @@ namespace Tests.DeviceViewPanels
         {
             releaseRequested = true;
             return true;
+        }
+    }
+
+    /// <summary>The topology step's presenter, whose system device fails to apply the edited topology.</summary>
+    public class FailingTopologyBusinessPresenter : GUIDeviceLibrary.TopologyPanel.TopologyBusinessPresenter
+    {
+        public override UiResponseMessage TreatCurrentRequest(UiRequestMessage request)
+        {
+            PerformActionRqst performAction = request as PerformActionRqst;
+            return performAction != null ? new PerformActionRsp(panelId) { ActionId = performAction.ActionId, Success = false } : base.TreatCurrentRequest(request);
         }
     }
 }

@@ -8,9 +8,9 @@ namespace HMIDeviceLibrary.TopologyPanel
 	public interface ITopologyPanel
 	{
 		/// <summary>
-		/// Apply topology
+		/// Apply topology; false when it was not applied
 		/// </summary>
-		void ApplyTopology(Object sender);
+		bool ApplyTopology(Object sender);
 
 		/// <summary>
 		/// Set or remove the style 'canceled' on bouton desabled or enabled

@@ -207,15 +207,16 @@ namespace HMIDeviceLibrary.TopologyPanel
         }
         #endregion
 
-        public void ApplyTopology(object sender)
+        public bool ApplyTopology(object sender)
         {
             // ClickingButtonOK runs before the presenter applies the layout, so a subclass hook
-            // sees the state before it is applied.
+            // sees the state before it is applied. Returns whether the presenter applied it.
             this.Cursor = Cursors.WaitCursor;
             ClickingButtonOK();
-            topologyHMIPresenter.ApplyTopology();
+            bool applied = topologyHMIPresenter.ApplyTopology();
 
             this.Cursor = Cursors.Default;
+            return applied;
         }
 
         public void SetOKButtonState(bool state)
@@ -227,12 +228,14 @@ namespace HMIDeviceLibrary.TopologyPanel
         {
             if (propertyName == WIZARD_BUTTON_PRESSED_EVENT)
             {
-                // A wizard OK applies the layout and then closes with an OK result, as an OK click
-                // does when there is an owner.
+                // A wizard OK applies the layout and, once it is applied, closes with an OK result,
+                // as an OK click does when there is an owner.
                 if (propertyValue.ToString() == WIZARD_BUTTON_OK)
                 {
-                    ApplyTopology(null);
-                    OnButtonOKClick();
+                    if (ApplyTopology(null))
+                    {
+                        OnButtonOKClick();
+                    }
                 }
             }
             else
@@ -252,7 +255,11 @@ namespace HMIDeviceLibrary.TopologyPanel
 
                 if (tag == psButtonOK.Tag.ToString())
                 {
-                    ApplyTopology(null);
+                    // A topology the presenter failed to apply leaves the panel as it is.
+                    if (!ApplyTopology(null))
+                    {
+                        return;
+                    }
                 }
                 else if (tag == psButtonCancel.Tag.ToString())
                 {
