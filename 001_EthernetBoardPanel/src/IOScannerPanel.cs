@@ -376,8 +376,7 @@ namespace EthernetBoardPanel
 					paramInfo = SearchByMbAddress(attributeValue);
 				}
 				
-				// To Set the add,delete control visibility and textbox values in HMI
-				SetControlVisibility(OutputScannerAddDeleteControls);
+				// To Set the textbox values in HMI, then the add,delete control visibility from them
 				if (paramInfo != null)
 				{
 					if (grpOutputScannerSection.Controls.Count > 0)
@@ -422,6 +421,7 @@ namespace EthernetBoardPanel
 						addedParametersOutControl.Remove(@attributeId);
 					}
 				}
+				SetControlVisibility(OutputScannerAddDeleteControls);
 			}
 			else
 			{
@@ -431,7 +431,6 @@ namespace EthernetBoardPanel
 					paramInfo = SearchByMbAddress(attributeValue);
 				}
 
-				SetControlVisibility(InputScannerAddDeleteControls);
 				if (paramInfo != null)
 				{
 					if (grpInputScannerSection.Controls.Count > 0)
@@ -468,6 +467,7 @@ namespace EthernetBoardPanel
 						addedParametersInControl.Remove(@attributeId);
 					}
 				}
+				SetControlVisibility(InputScannerAddDeleteControls);
 			}
 		}
 

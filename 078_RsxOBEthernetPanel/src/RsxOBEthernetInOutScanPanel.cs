@@ -214,9 +214,6 @@ namespace RsxOBEthernetPanel
                 // TryGetValue leaves parameterInfo null when the code is unknown, which selects
                 // the clearing branch below.
                 parameterOutputAddressLabels.TryGetValue(attributeValue, out parameterInfo);
-                // Delete-button visibility is recomputed from the Code box text, which for this
-                // group is written only after this call.
-                SetControlVisibility(OutputScannerAddDeleteControls);
                 if (parameterInfo != null)
                 {
                     // Control names are built as "tb" + attributeId + suffix, so attribute ids
@@ -231,11 +228,12 @@ namespace RsxOBEthernetPanel
                     outputBox.Controls["tb" + attributeId + "Param"].Text = string.Empty;
                     outputBox.Controls["tb" + attributeId + "Address"].Text = "0";
                 }
+                // Delete-button visibility is recomputed from the Code box text just written.
+                SetControlVisibility(OutputScannerAddDeleteControls);
             }
             else
             {
                 parameterInputAddressLabels.TryGetValue(attributeValue, out parameterInfo);
-                SetControlVisibility(InputScannerAddDeleteControls);
                 if (parameterInfo != null)
                 {
                     inputBox.Controls["tb" + attributeId + "Code"].Text = parameterInfo.mnemo;
@@ -248,6 +246,7 @@ namespace RsxOBEthernetPanel
                     inputBox.Controls["tb" + attributeId + "Param"].Text = string.Empty;
                     inputBox.Controls["tb" + attributeId + "Address"].Text = "0";
                 }
+                SetControlVisibility(InputScannerAddDeleteControls);
             }
         }
 

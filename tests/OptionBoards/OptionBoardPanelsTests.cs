@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -114,6 +115,30 @@ namespace Tests.OptionBoards
 
                 Assert.Equal(freed, Value(domain, channelPath));
                 Assert.Equal(new[] { string.Empty, "0" }, new[] { Find<Control>(panel, "tb" + channel + "Code").Text, Find<Control>(panel, "tb" + channel + "Address").Text });
+            }
+        }
+
+        /// <summary>
+        /// A free channel that is given a parameter in the model shows it and its Delete button.
+        /// </summary>
+        [Theory]
+        [InlineData("ATV320", "IOScannerView", "OMA3", Atv320Drive + "OMA3", "3202")]
+        [InlineData("ATV71", "RsxOBEthernetInOutScanView", "IOAI2", Atv71Board + "Ethernet|PRM#IOAI2", "RFR")]
+        public void ChannelGivenAParameterInTheModelShowsItsDeleteButton(string domainId, string viewId, string channel, string channelPath, string value)
+        {
+            using (ShippedDomain domain = new ShippedDomain(domainId))
+            using (Form form = new Form())
+            {
+                Control panel = Open(domain, viewId, form);
+                Assert.True(ElementPath.GetAttribute(channelPath + "|ATB#Value", domain.Kernel).ChangeFromString(this, value));
+                for (int wait = 0; wait < 100 && Find<Control>(panel, "tb" + channel + "Code").Text != "RFR"; wait++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+
+                Assert.Equal("RFR", Find<Control>(panel, "tb" + channel + "Code").Text);
+                Assert.Contains(Find<Control>(panel, channel).Controls.Cast<Control>(), button => button.Text == "Delete" && button.Visible);
             }
         }
 
