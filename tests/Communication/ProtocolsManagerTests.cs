@@ -231,6 +231,35 @@ namespace Tests.Communication
             }
         }
 
+        /// <summary>
+        /// Without the Modbus protocol's config file, the parameters synchronisation loop and the upload read the drive in
+        /// 2-byte big-endian blocks, as the writes do.
+        /// </summary>
+        [Fact]
+        public void WithoutTheProtocolConfigFileTheSynchronisationLoopAndTheUploadReadTheDrive()
+        {
+            using (ProtocolsKernel archi = new ProtocolsKernel("NoConfig", ProtocolsKernel.ModbusChain, ProtocolsKernel.SystemDevice))
+            {
+                System.IO.File.Delete(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "data", "Communication", "NoConfig", "protocols", "ModbusProtocol.config"));
+                archi.Drive.Registers[9001] = 5;
+                archi.Drive.Registers[9002] = 7;
+                ParametersManager.Valorizations.Attributes.IAttribute acc = ParametersManager.Valorizations.ElementPath.GetAttribute(
+                    "NoConfigTest#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", archi.Kernel);
+
+                Assert.Equal(new object[] { true }, archi.Get<RENLAVO.SysDev.Architecture.DeviceBrick>("DeviceModule.DD.Device").ExecuteSynchronousDeviceService("UploadDevice"));
+                Assert.Equal("5", acc.AsString());
+
+                archi.Drive.Registers[9001] = 6;
+                Assert.True(archi.Kernel.ServicesManager.Start("ParametersSynchro", archi, 10));
+                for (int wait = 0; wait < 100 && acc.AsString() != "6"; wait++)
+                {
+                    System.Threading.Thread.Sleep(20);
+                }
+                archi.Kernel.ServicesManager.Stop("ParametersSynchro");
+                Assert.Equal("6", acc.AsString());
+            }
+        }
+
         /// <summary>A model whose synchronised group holds no parameter does not hold the loop back from the next model's.</summary>
         [Fact]
         public void TheParametersSynchronisationLoopGoesPastAGroupWithoutParameters()

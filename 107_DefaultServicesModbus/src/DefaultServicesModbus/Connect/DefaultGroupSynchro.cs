@@ -86,6 +86,11 @@ namespace DefaultServicesModbus.Connect
             // The connection opens in BeforeRun; until then a null id is passed to every read.
             connectionId = null;
             currentGroupIndex = 0;
+            // Without the config file the reads use 2-byte blocks in big-endian order, as the
+            // writes do.
+            transferConfiguration = new TransferConfig();
+            transferConfiguration.blockSize = 2;
+            transferConfiguration.littleEndian = false;
             systemDevice = serviceOwner;
             protocolsManager = systemDevice.ProtocolsManager;
             updateGroups = new List<UpdateGroup>();
@@ -164,8 +169,8 @@ namespace DefaultServicesModbus.Connect
                 rootGroup = model.GetGroup(groupToUpdate);
                 if (rootGroup != null)
                 {
-                    // transferConfiguration is shared by reference; it is null when the config
-                    // file was missing, and reading then throws in UpdateOneParameter.
+                    // transferConfiguration is shared by reference; it keeps its defaults when the
+                    // config file was missing.
                     updateGroups.Add(new UpdateGroup(deviceBrick, rootGroup, protocolsManager, kernel.MessageExecutor, transferConfiguration));
                 }
             }

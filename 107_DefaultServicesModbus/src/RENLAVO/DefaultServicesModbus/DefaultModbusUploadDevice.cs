@@ -197,8 +197,8 @@ namespace RENLAVO.DefaultServicesModbus
                 registersNumber = 2;
             }
 
-            // transferConfiguration is set only when the config file exists; without the file this
-            // dereference throws.
+            // transferConfiguration keeps its defaults (2-byte blocks, big-endian) without the config
+            // file.
             string readed = ReadAsHexString(protocolsManager, connectionId, startAdd, registersNumber, transferConfiguration.littleEndian, transferConfiguration.blockSize);
 
             // A null read means the drive gave no valid answer; the parameter keeps its value and

@@ -52,6 +52,11 @@ namespace RENLAVO.DefaultServicesModbus.Common
             // The config file is read at most once per service instance, on the first successful
             // read.
             this.configFileRead = false;
+            // Without the config file the reads use 2-byte blocks in big-endian order, as the
+            // writes do.
+            this.transferConfiguration = new TransferConfig();
+            transferConfiguration.blockSize = 2;
+            transferConfiguration.littleEndian = false;
         }
         #endregion
 
