@@ -1725,7 +1725,7 @@ namespace ATV71OperatePanelBusinessPresenter
                 else if (controlInfo.ValueControlType == ValueControlType.NumericUpDown)
                 {
                     object[] retValue = kernel.ServicesManager.ExecuteInternalService(ParametersManagersServicesId,
-                        new object[] { PMServicesType.ReadValue, attribute });
+                        new object[] { PMServicesType.ReadValue, valueAttribute });
                     if (retValue != null && retValue.Length > 0)
                     {
                         if (retValue[0] != null)

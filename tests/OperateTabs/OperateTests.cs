@@ -51,7 +51,7 @@ namespace Tests.OperateTabs
         /// control of ACC; then changes ACC in the model and answers the setting control's values before and after
         /// (on ATH2xx also the model's value after 50 and Enter are typed in the tile).
         /// </summary>
-        private static string[] ShowOperateTabAndChangeAcc(string domain, out string monitoredRfr)
+        private static string[] ShowOperateTabAndChangeAcc(string domain, out string monitoredRfr, bool rangeChanges = false)
         {
             AKLoaderTL loader = new AKLoaderTL();
             Frame frame = new Frame();
@@ -61,6 +61,14 @@ namespace Tests.OperateTabs
                 try
                 {
                     IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(loader);
+                    ParametersManager.Valorizations.Attributes.IAttribute accValue = ElementPath.GetAttribute(domain + "#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value", kernel);
+                    ParametersManager.Valorizations.Attributes.BooleanAttribute range = null;
+                    if (rangeChanges)
+                    {
+                        // ACC's range flag, which the setting row watches (the shipped model has none).
+                        range = new ParametersManager.Valorizations.Attributes.BooleanAttribute(((ParametersManager.Valorizations.Parameters.IParameter)accValue.Parent).GetAttribute("editing").DataType, "RangeChanged", false, "False");
+                        ((ParametersManager.Valorizations.Attributes.AttributeSet)accValue.Parent).AddAttribute(range);
+                    }
                     GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService("DeviceView.TabsPanel.OperateView");
                     Assert.True(view.CreateScreen());
                     ((UserScreen)view.LastScreen).Display(null, string.Empty);
@@ -80,6 +88,16 @@ namespace Tests.OperateTabs
                         System.Threading.Thread.Sleep(20);
                     }
                     string changed = value();
+                    if (rangeChanges)
+                    {
+                        range.Value = true;
+                        for (int wait = 0; wait < 10; wait++)
+                        {
+                            Application.DoEvents();
+                            System.Threading.Thread.Sleep(20);
+                        }
+                        return new[] { before, changed, value() };
+                    }
                     if (domain == "ATH2xx")
                     {
                         // Enter typed in the tile's editor writes the value into the model.
@@ -102,6 +120,14 @@ namespace Tests.OperateTabs
             string rfr;
             Assert.Equal(new[] { "30", "45" }, ShowOperateTabAndChangeAcc("ATV71", out rfr));
             Assert.Equal("0 Hz", rfr);
+        }
+
+        /// <summary>A change of ACC's range flag leaves its setting showing ACC's value.</summary>
+        [Fact]
+        public void Atv71SettingKeepsShowingItsValueWhenItsRangeChanges()
+        {
+            string rfr;
+            Assert.Equal(new[] { "30", "45", "45" }, ShowOperateTabAndChangeAcc("ATV71", out rfr, true));
         }
 
         [Fact]
