@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using ATH2xxDriveV1DeviceServices.Scope;
+using Oscilloscope.Graph.Components;
+using Oscilloscope.Graph.Data;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Scope.ScopeInterface;
 using Tests.OptionBoards;
@@ -104,6 +107,24 @@ namespace Tests.Ath2xx
             UserData userData = ((List<UserData>)interpreter.GetType().GetProperty("UserDatas").GetValue(interpreter))[0];
             Assert.Equal(new[] { 3205, 3205, 42 }, new[] { userData.LogicalAddress, userData.PhysicalAddress, userData.ParameterValue });
             Assert.Equal(7, ((List<Channel>)interpreter.GetType().GetProperty("Channels").GetValue(interpreter))[0].Points[3999]);
+        }
+
+        [Fact]
+        public void GraphScrolledByTheUpdatedTraceKeepsThePointsOfAnotherChannelsTrace()
+        {
+            using (ScopeControl graph = new ScopeControl())
+            {
+                graph.AddChannel(new ChannelGraphInfo("Channel1", "LCR", "t", "A", Color.Red));
+                graph.AddChannel(new ChannelGraphInfo("Channel2", "RFR", "t", "Hz", Color.Blue));
+                graph.AddTrace(new TraceGraphInfo("Trace1", "Channel1", TraceAge.Age4), "Channel1");
+                graph.AddTrace(new TraceGraphInfo("Trace2", "Channel2", TraceAge.Age4), "Channel2");
+                graph.SetTraceSamplingWindow(4000, 100000);
+                graph.UpdateTraceData("Trace2", new Dictionary<double, double> { { 0, 1 }, { 1000, 1 }, { 2000, 1 } });
+
+                // Trace1's newest point passes the window's end, so the graph scrolls and Trace1 drops points.
+                graph.UpdateTrace("Trace1", new Dictionary<double, double> { { 0, 42 }, { 2500, 42 }, { 5000, 42 } });
+                Assert.Equal(3, graph.Channels["Channel2"].Traces["Trace2"].Series.Points.Count);
+            }
         }
 
         public void Dispose()

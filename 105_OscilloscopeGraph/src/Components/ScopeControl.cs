@@ -540,12 +540,12 @@ namespace Oscilloscope.Graph.Components
             if (!AllowMultiview)
             {
                 defaultGraph.GraphControl.BeginUpdate();
-                bool removeTracePoint = false;
 
                 foreach (var channel in channels)
                 {
                     foreach (var trace in channel.Value.Traces)
                     {
+                        bool removeTracePoint = false;
                         if (trace.Value.Id.Equals(traceId))
                         {
                             trace.Value.AddTracePoints(tracePoints);
@@ -578,8 +578,7 @@ namespace Oscilloscope.Graph.Components
                             }
                         }
 
-                        // The flag is not reset per trace. Once it is set, this trace and every
-                        // later one in the loop drops points, whatever its id.
+                        // Only the updated trace that scrolled the graph drops points.
                         if (removeTracePoint)
                         {
                             // Integer division after the cast. A window of 5000 gives 2 points,
@@ -593,12 +592,11 @@ namespace Oscilloscope.Graph.Components
             }
             else
             {
-                bool removeTracePoint = false;
-
                 foreach (var channel in channels)
                 {
                     foreach (var trace in channel.Value.Traces)
                     {
+                        bool removeTracePoint = false;
                         // The parent channel must have a container. The indexer throws
                         // KeyNotFoundException for a missing key before the null test runs.
                         // Traces[traceId] is only evaluated once the id has matched.
