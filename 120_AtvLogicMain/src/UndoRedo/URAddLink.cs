@@ -68,16 +68,16 @@ namespace AtvLogicMain.UndoRedo
         /// <param name="hmi">Hmi Object</param>
         public override void Redo(AtvLogic atvLogicKernel, DataProject dataProject, IHmiKernelFmk hmi)
         {
-            // The data project receives the stored path. The HMI link below uses the constructor
-            // without points, so it starts with an empty path. Rounds are not rebuilt here, unlike
-            // in URRemoveLink.Undo.
+            // The data project and the HMI link both receive the stored path. Rounds are not
+            // rebuilt here, unlike in URRemoveLink.Undo.
             dataProject.ForceAddLink(this.name, this.originFB, this.originConnector, this.destinationFB, this.destinationConnector, this.workspaceId, this.Points);
             HmiFBLink link = new HmiFBLink(
                 this.originFB,
                 this.originConnector,
                 this.destinationFB,
                 this.destinationConnector,
-                this.name);
+                this.name,
+                this.Points);
             hmi.AddLink(AtvLogic.GetWorkspaceTypeFromId(this.workspaceId), link);
         }
     }

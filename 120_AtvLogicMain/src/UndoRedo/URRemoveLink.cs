@@ -51,7 +51,7 @@ namespace AtvLogicMain.UndoRedo
         public override void Undo(AtvLogic atvLogicKernel, DataProject dataProject, IHmiKernelFmk hmi)
         {
             dataProject.ForceAddLink(this.name, this.originFB, this.originConnector, this.destinationFB, this.destinationConnector, this.workspaceId, this.Points);
-            // Unlike URAddLink.Redo, the HMI link here is built with the stored points, so the
+            // As in URAddLink.Redo, the HMI link here is built with the stored points, so the
             // restored cable keeps its path on screen.
             HmiFBLink link = new HmiFBLink(
                 this.originFB,
