@@ -252,28 +252,11 @@ namespace Tests.Ath2xx
                 string got = (string)device.ExecuteSynchronousDeviceService("GetCurrentControlParameters")[0];
                 Assert.Contains("<Parameter id='IPAddress' lockedForChanges='true' value='192.168.1.20'/>", got);
                 Assert.Contains("value='Pump3'", got);
-            }
-        }
 
-        [Fact]
-        public void ControlParametersGotBackGiveTheCardSettingsOfTheModelWithTheLocksSet()
-        {
-            using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx"))
-            {
-                DeviceBrick device = archi.Device();
-                device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#O1CT|ATB#Value").ChangeFromString(this, "ETHIP");
-                string controlParameters = "<CetControlParameters><ParameterGroup id='EthernetParameters' lockedForChanges='false'>" +
-                    "<Parameter id='IPAddress' lockedForChanges='false' value='192.168.1.20'/><Parameter id='GatewayAddress' lockedForChanges='false' value='192.168.1.1'/>" +
-                    "<Parameter id='Subnet' lockedForChanges='false' value='255.255.255.0'/><Parameter id='DHCPEnabled' lockedForChanges='false' value='false'/>" +
-                    "<Parameter id='DeviceName' lockedForChanges='true' value='Pump3'/><Parameter id='AddressMode' lockedForChanges='false' value='fixed'/>" +
-                    "<Parameter id='EtherNetMode' lockedForChanges='false' value='EtherNetIP'/></ParameterGroup></CetControlParameters>";
-                Assert.Equal(new object[] { true }, device.ExecuteSynchronousDeviceService("SetCurrentControlParameters", controlParameters));
-
+                // A card setting changed in the model since the set is got back with the lock the set gave it.
                 device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#IPC4|ATB#Value").ChangeFromString(this, "30");
-
-                string got = (string)device.ExecuteSynchronousDeviceService("GetCurrentControlParameters")[0];
-                Assert.Contains("<Parameter id='IPAddress' lockedForChanges='false' value='192.168.1.30'/>", got);
-                Assert.Contains("<Parameter id='DeviceName' lockedForChanges='true' value='Pump3'/>", got);
+                got = (string)device.ExecuteSynchronousDeviceService("GetCurrentControlParameters")[0];
+                Assert.Contains("<Parameter id='IPAddress' lockedForChanges='true' value='192.168.1.30'/>", got);
             }
         }
 
