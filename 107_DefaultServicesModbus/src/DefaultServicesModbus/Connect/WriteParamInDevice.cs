@@ -100,7 +100,7 @@ namespace DefaultServicesModbus.Connect
             // nothing sent.
             bool writeResult = false;
 
-            // Without a config file, WriteOneAttribute falls back to 2-byte big-endian blocks.
+            // Without a config file, WriteOneAttribute keeps the constructor's 2-byte big-endian blocks.
             ReadTransferConfig(kernel);
 
             //On envoit que si le parametre fournit fait partis du méta de upload/download

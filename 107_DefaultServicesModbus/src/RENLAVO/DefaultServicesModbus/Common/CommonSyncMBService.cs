@@ -52,8 +52,7 @@ namespace RENLAVO.DefaultServicesModbus.Common
             // The config file is read at most once per service instance, on the first successful
             // read.
             this.configFileRead = false;
-            // Without the config file the reads use 2-byte blocks in big-endian order, as the
-            // writes do.
+            // Without the config file the reads and writes use 2-byte blocks in big-endian order.
             this.transferConfiguration = new TransferConfig();
             transferConfiguration.blockSize = 2;
             transferConfiguration.littleEndian = false;
@@ -104,20 +103,8 @@ namespace RENLAVO.DefaultServicesModbus.Common
         /// <returns></returns>
         protected bool WriteOneAttribute(ProtMgrArchitecture.IProtocolsManagerPort protocolManager, AttributePm.IAttribute toWriteInDevice, ushort address, string connectionId)
         {
-            // Without a config file the write falls back to 2-byte blocks in big-endian order.
-            TransferConfig config;
-            if (transferConfiguration == null)
-            {
-                config = new TransferConfig();
-                config.blockSize = 2;
-                config.littleEndian = false;
-            }
-            else
-            {
-                config = transferConfiguration;
-            }
-
-            return WriteOneAttribute(protocolManager, toWriteInDevice, address, connectionId, config);
+            // Without a config file the write keeps the constructor's 2-byte blocks in big-endian order.
+            return WriteOneAttribute(protocolManager, toWriteInDevice, address, connectionId, transferConfiguration);
         }
         #endregion
 
