@@ -221,6 +221,16 @@ namespace Tests.Gui
         }
 
         [Fact]
+        public void CanBeClosedStatusOfAPanelNotYetShownIsKept()
+        {
+            using (GuiKernel gui = new GuiKernel())
+            {
+                gui.GuiManager.ChangeCanBeClosedStatus("TestDialog", true);
+                Assert.True(gui.GuiManager.GetCanBeClosedStatus("TestDialog"));
+            }
+        }
+
+        [Fact]
         public void FileDialogTakesEnterAgainOnceEnterOpenedTheSelectedFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

@@ -1320,9 +1320,10 @@ namespace GUIManager.Architecture
             if (panelData != null)
             {
                 panelData.CanBeClosed = canBeClosed;
-                // Unlike ChangePanelVisibility, this notifies the presenter without checking it
-                // exists, so the panel's presenter must already be loaded.
-                panelData.Presenter.NotifyHMIEventOccured(new HMIEventMessage(panelId, "CanBeClosed", canBeClosed));
+                if (panelData.Presenter != null)
+                {
+                    panelData.Presenter.NotifyHMIEventOccured(new HMIEventMessage(panelId, "CanBeClosed", canBeClosed));
+                }
             }
         }
         /// <summary>
