@@ -231,6 +231,16 @@ namespace Tests.Gui
         }
 
         [Fact]
+        public void WarningBeforeClosingStatusOfAPanelNotYetShownIsKept()
+        {
+            using (GuiKernel gui = new GuiKernel())
+            {
+                gui.GuiManager.ChangeDisplayWarningBeforeClosingStatus("TestDialog", true);
+                Assert.True(gui.GuiManager.GetDisplayWarningBeforeClosingStatus("TestDialog"));
+            }
+        }
+
+        [Fact]
         public void FileDialogTakesEnterAgainOnceEnterOpenedTheSelectedFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

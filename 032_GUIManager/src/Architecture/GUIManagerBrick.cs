@@ -1353,8 +1353,10 @@ namespace GUIManager.Architecture
             if (panelData != null)
             {
                 panelData.DisplayWarningBeforeClosing = displayWarningBeforeClosing;
-                // As above, the presenter must already be loaded before this is called.
-                panelData.Presenter.NotifyHMIEventOccured(new HMIEventMessage(panelId, "DisplayWarningBeforeClosing", displayWarningBeforeClosing));
+                if (panelData.Presenter != null)
+                {
+                    panelData.Presenter.NotifyHMIEventOccured(new HMIEventMessage(panelId, "DisplayWarningBeforeClosing", displayWarningBeforeClosing));
+                }
             }
         }
 
