@@ -89,7 +89,7 @@ namespace SafetyFunctions
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SLSTestDialogBox));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SMSTestDialogBox));
             this.lblTestDoneInSLS = new System.Windows.Forms.Label();
             this.checkBoxThirdTestInSMS = new System.Windows.Forms.CheckBox();
             this.checkBoxSecondTestInSMS = new System.Windows.Forms.CheckBox();

@@ -72,5 +72,18 @@ namespace Tests.Safety
                 Assert.Equal(0m, speed.Value);
             }
         }
+
+        /// <summary>
+        /// The SMS test dialog (the graphical service SMSTestDialogBox) shows its own texts, not the SLS dialog's.
+        /// </summary>
+        [Fact]
+        public void SmsTestDialogShowsTheSmsTexts()
+        {
+            using (SafetyFunctions.SMSTestDialogBox dialog = new SafetyFunctions.SMSTestDialogBox())
+            {
+                Assert.Equal("Test Done In SMS", dialog.Controls.Find("lblTestDoneInSLS", true)[0].Text);
+                Assert.Equal("First Test In SMS", dialog.Controls.Find("checkBoxFirstTestInSMS", true)[0].Text);
+            }
+        }
     }
 }
