@@ -194,9 +194,36 @@ namespace ATV71OperatePanelBusinessPresenter
 
         public override bool ReleasePresenter()
         {
-            // Handlers attached in InitializeDefaultGroupParameters are detached here. Monitoring
-            // and setting handlers are detached only through their own per-parameter actions.
+            // Handlers attached in InitializeDefaultGroupParameters are detached here, as are those
+            // of the monitoring and setting rows. Their rows are dropped with them (the groups keep
+            // them), so the next initialization builds them and attaches their handlers again.
             UnRegisterIOParametersEvents();
+            foreach (string paramID in MonitoringParamInfoDict.Keys)
+            {
+                IParameter currentParam = existingMonitoringGroup.GetParameter(paramID);
+                foreach (string attributeName in new string[] { ValueAttributeName, UnitIdAttributeName })
+                {
+                    IAttribute attribute = GetAttributeOfParameter(currentParam, attributeName);
+                    if (attribute != null)
+                    {
+                        attribute.ValueChanged -= new IAttributeValueChangedHandler(paramValue_ValueChanged);
+                    }
+                }
+            }
+            foreach (string paramID in SettingParamInfoDict.Keys)
+            {
+                IParameter currentParam = operateSettingCurrentGroup.GetParameter(paramID);
+                foreach (string attributeName in new string[] { ValueAttributeName, DecimalNumberAttributeName, readOnlyAttributeName, RangeChangedAttributeName })
+                {
+                    IAttribute attribute = GetAttributeOfParameter(currentParam, attributeName);
+                    if (attribute != null)
+                    {
+                        attribute.ValueChanged -= new IAttributeValueChangedHandler(paramValue_ValueChanged);
+                    }
+                }
+            }
+            MonitoringParamInfoDict.Clear();
+            SettingParamInfoDict.Clear();
 
             if (synchronizedAttribute != null)
             {
@@ -1575,8 +1602,8 @@ namespace ATV71OperatePanelBusinessPresenter
             if (!MonitoringParamInfoDict.ContainsKey(param.Id))
             {
                 MonitoringParamInfoDict.Add(param.Id, controlInfo);
-                // Monitoring parameters are added to the saved group and subscribed only the first
-                // time. Duplicates coming from the tree view are ignored.
+                // Monitoring parameters are added to the saved group and subscribed only once while
+                // shown. Duplicates coming from the tree view are ignored.
                 existingMonitoringGroup.AddParameter(param, param.Id);
                 if (paramValueAttribute != null)
                 {

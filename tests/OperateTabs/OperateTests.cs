@@ -130,6 +130,55 @@ namespace Tests.OperateTabs
             Assert.Equal(new[] { "30", "45", "45" }, ShowOperateTabAndChangeAcc("ATV71", out rfr, true));
         }
 
+        /// <summary>
+        /// A closed Operate tab leaves no handler of its presenter on its monitoring and setting rows' values; shown
+        /// again, its setting follows the model again.
+        /// </summary>
+        [Fact]
+        public void Atv71OperateTabClosedLetsGoOfItsRowsAndFollowsThemWhenShownAgain()
+        {
+            AKLoaderTL loader = new AKLoaderTL();
+            Assert.True(loader.StartArchi(new Frame(), Tests.Start.StartTests.ShippedArchitecture("ATV71"), null));
+            using (Form form = new Form())
+            {
+                try
+                {
+                    IKernel kernel = (IKernel)typeof(AKLoaderTL).GetField("archiLayer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(loader);
+                    string parameters = "ATV71#DEV#Drive#DeviceModule.CD.ParameterModel|MDL#DeviceParameters|CFG#RAM|PRM#";
+                    ParametersManager.Valorizations.Attributes.IAttribute acc = ElementPath.GetAttribute(parameters + "ACC|ATB#Value", kernel);
+                    GraphicalService view = kernel.ServicesManager.GetRegisterGraphicalService("DeviceView.TabsPanel.OperateView");
+                    foreach (string value in new[] { "40", "41" })
+                    {
+                        Assert.True(view.CreateScreen());
+                        ((UserScreen)view.LastScreen).Display(null, string.Empty);
+                        Control screen = (Control)view.LastScreen;
+                        form.Controls.Add(screen);
+                        form.Show();
+                        Control row = Wait<Control>(screen, "SettingParam_ACC");
+                        Assert.True(acc.ChangeFromString(null, value));
+                        for (int wait = 0; wait < 200 && Convert.ToString(row.GetType().GetProperty("Value").GetValue(row, null)) != value; wait++)
+                        {
+                            Application.DoEvents();
+                            System.Threading.Thread.Sleep(20);
+                        }
+                        Assert.Equal(value, Convert.ToString(row.GetType().GetProperty("Value").GetValue(row, null)));
+
+                        form.Controls.Remove(screen);
+                        Assert.True(((KernelInterfaces.Architecture.IScreen)screen).Releasing());
+                        foreach (string rowValue in new[] { "ACC|ATB#Value", "RFR|ATB#Value" })
+                        {
+                            Delegate handlers = (Delegate)typeof(ParametersManager.Valorizations.Attributes.Attribute).GetField("ValueChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(ElementPath.GetAttribute(parameters + rowValue, kernel));
+                            Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), h => h.Method.DeclaringType.Name == "ATV71OperateBusinessPresenter");
+                        }
+                    }
+                }
+                finally
+                {
+                    loader.StopArchi();
+                }
+            }
+        }
+
         [Fact]
         public void Ath2xxOperateTabShowsTheModelsValuesWithUnitsAndFollowsAndWritesASetting()
         {
