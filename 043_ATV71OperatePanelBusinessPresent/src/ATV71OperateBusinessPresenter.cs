@@ -195,7 +195,7 @@ namespace ATV71OperatePanelBusinessPresenter
         public override bool ReleasePresenter()
         {
             // Handlers attached in InitializeDefaultGroupParameters are detached here, as are those
-            // of the monitoring and setting rows. Their rows are dropped with them (the groups keep
+            // of the monitoring and setting rows. All the rows are dropped with them (the groups keep
             // them), so the next initialization builds them and attaches their handlers again.
             UnRegisterIOParametersEvents();
             foreach (string paramID in MonitoringParamInfoDict.Keys)
@@ -224,6 +224,7 @@ namespace ATV71OperatePanelBusinessPresenter
             }
             MonitoringParamInfoDict.Clear();
             SettingParamInfoDict.Clear();
+            IOParamInfoDict.Clear();
 
             if (synchronizedAttribute != null)
             {
