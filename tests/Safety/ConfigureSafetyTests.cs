@@ -74,15 +74,18 @@ namespace Tests.Safety
         }
 
         /// <summary>
-        /// The SMS test dialog (the graphical service SMSTestDialogBox) shows its own texts, not the SLS dialog's.
+        /// The SMS test dialog (the graphical service SMSTestDialogBox) shows its own texts, not the SLS dialog's, with its test boxes below its label.
         /// </summary>
         [Fact]
         public void SmsTestDialogShowsTheSmsTexts()
         {
             using (SafetyFunctions.SMSTestDialogBox dialog = new SafetyFunctions.SMSTestDialogBox())
             {
-                Assert.Equal("Test Done In SMS", dialog.Controls.Find("lblTestDoneInSLS", true)[0].Text);
-                Assert.Equal("First Test In SMS", dialog.Controls.Find("checkBoxFirstTestInSMS", true)[0].Text);
+                System.Windows.Forms.Control label = dialog.Controls.Find("lblTestDoneInSLS", true)[0];
+                System.Windows.Forms.Control firstTest = dialog.Controls.Find("checkBoxFirstTestInSMS", true)[0];
+                Assert.Equal("Test Done In SMS", label.Text);
+                Assert.Equal("First Test In SMS", firstTest.Text);
+                Assert.True(firstTest.Top >= label.Bottom, "the first test's box is hidden under the label");
             }
         }
     }
