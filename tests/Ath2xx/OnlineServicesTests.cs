@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using ATH2xxFactorySettings;
+using ATH2xxParametersManager;
 using ATH2xxSystemServices.Common;
 using ATH2xxSystemServices.src.Common.AddressMismatchWarningDialogBox;
 using DD.FM.Architecture;
@@ -336,6 +337,23 @@ namespace Tests.Ath2xx
 
                 Assert.True(PressingTransferInterruptionDangerScreen.Shown);
                 Assert.Equal("500", device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#RFR|ATB#Value").AsString());
+            }
+        }
+
+        [Fact]
+        public void ABasicUploadThatThrowsStillGivesBackTheConfigurationUpdates()
+        {
+            // A PROFINET board whose monitoring group the shipped model lacks: its lookup throws during the upload.
+            using (ShippedDomain archi = OnlineArchitecture.Start("ATH2xx"))
+            {
+                DeviceBrick device = archi.Device();
+                archi.SystemDevice().ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|CFG#ATH2xxOB_Temp|PRM#ATH2xxOB_Identification|ATB#ATH2xxOB_Name").ChangeFromString(this, "PROFINET - VW3A3627");
+
+                Assert.True(device.InitSynchronousDeviceService("UploadBasicDevice"));
+                Assert.Null(device.ExecuteSynchronousDeviceService("UploadBasicDevice"));
+
+                device.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#CNFS|ATB#Value").ChangeFromString(this, "2");
+                Assert.Equal("Cfg2User", ((IATH2xxParametersManagerPort)device.ParametersManager).GetActiveConfID());
             }
         }
 

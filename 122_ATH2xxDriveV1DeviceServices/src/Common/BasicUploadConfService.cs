@@ -653,122 +653,127 @@ namespace ATH2xxDriveV1DeviceServices.Common
             }
 
             // Consistency and configuration updates stay suspended while raw values and files are
-            // written. Both are restored at the end on every path that reaches here.
+            // written. Both are restored at the end, also when a read, an upload or the group
+            // lookup throws.
             parametersManagerPort.DisableConsistency();
-
-            this.NotifyProgress(progress, 100, 1);
-
-            object[] tempReadParams = this.ReadNonConsecutiveParameters(this.parametersListToUpload, this.actId);
-            if (tempReadParams != null)
+            try
             {
-                // A failed parameter read sets result but does not stop the file transfers. The
-                // failure is reported only at the end.
-                result = (bool)tempReadParams[0];
-            }
+                this.NotifyProgress(progress, 100, 1);
 
-            this.NotifyProgress(progress, 100, 30);
-
-            parametersManagerPort.DisableConfigurationUpdate(true);
-            bool isUpload = false;
-            // Modbus serial needs no open-system session. Other protocols upload files only if
-            // OpenSystemForUpload returns non-null. Otherwise the files are skipped, but settings
-            // are restored.
-            if (this.protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID)
-            {
-                isUpload = true;
-            }
-            else if (this.OpenSystemForUpload(this.actId) != null)
-            {
-                isUpload = true;
-            }
-
-            uint fileCount = (uint)softwareFileIds.Count;
-            // i starts at 2, so progress is i*5 out of fileCount*10. Example: two files report
-            // 10/20, then 15/20.
-            uint i = 2;
-            if (isUpload)
-            {
-                string tempVersion = string.Empty;
-                foreach (FileId dataId in softwareFileIds)
+                object[] tempReadParams = this.ReadNonConsecutiveParameters(this.parametersListToUpload, this.actId);
+                if (tempReadParams != null)
                 {
-                    byte[] data = this.UploadFile(1, dataId, this.actId);
-                    if (data != null)
-                    {
-                        this.NotifyProgress(progress, fileCount * 10, i * 5);
-                        string id = dataId.ToString();
-                        // The V1 entry takes priority over V2 for the same id. If neither exists,
-                        // tempVersion keeps the previous file's value, or empty on the first file.
-                        if (this.deviceModel.FileExists(id, file))
-                        {
-                            tempVersion = file;
-                        }
-                        else if (this.deviceModel.FileExists(id, file2))
-                        {
-                            tempVersion = file2;
-                        }
-
-                        this.UpdateFileWithData(id, tempVersion, data);
-                    }
-                    else
-                    {
-                        result = false;
-                    }
-                    i = i + 1;
+                    // A failed parameter read sets result but does not stop the file transfers. The
+                    // failure is reported only at the end.
+                    result = (bool)tempReadParams[0];
                 }
 
-                this.NotifyProgress(progress, 100, 90);
-                if (supportedFWList.Contains(firmwareVersion))
-                {
-                    byte[] data2 = this.UploadFile(1, rolloverCountersId, this.actId);
-                    if (data2 != null)
-                    {
-                        string id2 = rolloverCountersId.ToString();
-                        if (this.deviceModel.FileExists(id2, file))
-                        {
-                            tempVersion = file;
-                        }
-                        else if (this.deviceModel.FileExists(id2, file2))
-                        {
-                            tempVersion = file2;
-                        }
+                this.NotifyProgress(progress, 100, 30);
 
-                        this.UpdateFileWithData(id2, tempVersion, data2);
-                    }
-                    else
-                    {
-                        result = false;
-                    }
+                parametersManagerPort.DisableConfigurationUpdate(true);
+                bool isUpload = false;
+                // Modbus serial needs no open-system session. Other protocols upload files only if
+                // OpenSystemForUpload returns non-null. Otherwise the files are skipped, but settings
+                // are restored.
+                if (this.protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID)
+                {
+                    isUpload = true;
+                }
+                else if (this.OpenSystemForUpload(this.actId) != null)
+                {
+                    isUpload = true;
                 }
 
-                if (currentSelectedOptionBoard != null)
+                uint fileCount = (uint)softwareFileIds.Count;
+                // i starts at 2, so progress is i*5 out of fileCount*10. Example: two files report
+                // 10/20, then 15/20.
+                uint i = 2;
+                if (isUpload)
                 {
-                    // Only these two PROFINET option boards get the monitoring group read. A
-                    // failed read fails the upload too; it clears no earlier failure.
-                    if (currentSelectedOptionBoard.AsString() == "PROFINET - VW3A3627"
-                        || currentSelectedOptionBoard.AsString() == "PROFINET - VW3A3647")
+                    string tempVersion = string.Empty;
+                    foreach (FileId dataId in softwareFileIds)
                     {
-                        IList<PMParameter> parametersList = this.pmBrick.GetModel(MODEL_ID).GetGroup(PROFINET_MONITORING_GROUP)
-                                                                        .GetParameters();
-                        object[] tempListResult = this.ReadNonConsecutiveParameters(parametersList, this.actId);
-                        if (tempListResult != null)
+                        byte[] data = this.UploadFile(1, dataId, this.actId);
+                        if (data != null)
                         {
-                            result = (bool)tempListResult[0] && result;
+                            this.NotifyProgress(progress, fileCount * 10, i * 5);
+                            string id = dataId.ToString();
+                            // The V1 entry takes priority over V2 for the same id. If neither exists,
+                            // tempVersion keeps the previous file's value, or empty on the first file.
+                            if (this.deviceModel.FileExists(id, file))
+                            {
+                                tempVersion = file;
+                            }
+                            else if (this.deviceModel.FileExists(id, file2))
+                            {
+                                tempVersion = file2;
+                            }
+
+                            this.UpdateFileWithData(id, tempVersion, data);
+                        }
+                        else
+                        {
+                            result = false;
+                        }
+                        i = i + 1;
+                    }
+
+                    this.NotifyProgress(progress, 100, 90);
+                    if (supportedFWList.Contains(firmwareVersion))
+                    {
+                        byte[] data2 = this.UploadFile(1, rolloverCountersId, this.actId);
+                        if (data2 != null)
+                        {
+                            string id2 = rolloverCountersId.ToString();
+                            if (this.deviceModel.FileExists(id2, file))
+                            {
+                                tempVersion = file;
+                            }
+                            else if (this.deviceModel.FileExists(id2, file2))
+                            {
+                                tempVersion = file2;
+                            }
+
+                            this.UpdateFileWithData(id2, tempVersion, data2);
+                        }
+                        else
+                        {
+                            result = false;
                         }
                     }
+
+                    if (currentSelectedOptionBoard != null)
+                    {
+                        // Only these two PROFINET option boards get the monitoring group read. A
+                        // failed read fails the upload too; it clears no earlier failure.
+                        if (currentSelectedOptionBoard.AsString() == "PROFINET - VW3A3627"
+                            || currentSelectedOptionBoard.AsString() == "PROFINET - VW3A3647")
+                        {
+                            IList<PMParameter> parametersList = this.pmBrick.GetModel(MODEL_ID).GetGroup(PROFINET_MONITORING_GROUP)
+                                                                            .GetParameters();
+                            object[] tempListResult = this.ReadNonConsecutiveParameters(parametersList, this.actId);
+                            if (tempListResult != null)
+                            {
+                                result = (bool)tempListResult[0] && result;
+                            }
+                        }
+                    }
+
+                    this.NotifyProgress(progress, 100, 100);
                 }
 
-                this.NotifyProgress(progress, 100, 100);
+                // CloseSystem mirrors OpenSystemForUpload and is skipped on Modbus serial. It also
+                // runs when the open failed.
+                if (this.protocolsManager.GetWorkingPhysicalProtocol() != MODBUS_SL_ID)
+                {
+                    this.CloseSystem(this.actId);
+                }
             }
-
-            // CloseSystem mirrors OpenSystemForUpload and is skipped on Modbus serial. It also
-            // runs when the open failed.
-            if (this.protocolsManager.GetWorkingPhysicalProtocol() != MODBUS_SL_ID)
+            finally
             {
-                this.CloseSystem(this.actId);
+                parametersManagerPort.DisableConfigurationUpdate(false);
+                parametersManagerPort.EnableConsistency();
             }
-
-            parametersManagerPort.DisableConfigurationUpdate(false);
-            parametersManagerPort.EnableConsistency();
             this.NotifyProgress(progress, 100, 100);
             return result && parametersManagerPort != null;
         }
