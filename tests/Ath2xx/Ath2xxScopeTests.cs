@@ -71,6 +71,24 @@ namespace Tests.Ath2xx
         }
 
         [Fact]
+        public void AFullSixteenBitMaskOfABinaryTriggerIsWrittenWhole()
+        {
+            ScopeInterfaceAttributes scope = new ScopeInterfaceAttributes(system.ExtraDataParametersManager.GetModel("Scope"));
+            ScopeSubConfigAttributes fastScope = scope.ScopeConfig.ScopeSubConfigDic["FastScope"];
+            fastScope.ChannelsConfig.ChannelsArray[0].ParameterDeviceName.ChangeFromString(this, "Drive");
+            fastScope.ChannelsConfig.ChannelsArray[0].ParameterPath.ChangeFromString(this, LcrPath);
+            TriggerConditionAttributes start = fastScope.TriggersConfig.TriggersSubConfigDic["Trigger"].ScopeTriggersArray[0].TriggerConditionsArray[0];
+            start.ParameterDeviceName.ChangeFromString(this, "Drive");
+            start.ParameterPath.ChangeFromString(this, LcrPath);
+            start.SelectedAttr.Value = true;
+            start.TypeAttr.ChangeFromString(this, "BinaryAnd");
+            start.Value1Attr.ChangeFromString(this, "65535");
+
+            Assert.Equal(new object[] { true, string.Empty }, Run("DeviceStartAcquisition", scope));
+            Assert.Equal(65535, ath2xx.Drive.Objects[14013]);
+        }
+
+        [Fact]
         public void CapturedDataOfTheDriveListedAfterAnotherDevicesEntryIsItsOwnParameter()
         {
             ScopeInterfaceAttributes scope = new ScopeInterfaceAttributes(system.ExtraDataParametersManager.GetModel("Scope"));

@@ -570,6 +570,7 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                 {
                     short tmpVal = 0;
                     short tmpVal2 = 0;
+                    ushort tmpRawVal = 0;
                     fScopeFilterTime = (UInt32)scopeTriggerSubConfigAttr.ScopeTriggersArray[0].SelectedFilterAttr.Value;
                     triggerParameter = deviceBrick.ParametersManager.GetElement(triggerBlockConditionAttr.ParameterPath.Value) as IParameter;
                     if (triggerParameter != null)
@@ -600,14 +601,22 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                                 {
                                     if (triggerBlockConditionAttr.Value1Attr != null)
                                     {
-                                        // A value that does not parse as Int16 leaves the
-                                        // temporary at 0, so out-of-range text such as "40000"
+                                        // A value from 32768 to 65535 (a full 16-bit mask such
+                                        // as "65535") keeps its bits in the 16-bit register. Text
+                                        // that parses as neither Int16 nor UInt16 leaves the
+                                        // temporary at 0, so out-of-range text such as "70000"
                                         // writes 0.
-                                        Int16.TryParse(triggerBlockConditionAttr.Value1Attr.Value, out tmpVal);
+                                        if (!Int16.TryParse(triggerBlockConditionAttr.Value1Attr.Value, out tmpVal) && UInt16.TryParse(triggerBlockConditionAttr.Value1Attr.Value, out tmpRawVal))
+                                        {
+                                            tmpVal = (short)tmpRawVal;
+                                        }
                                     }
                                     if (triggerBlockConditionAttr.Value2Attr != null)
                                     {
-                                        Int16.TryParse(triggerBlockConditionAttr.Value2Attr.Value, out tmpVal2);
+                                        if (!Int16.TryParse(triggerBlockConditionAttr.Value2Attr.Value, out tmpVal2) && UInt16.TryParse(triggerBlockConditionAttr.Value2Attr.Value, out tmpRawVal))
+                                        {
+                                            tmpVal2 = (short)tmpRawVal;
+                                        }
                                     }
                                 }
 
