@@ -1152,10 +1152,10 @@ namespace ATH2xxDriveV1DeviceServices.Scope
                 // whether the condition is evaluated.
                 case "BinaryAnd":
                     // the binary "and" trigger is an event, when the followed bits mask is equal to 1, for a unique sample.
-                    Int16 rawBinary = 0;
-                    parseOK = Int16.TryParse(triCond.Value1Attr.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out rawBinary);
-                    Int16 rawBinary2 = 0;
-                    if (Int16.TryParse(triCond.Value2Attr.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out rawBinary2) == true)
+                    Int32 rawBinary = 0;
+                    parseOK = Int32.TryParse(triCond.Value1Attr.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out rawBinary);
+                    Int32 rawBinary2 = 0;
+                    if (Int32.TryParse(triCond.Value2Attr.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out rawBinary2) == true)
                     {
                         if (firstTimeProcessed == true)
                         {
@@ -1202,10 +1202,10 @@ namespace ATH2xxDriveV1DeviceServices.Scope
 
                 case "BinaryOr":
                     // the binary "or" trigger is an event, when the followed bits mask is not equal to 0, for a unique sample.
-                    Int16 rawBinaryOr = 0;
-                    Int16.TryParse(triCond.Value1Attr.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out rawBinaryOr);
-                    Int16 rawBinaryOr2 = 0;
-                    if (Int16.TryParse(triCond.Value2Attr.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out rawBinaryOr2) == true)
+                    Int32 rawBinaryOr = 0;
+                    Int32.TryParse(triCond.Value1Attr.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out rawBinaryOr);
+                    Int32 rawBinaryOr2 = 0;
+                    if (Int32.TryParse(triCond.Value2Attr.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out rawBinaryOr2) == true)
                     {
                         if (firstTimeProcessed == true)
                         {
