@@ -39,17 +39,28 @@ namespace Tests.Ath2xx
             return result;
         }
 
-        [Fact]
-        public void ChannelOnAParameterGivesTheDriveValuesOfThatParameterAsItsTrace()
+        /// <summary>
+        /// The shipped scope model with the fast scope's first channel and first start condition on the drive's LCR.
+        /// </summary>
+        private ScopeInterfaceAttributes FastScopeOnLcr(out ScopeSubConfigAttributes fastScope, out TriggerConditionAttributes start)
         {
             ScopeInterfaceAttributes scope = new ScopeInterfaceAttributes(system.ExtraDataParametersManager.GetModel("Scope"));
-            ScopeSubConfigAttributes fastScope = scope.ScopeConfig.ScopeSubConfigDic["FastScope"];
+            fastScope = scope.ScopeConfig.ScopeSubConfigDic["FastScope"];
             fastScope.ChannelsConfig.ChannelsArray[0].ParameterDeviceName.ChangeFromString(this, "Drive");
             fastScope.ChannelsConfig.ChannelsArray[0].ParameterPath.ChangeFromString(this, LcrPath);
-            TriggerConditionAttributes start = fastScope.TriggersConfig.TriggersSubConfigDic["Trigger"].ScopeTriggersArray[0].TriggerConditionsArray[0];
+            start = fastScope.TriggersConfig.TriggersSubConfigDic["Trigger"].ScopeTriggersArray[0].TriggerConditionsArray[0];
             start.ParameterDeviceName.ChangeFromString(this, "Drive");
             start.ParameterPath.ChangeFromString(this, LcrPath);
             start.SelectedAttr.Value = true;
+            return scope;
+        }
+
+        [Fact]
+        public void ChannelOnAParameterGivesTheDriveValuesOfThatParameterAsItsTrace()
+        {
+            ScopeSubConfigAttributes fastScope;
+            TriggerConditionAttributes start;
+            ScopeInterfaceAttributes scope = FastScopeOnLcr(out fastScope, out start);
 
             Assert.Equal(new object[] { true, string.Empty }, Run("DeviceConfigureScope", scope));
             Assert.Equal(new object[] { true, string.Empty }, Run("DeviceStartAcquisition", scope));
@@ -73,14 +84,9 @@ namespace Tests.Ath2xx
         [Fact]
         public void AFullSixteenBitMaskOfABinaryTriggerIsWrittenWhole()
         {
-            ScopeInterfaceAttributes scope = new ScopeInterfaceAttributes(system.ExtraDataParametersManager.GetModel("Scope"));
-            ScopeSubConfigAttributes fastScope = scope.ScopeConfig.ScopeSubConfigDic["FastScope"];
-            fastScope.ChannelsConfig.ChannelsArray[0].ParameterDeviceName.ChangeFromString(this, "Drive");
-            fastScope.ChannelsConfig.ChannelsArray[0].ParameterPath.ChangeFromString(this, LcrPath);
-            TriggerConditionAttributes start = fastScope.TriggersConfig.TriggersSubConfigDic["Trigger"].ScopeTriggersArray[0].TriggerConditionsArray[0];
-            start.ParameterDeviceName.ChangeFromString(this, "Drive");
-            start.ParameterPath.ChangeFromString(this, LcrPath);
-            start.SelectedAttr.Value = true;
+            ScopeSubConfigAttributes fastScope;
+            TriggerConditionAttributes start;
+            ScopeInterfaceAttributes scope = FastScopeOnLcr(out fastScope, out start);
             start.TypeAttr.ChangeFromString(this, "BinaryAnd");
             start.Value1Attr.ChangeFromString(this, "65535");
 
@@ -91,14 +97,9 @@ namespace Tests.Ath2xx
         [Fact]
         public void CapturedDataOfTheDriveListedAfterAnotherDevicesEntryIsItsOwnParameter()
         {
-            ScopeInterfaceAttributes scope = new ScopeInterfaceAttributes(system.ExtraDataParametersManager.GetModel("Scope"));
-            ScopeSubConfigAttributes fastScope = scope.ScopeConfig.ScopeSubConfigDic["FastScope"];
-            fastScope.ChannelsConfig.ChannelsArray[0].ParameterDeviceName.ChangeFromString(this, "Drive");
-            fastScope.ChannelsConfig.ChannelsArray[0].ParameterPath.ChangeFromString(this, LcrPath);
-            TriggerConditionAttributes start = fastScope.TriggersConfig.TriggersSubConfigDic["Trigger"].ScopeTriggersArray[0].TriggerConditionsArray[0];
-            start.ParameterDeviceName.ChangeFromString(this, "Drive");
-            start.ParameterPath.ChangeFromString(this, LcrPath);
-            start.SelectedAttr.Value = true;
+            ScopeSubConfigAttributes fastScope;
+            TriggerConditionAttributes start;
+            ScopeInterfaceAttributes scope = FastScopeOnLcr(out fastScope, out start);
             fastScope.CaptureDataEnabledAttr.Value = true;
             fastScope.CaptureDataDeviceNamesAttr.ChangeFromString(this, "{Other§Drive}");
             fastScope.CaptureDataPathsAttr.ChangeFromString(this, "{MDL#DeviceParameters|CFG#RAM|PRM#RFR§" + LcrPath + "}");
